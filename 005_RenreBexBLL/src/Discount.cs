@@ -1,0 +1,12 @@
+namespace RenreBex.BLL
+{
+    using RenreBex.BO;
+
+    /// <summary>
+    /// The discount.
+    /// </summary>
+    [System.Obsolete]
+    public class Discount
+    {
+    }
+}

@@ -1,0 +1,53 @@
+namespace RenreBex.BLL.MopsServiceReference {
+    using System.Runtime.Serialization;
+    
+    
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
+    [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
+    [DataContractAttribute(Namespace="http://tempuri.org/")]
+    public class Pool_add_shopping_cart_v2RequestBody {
+        
+        [DataMember(EmitDefaultValue=false, Order=0)]
+        public string shopper_uid;
+        
+        [DataMember(EmitDefaultValue=false, Order=1)]
+        public string shopping_cart_uid;
+        
+        [DataMember(EmitDefaultValue=false, Order=2)]
+        public string item_codes;
+        
+        [DataMember(EmitDefaultValue=false, Order=3)]
+        public string quantities;
+        
+        [DataMember(EmitDefaultValue=false, Order=4)]
+        public string item_prices;
+        
+        [DataMember(EmitDefaultValue=false, Order=5)]
+        public string total_price;
+        
+        [DataMember(EmitDefaultValue=false, Order=6)]
+        public string customer_code;
+        
+        [DataMember(EmitDefaultValue=false, Order=7)]
+        public string device_info;
+        
+        [DataMember(EmitDefaultValue=false, Order=8)]
+        public string location_info;
+        
+        public Pool_add_shopping_cart_v2RequestBody() {
+        }
+        
+        public Pool_add_shopping_cart_v2RequestBody(string shopper_uid, string shopping_cart_uid, string item_codes, string quantities, string item_prices, string total_price, string customer_code, string device_info, string location_info) {
+            this.shopper_uid = shopper_uid;
+            this.shopping_cart_uid = shopping_cart_uid;
+            this.item_codes = item_codes;
+            this.quantities = quantities;
+            this.item_prices = item_prices;
+            this.total_price = total_price;
+            this.customer_code = customer_code;
+            this.device_info = device_info;
+            this.location_info = location_info;
+        }
+    }
+}

@@ -1,0 +1,6 @@
+namespace RenreBex.BLL
+{
+    public partial class Orders
+    {
+    }
+}

@@ -1,0 +1,56 @@
+namespace nsoftware.InPayPal{
+using System.Collections;
+using System.Collections.Generic;
+using App.Certificates;
+
+/// <summary>
+/// Turns an untyped enumerator over FieldEntry objects into FormVar items using the wrap delegate.
+/// </summary>
+public class FormVarEnumerator : IEnumerator<FormVar>
+{
+  private WrapFunction Wrap;
+  private IEnumerator m_Enumerator = null;
+
+  internal FormVarEnumerator(IEnumerator enumerator, WrapFunction wrap)
+  {
+    m_Enumerator = enumerator;
+    Wrap = wrap;
+  }
+  protected object WrapHelper(object o)
+  {
+    return o == null ? null : Wrap(o);
+  }
+
+  public FormVar Current
+  {
+    get
+    {
+      return (FormVar)WrapHelper(m_Enumerator.Current);
+    }
+  }
+  object IEnumerator.Current
+  {
+    get
+    {
+      return WrapHelper(m_Enumerator.Current);
+    }
+  }
+
+  public bool MoveNext()
+  {
+    return m_Enumerator.MoveNext();
+  }
+
+  public void Reset()
+  {
+    m_Enumerator.Reset();
+  }
+  public void Dispose()
+  {
+    // After Dispose, any further MoveNext, Reset or Current call fails with
+    // NullReferenceException.
+    m_Enumerator = null;
+  }
+}
+
+}
