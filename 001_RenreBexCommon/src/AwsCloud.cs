@@ -355,7 +355,11 @@ namespace RenreBex.Common
             AmazonS3Client returnValue = null;
             try
             {
-                returnValue = (AmazonS3Client)AWSClientFactory.CreateAmazonS3Client(accessKey, secretKey, LoadRegionEndpoint(regionName));
+                AmazonS3Config config = new AmazonS3Config { RegionEndpoint = LoadRegionEndpoint(regionName) };
+                // AWSServiceURL points the client at another S3 endpoint (a local S3 server).
+                string serviceUrl = System.Configuration.ConfigurationManager.AppSettings["AWSServiceURL"];
+                if (!string.IsNullOrEmpty(serviceUrl)) { config.ServiceURL = serviceUrl; config.ForcePathStyle = true; }
+                returnValue = new AmazonS3Client(accessKey, secretKey, config);
             }
             catch (Exception)
             {

@@ -8,6 +8,7 @@ namespace RenreBex.Common
         DEBUG = 0,
         ERROR = 1,
         WARINING = 2,
-        INFO=3
+        INFO=3,
+        Database = 4
     }
 }
