@@ -104,7 +104,7 @@ namespace RenreBex.Service
             catch (Exception exc)
             {
                 // Written without a LogType, unlike the Post and PostType methods that pass
-                // LogType.Error explicitly. Keep the two forms distinct if log severity filtering
+                // LogType.ERROR explicitly. Keep the two forms distinct if log severity filtering
                 // matters.
                 Log.Instance.Write(exc);
                 // Rethrowing means the service call still fails after logging. Swallowing here
@@ -126,8 +126,8 @@ namespace RenreBex.Service
             }
             catch (Exception exc)
             {
-                // Logged with LogType.Error before rethrowing.
-                Log.Instance.Write(exc, LogType.Error);
+                // Logged with LogType.ERROR before rethrowing.
+                Log.Instance.Write(exc, LogType.ERROR);
                 throw;
             }
         }
@@ -143,7 +143,7 @@ namespace RenreBex.Service
             }
             catch (Exception exc)
             {
-                Log.Instance.Write(exc, LogType.Error);
+                Log.Instance.Write(exc, LogType.ERROR);
                 throw;
             }
         }
@@ -157,7 +157,7 @@ namespace RenreBex.Service
             }
             catch (Exception exc)
             {
-                Log.Instance.Write(exc, LogType.Error);
+                Log.Instance.Write(exc, LogType.ERROR);
                 throw;
             }
         }
@@ -211,7 +211,7 @@ namespace RenreBex.Service
             }
             catch (Exception exc)
             {
-                Log.Instance.Write(exc, LogType.Error);
+                Log.Instance.Write(exc, LogType.ERROR);
                 throw;
             }
         }
@@ -219,7 +219,7 @@ namespace RenreBex.Service
         /// <param name="objPosttype"></param>
         /// <param name="UserID"></param>
         /// <returns></returns>
-        public RenreBex.BO.Post SaveandUpdatePost(RenreBex.BO.Post objPost, RenreBex.BO.PostType objPosttype, int UserID)
+        public RenreBex.BO.CMS.Post SaveandUpdatePost(RenreBex.BO.CMS.Post objPost, RenreBex.BO.PostType objPosttype, int UserID)
         {
             try
             {
@@ -230,12 +230,12 @@ namespace RenreBex.Service
             }
             catch (Exception exc)
             {
-                Log.Instance.Write(exc, LogType.Error);
+                Log.Instance.Write(exc, LogType.ERROR);
                 throw;
             }
         }
 
-        public RenreBex.BO.Post PostIsActiveStatus(int PostId, int userId, bool IsActive)
+        public RenreBex.BO.CMS.Post PostIsActiveStatus(int PostId, int userId, bool IsActive)
         {
             try
             {
@@ -249,7 +249,7 @@ namespace RenreBex.Service
             }
         }
     
-        public RenreBex.BO.Post DeletePost(int postID)
+        public RenreBex.BO.CMS.Post DeletePost(int postID)
         {
             try
             {
@@ -259,7 +259,7 @@ namespace RenreBex.Service
             }
             catch (Exception exc)
             {
-                Log.Instance.Write(exc, LogType.Error);
+                Log.Instance.Write(exc, LogType.ERROR);
                 throw;
             }
         }
@@ -285,7 +285,7 @@ namespace RenreBex.Service
 
        
 
-        public RenreBex.BO.Post GetPostByID(int postID,int userId)
+        public RenreBex.BO.CMS.Post GetPostByID(int postID,int userId)
         {
             try
             {
@@ -294,12 +294,12 @@ namespace RenreBex.Service
             }
             catch (Exception exc)
             {
-                Log.Instance.Write(exc, LogType.Error);
+                Log.Instance.Write(exc, LogType.ERROR);
                 throw;
             }
         }
 
-        public RenreBex.BO.Post PostSortorder(RenreBex.BO.CustomGrid objSort)
+        public RenreBex.BO.CMS.Post PostSortorder(RenreBex.BO.CustomGrid objSort)
         {
             try
             {
@@ -326,7 +326,7 @@ namespace RenreBex.Service
             }
             catch (Exception exc)
             {
-                Log.Instance.Write(exc, LogType.Error);
+                Log.Instance.Write(exc, LogType.ERROR);
                 throw;
             }
         }
@@ -356,7 +356,7 @@ namespace RenreBex.Service
             }
             catch (Exception exc)
             {
-                Log.Instance.Write(exc, LogType.Error);
+                Log.Instance.Write(exc, LogType.ERROR);
                 throw;
             }
         }
@@ -371,7 +371,7 @@ namespace RenreBex.Service
             }
             catch (Exception exc)
             {
-                Log.Instance.Write(exc, LogType.Error);
+                Log.Instance.Write(exc, LogType.ERROR);
                 throw;
             }
         }

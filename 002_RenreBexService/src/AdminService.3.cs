@@ -1,8 +1,6 @@
 using System;
 using RenreBex.BLL;
 using RenreBex.BO;
-using RenreBex.BO.Export;
-using RenreBex.BO.Orders;
 using RenreBex.BO.SiteSettings;
 using RenreBex.Service.Admin;
 using RenreBex.Service.DealerPortal;
@@ -163,7 +161,7 @@ namespace RenreBex.Service
         /// This is the only CMS read here that takes no user id or filter. Whatever the BLL returns
         /// is handed back as is.
         /// </summary>
-        public Menu[] GetAllParentMenus()
+        public BO.CMS.Menu[] GetAllParentMenus()
         {
             try
             {
@@ -178,7 +176,7 @@ namespace RenreBex.Service
             }
         }
 
-        public Menu GetMenuByID(int menuID, int userId, string filter)
+        public BO.CMS.Menu GetMenuByID(int menuID, int userId, string filter)
         {
             try
             {
@@ -193,7 +191,7 @@ namespace RenreBex.Service
             }
         }
 
-        public Menu DeleteMenu(int menuID, int userId)
+        public BO.CMS.Menu DeleteMenu(int menuID, int userId)
         {
             try
             {
@@ -474,7 +472,7 @@ namespace RenreBex.Service
         /// Menu ordering, like slider ordering, has no typeID argument, unlike
         /// PageAndBlockSortOrder.
         /// </summary>
-        public Menu MenuSortorder(CustomGrid objSort) 
+        public BO.CMS.Menu MenuSortorder(CustomGrid objSort) 
         {
             try
             {
@@ -487,6 +485,21 @@ namespace RenreBex.Service
                 throw;
             }
         }
+
+        public BO.CMS.Menu SaveAndUpdateMenuItems(BO.CMS.Information objMenu, int userId)
+        {
+            try
+            {
+                BLL.CMS objBll = new BLL.CMS();
+                return objBll.SaveAndUpdateMenuItems(objMenu, userId);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
         #endregion
         #region Sitesettings
         public SiteSettingGroupType GetAllSiteSettingsByGroupID(int groupID, int userID)
@@ -507,7 +520,7 @@ namespace RenreBex.Service
         /// The whole array goes to the BLL in one call, and a single SiteSetting comes back, not
         /// one per input element.
         /// </summary>
-        public SiteSetting SaveAndUpdateSiteSetting(SiteSetting[] objInfo, int userId)
+        public BO.SiteSettings.SiteSetting SaveAndUpdateSiteSetting(BO.SiteSettings.SiteSetting[] objInfo, int userId)
         {
             try
             {
@@ -599,7 +612,7 @@ namespace RenreBex.Service
         /// Global metadata is saved as an array in one call, the same shape as
         /// SaveAndUpdateSiteSetting.
         /// </summary>
-        public SiteSetting SaveGlobalMetaDataSetting(SiteSetting[] objsite, int userId)
+        public BO.SiteSettings.SiteSetting SaveGlobalMetaDataSetting(BO.SiteSettings.SiteSetting[] objsite, int userId)
         {
             try
             {
@@ -617,12 +630,153 @@ namespace RenreBex.Service
         /// metaID and metatype are both ints and sit next to each other. Passing them in the wrong
         /// order still compiles.
         /// </summary>
-        public SiteSetting[] GetProductAndCategoryMetaDataSettingByID(int metaID, int metatype, string filter, int userId)
+        public BO.SiteSettings.SiteSetting[] GetProductAndCategoryMetaDataSettingByID(int metaID, int metatype, string filter, int userId)
         {
             try
             { 
             BLL.SiteSettings objSS = new BLL.SiteSettings();
             return objSS.GetProductAndCategoryMetaDataSettingByID(metaID,metatype,filter,userId);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+
+        public BO.CustomGrid GetManageStoreFronts(BO.PageingSorting objPage, int userId, string filter)
+        {
+            try
+            {
+                BLL.SiteSettings objBll = new BLL.SiteSettings();
+                return objBll.GetManageStoreFronts(objPage, userId, filter);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public string DeleteStoreFront(int storeid, int userid)
+        {
+            try
+            {
+                BLL.SiteSettings objBll = new BLL.SiteSettings();
+                return objBll.DeleteStoreFront(storeid, userid);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public BO.StoreFront UpdateStoreIsActiveStatus(int storeId, bool isActive, int userId)
+        {
+            try
+            {
+                BLL.SiteSettings objBll = new BLL.SiteSettings();
+                return objBll.UpdateStoreIsActiveStatus(storeId, isActive, userId);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public BO.StoreFront SaveStoreFrontDetails(BO.StoreFront objStoreFront, int userId)
+        {
+            try
+            {
+                BLL.SiteSettings objBll = new BLL.SiteSettings();
+                return objBll.SaveStoreFrontDetails(objStoreFront, userId);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public BO.StoreFront GetStoreFrontDetailsById(int storeId, string filter, int userId)
+        {
+            try
+            {
+                BLL.SiteSettings objBll = new BLL.SiteSettings();
+                return objBll.GetStoreFrontDetailsById(storeId, filter, userId);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public BO.StoreFront SaveAndUpdateProductInventry(BO.StoreFront objStoreFront, int userId)
+        {
+            try
+            {
+                BLL.SiteSettings objBll = new BLL.SiteSettings();
+                return objBll.SaveAndUpdateProductInventry(objStoreFront, userId);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public BO.Product[] GetProductSearchForProductInventory(string typename, string typeValue, string searchText, int _userId, int StoreFrontId, string filter)
+        {
+            try
+            {
+                BLL.SiteSettings objBll = new BLL.SiteSettings();
+                return objBll.GetProductSearchForProductInventory(typename, typeValue, searchText, _userId, StoreFrontId, filter);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public BO.Product[] GetProductsAdvancedSearchForProductInventory(BO.Product CategoryId, int StoreFrontId)
+        {
+            try
+            {
+                BLL.SiteSettings objBll = new BLL.SiteSettings();
+                return objBll.GetProductsAdvancedSearchForProductInventory(CategoryId, StoreFrontId);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public BO.CustomGrid GetProductInventoryDetailbyStoreFrontId(int StoreFrontId, BO.PageingSorting objPageSort, int UserId, string filter)
+        {
+            try
+            {
+                BLL.SiteSettings objBll = new BLL.SiteSettings();
+                return objBll.GetProductInventoryDetailbyStoreFrontId(StoreFrontId, objPageSort, UserId, filter);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public BO.StoreFront ProductInventoryDetilsByStorefrontId(int id, int userId)
+        {
+            try
+            {
+                BLL.SiteSettings objBll = new BLL.SiteSettings();
+                return objBll.ProductInventoryDetilsByStorefrontId(id, userId);
             }
             catch (Exception ex)
             {
@@ -699,6 +853,833 @@ namespace RenreBex.Service
         }
 
        
+
+        public BO.ProductAttribute[] GetAttributeGroup()
+        {
+            try
+            {
+                BLL.Product objBll = new BLL.Product();
+                return objBll.GetAttributeGroup();
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public BO.ProductAttribute[] GetSelectedGroupAttributes(int id)
+        {
+            try
+            {
+                BLL.Product objBll = new BLL.Product();
+                return objBll.GetSelectedGroupAttributes(id);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public BO.ProductAttribute SaveSelectedAttributes(BO.ProductAttribute objattr, int userId)
+        {
+            try
+            {
+                BLL.Product objBll = new BLL.Product();
+                return objBll.SaveSelectedAttributes(objattr, userId);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public BO.ProductAttribute[] SelectAttributebyAttributeTypeID(int typeId)
+        {
+            try
+            {
+                BLL.Product objBll = new BLL.Product();
+                return objBll.SelectAttributebyAttributeTypeID(typeId);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public BO.CustomGrid GetDynamicProductGrid(string searchKeyword, int attributeTypeId, string applyPresetAttributeId, string applySearchAttributeId, BO.PageingSorting objpage, int userId, string filter)
+        {
+            try
+            {
+                BLL.Product objBll = new BLL.Product();
+                return objBll.GetDynamicProductGrid(searchKeyword, attributeTypeId, applyPresetAttributeId, applySearchAttributeId, objpage, userId, filter);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public BO.CustomGrid GetDynamicProductGridV2(string applyPresetAttributeId, int categoryID, BO.PageingSorting objpage, int userId, string filter)
+        {
+            try
+            {
+                BLL.Product objBll = new BLL.Product();
+                return objBll.GetDynamicProductGridV2(applyPresetAttributeId, categoryID, objpage, userId, filter);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public BO.CustomGrid GetFindReplaceProductAttributeValues(string productId, string attributeid, string findText, string replaceText, string selectedoptions, string selectmatchcase, int isFind, int isReplace, int userId)
+        {
+            try
+            {
+                BLL.Product objBll = new BLL.Product();
+                return objBll.GetFindReplaceProductAttributeValues(productId, attributeid, findText, replaceText, selectedoptions, selectmatchcase, isFind, isReplace, userId);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public BO.Product Saveinventory(BO.Product objproduct, int userId)
+        {
+            try
+            {
+                BLL.Product objBll = new BLL.Product();
+                return objBll.Saveinventory(objproduct, userId);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public BO.Product GetProductInventorybyId(int ProductID)
+        {
+            try
+            {
+                BLL.Product objBll = new BLL.Product();
+                return objBll.GetProductInventorybyId(ProductID);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public string SaveRelatedProducts(int productId, int relatedproductId, int sortOrder, bool isActive, int createdby, int userId)
+        {
+            try
+            {
+                BLL.Product objBll = new BLL.Product();
+                return objBll.SaveRelatedProducts(productId, relatedproductId, sortOrder, isActive, createdby, userId);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public BO.Product[] GetProductsbyCategoryId(int CategoryId)
+        {
+            try
+            {
+                BLL.Product objBll = new BLL.Product();
+                return objBll.GetProductsbyCategoryId(CategoryId);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public BO.Product[] GetRelatedProductsbyProductId(int ProductId)
+        {
+            try
+            {
+                BLL.Product objBll = new BLL.Product();
+                return objBll.GetRelatedProductsbyProductId(ProductId);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public string DeleteRelatedProductsByproductid(int productId, int relatedproductId)
+        {
+            try
+            {
+                BLL.Product objBll = new BLL.Product();
+                return objBll.DeleteRelatedProductsByproductid(productId, relatedproductId);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public BO.CustomGrid GetReviewsbyProductID(int productId, int pageIndex, int recordPerPage, string orderBy, bool isAsc, int userId, string filter)
+        {
+            try
+            {
+                BLL.Product objBll = new BLL.Product();
+                return objBll.GetReviewsbyProductID(productId, pageIndex, recordPerPage, orderBy, isAsc, userId, filter);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public string SaveProductReviews(BO.Product objReviews, int userId)
+        {
+            try
+            {
+                BLL.Product objBll = new BLL.Product();
+                return objBll.SaveProductReviews(objReviews, userId);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public BO.Product SaveProduct(BO.Product objProduct)
+        {
+            try
+            {
+                BLL.Product objBll = new BLL.Product();
+                return objBll.SaveProduct(objProduct);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public BO.Product GetProductByID(int id, int userId)
+        {
+            try
+            {
+                BLL.Product objBll = new BLL.Product();
+                return objBll.GetProductByID(id, userId);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public BO.ProductClass[] GetProductClass(int UserId, string filter)
+        {
+            try
+            {
+                BLL.ProductGroup objBll = new BLL.ProductGroup();
+                return objBll.GetProductClass(UserId, filter);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public BO.Product SaveRestrictedProductsAndCategories(int companyID, int groupID, int productID, int categoryID)
+        {
+            try
+            {
+                BLL.Product objBll = new BLL.Product();
+                return objBll.SaveRestrictedProductsAndCategories(companyID, groupID, productID, categoryID);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public BO.Product[] GetProductGroupDetailsbyID(int _groupId)
+        {
+            try
+            {
+                BLL.ProductGroup objBll = new BLL.ProductGroup();
+                return objBll.GetProductGroupDetailsbyID(_groupId);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public BO.Groups SaveProductGroupandID(BO.Groups objGroup, string _productId, int userId)
+        {
+            try
+            {
+                BLL.ProductGroup objBll = new BLL.ProductGroup();
+                return objBll.SaveProductGroupandID(objGroup, _productId, userId);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public BO.DiscountGroup[] GetProductDisCountGroup(int UserId, string filter)
+        {
+            try
+            {
+                BLL.ProductGroup objBll = new BLL.ProductGroup();
+                return objBll.GetProductDisCountGroup(UserId, filter);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public BO.Product SaveProductDetails(BO.Product _productInfo, BO.Product _classification, BO.ProductAttribute[] objPAttr, BO.SiteSettings.SiteSetting[] objmeta, int userId)
+        {
+            try
+            {
+                BLL.Product objBll = new BLL.Product();
+                return objBll.SaveProductDetails(_productInfo, _classification, objPAttr, objmeta, userId);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public BO.Product ProductClassifications(int productId, int userId)
+        {
+            try
+            {
+                BLL.Product objBll = new BLL.Product();
+                return objBll.ProductClassifications(productId, userId);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public BO.AttributeType[] GetAllDataType()
+        {
+            try
+            {
+                BLL.Product objBll = new BLL.Product();
+                return objBll.GetAllDataType();
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public BO.AttributeGroupType[] GetAllAdminGroupType(int UserId, string filter)
+        {
+            try
+            {
+                BLL.Product objBll = new BLL.Product();
+                return objBll.GetAllAdminGroupType(UserId, filter);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public BO.CustomGrid GetAttributesNotAssociatedToProduct(int _familyId, int typeId, int _productId, int _productAttrId, BO.PageingSorting objPageSort, int userId, string filter)
+        {
+            try
+            {
+                BLL.Product objBll = new BLL.Product();
+                return objBll.GetAttributesNotAssociatedToProduct(_familyId, typeId, _productId, _productAttrId, objPageSort, userId, filter);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public BO.Product SaveSearchAttrToProductAttribute(string _attrbuteIds, int _productId, int _userId, int _groupTypeId)
+        {
+            try
+            {
+                BLL.Product objBll = new BLL.Product();
+                return objBll.SaveSearchAttrToProductAttribute(_attrbuteIds, _productId, _userId, _groupTypeId);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public string DeleteProductAttributebyID(int _productId, int _attributeId, int _userId)
+        {
+            try
+            {
+                BLL.Product objBll = new BLL.Product();
+                return objBll.DeleteProductAttributebyID(_productId, _attributeId, _userId);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public BO.Groups GetProductGroupInformationbyId(int Id, int userId)
+        {
+            try
+            {
+                BLL.Product objBll = new BLL.Product();
+                return objBll.GetProductGroupInformationbyId(Id, userId);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public BO.Groups SaveAndUpdateProductGroup(BO.Groups objGroup, BO.Product[] ProductIds, int Id)
+        {
+            try
+            {
+                BLL.ProductGroup objBll = new BLL.ProductGroup();
+                return objBll.SaveAndUpdateProductGroup(objGroup, ProductIds, Id);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public BO.Product[] GetProductsNotAssociateGroup(int productGroupid)
+        {
+            try
+            {
+                BLL.ProductGroup objBll = new BLL.ProductGroup();
+                return objBll.GetProductsNotAssociateGroup(productGroupid);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public BO.CustomGrid GetProductsAssociateGroup(int groupId, BO.PageingSorting objpage, int userId, string fliter)
+        {
+            try
+            {
+                BLL.ProductGroup objBll = new BLL.ProductGroup();
+                return objBll.GetProductsAssociateGroup(groupId, objpage, userId, fliter);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public BO.Groups DeleteProductGroupandId(int _productId, int _groupId)
+        {
+            try
+            {
+                BLL.ProductGroup objBll = new BLL.ProductGroup();
+                return objBll.DeleteProductGroupandId(_productId, _groupId);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public string UpdateProductGroupIsActiveStatusByID(int groupId, bool IsActive, int UserID)
+        {
+            try
+            {
+                BLL.ProductGroup objBll = new BLL.ProductGroup();
+                return objBll.UpdateProductGroupIsActiveStatusByID(groupId, IsActive, UserID);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public BO.Groups DeleteProductGroup(int pgroupId, int userId)
+        {
+            try
+            {
+                BLL.ProductGroup objBll = new BLL.ProductGroup();
+                return objBll.DeleteProductGroup(pgroupId, userId);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public BO.Groups[] GetAllActiveProductGroup(int userId, string filter)
+        {
+            try
+            {
+                BLL.ProductGroup objBll = new BLL.ProductGroup();
+                return objBll.GetAllActiveProductGroup(userId, filter);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public BO.CustomGrid GetProductGroup(BO.PageingSorting objpage, int userId, string filter)
+        {
+            try
+            {
+                BLL.ProductGroup objBll = new BLL.ProductGroup();
+                return objBll.GetProductGroup(objpage, userId, filter);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public BO.SearchSettings[] GetProductSearchSettings(string settingType)
+        {
+            try
+            {
+                BLL.ProductGroup objBll = new BLL.ProductGroup();
+                return objBll.GetProductSearchSettings(settingType);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public BO.Product[] GetProductSearchBySettings(string settingName, string settingValue, string productSearchvalues, int productGroupId, int _userId, string filter)
+        {
+            try
+            {
+                BLL.ProductGroup objBll = new BLL.ProductGroup();
+                return objBll.GetProductSearchBySettings(settingName, settingValue, productSearchvalues, productGroupId, _userId, filter);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public BO.CustomGrid GetAllowedAndRestrictedItems(int typeID, BO.PageingSorting objpage, int userId, int customerid, int custGrpId, int companyId, string fliter)
+        {
+            try
+            {
+                BLL.Product objBll = new BLL.Product();
+                return objBll.GetAllowedAndRestrictedItems(typeID, objpage, userId, customerid, custGrpId, companyId, fliter);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public int AddAllowedAndRestrictedRules(BO.AllowedAndRestrictedRules.ProductRules objProductRules, BO.AllowedAndRestrictedRules.CategoryRules objCategoryRules, BO.AllowedAndRestrictedRules.SupplierRules objSupplierRules, BO.AllowedAndRestrictedRules.LocationRules objLocationRules, BO.AllowedAndRestrictedRules.AssembliesRules objAssemblyRules, int userId)
+        {
+            try
+            {
+                BLL.Product objBll = new BLL.Product();
+                return objBll.AddAllowedAndRestrictedRules(objProductRules, objCategoryRules, objSupplierRules, objLocationRules, objAssemblyRules, userId);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public string AllowedRestrictedbtmCheck(int typeId, int IsAllowed, int IsRestricted, int userId, int customerid, int custGrpId, int companyId)
+        {
+            try
+            {
+                BLL.Product objBll = new BLL.Product();
+                return objBll.AllowedRestrictedbtmCheck(typeId, IsAllowed, IsRestricted, userId, customerid, custGrpId, companyId);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public BO.CustomGrid GetSuplierLocationSearchForRestricted(string settingName, int typeid, int _userId, int customerid, int custGrpId, int companyId, string filter)
+        {
+            try
+            {
+                BLL.Product objBll = new BLL.Product();
+                return objBll.GetSuplierLocationSearchForRestricted(settingName, typeid, _userId, customerid, custGrpId, companyId, filter);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public BO.CustomGrid DeleteAllRestrictedItems(int typeId, int Resid, int customerid, int custGrpId, int companyId)
+        {
+            try
+            {
+                BLL.Product objBll = new BLL.Product();
+                return objBll.DeleteAllRestrictedItems(typeId, Resid, customerid, custGrpId, companyId);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public BO.CustomGrid SearchRestrictedandAllowdCustomerandCompany(string searchName, int typeid, int _userId, string filter)
+        {
+            try
+            {
+                BLL.Product objBll = new BLL.Product();
+                return objBll.SearchRestrictedandAllowdCustomerandCompany(searchName, typeid, _userId, filter);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public BO.CustomGrid GetManageAssemblies(BO.PageingSorting objpage, int userId, int AssemblyCatId, string filter)
+        {
+            try
+            {
+                BLL.Product objBll = new BLL.Product();
+                return objBll.GetManageAssemblies(objpage, userId, AssemblyCatId, filter);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public string DeleteAssemblies(int assemblyId, int userid)
+        {
+            try
+            {
+                BLL.Product objBll = new BLL.Product();
+                return objBll.DeleteAssemblies(assemblyId, userid);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public BO.Assemblies SaveAssembliesandItems(BO.Assemblies objAssemblies, int userID)
+        {
+            try
+            {
+                BLL.Product objBll = new BLL.Product();
+                return objBll.SaveAssembliesandItems(objAssemblies, userID);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public BO.Assemblies AssembliesandItemsDetilsById(int id, int userId)
+        {
+            try
+            {
+                BLL.Product objBll = new BLL.Product();
+                return objBll.AssembliesandItemsDetilsById(id, userId);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public BO.Product[] GetProductSearchForAssembly(string typename, string typeValue, string searchText, int _userId, int AssemblyId, string filter)
+        {
+            try
+            {
+                BLL.Product objBll = new BLL.Product();
+                return objBll.GetProductSearchForAssembly(typename, typeValue, searchText, _userId, AssemblyId, filter);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public string DeleteAssemblyProduct(int AssemblyId, int ProductId, int userid)
+        {
+            try
+            {
+                BLL.Product objBll = new BLL.Product();
+                return objBll.DeleteAssemblyProduct(AssemblyId, ProductId, userid);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public string DeleteCategoryAssemblyID(int AssemblyiD, int Categoryid, int UserId)
+        {
+            try
+            {
+                BLL.Product objBll = new BLL.Product();
+                return objBll.DeleteCategoryAssemblyID(AssemblyiD, Categoryid, UserId);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public BO.Product[] GetProductsAdvancedSearchForAssembly(BO.Product CategoryId, int AssembId)
+        {
+            try
+            {
+                BLL.Product objBll = new BLL.Product();
+                return objBll.GetProductsAdvancedSearchForAssembly(CategoryId, AssembId);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public BO.CustomGrid GetStoreFrontByProID(BO.PageingSorting objpage, int userId, int ProductId, string filter)
+        {
+            try
+            {
+                BLL.Product objBll = new BLL.Product();
+                return objBll.GetStoreFrontByProID(objpage, userId, ProductId, filter);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public BO.StoreFront[] GetAllStoreFronts()
+        {
+            try
+            {
+                BLL.Product objBll = new BLL.Product();
+                return objBll.GetAllStoreFronts();
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public BO.StoreFront GetProductStoreFrontDetailsById(int StoreId, int ProductId, int UserId, string filter)
+        {
+            try
+            {
+                BLL.Product objBll = new BLL.Product();
+                return objBll.GetProductStoreFrontDetailsById(StoreId, ProductId, UserId, filter);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public BO.StoreFront SaveandUpdateStoreandProductInventory(BO.StoreFront StoreInventory, int UserId)
+        {
+            try
+            {
+                BLL.Product objBll = new BLL.Product();
+                return objBll.SaveandUpdateStoreandProductInventory(StoreInventory, UserId);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public BO.StoreFront DeleteProductStoreFrontbyProID(int Storeid, int productID, int userId)
+        {
+            try
+            {
+                BLL.Product objBll = new BLL.Product();
+                return objBll.DeleteProductStoreFrontbyProID(Storeid, productID, userId);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
         #endregion
 
         #region Order
@@ -805,7 +1786,7 @@ namespace RenreBex.Service
         /// The customer is passed as a Customer.Detail alongside the products, and the result is a
         /// Quote, not a product array.
         /// </summary>
-        public Quote GetPriceQuantityforProducts(Product[] objProduct, Customer.Detail objCus, int userID)
+        public Quote GetPriceQuantityforProducts(Product[] objProduct, BO.Customer.Detail objCus, int userID)
         {
             try
             {
@@ -818,6 +1799,329 @@ namespace RenreBex.Service
                 throw;
             }
         }
+
+        public BO.CustomGrid GetManageQuotes(BO.PageingSorting objPage, int userId, string filter)
+        {
+            try
+            {
+                BLL.Orders objBll = new BLL.Orders();
+                return objBll.GetManageQuotes(objPage, userId, filter);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public BO.CustomGrid GetManageCustomers(BO.PageingSorting objPage, int userId, string filter)
+        {
+            try
+            {
+                BLL.Orders objBll = new BLL.Orders();
+                return objBll.GetManageCustomers(objPage, userId, filter);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public BO.Quote SaveAndUpdateQuotes(BO.Quote quoteInfo, BO.Customer.Detail[] objCustomer, BO.Product[] objProduct, int userId)
+        {
+            try
+            {
+                BLL.Orders objBll = new BLL.Orders();
+                return objBll.SaveAndUpdateQuotes(quoteInfo, objCustomer, objProduct, userId);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public string DeleteQuote(int QuoteId, int UserId)
+        {
+            try
+            {
+                BLL.Orders objBll = new BLL.Orders();
+                return objBll.DeleteQuote(QuoteId, UserId);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public BO.Quote GetQuoteDetailsbyID(int QuoteId, int UserId, string filter)
+        {
+            try
+            {
+                BLL.Orders objBll = new BLL.Orders();
+                return objBll.GetQuoteDetailsbyID(QuoteId, UserId, filter);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public BO.Product[] GetProductSearchForQuotes(string typename, string typeValue, string searchText, int Quoteid, int _userId, string filter, int customerid)
+        {
+            try
+            {
+                BLL.Orders objBll = new BLL.Orders();
+                return objBll.GetProductSearchForQuotes(typename, typeValue, searchText, Quoteid, _userId, filter, customerid);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public BO.Product[] GetProductsAdvancedSearchForQuote(BO.Product CategoryId, int QuoteId, int customerid)
+        {
+            try
+            {
+                BLL.Orders objBll = new BLL.Orders();
+                return objBll.GetProductsAdvancedSearchForQuote(CategoryId, QuoteId, customerid);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public BO.Quote UpdateQuoteIsActiveStatus(int QuoteId, bool IsActive, int UserId)
+        {
+            try
+            {
+                BLL.Orders objBll = new BLL.Orders();
+                return objBll.UpdateQuoteIsActiveStatus(QuoteId, IsActive, UserId);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public BO.Quote UpdateQuoteStatusByID(int quoteid, int statusId, int userId)
+        {
+            try
+            {
+                BLL.Orders objBll = new BLL.Orders();
+                return objBll.UpdateQuoteStatusByID(quoteid, statusId, userId);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public BO.Quote SaveQuotetoOrderConversion(int customerID, int quoteID, BO.Product[] objProduct, int userId)
+        {
+            try
+            {
+                BLL.Orders objBll = new BLL.Orders();
+                return objBll.SaveQuotetoOrderConversion(customerID, quoteID, objProduct, userId);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public BO.CustomGrid GetManageOrder(string searchName, int SearchType, int SearchNameType, BO.PageingSorting objPage, int userId, string filter)
+        {
+            try
+            {
+                BLL.Orders objBll = new BLL.Orders();
+                return objBll.GetManageOrder(searchName, SearchType, SearchNameType, objPage, userId, filter);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public string DeleteOrder(int orderId, int UserId)
+        {
+            try
+            {
+                BLL.Orders objBll = new BLL.Orders();
+                return objBll.DeleteOrder(orderId, UserId);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public BO.Order UpdateIsactiveStatusByOrderId(int orderId, bool IsActive, int UserId)
+        {
+            try
+            {
+                BLL.Orders objBll = new BLL.Orders();
+                return objBll.UpdateIsactiveStatusByOrderId(orderId, IsActive, UserId);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public BO.Order UpdateStatusByOrderId(int orderId, int statusId, int userId)
+        {
+            try
+            {
+                BLL.Orders objBll = new BLL.Orders();
+                return objBll.UpdateStatusByOrderId(orderId, statusId, userId);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public BO.Order SaveandUpdateOrder(BO.Order objOrder, string emailID, int userId)
+        {
+            try
+            {
+                BLL.Orders objBll = new BLL.Orders();
+                return objBll.SaveandUpdateOrder(objOrder, emailID, userId);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public Tuple<string, BO.Order> ApplyCoupon(BO.Order objOrder, string couponcode, int userId)
+        {
+            try
+            {
+                BLL.Orders objBll = new BLL.Orders();
+                return objBll.ApplyCoupon(objOrder, couponcode, userId);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public Tuple<string, BO.Order> ApplyDiscountForProducts(BO.Order objOrder, int userID)
+        {
+            try
+            {
+                BLL.Orders objBll = new BLL.Orders();
+                return objBll.ApplyDiscountForProducts(objOrder, userID);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public BO.Order GetOrderAddressbyCustomerId(int customerId)
+        {
+            try
+            {
+                BLL.Orders objBll = new BLL.Orders();
+                return objBll.GetOrderAddressbyCustomerId(customerId);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public BO.PaymentType[] GetAllPaymentMethods(int userId, string filter)
+        {
+            try
+            {
+                BLL.Orders objBll = new BLL.Orders();
+                return objBll.GetAllPaymentMethods(userId, filter);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public Tuple<string, BO.Order> DeleteCoupon(BO.Order objOrder, string couponcode, int userId)
+        {
+            try
+            {
+                BLL.Orders objBll = new BLL.Orders();
+                return objBll.DeleteCoupon(objOrder, couponcode, userId);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public BO.Product[] GetProductsAdvancedSearchForOrder(BO.Product CategoryId, int orderId, int customerID)
+        {
+            try
+            {
+                BLL.Orders objBll = new BLL.Orders();
+                return objBll.GetProductsAdvancedSearchForOrder(CategoryId, orderId, customerID);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public BO.Order UpdateShippingandTrackingNo(BO.Order _objOrder, BO.Product[] objProduct, int userId)
+        {
+            try
+            {
+                BLL.Orders objBll = new BLL.Orders();
+                return objBll.UpdateShippingandTrackingNo(_objOrder, objProduct, userId);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public BO.ShippingMethod[] GetAllPaymentP21ServiceMethods(int userId, string filter)
+        {
+            try
+            {
+                BLL.Orders objBll = new BLL.Orders();
+                return objBll.GetAllPaymentP21ServiceMethods(userId, filter);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
         #endregion
         #region Category
         /// <summary>
@@ -920,6 +2224,161 @@ namespace RenreBex.Service
             BLL.Catalog objBAL = new BLL.Catalog();
             return objBAL.GetAllCatalog(objPage, userID, filter);
         }
+
+        public BO.Hierarchy[] GetHierarchybyCatalogID(int catalogId, String filter, int UserId)
+        {
+            try
+            {
+                BLL.Catalog objBll = new BLL.Catalog();
+                return objBll.GetHierarchybyCatalogID(catalogId, filter, UserId);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public BO.Category[] GetCategoryForAutoComplete(int hierarchyId, String categoryName)
+        {
+            try
+            {
+                BLL.Catalog objBll = new BLL.Catalog();
+                return objBll.GetCategoryForAutoComplete(hierarchyId, categoryName);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public BO.CustomGrid GetCategoryProductsbyCategoryId(int catId, BO.PageingSorting objPage)
+        {
+            try
+            {
+                BLL.Catalog objBll = new BLL.Catalog();
+                return objBll.GetCategoryProductsbyCategoryId(catId, objPage);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public string SaveHierarchybyCatalogID(int catalogId, string hName, string hDesc, int userId)
+        {
+            try
+            {
+                BLL.Catalog objBll = new BLL.Catalog();
+                return objBll.SaveHierarchybyCatalogID(catalogId, hName, hDesc, userId);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public BO.Category[] GetDisassociatedCategoryByHierarchyID(int hierarchyId)
+        {
+            try
+            {
+                BLL.Catalog objBll = new BLL.Catalog();
+                return objBll.GetDisassociatedCategoryByHierarchyID(hierarchyId);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public BO.Hierarchy[] GetDisassociatedHierarchyByCatalogID(int catalogId)
+        {
+            try
+            {
+                BLL.Catalog objBll = new BLL.Catalog();
+                return objBll.GetDisassociatedHierarchyByCatalogID(catalogId);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public BO.Hierarchy SaveExistingHierarchy(int catalogId, int hierarchyid, int userid)
+        {
+            try
+            {
+                BLL.Catalog objBll = new BLL.Catalog();
+                return objBll.SaveExistingHierarchy(catalogId, hierarchyid, userid);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public BO.Status[] GetAllStatus(int _statusOption)
+        {
+            try
+            {
+                BLL.Catalog objBll = new BLL.Catalog();
+                return objBll.GetAllStatus(_statusOption);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public BO.Catalog GetCatalogInformationbyId(int _catalogId, int userID)
+        {
+            try
+            {
+                BLL.Catalog objBll = new BLL.Catalog();
+                return objBll.GetCatalogInformationbyId(_catalogId, userID);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public string SaveandUpdateCatalogStatus(int _catalogId, int _assignedTo, int _userId)
+        {
+            try
+            {
+                BLL.Catalog objBll = new BLL.Catalog();
+                return objBll.SaveandUpdateCatalogStatus(_catalogId, _assignedTo, _userId);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public string SaveandUpdateCatalogStatusbyID(int _catalogId, int _statusTo, int _userId)
+        {
+            try
+            {
+                BLL.Catalog objBll = new BLL.Catalog();
+                return objBll.SaveandUpdateCatalogStatusbyID(_catalogId, _statusTo, _userId);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
         #endregion
 
         #region Hierarchy
@@ -987,6 +2446,315 @@ namespace RenreBex.Service
                 throw;
             }
         }
+
+        public BO.CustomGrid GetAdminAttributeGroupType(BO.PageingSorting objPageSort, int userId, string filter)
+        {
+            try
+            {
+                BLL.AttributeGroup objBll = new BLL.AttributeGroup();
+                return objBll.GetAdminAttributeGroupType(objPageSort, userId, filter);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public BO.AttributeGroupType SaveAndUpdateAdminAttributeGroupType(BO.AttributeGroupType objAttrGroup, int userId)
+        {
+            try
+            {
+                BLL.AttributeGroup objBll = new BLL.AttributeGroup();
+                return objBll.SaveAndUpdateAdminAttributeGroupType(objAttrGroup, userId);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public BO.AttributeGroupType DeleteAdminAttributeGroupType(int grouptypeID, int userId)
+        {
+            try
+            {
+                BLL.AttributeGroup objBll = new BLL.AttributeGroup();
+                return objBll.DeleteAdminAttributeGroupType(grouptypeID, userId);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public BO.CustomGrid GetAdminAttributeGroup(int grouptypeID, BO.PageingSorting objPageSort, int userId, string filter)
+        {
+            try
+            {
+                BLL.AttributeGroup objBll = new BLL.AttributeGroup();
+                return objBll.GetAdminAttributeGroup(grouptypeID, objPageSort, userId, filter);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public BO.AttributeGroup DeleteAdminAttributeGroup(int groupid, int userId)
+        {
+            try
+            {
+                BLL.AttributeGroup objBll = new BLL.AttributeGroup();
+                return objBll.DeleteAdminAttributeGroup(groupid, userId);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public BO.AttributeGroup SaveAdminAttributeGroup(BO.AttributeGroup objAttri, int userId)
+        {
+            try
+            {
+                BLL.AttributeGroup objBll = new BLL.AttributeGroup();
+                return objBll.SaveAdminAttributeGroup(objAttri, userId);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public BO.AttributeGroupType GetAdminGroupTypebyID(int grouptypeID, int userId)
+        {
+            try
+            {
+                BLL.AttributeGroup objBll = new BLL.AttributeGroup();
+                return objBll.GetAdminGroupTypebyID(grouptypeID, userId);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public BO.AttributeGroupType AdminAttributeGroupTypeSortOrder(BO.CustomGrid objgrouptype)
+        {
+            try
+            {
+                BLL.AttributeGroup objBll = new BLL.AttributeGroup();
+                return objBll.AdminAttributeGroupTypeSortOrder(objgrouptype);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public BO.AttributeGroup AdminAttributeGroupSortOrder(BO.CustomGrid objgrouptype)
+        {
+            try
+            {
+                BLL.AttributeGroup objBll = new BLL.AttributeGroup();
+                return objBll.AdminAttributeGroupSortOrder(objgrouptype);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public BO.ProductAttribute[] SearchProductAttributes(string name, int attrigrouptypeid, int attrtypeid, int userId, string filter, int typeID)
+        {
+            try
+            {
+                BLL.AttributeGroup objBll = new BLL.AttributeGroup();
+                return objBll.SearchProductAttributes(name, attrigrouptypeid, attrtypeid, userId, filter, typeID);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public BO.CustomGrid GetCategoryAttributeGroupType(BO.PageingSorting objPageSort, int userId, string filter)
+        {
+            try
+            {
+                BLL.AttributeGroup objBll = new BLL.AttributeGroup();
+                return objBll.GetCategoryAttributeGroupType(objPageSort, userId, filter);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public BO.AttributeGroupType SaveAndUpdateCategoryAttributeGroupType(BO.AttributeGroupType objAttrGroup, int userId)
+        {
+            try
+            {
+                BLL.AttributeGroup objBll = new BLL.AttributeGroup();
+                return objBll.SaveAndUpdateCategoryAttributeGroupType(objAttrGroup, userId);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public BO.AttributeGroupType DeleteCategoryAttributeGroupType(int grouptypeID, int userId)
+        {
+            try
+            {
+                BLL.AttributeGroup objBll = new BLL.AttributeGroup();
+                return objBll.DeleteCategoryAttributeGroupType(grouptypeID, userId);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public BO.CustomGrid GetCategoryAttributeGroup(int grouptypeID, BO.PageingSorting objPageSort, int userId, string filter)
+        {
+            try
+            {
+                BLL.AttributeGroup objBll = new BLL.AttributeGroup();
+                return objBll.GetCategoryAttributeGroup(grouptypeID, objPageSort, userId, filter);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public BO.AttributeGroup DeleteCategoryAttributeGroup(int groupid, int userId)
+        {
+            try
+            {
+                BLL.AttributeGroup objBll = new BLL.AttributeGroup();
+                return objBll.DeleteCategoryAttributeGroup(groupid, userId);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public BO.AttributeGroup SaveCategoryAttributeGroup(BO.AttributeGroup objAttri, int userId)
+        {
+            try
+            {
+                BLL.AttributeGroup objBll = new BLL.AttributeGroup();
+                return objBll.SaveCategoryAttributeGroup(objAttri, userId);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public BO.AttributeGroupType GetCategoryGroupTypebyID(int grouptypeID, int userID)
+        {
+            try
+            {
+                BLL.AttributeGroup objBll = new BLL.AttributeGroup();
+                return objBll.GetCategoryGroupTypebyID(grouptypeID, userID);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public BO.AttributeGroupType CategoryAttributeGroupTypeSortOrder(BO.CustomGrid objgrouptype)
+        {
+            try
+            {
+                BLL.AttributeGroup objBll = new BLL.AttributeGroup();
+                return objBll.CategoryAttributeGroupTypeSortOrder(objgrouptype);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public BO.AttributeGroup CategoryAttributeGroupSortOrder(BO.CustomGrid objgrouptype)
+        {
+            try
+            {
+                BLL.AttributeGroup objBll = new BLL.AttributeGroup();
+                return objBll.CategoryAttributeGroupSortOrder(objgrouptype);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public BO.AttributeGroup AdminProductAttributeIsActiveStatusbyId(int groupTypeID, bool IsActive, int userId)
+        {
+            try
+            {
+                BLL.AttributeGroup objBll = new BLL.AttributeGroup();
+                return objBll.AdminProductAttributeIsActiveStatusbyId(groupTypeID, IsActive, userId);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public BO.AttributeGroup AdminCategoryAttributeIsActiveStatusbyId(int groupTypeID, bool IsActive, int userId)
+        {
+            try
+            {
+                BLL.AttributeGroup objBll = new BLL.AttributeGroup();
+                return objBll.AdminCategoryAttributeIsActiveStatusbyId(groupTypeID, IsActive, userId);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public BO.ProductAttribute[] SearchCategoryAttributes(string name, int attrigrouptypeid, int attrtypeid, int userId, string filter)
+        {
+            try
+            {
+                BLL.AttributeGroup objBll = new BLL.AttributeGroup();
+                return objBll.SearchCategoryAttributes(name, attrigrouptypeid, attrtypeid, userId, filter);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
         #endregion
 
         #region ProductType
@@ -1080,6 +2848,105 @@ namespace RenreBex.Service
             return role.GetPermissionGroupTypeByModuleID(moduleID);
 
         }
+
+        public BO.Role SaveRole(BO.Role objRole)
+        {
+            try
+            {
+                BLL.Role objBll = new BLL.Role();
+                return objBll.SaveRole(objRole);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public BO.Role[] SearchRoles(BO.Role objRole, int userId, string filter)
+        {
+            try
+            {
+                BLL.Role objBll = new BLL.Role();
+                return objBll.SearchRoles(objRole, userId, filter);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public BO.Role GetRoleByID(int id, int userId)
+        {
+            try
+            {
+                BLL.Role objBll = new BLL.Role();
+                return objBll.GetRoleByID(id, userId);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public BO.Role DeleteRole(BO.Role objRole)
+        {
+            try
+            {
+                BLL.Role objBll = new BLL.Role();
+                return objBll.DeleteRole(objRole);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public BO.Permission[] GetPermissionbyRoleID(int RoleId, int moduleID, int submoduleID)
+        {
+            try
+            {
+                BLL.Permission objBll = new BLL.Permission();
+                return objBll.GetPermissionbyRoleID(RoleId, moduleID, submoduleID);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public BO.Permission GetSubPermissionbyID(int roleId, int permissionId)
+        {
+            try
+            {
+                BLL.Permission objBll = new BLL.Permission();
+                return objBll.GetSubPermissionbyID(roleId, permissionId);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public BO.Permission SaveandUpdatePermissionValuebyID(int RoleID, int PermissionId, string permissionValue, int UserId)
+        {
+            try
+            {
+                BLL.Permission objBll = new BLL.Permission();
+                return objBll.SaveandUpdatePermissionValuebyID(RoleID, PermissionId, permissionValue, UserId);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
         #endregion
 
         #region Category
@@ -1117,6 +2984,646 @@ namespace RenreBex.Service
             BLL.Category _objBal = new BLL.Category();
             return _objBal.GetCategoryByParentIdWithoutChild(ParentId, UserID, filter, HierarchyId, SelectedCatId);
         }
+
+        public BO.Category[] GetCategoryandSubCategoryByParentId(int ParentId, int hierarchyID, int userid, string filter)
+        {
+            try
+            {
+                BLL.Category objBll = new BLL.Category();
+                return objBll.GetCategoryandSubCategoryByParentId(ParentId, hierarchyID, userid, filter);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public BO.Category UpdateCategoryActiveStatusbyID(int CatId, bool IsActive, int UserID)
+        {
+            try
+            {
+                BLL.Category objBll = new BLL.Category();
+                return objBll.UpdateCategoryActiveStatusbyID(CatId, IsActive, UserID);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public BO.Category CategorySortOrder(BO.CustomGrid objCat, int userID)
+        {
+            try
+            {
+                BLL.Category objBll = new BLL.Category();
+                return objBll.CategorySortOrder(objCat, userID);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public BO.Category AddNewCategory(BO.Category objCat, int userID)
+        {
+            try
+            {
+                BLL.Category objBll = new BLL.Category();
+                return objBll.AddNewCategory(objCat, userID);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public BO.Category CopyCategory(int sourceCatId, int desCatId, int userID, int copyCutId, int selectedHierarchyId)
+        {
+            try
+            {
+                BLL.Category objBll = new BLL.Category();
+                return objBll.CopyCategory(sourceCatId, desCatId, userID, copyCutId, selectedHierarchyId);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public BO.Category DeleteCategory(int categoryId, int userId, int parentcatid)
+        {
+            try
+            {
+                BLL.Category objBll = new BLL.Category();
+                return objBll.DeleteCategory(categoryId, userId, parentcatid);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public BO.CustomGrid GetAllCategorybyPageing(BO.PageingSorting objPage, int userId, string filter)
+        {
+            try
+            {
+                BLL.Category objBll = new BLL.Category();
+                return objBll.GetAllCategorybyPageing(objPage, userId, filter);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public BO.Category SaveCategory(BO.Category objCat, int userID, int hierarchyId)
+        {
+            try
+            {
+                BLL.Category objBll = new BLL.Category();
+                return objBll.SaveCategory(objCat, userID, hierarchyId);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public BO.Category GetCategoryInformationbyId(int catId, int userId)
+        {
+            try
+            {
+                BLL.Category objBll = new BLL.Category();
+                return objBll.GetCategoryInformationbyId(catId, userId);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public BO.CustomGrid GetCategoryAttributeValuesId(int catId, BO.PageingSorting objPage, int userId, string filter)
+        {
+            try
+            {
+                BLL.Category objBll = new BLL.Category();
+                return objBll.GetCategoryAttributeValuesId(catId, objPage, userId, filter);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public BO.CustomGrid GetCategoryProductsbyId(int catId, BO.PageingSorting objPage, int userId, string filter)
+        {
+            try
+            {
+                BLL.Category objBll = new BLL.Category();
+                return objBll.GetCategoryProductsbyId(catId, objPage, userId, filter);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public BO.AttributeType[] GetCatAttributesValuesbySelectedCategory(int catId)
+        {
+            try
+            {
+                BLL.Category objBll = new BLL.Category();
+                return objBll.GetCatAttributesValuesbySelectedCategory(catId);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public BO.Category SaveCategoryAttributeValues(BO.Category objCat, int userId)
+        {
+            try
+            {
+                BLL.Category objBll = new BLL.Category();
+                return objBll.SaveCategoryAttributeValues(objCat, userId);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public BO.CustomGrid GetCategoryProductsbySelectedCatIds(int sourceCatId, int selectedCatId, BO.PageingSorting objPage, int userId, string filter)
+        {
+            try
+            {
+                BLL.Category objBll = new BLL.Category();
+                return objBll.GetCategoryProductsbySelectedCatIds(sourceCatId, selectedCatId, objPage, userId, filter);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public string SaveCategoryProductsbyId(int catid, string selectedProductIds, int userIds)
+        {
+            try
+            {
+                BLL.Category objBll = new BLL.Category();
+                return objBll.SaveCategoryProductsbyId(catid, selectedProductIds, userIds);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public BO.Category UpdateCategoryAttrActiveStatusbyID(int CatId, int AttrType, bool IsActive, int UserID)
+        {
+            try
+            {
+                BLL.Category objBll = new BLL.Category();
+                return objBll.UpdateCategoryAttrActiveStatusbyID(CatId, AttrType, IsActive, UserID);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public string SaveAttributestoCategoryProducts(int catId, string[] productIds, string[] attributeId, string[] attributevalues, string[] isMultiline, bool isOverWrite, bool typeOfOp, int userId)
+        {
+            try
+            {
+                BLL.Category objBll = new BLL.Category();
+                return objBll.SaveAttributestoCategoryProducts(catId, productIds, attributeId, attributevalues, isMultiline, isOverWrite, typeOfOp, userId);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public BO.Category[] GetCategoryByHierarchyIDandParentId(Int32 hierarchyId, Int32 userId, string filter)
+        {
+            try
+            {
+                BLL.Category objBll = new BLL.Category();
+                return objBll.GetCategoryByHierarchyIDandParentId(hierarchyId, userId, filter);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public BO.Category[] GetCategoryRelationShipByHierarchyIDAndCategoryID(Int32 hierarchyId, Int32 parentCategoryId, Int32 selectedCategoryId)
+        {
+            try
+            {
+                BLL.Category objBll = new BLL.Category();
+                return objBll.GetCategoryRelationShipByHierarchyIDAndCategoryID(hierarchyId, parentCategoryId, selectedCategoryId);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public BO.CustomGrid GetAttributesNotAssociatedToCategory(int typeId, int _categoryId, int _categoryAttrId, BO.PageingSorting objPageSort, int userId, string filter)
+        {
+            try
+            {
+                BLL.Category objBll = new BLL.Category();
+                return objBll.GetAttributesNotAssociatedToCategory(typeId, _categoryId, _categoryAttrId, objPageSort, userId, filter);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public BO.AttributeGroupType[] GetAllAdminCategoryGroupType(Int32 UserId, string filter)
+        {
+            try
+            {
+                BLL.Category objBll = new BLL.Category();
+                return objBll.GetAllAdminCategoryGroupType(UserId, filter);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public BO.Category GetCategoryInformationbyCategoryId(int catId, int userId, string filter)
+        {
+            try
+            {
+                BLL.Category objBll = new BLL.Category();
+                return objBll.GetCategoryInformationbyCategoryId(catId, userId, filter);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public BO.AttributeType[] GetCategoryDataType()
+        {
+            try
+            {
+                BLL.Category objBll = new BLL.Category();
+                return objBll.GetCategoryDataType();
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public BO.Category SaveSearchAttrToCategoryAttribute(string _attrbuteIds, Int32 _categoryId, Int32 _userId, Int32 _groupTypeId)
+        {
+            try
+            {
+                BLL.Category objBll = new BLL.Category();
+                return objBll.SaveSearchAttrToCategoryAttribute(_attrbuteIds, _categoryId, _userId, _groupTypeId);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public String DeleteCategoryAttributebyID(Int32 _categoryId, Int32 _attributeId, Int32 _userId)
+        {
+            try
+            {
+                BLL.Category objBll = new BLL.Category();
+                return objBll.DeleteCategoryAttributebyID(_categoryId, _attributeId, _userId);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public string DeleteCategoryProductbyID(int productid, int categoryid, int userid)
+        {
+            try
+            {
+                BLL.Category objBll = new BLL.Category();
+                return objBll.DeleteCategoryProductbyID(productid, categoryid, userid);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        #endregion
+
+        #region Permissions
+
+        public BO.Permission[] ViewPermissions(BO.Role objRole)
+        {
+            try
+            {
+                BLL.Permission objBll = new BLL.Permission();
+                return objBll.ViewPermissions(objRole);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public BO.Permission DeletePermission(BO.Permission objPermission)
+        {
+            try
+            {
+                BLL.Permission objBll = new BLL.Permission();
+                return objBll.DeletePermission(objPermission);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public BO.Permission SavePermission(BO.Permission objPermission)
+        {
+            try
+            {
+                BLL.Permission objBll = new BLL.Permission();
+                return objBll.SavePermission(objPermission);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public BO.Permission GetPermissionByID(int id)
+        {
+            try
+            {
+                BLL.Permission objBll = new BLL.Permission();
+                return objBll.GetPermissionByID(id);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public BO.Permission AssociateDisassociatePermissionAndRole(int roleid, int permissionid, int value)
+        {
+            try
+            {
+                BLL.Permission objBll = new BLL.Permission();
+                return objBll.AssociateDisassociatePermissionAndRole(roleid, permissionid, value);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public BO.Permission[] ViewPermissionsByRole(BO.Role objRole)
+        {
+            try
+            {
+                BLL.Permission objBll = new BLL.Permission();
+                return objBll.ViewPermissionsByRole(objRole);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+        #endregion
+
+        #region StylesAndThemes
+
+        public BO.StylesAndThemes[] GetAllStylesAndThemes()
+        {
+            try
+            {
+                BLL.StylesAndThemes objBll = new BLL.StylesAndThemes();
+                return objBll.GetAllStylesAndThemes();
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public BO.StylesAndThemes[] SaveStylesAndThemes(int type1, int type2, int portalid)
+        {
+            try
+            {
+                BLL.StylesAndThemes objBll = new BLL.StylesAndThemes();
+                return objBll.SaveStylesAndThemes(type1, type2, portalid);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+        #endregion
+
+        #region Family
+
+        public BO.Family[] GetAllFamily(int UserId, string filter)
+        {
+            try
+            {
+                BLL.Family objBll = new BLL.Family();
+                return objBll.GetAllFamily(UserId, filter);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public BO.Family GetAttributesbyFamilyId(int _familyId)
+        {
+            try
+            {
+                BLL.Family objBll = new BLL.Family();
+                return objBll.GetAttributesbyFamilyId(_familyId);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public BO.Family SaveFamily(BO.Family objfamily, int userId)
+        {
+            try
+            {
+                BLL.Family objBll = new BLL.Family();
+                return objBll.SaveFamily(objfamily, userId);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public BO.Family DeleteFamily(int _familyId, int _userId)
+        {
+            try
+            {
+                BLL.Family objBll = new BLL.Family();
+                return objBll.DeleteFamily(_familyId, _userId);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public BO.Family DeleteAttributebyFamilyId(int _familyId, int _attributeid)
+        {
+            try
+            {
+                BLL.Family objBll = new BLL.Family();
+                return objBll.DeleteAttributebyFamilyId(_familyId, _attributeid);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public BO.CustomGrid GetProductFamily(BO.PageingSorting objsort, int userid, string filter)
+        {
+            try
+            {
+                BLL.Family objBll = new BLL.Family();
+                return objBll.GetProductFamily(objsort, userid, filter);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public BO.Family GetFamilyInformationbyId(int familyId, int userId)
+        {
+            try
+            {
+                BLL.Family objBll = new BLL.Family();
+                return objBll.GetFamilyInformationbyId(familyId, userId);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public BO.Family SaveAndUpdateProductFamily(BO.Family objGroup, int userId)
+        {
+            try
+            {
+                BLL.Family objBll = new BLL.Family();
+                return objBll.SaveAndUpdateProductFamily(objGroup, userId);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public string UpdateProductFamilyIsActiveStatusByID(int familyId, bool IsActive, int UserID)
+        {
+            try
+            {
+                BLL.Family objBll = new BLL.Family();
+                return objBll.UpdateProductFamilyIsActiveStatusByID(familyId, IsActive, UserID);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public BO.ProductAttribute[] GetAttributeNotAssociateFamily(int familyId)
+        {
+            try
+            {
+                BLL.Family objBll = new BLL.Family();
+                return objBll.GetAttributeNotAssociateFamily(familyId);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public BO.CustomGrid GetAttributeAssociateFamily(int familyId, BO.PageingSorting objsort, int userid, string filter)
+        {
+            try
+            {
+                BLL.Family objBll = new BLL.Family();
+                return objBll.GetAttributeAssociateFamily(familyId, objsort, userid, filter);
+            }
+            catch (Exception ex)
+            {
+                Log.Instance.Write(ex);
+                throw;
+            }
+        }
         #endregion
 
         #region Import
@@ -1132,7 +3639,7 @@ namespace RenreBex.Service
         /// returned ImportLog array is whatever the BLL builds for this call.
         /// </summary>
         public ImportLog[] FinalImport(Category[] impObjCategory, Product impObjProduct, ProductAttribute[] impObjProdAttr, CategoryAttributes[] impObjCatAttr,
-            int userID, int hierarchyId, Module[] impObjModule, Supplier impObjSupplier, int rowIndex, ImportLog importLog)
+            int userID, int hierarchyId, Module[] impObjModule, BO.Supplier impObjSupplier, int rowIndex, ImportLog importLog)
         {
             Import _objBAL = new Import();
             return _objBAL.FinalImport(impObjCategory, impObjProduct, impObjProdAttr, impObjCatAttr, userID, hierarchyId, impObjModule, impObjSupplier, rowIndex, importLog);

@@ -32,7 +32,7 @@ using System.IO;
 
 using SolrNet;
 using SolrNet.Impl;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using RenreBex.BO.Solr;
 using RenreBex.BLL.Solr;
 using System.Linq;
@@ -183,6 +183,264 @@ namespace RenreBex.Service
                 // Contact lookups are logged to the Database log type, like the other shopper
                 // operations.
                 Common.Log.Instance.Write(ex, Common.LogType.Database);
+                throw;
+            }
+        }
+
+
+        /// <summary>
+        /// GetAllShopper: all shoppers (with their companies), as a grid.
+        /// </summary>
+        public BO.GridModel GetAllShopper(BO.PageingSorting objPageSort)
+        {
+            try
+            {
+                BLL.Shopper objBLLShopper = new BLL.Shopper();
+                BO.Shopper[] arrShoppers = objBLLShopper.SearchShopperDetails(new BO.Shopper()) ?? new BO.Shopper[0];
+                return new BO.GridModel { UsersResult = arrShoppers, Count = arrShoppers.Length, Index = objPageSort.Index };
+            }
+            catch (Exception ex)
+            {
+                Common.Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        /// <summary>
+        /// GetShopperByID: the shopper details of one shopper.
+        /// </summary>
+        public BO.Shopper GetShopperByID(int id)
+        {
+            try
+            {
+                BLL.Shopper objBLLShopper = new BLL.Shopper();
+                return objBLLShopper.GetShopperDetailsbyID(id);
+            }
+            catch (Exception ex)
+            {
+                Common.Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        /// <summary>
+        /// GetShoppersForCompany: the shoppers of one company, as a grid.
+        /// </summary>
+        public BO.GridModel GetShoppersForCompany(BO.Company objCompany)
+        {
+            try
+            {
+                BLL.Shopper objBLLShopper = new BLL.Shopper();
+                BO.Shopper[] arrShoppers = objBLLShopper.GetShopperListByCompanyID(objCompany.ID) ?? new BO.Shopper[0];
+                return new BO.GridModel { UsersResult = arrShoppers, Count = arrShoppers.Length };
+            }
+            catch (Exception ex)
+            {
+                Common.Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public BO.Role[] GetAllRoles(string filter, int userid)
+        {
+            try
+            {
+                BLL.Role objBll = new BLL.Role();
+                return objBll.GetAllRoles(filter, userid);
+            }
+            catch (Exception ex)
+            {
+                Common.Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        /// <summary>
+        /// RegisterShopperandBudget: registers the shopper, then saves the budget the Shopper object carries.
+        /// </summary>
+        public BO.Shopper RegisterShopperandBudget(BO.Shopper objShopper, int userId)
+        {
+            try
+            {
+                BLL.Shopper objBLLShopper = new BLL.Shopper();
+                BO.Shopper objNewShopper = objBLLShopper.RegisterShopper(objShopper, userId);
+                if (objShopper.budget == null)
+                    return objNewShopper;
+                objShopper.ID = objNewShopper.ID;
+                return objBLLShopper.SaveShopperBudgetDetails(objShopper, userId);
+            }
+            catch (Exception ex)
+            {
+                Common.Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public BO.Shopper GetShopperDetailsbyID(int ShopperID)
+        {
+            try
+            {
+                BLL.Shopper objBll = new BLL.Shopper();
+                return objBll.GetShopperDetailsbyID(ShopperID);
+            }
+            catch (Exception ex)
+            {
+                Common.Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public BO.Shopper DeleteShopperUser(int ShopperID, int userId)
+        {
+            try
+            {
+                BLL.Shopper objBll = new BLL.Shopper();
+                return objBll.DeleteShopperUser(ShopperID, userId);
+            }
+            catch (Exception ex)
+            {
+                Common.Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public BO.Company[] GetAllCompany()
+        {
+            try
+            {
+                BLL.Shopper objBll = new BLL.Shopper();
+                return objBll.GetAllCompany();
+            }
+            catch (Exception ex)
+            {
+                Common.Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public BO.ShippingMethod[] GetShippingMethod()
+        {
+            try
+            {
+                BLL.Shopper objBll = new BLL.Shopper();
+                return objBll.GetShippingMethod();
+            }
+            catch (Exception ex)
+            {
+                Common.Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public BO.PaymentMethods[] GetPaymentMethods()
+        {
+            try
+            {
+                BLL.Shopper objBll = new BLL.Shopper();
+                return objBll.GetPaymentMethods();
+            }
+            catch (Exception ex)
+            {
+                Common.Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public BO.Shopper[] GetShopperListByCompanyID(int CompanyId)
+        {
+            try
+            {
+                BLL.Shopper objBll = new BLL.Shopper();
+                return objBll.GetShopperListByCompanyID(CompanyId);
+            }
+            catch (Exception ex)
+            {
+                Common.Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public BO.Company DeleteCompany(int CompanyID, int userId)
+        {
+            try
+            {
+                BLL.Shopper objBll = new BLL.Shopper();
+                return objBll.DeleteCompany(CompanyID, userId);
+            }
+            catch (Exception ex)
+            {
+                Common.Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public BO.Shopper DeActivatedShopper(int ShopperID, int userId)
+        {
+            try
+            {
+                BLL.Shopper objBll = new BLL.Shopper();
+                return objBll.DeActivatedShopper(ShopperID, userId);
+            }
+            catch (Exception ex)
+            {
+                Common.Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public BO.Company DeActivatedCompany(int CompanyID, int userId)
+        {
+            try
+            {
+                BLL.Shopper objBll = new BLL.Shopper();
+                return objBll.DeActivatedCompany(CompanyID, userId);
+            }
+            catch (Exception ex)
+            {
+                Common.Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+
+        public BO.SiteSetting[] GetSiteSettings()
+        {
+            try
+            {
+                BLL.SiteSettings objBll = new BLL.SiteSettings();
+                return objBll.GetSiteSettings();
+            }
+            catch (Exception ex)
+            {
+                Common.Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public string SaveSiteSettings(BO.SiteSetting[] objsite)
+        {
+            try
+            {
+                BLL.SiteSettings objBll = new BLL.SiteSettings();
+                return objBll.SaveSiteSettings(objsite);
+            }
+            catch (Exception ex)
+            {
+                Common.Log.Instance.Write(ex);
+                throw;
+            }
+        }
+
+        public BO.Shopper[] GetAllUser(int userId)
+        {
+            try
+            {
+                BLL.Shopper objBll = new BLL.Shopper();
+                return objBll.GetAllUser(userId);
+            }
+            catch (Exception ex)
+            {
+                Common.Log.Instance.Write(ex);
                 throw;
             }
         }
@@ -968,6 +1226,21 @@ namespace RenreBex.Service
             }
         }
         #endregion
+
+
+        public IEnumerable<BO.Output.CategoryTree> GetActiveCategoryTree(int ModuleID, int hierarchyId, int CategoryId, int userId, string filter, string SelectedCategoryIds, bool isLoadAll)
+        {
+            try
+            {
+                BLL.Output.GenerateReport objGenerateReport = new BLL.Output.GenerateReport();
+                return objGenerateReport.GetActiveCategoryTree(ModuleID, hierarchyId, CategoryId, userId, filter, Common.Utility.IsNotNullString(SelectedCategoryIds) ? SelectedCategoryIds.Split(',') : new string[0], isLoadAll);
+            }
+            catch (Exception ex)
+            {
+                Common.Log.Instance.Write(ex);
+                throw;
+            }
+        }
 
         #endregion
 

@@ -4,10 +4,7 @@ using System.ServiceModel;
 using System.ServiceModel.Web;
 using RenreBex.BO;
 using RenreBex.Service.Admin;
-using RenreBex.Service.Enum;
-using RenreBex.Service.Exceptions;
 using RenreBex.Common;
-using RenreBex.BO.App.RuleEngin;
 
 using SolrNet;
 using RenreBex.Service.DealerPortal;
@@ -504,7 +501,7 @@ namespace RenreBex.Service
                 }
             }
 
-            public RenreBex.BO.DealerPortal.Website SaveAndUpdateQuotesForDealer(RenreBex.BO.DealerPortal.Website quoteInfo, Customer.Detail[] objCustomer, Product[] objProduct,int userId)
+            public RenreBex.BO.DealerPortal.Website SaveAndUpdateQuotesForDealer(RenreBex.BO.DealerPortal.Website quoteInfo, BO.Customer.Detail[] objCustomer, Product[] objProduct,int userId)
             {
                 try
                 {
@@ -838,6 +835,105 @@ namespace RenreBex.Service
                 }
             }
 
+
+            public BO.Location[] GetAllLocation()
+            {
+                try
+                {
+                    BLL.Supplier objBll = new BLL.Supplier();
+                    return objBll.GetAllLocation();
+                }
+                catch (Exception ex)
+                {
+                    Common.Log.Instance.Write(ex);
+                    throw;
+                }
+            }
+
+            public BO.Supplier[] GetSupplierForAutoComplete(string _supplierName)
+            {
+                try
+                {
+                    BLL.Supplier objBll = new BLL.Supplier();
+                    return objBll.GetSupplierForAutoComplete(_supplierName);
+                }
+                catch (Exception ex)
+                {
+                    Common.Log.Instance.Write(ex);
+                    throw;
+                }
+            }
+
+            public String DeleteSupplierProductbyId(int _productId, int _supplierId, int _locationId, int _userId)
+            {
+                try
+                {
+                    BLL.Supplier objBll = new BLL.Supplier();
+                    return objBll.DeleteSupplierProductbyId(_productId, _supplierId, _locationId, _userId);
+                }
+                catch (Exception ex)
+                {
+                    Common.Log.Instance.Write(ex);
+                    throw;
+                }
+            }
+
+            public BO.Supplier SaveSupplierInfomation(BO.Supplier objSupplier, int _productId, int userId)
+            {
+                try
+                {
+                    BLL.Supplier objBll = new BLL.Supplier();
+                    return objBll.SaveSupplierInfomation(objSupplier, _productId, userId);
+                }
+                catch (Exception ex)
+                {
+                    Common.Log.Instance.Write(ex);
+                    throw;
+                }
+            }
+
+            public BO.CustomGrid GetProductSupplierbyLocation(int _productId, int _locationId, BO.PageingSorting objPageSort, int userId, string filter)
+            {
+                try
+                {
+                    BLL.Supplier objBll = new BLL.Supplier();
+                    return objBll.GetProductSupplierbyLocation(_productId, _locationId, objPageSort, userId, filter);
+                }
+                catch (Exception ex)
+                {
+                    Common.Log.Instance.Write(ex);
+                    throw;
+                }
+            }
+
+            public BO.Supplier GetSupplierInfobyId(int supplierId, int locationId, int productid)
+            {
+                try
+                {
+                    BLL.Supplier objBll = new BLL.Supplier();
+                    return objBll.GetSupplierInfobyId(supplierId, locationId, productid);
+                }
+                catch (Exception ex)
+                {
+                    Common.Log.Instance.Write(ex);
+                    throw;
+                }
+            }
+
+            public BO.Supplier[] GetAllSuplierForDDL()
+            {
+                try
+                {
+                    BLL.Supplier objBll = new BLL.Supplier();
+                    return objBll.GetAllSuplierForDDL();
+                }
+                catch (Exception ex)
+                {
+                    Common.Log.Instance.Write(ex);
+                    throw;
+                }
+            }
+
             #endregion
 
             #region UserGroup
@@ -1011,7 +1107,7 @@ namespace RenreBex.Service
                 }
             }
 
-            public User GetUserInfo(int userID)
+            public BO.User GetUserInfo(int userID)
             {
                 try
                 {
@@ -1025,7 +1121,7 @@ namespace RenreBex.Service
                 }
             }
 
-            public User SaveUserDetails(User dataUser, int userId)
+            public BO.User SaveUserDetails(BO.User dataUser, int userId)
             {
                 try
                 {
@@ -1049,7 +1145,7 @@ namespace RenreBex.Service
 
             }
 
-            public User IsActiveStatusUserList(int UserListID, int userId, bool isActive)
+            public BO.User IsActiveStatusUserList(int UserListID, int userId, bool isActive)
             {
                 try
                 {

@@ -1,7 +1,6 @@
 using System;
 using System.ServiceModel;
 using System.ServiceModel.Web;
-using RenreBex.BLL.Admin;
 using RenreBex.BO;
 namespace RenreBex.Service.Admin
 {

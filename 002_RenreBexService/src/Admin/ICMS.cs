@@ -64,11 +64,11 @@ namespace RenreBex.Service.Admin
 
         [OperationContract]
         [WebInvoke(UriTemplate = "/GetAllParentMenus", Method = "POST", BodyStyle = WebMessageBodyStyle.WrappedRequest, ResponseFormat = WebMessageFormat.Json)]
-        Menu[] GetAllParentMenus();
+        BO.CMS.Menu[] GetAllParentMenus();
 
         [OperationContract]
         [WebInvoke(UriTemplate = "/GetMenuByID", Method = "POST", BodyStyle = WebMessageBodyStyle.WrappedRequest, ResponseFormat = WebMessageFormat.Json)]
-        Menu GetMenuByID(int menuID, int userId, String filter);
+        BO.CMS.Menu GetMenuByID(int menuID, int userId, String filter);
 
         [OperationContract]
         [WebInvoke(UriTemplate = "/UpdateMenuIsActiveStatusByID", Method = "POST", BodyStyle = WebMessageBodyStyle.Wrapped, ResponseFormat = WebMessageFormat.Json,
@@ -77,11 +77,11 @@ namespace RenreBex.Service.Admin
 
         [OperationContract]
         [WebInvoke(UriTemplate = "/DeleteMenu", Method = "POST", BodyStyle = WebMessageBodyStyle.WrappedRequest, ResponseFormat = WebMessageFormat.Json)]
-        Menu DeleteMenu(int menuID, int userId);
+        BO.CMS.Menu DeleteMenu(int menuID, int userId);
 
         [OperationContract]
         [WebInvoke(UriTemplate = "/SaveAndUpdateMenuItems", Method = "POST", BodyStyle = WebMessageBodyStyle.WrappedRequest, ResponseFormat = WebMessageFormat.Json)]
-        Menu SaveAndUpdateMenuItems(Information objMenu, int userId);
+        BO.CMS.Menu SaveAndUpdateMenuItems(Information objMenu, int userId);
 
         [OperationContract]
         [WebInvoke(UriTemplate = "/SaveAndUpdateForm", Method = "POST", BodyStyle = WebMessageBodyStyle.WrappedRequest, ResponseFormat = WebMessageFormat.Json)]
@@ -157,6 +157,6 @@ namespace RenreBex.Service.Admin
 
         [OperationContract]
         [WebInvoke(UriTemplate = "/MenuSortorder", Method = "POST", BodyStyle = WebMessageBodyStyle.WrappedRequest, ResponseFormat = WebMessageFormat.Json)]
-        Menu MenuSortorder(CustomGrid objsort);
+        BO.CMS.Menu MenuSortorder(CustomGrid objsort);
     }
 }

@@ -1112,7 +1112,7 @@ namespace RenreBex.Service.Admin
         ResponseFormat = WebMessageFormat.Json,
         RequestFormat = WebMessageFormat.Json)]
         [OperationContract]
-        Product SaveProductDetails(Product _productInfo, Product _classification, ProductAttribute[] objPAttr, SiteSettings.SiteSetting[] objmeta, int userId);
+        Product SaveProductDetails(Product _productInfo, Product _classification, ProductAttribute[] objPAttr, BO.SiteSettings.SiteSetting[] objmeta, int userId);
 
         /// <summary>
         /// Obsolete

@@ -84,7 +84,7 @@ namespace RenreBex.Service.Admin
         [WebInvoke(UriTemplate = "/GetAllActionType", Method = "POST", BodyStyle = WebMessageBodyStyle.WrappedRequest, ResponseFormat = WebMessageFormat.Json)]
         [OperationContract]
         
-        ActionType[] GetAllActionType(int ruleTypeId);
+        BO.Promotion.ActionType[] GetAllActionType(int ruleTypeId);
 
         #endregion
 

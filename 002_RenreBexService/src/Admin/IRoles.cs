@@ -4,7 +4,6 @@ using System.ServiceModel.Web;
 using RenreBex;
 using RenreBex.BO;
 using RenreBex.BLL;
-using RenreBex.Common.Serialization;
 
 namespace RenreBex.Service.Admin
 {
@@ -17,27 +16,27 @@ namespace RenreBex.Service.Admin
          #region "Roles"
 
         /// <summary>
-        /// SaveRole and DeleteRole take the whole Role object instead of an id, so the client sends
+        /// SaveRole and DeleteRole take the whole BO.Role object instead of an id, so the client sends
         /// every field the role needs.
         /// </summary>
         [WebInvoke(UriTemplate = "/SaveRole", Method = "POST", BodyStyle = WebMessageBodyStyle.WrappedRequest, ResponseFormat = WebMessageFormat.Json)]
         [OperationContract]
-        Role SaveRole(Role objRole);
+        BO.Role SaveRole(BO.Role objRole);
 
         [WebInvoke(UriTemplate = "/SearchRoles", Method = "POST", BodyStyle = WebMessageBodyStyle.WrappedRequest, ResponseFormat = WebMessageFormat.Json)]
         [OperationContract]
        
-        Role[] SearchRoles(Role objRole, int userId, string filter);
+        BO.Role[] SearchRoles(BO.Role objRole, int userId, string filter);
 
         [WebInvoke(UriTemplate = "/GetRoleByID", Method = "POST", BodyStyle = WebMessageBodyStyle.WrappedRequest, ResponseFormat = WebMessageFormat.Json)]
         [OperationContract]
         
-        Role GetRoleByID(int id, int userId);
+        BO.Role GetRoleByID(int id, int userId);
 
         [WebInvoke(UriTemplate = "/DeleteRole", Method = "POST", BodyStyle = WebMessageBodyStyle.WrappedRequest, ResponseFormat = WebMessageFormat.Json)]
        [OperationContract]
         
-        Role DeleteRole(Role objRole);
+        BO.Role DeleteRole(BO.Role objRole);
 
         #endregion
 
@@ -50,13 +49,13 @@ namespace RenreBex.Service.Admin
         [WebInvoke(UriTemplate = "/GetPermissionbyRoleID", Method = "POST", BodyStyle = WebMessageBodyStyle.WrappedRequest, ResponseFormat = WebMessageFormat.Json)]
         [OperationContract]
       
-        Permission[] GetPermissionbyRoleID(int RoleId, int moduleID, int submoduleID);
+        BO.Permission[] GetPermissionbyRoleID(int RoleId, int moduleID, int submoduleID);
 
 
         [WebInvoke(UriTemplate = "/GetSubPermissionbyID", Method = "POST", BodyStyle = WebMessageBodyStyle.WrappedRequest, ResponseFormat = WebMessageFormat.Json)]
         [OperationContract]
       
-        Permission GetSubPermissionbyID(int roleId, int permissionId);
+        BO.Permission GetSubPermissionbyID(int roleId, int permissionId);
 
 
         /// <summary>
@@ -66,7 +65,7 @@ namespace RenreBex.Service.Admin
         [WebInvoke(UriTemplate = "/SaveandUpdatePermissionValuebyID", Method = "POST", BodyStyle = WebMessageBodyStyle.WrappedRequest, ResponseFormat = WebMessageFormat.Json)]
        [OperationContract]
         
-        Permission SaveandUpdatePermissionValuebyID(int RoleID, int PermissionId, string permissionValue,int UserId);
+        BO.Permission SaveandUpdatePermissionValuebyID(int RoleID, int PermissionId, string permissionValue,int UserId);
 
         #endregion
 

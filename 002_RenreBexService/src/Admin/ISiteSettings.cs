@@ -29,7 +29,7 @@ namespace RenreBex.Service.Admin
         /// </summary>
         [WebInvoke(UriTemplate = "/SaveAndUpdateSiteSetting", Method = "POST", BodyStyle = WebMessageBodyStyle.WrappedRequest, ResponseFormat = WebMessageFormat.Json)]
         [OperationContract]
-        SiteSetting SaveAndUpdateSiteSetting(SiteSetting[] objInfo, int userId);
+        BO.SiteSettings.SiteSetting SaveAndUpdateSiteSetting(BO.SiteSettings.SiteSetting[] objInfo, int userId);
 
 
         [WebInvoke(UriTemplate = "/GetAllSiteSettingGroupType", Method = "POST", BodyStyle = WebMessageBodyStyle.WrappedRequest, ResponseFormat = WebMessageFormat.Json)]
@@ -115,7 +115,7 @@ namespace RenreBex.Service.Admin
        [WebInvoke(UriTemplate = "/SaveGlobalMetaDataSetting", Method = "POST", BodyStyle = WebMessageBodyStyle.WrappedRequest, ResponseFormat = WebMessageFormat.Json)]
        [OperationContract]
       
-      SiteSetting   SaveGlobalMetaDataSetting(SiteSetting[] objsite, int userId);
+      BO.SiteSettings.SiteSetting   SaveGlobalMetaDataSetting(BO.SiteSettings.SiteSetting[] objsite, int userId);
 
        /// <summary>
        /// The setting entries are chosen by metaID together with metatype.
@@ -123,7 +123,7 @@ namespace RenreBex.Service.Admin
        [WebInvoke(UriTemplate = "/GetProductAndCategoryMetaDataSettingByID", Method = "POST", BodyStyle = WebMessageBodyStyle.WrappedRequest, ResponseFormat = WebMessageFormat.Json)]
        [OperationContract]
        
-       SiteSetting[] GetProductAndCategoryMetaDataSettingByID(int metaID, int metatype, string filter, int userId);
+       BO.SiteSettings.SiteSetting[] GetProductAndCategoryMetaDataSettingByID(int metaID, int metatype, string filter, int userId);
 
        [WebInvoke(UriTemplate = "/SaveAndUpdateProductInventry", Method = "POST", BodyStyle = WebMessageBodyStyle.WrappedRequest, ResponseFormat = WebMessageFormat.Json)]
        [OperationContract]

@@ -43,7 +43,7 @@ namespace RenreBex.Service.Admin
         /// </summary>
         [OperationContract]
         [WebInvoke(UriTemplate = "/UpdateUserIsActiveStatus",ResponseFormat = WebMessageFormat.Json, Method = "POST", BodyStyle = WebMessageBodyStyle.WrappedRequest)]
-        User UpdateUserIsActiveStatus(int userID, bool isActive);
+        BO.User UpdateUserIsActiveStatus(int userID, bool isActive);
 
         /// <summary>
         /// Returns a plain string instead of an entity, so callers get a JSON string back, not an
@@ -59,7 +59,7 @@ namespace RenreBex.Service.Admin
 
         [OperationContract]
         [WebInvoke(UriTemplate = "/DeleteUserFromUserGroup",ResponseFormat = WebMessageFormat.Json, Method = "POST", BodyStyle = WebMessageBodyStyle.WrappedRequest)]
-        User DeleteUserFromUserGroup(int userID);
+        BO.User DeleteUserFromUserGroup(int userID);
 
         [OperationContract]
         [WebInvoke(UriTemplate = "/UpdateUserGroupIsActiveStatus",ResponseFormat = WebMessageFormat.Json, Method = "POST", BodyStyle = WebMessageBodyStyle.WrappedRequest)]
@@ -71,11 +71,11 @@ namespace RenreBex.Service.Admin
 
         [OperationContract]
         [WebInvoke(UriTemplate = "/GetUserInfo",ResponseFormat = WebMessageFormat.Json, Method = "POST", BodyStyle = WebMessageBodyStyle.WrappedRequest)]
-        User GetUserInfo(int UserId);
+        BO.User GetUserInfo(int UserId);
 
         [OperationContract]
         [WebInvoke(UriTemplate = "/SaveUserDetails",ResponseFormat = WebMessageFormat.Json, Method = "POST", BodyStyle = WebMessageBodyStyle.WrappedRequest)]
-        User SaveUserDetails(User objUser,int UserId);
+        BO.User SaveUserDetails(BO.User objUser,int UserId);
 
         [OperationContract]
         [WebInvoke(UriTemplate = "/GetAllUsers",ResponseFormat = WebMessageFormat.Json, Method = "POST", BodyStyle = WebMessageBodyStyle.WrappedRequest)]
@@ -87,7 +87,7 @@ namespace RenreBex.Service.Admin
         /// </summary>
         [OperationContract]
         [WebInvoke(UriTemplate = "/IsActiveStatusUserList", ResponseFormat = WebMessageFormat.Json, RequestFormat= WebMessageFormat.Json, Method = "POST", BodyStyle = WebMessageBodyStyle.Wrapped)]
-        User IsActiveStatusUserList(int UserListID, int userId, bool isActive);
+        BO.User IsActiveStatusUserList(int UserListID, int userId, bool isActive);
 
     }
 }

@@ -5,7 +5,6 @@ namespace RenreBex.Service.Admin
     using System.ServiceModel.Web;
     using RenreBex.Common;
     using RenreBex.BLL;
-    using RenreBex.Common.Paging;
     using RenreBex.BO;
 
     [ServiceContract]
@@ -17,7 +16,7 @@ namespace RenreBex.Service.Admin
         AttributeType[] GetAllAttributesForIMPORT();
 
         [OperationContract, WebInvoke(UriTemplate = "/FinalImport", Method = "POST", BodyStyle = WebMessageBodyStyle.WrappedRequest, ResponseFormat = WebMessageFormat.Json, RequestFormat = WebMessageFormat.Json)]
-        string FinalImport(Category[] impObjCategory, Product impObjProduct, ProductAttribute[] impObjProdAttr, CategoryAttributes[] impObjCatAttr,int userID);
+        string FinalImport(BO.Category[] impObjCategory, BO.Product impObjProduct, ProductAttribute[] impObjProdAttr, CategoryAttributes[] impObjCatAttr,int userID);
 
         #endregion
     }

@@ -5,7 +5,6 @@ using RenreBex.Common;
 using RenreBex.BO;
 using System.ServiceModel.Web;
 using RenreBex.BO.DealerPortal;
-using RenreBex.BObuyer;
 
 namespace RenreBex.Service.DealerPortal
 {

@@ -4,7 +4,6 @@ using RenreBex.BO;
 using System.ServiceModel.Web;
 using System;
 using RenreBex.BO.DealerPortal;
-using RenreBex.Common.Validations;
 
 namespace RenreBex.Service.DealerPortal
 {

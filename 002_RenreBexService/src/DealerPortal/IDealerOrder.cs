@@ -5,7 +5,6 @@ using RenreBex.BO.DealerPortal;
 using System.ServiceModel.Web;
 using System;
 using System.Security;
-using RenreBex.Common.Validations;
 using RenreBex.BLL;
 
 

@@ -6,8 +6,6 @@ using System.Runtime.Serialization.Json;
 using System.ServiceModel.Description;
 using System.ServiceModel.Channels;
 using RenreBex.BO;
-using RenreBex.BLL.DealerPortal;
-using RenreBex.Functions;
 using RenreBex.BO.DealerPortal;
 
 

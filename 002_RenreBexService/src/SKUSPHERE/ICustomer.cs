@@ -7,7 +7,6 @@ using System.ServiceModel.Description;
 using System.ServiceModel.Channels;
 using RenreBex.BO;
 using RenreBex.BLL;
-using RenreBex.Functions;
 
 
 namespace RenreBex.Service.SKUSPHERE
@@ -23,7 +22,7 @@ namespace RenreBex.Service.SKUSPHERE
         /// </summary>
         [WebInvoke(UriTemplate = "/CustomerLogin", Method = "POST", ResponseFormat = WebMessageFormat.Json, BodyStyle = WebMessageBodyStyle.WrappedRequest)]
         [OperationContract]
-        Customer.Detail CustomerLogin(Customer.Detail objBOCustomer);
+        BO.Customer.Detail CustomerLogin(BO.Customer.Detail objBOCustomer);
         /// <summary>
         /// This operation takes no parameters, yet it is still a POST.
         /// </summary>
@@ -36,7 +35,7 @@ namespace RenreBex.Service.SKUSPHERE
         /// </summary>
         [WebInvoke(UriTemplate = "/RegisterCompanyAndCustomer", Method = "POST", ResponseFormat = WebMessageFormat.Json, BodyStyle = WebMessageBodyStyle.WrappedRequest)]
         [OperationContract]
-        Customer.Detail RegisterCompanyAndCustomer(Company objCompany, Customer.Detail objCustomer, int userId);
+        BO.Customer.Detail RegisterCompanyAndCustomer(Company objCompany, BO.Customer.Detail objCustomer, int userId);
 
     }
 }

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.ServiceModel;
 using System.ServiceModel.Web;
-using RenreBex.BLL;
 using RenreBex.BO;
 namespace RenreBex.Service.User
 {
