@@ -1,0 +1,97 @@
+using System;
+using System.Linq;
+using System.ServiceModel;
+using System.Runtime.Serialization.Json;
+using System.ServiceModel.Channels;
+using System.ServiceModel.Web;
+using System.ServiceModel.Description;
+using System.ServiceModel.Dispatcher;
+using System.Xml;
+
+namespace RenreBex.Service.Host
+{
+    /// <summary>
+    /// The webHttp behavior of the service endpoints. Mono's formatter reads only the first parameter
+    /// of a wrapped JSON request (the message body can be read once), so for operations with more
+    /// than one parameter the request is read here; replies are left to the base behavior. Every
+    /// contract of a service has its endpoint at the one address, so each endpoint takes only the
+    /// requests whose URI matches one of its operations' UriTemplates.
+    /// </summary>
+    public class WrappedJsonBehavior : WebHttpBehavior
+    {
+        public override void ApplyDispatchBehavior(ServiceEndpoint endpoint, EndpointDispatcher endpointDispatcher)
+        {
+            base.ApplyDispatchBehavior(endpoint, endpointDispatcher);
+            endpointDispatcher.ContractFilter = new UriTemplatesFilter(endpoint);
+        }
+
+        protected override IDispatchMessageFormatter GetRequestDispatchFormatter(OperationDescription operationDescription, ServiceEndpoint endpoint)
+        {
+            if (operationDescription.Messages[0].Body.Parts.Count > 1)
+                return new WrappedJsonRequestFormatter(operationDescription);
+            return base.GetRequestDispatchFormatter(operationDescription, endpoint);
+        }
+
+        /// <summary>
+        /// Matches a request whose URI fits one of the endpoint's operation UriTemplates.
+        /// </summary>
+        class UriTemplatesFilter : MessageFilter
+        {
+            private readonly Uri baseAddress;
+            private readonly UriTemplate[] templates;
+
+            public UriTemplatesFilter(ServiceEndpoint endpoint)
+            {
+                baseAddress = endpoint.Address.Uri;
+                templates = endpoint.Contract.Operations
+                    .Select(o => (string)o.Behaviors.Find<WebInvokeAttribute>()?.UriTemplate ?? o.Behaviors.Find<WebGetAttribute>()?.UriTemplate ?? o.Name)
+                    .Select(t => new UriTemplate(t)).ToArray();
+            }
+
+            public override bool Match(Message message)
+            {
+                return templates.Any(t => t.Match(baseAddress, message.Headers.To) != null);
+            }
+
+            public override bool Match(MessageBuffer buffer)
+            {
+                using (Message message = buffer.CreateMessage())
+                    return Match(message);
+            }
+        }
+
+        /// <summary>
+        /// Reads the body {"a": .., "b": ..} once and hands each member to the parameter of that name.
+        /// </summary>
+        class WrappedJsonRequestFormatter : IDispatchMessageFormatter
+        {
+            private readonly OperationDescription operation;
+
+            public WrappedJsonRequestFormatter(OperationDescription operation)
+            {
+                this.operation = operation;
+            }
+
+            public void DeserializeRequest(Message message, object[] parameters)
+            {
+                if (message.IsEmpty)
+                    return;
+                XmlDictionaryReader reader = message.GetReaderAtBodyContents();
+                reader.ReadStartElement("root");
+                while (reader.IsStartElement())
+                {
+                    MessagePartDescription part = operation.Messages[0].Body.Parts.FirstOrDefault(p => p.Name == reader.LocalName);
+                    if (part == null)
+                        reader.Skip();
+                    else
+                        parameters[part.Index] = new DataContractJsonSerializer(part.Type, part.Name).ReadObject(reader, false);
+                }
+            }
+
+            public Message SerializeReply(MessageVersion messageVersion, object[] parameters, object result)
+            {
+                throw new NotSupportedException();
+            }
+        }
+    }
+}
