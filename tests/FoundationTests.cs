@@ -22,6 +22,7 @@ namespace RenreBex.Tests
         {
             string cipher = P21_EncryptDecrypt.EncryptString("s3cret");
             Assert.NotEqual("s3cret", cipher);
+            Assert.Equal(cipher, P21_EncryptDecrypt.EncryptString("s3cret"));
             Assert.Equal("s3cret", P21_EncryptDecrypt.DecryptString(cipher));
         }
     }

@@ -1,14 +1,14 @@
 using System;
 using System.Configuration;
-using System.IO;
 using System.Security.Cryptography;
 using System.Text;
 
 namespace RenreBex.Common
 {
     /// <summary>
-    /// AES in CBC mode with a random IV stored before the cipher text, Base64 encoded. The key is
-    /// derived from the appSetting named by each class (a passphrase).
+    /// AES in CBC mode, Base64 encoded. Key and IV are derived from the appSetting named by each
+    /// class (a passphrase), so one text always gives the same cipher text: the login procedure
+    /// compares the encrypted password with the stored one.
     /// </summary>
     internal static class AesText
     {
@@ -16,33 +16,20 @@ namespace RenreBex.Common
         {
             if (plain == null) return null;
             using (Aes aes = Create(setting))
-            using (MemoryStream ms = new MemoryStream())
+            using (ICryptoTransform enc = aes.CreateEncryptor())
             {
-                ms.Write(aes.IV, 0, aes.IV.Length);
-                using (CryptoStream cs = new CryptoStream(ms, aes.CreateEncryptor(), CryptoStreamMode.Write))
-                {
-                    byte[] data = Encoding.UTF8.GetBytes(plain);
-                    cs.Write(data, 0, data.Length);
-                }
-                return Convert.ToBase64String(ms.ToArray());
+                byte[] data = Encoding.UTF8.GetBytes(plain);
+                return Convert.ToBase64String(enc.TransformFinalBlock(data, 0, data.Length));
             }
         }
 
         internal static string Decrypt(string cipher, string setting)
         {
             if (string.IsNullOrEmpty(cipher)) return cipher;
-            byte[] all = Convert.FromBase64String(cipher);
+            byte[] data = Convert.FromBase64String(cipher);
             using (Aes aes = Create(setting))
-            {
-                byte[] iv = new byte[aes.BlockSize / 8];
-                Array.Copy(all, iv, iv.Length);
-                aes.IV = iv;
-                using (ICryptoTransform dec = aes.CreateDecryptor())
-                {
-                    byte[] plain = dec.TransformFinalBlock(all, iv.Length, all.Length - iv.Length);
-                    return Encoding.UTF8.GetString(plain);
-                }
-            }
+            using (ICryptoTransform dec = aes.CreateDecryptor())
+                return Encoding.UTF8.GetString(dec.TransformFinalBlock(data, 0, data.Length));
         }
 
         private static Aes Create(string setting)
@@ -53,7 +40,8 @@ namespace RenreBex.Common
             Aes aes = Aes.Create();
             using (SHA256 sha = SHA256.Create())
                 aes.Key = sha.ComputeHash(Encoding.UTF8.GetBytes(passphrase));
-            aes.GenerateIV();
+            using (MD5 md5 = MD5.Create())
+                aes.IV = md5.ComputeHash(Encoding.UTF8.GetBytes(passphrase));
             return aes;
         }
     }
