@@ -8,6 +8,7 @@ namespace RenreBex.DL
     using RenreBex.Common;
     using System;
     using System.Collections.Generic;
+    using System.Configuration;
 
     #endregion
 
@@ -18,13 +19,13 @@ namespace RenreBex.DL
     {
         #region Private Variable
 
-        private AmazonDynamoDBClient client = new AmazonDynamoDBClient();
+        private AmazonDynamoDBClient client = CreateClient();
 
         #endregion
 
         public void BatchWrite<T>(T[] arrItems)
         {
-            DynamoDBContext context = new DynamoDBContext();
+            DynamoDBContext context = new DynamoDBContext(client);
             BatchWrite<T> batchWrite = context.CreateBatchWrite<T>();
             batchWrite.AddPutItems(arrItems);
             try
@@ -50,7 +51,7 @@ namespace RenreBex.DL
                 RequestItems = RequestItems
             };
 
-            BatchWriteItemResult response;
+            BatchWriteItemResponse response;
             // Rebuilds the request from UnprocessedItems each pass, so only items the service
             // skipped are sent again; the loop ends once none are left.
             do
@@ -68,6 +69,18 @@ namespace RenreBex.DL
                     throw;
                 }
             } while (response.UnprocessedItems.Count > 0);
+        }
+
+        /// <summary>
+        /// The AWSServiceURL setting, when present, points the client at another DynamoDB endpoint
+        /// (a local server); otherwise the SDK's default endpoint and credentials apply.
+        /// </summary>
+        private static AmazonDynamoDBClient CreateClient()
+        {
+            string serviceUrl = ConfigurationManager.AppSettings["AWSServiceURL"];
+            if (string.IsNullOrEmpty(serviceUrl))
+                return new AmazonDynamoDBClient();
+            return new AmazonDynamoDBClient(new AmazonDynamoDBConfig { ServiceURL = serviceUrl });
         }
 
         public void Dispose()

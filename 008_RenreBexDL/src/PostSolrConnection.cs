@@ -42,12 +42,12 @@ namespace RenreBex.DL
             webRequest.Method = SolrNetVerbs.POST.ToString();
             webRequest.ContentType = "application/x-www-form-urlencoded";
 
-            // Each key and value is encoded before joining as key=value pairs with "&"; an empty
-            // parameter list gives an empty body.
+            // Each key and value is URL-encoded before joining as key=value pairs with "&"; an
+            // empty parameter list gives an empty body.
             string data = string.Join("&", parameters
                                     .Select(x => string.Format("{0}={1}",
-                                    Utility.WebHtmlEncode(x.Key),
-                                    Utility.WebHtmlEncode(x.Value)))
+                                    Uri.EscapeDataString(x.Key),
+                                    Uri.EscapeDataString(x.Value)))
                                     .ToArray());
 
             // Counted as UTF-8 bytes, not characters, because the body is written as UTF-8; a

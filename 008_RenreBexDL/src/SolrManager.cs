@@ -3,7 +3,7 @@ namespace RenreBex.DL
     #region Namespace
 
     using RenreBex.Common;
-    using Microsoft.Practices.ServiceLocation;
+    using CommonServiceLocator;
     using SolrNet;
     using SolrNet.Commands.Parameters;
     using SolrNet.Impl;
