@@ -65,10 +65,10 @@ namespace RalviVia.BLL
             {
                 DataTable objDTN = objDSpr.Tables[0];
                 int iCntt = objDTN.Rows.Count;
-                Result.Products = new Product[iCntt];
+                Result.Products = new RenreBex.BO.Product[iCntt];
                 for (int j = 0; j < iCntt; j++)
                 {
-                    Result.Products[j] = new Product(new CDataRow(objDTN.Rows[j]));
+                    Result.Products[j] = new RenreBex.BO.Product(new CDataRow(objDTN.Rows[j]));
                 }
             }
 
@@ -85,7 +85,7 @@ namespace RalviVia.BLL
             CategoriesAndProducts Result = new CategoriesAndProducts();
             RenreBex.BO.Category catData = null;
             DataSet objDS = objCategory.GetCategoryProducts(categoryId, shopperId, objSort);
-            var productList = new List<Product>();
+            var productList = new List<RenreBex.BO.Product>();
 
             if (Utility.ValidateDataSet(objDS))
             {
@@ -99,7 +99,7 @@ namespace RalviVia.BLL
                 catRow = new CDataRow(catObj.Rows[0]);
 
                 int iCnt = objDT.Rows.Count;
-                Product[] Products = new Product[iCnt];
+                RenreBex.BO.Product[] Products = new RenreBex.BO.Product[iCnt];
                 catData = new RenreBex.BO.Category(catRow);
 
                 // If the SOAP call or the JSON parse throws, the catch leaves attr_data as a fresh
@@ -128,7 +128,7 @@ namespace RalviVia.BLL
                 for (int i = 0; i < iCnt; i++)
                 {
                     catRow = new CDataRow(objDT.Rows[i]);
-                    Products[i] = new Product(catRow);
+                    Products[i] = new RenreBex.BO.Product(catRow);
                     Products[i].Category = new RenreBex.BO.Category(catRow);
                     Products[i].ProductAttribute = new ProductAttribute(catRow);
                 }
@@ -139,10 +139,10 @@ namespace RalviVia.BLL
                 // Collapses the rows into one Product per ID. Scalar fields come from the group's
                 // first row, and ProductAttributes collects every row's attribute in row order.
                 // Two rows for ID 7 with attributes A and B give one product 7 with [A, B].
-                foreach (IGrouping<object, Product> item in Products.GroupBy(x => new { x.ID }))
+                foreach (IGrouping<object, RenreBex.BO.Product> item in Products.GroupBy(x => new { x.ID }))
                 {
                     productList.Add(item
-                                .Select(x => new Product
+                                .Select(x => new RenreBex.BO.Product
                                 {
                                     ID = x.ID,
                                     Category = x.Category,
@@ -170,7 +170,7 @@ namespace RalviVia.BLL
                 // skipped.
                 foreach (var item1 in attr_data.Response)
                 {
-                    Product objChk = Result.Products.Where(x => Utility.ToInt(x.ERPReferenceId) == item1.inv_mast_uid).FirstOrDefault();
+                    RenreBex.BO.Product objChk = Result.Products.Where(x => Utility.ToInt(x.ERPReferenceId) == item1.inv_mast_uid).FirstOrDefault();
                     decimal _price = 0.0M;
                     // A PriceAttributeId of 0 means no markup or markdown rule, so Price keeps
                     // whatever value the product was created with.
@@ -218,12 +218,12 @@ namespace RalviVia.BLL
                 {
                     DataTable productInv = objDS.Tables[3];
                     int Cnt = productInv.Rows.Count;
-                    Product[] Productsss = null;
-                    Productsss = new Product[Cnt];
+                    RenreBex.BO.Product[] Productsss = null;
+                    Productsss = new RenreBex.BO.Product[Cnt];
                     for (int i = 0; i < Cnt; i++)
                     {
                         CDataRow catRow1 = new CDataRow(productInv.Rows[i]);
-                        Productsss[i] = new Product(new CDataRow(productInv.Rows[i]));
+                        Productsss[i] = new RenreBex.BO.Product(new CDataRow(productInv.Rows[i]));
                         Productsss[i].ProductInventory = new ProductInventory(new CDataRow(productInv.Rows[i]));
                     }
 
@@ -232,7 +232,7 @@ namespace RalviVia.BLL
                         // Stock rows are joined to products by ID. The first stock row for an ID
                         // wins, and products with no stock row keep their current
                         // ProductInventory.
-                        Product objinv = Productsss.Where(x => x.ID == item1.ID).FirstOrDefault();
+                        RenreBex.BO.Product objinv = Productsss.Where(x => x.ID == item1.ID).FirstOrDefault();
                         if (objinv != null)
                         {
                             Result.Products.Where(x => x.ID == objinv.ID).FirstOrDefault().ProductInventory = objinv.ProductInventory;
@@ -259,18 +259,18 @@ namespace RalviVia.BLL
                 int iCnt = objDT.Rows.Count;
                 if (listId == 2)
                 {
-                    Result.Products = new Product[iCnt];
-                    var productList = new List<Product>();
+                    Result.Products = new RenreBex.BO.Product[iCnt];
+                    var productList = new List<RenreBex.BO.Product>();
                     for (int i = 0; i < iCnt; i++)
                     {
-                        Result.Products[i] = new Product(new CDataRow(objDT.Rows[i]));
+                        Result.Products[i] = new RenreBex.BO.Product(new CDataRow(objDT.Rows[i]));
                     }
                     // Groups by ID in the same way as GetCategoryProducts, but the merged product
                     // carries fewer fields. Shopper, UOM and Order are not copied here.
-                    foreach (IGrouping<object, Product> item in Result.Products.GroupBy(x => new { x.ID }))
+                    foreach (IGrouping<object, RenreBex.BO.Product> item in Result.Products.GroupBy(x => new { x.ID }))
                     {
                         productList.Add(item
-                                    .Select(x => new Product
+                                    .Select(x => new RenreBex.BO.Product
                                     {
                                         ID = x.ID,
                                         Category = x.Category,

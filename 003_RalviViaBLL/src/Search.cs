@@ -75,7 +75,7 @@ namespace RalviVia.BLL
             // numFound is the total number of hits for the query, while docs holds only the
             // current page. The total is what drives the pager.
             int showProducts = str.response.numFound;
-            Product[] Products = new Product[count];
+            RenreBex.BO.Product[] Products = new RenreBex.BO.Product[count];
             //Products
             CategoriesAndProducts categoriesAndProducts = new CategoriesAndProducts();
 
@@ -88,7 +88,7 @@ namespace RalviVia.BLL
                 foreach (var item in str.response.docs)
                 {
 
-                    Products[i] = new Product();
+                    Products[i] = new RenreBex.BO.Product();
                     Products[i].ID = Utility.ToInt(item.productid);
                     Products[i].ItemNo = item.productname;
                     List<string> strlist = new List<string>();
@@ -271,7 +271,7 @@ namespace RalviVia.BLL
         /// </summary>
         /// <param name="searchProduct"></param>
         /// <returns></returns>
-        public Product[] AutoCompleteSolrProductAttributeValues(string searchProduct)
+        public RenreBex.BO.Product[] AutoCompleteSolrProductAttributeValues(string searchProduct)
         {
             // Only "%20" becomes a wildcard here. The whole input is escaped as one term and
             // matched against collector, productname, producttitle and productbrand, with
@@ -284,14 +284,14 @@ namespace RalviVia.BLL
             str = JsonConvert.DeserializeObject<RootObject>(webRequestData);
 
             int count = str.response.docs.Count();//Records length
-            Product[] Products = new Product[count];
+            RenreBex.BO.Product[] Products = new RenreBex.BO.Product[count];
             if (count > 0)
             {
                 int i = 0;
                 foreach (var item in str.response.docs)
                 {
 
-                    Products[i] = new Product();
+                    Products[i] = new RenreBex.BO.Product();
                     Products[i].ID = Utility.ToInt(item.productid);
                     Products[i].ItemNo = item.productname;
                     //Get Highlight
@@ -514,7 +514,7 @@ namespace RalviVia.BLL
             int count = str.response.docs.Count();//Records length
 
             int showProducts = str.response.numFound;
-            Product[] Products = new Product[count];
+            RenreBex.BO.Product[] Products = new RenreBex.BO.Product[count];
             //Products
             CategoriesAndProducts categoriesAndProducts = new CategoriesAndProducts();
 
@@ -525,7 +525,7 @@ namespace RalviVia.BLL
                 foreach (var item in str.response.docs)
                 {
 
-                    Products[i1] = new Product();
+                    Products[i1] = new RenreBex.BO.Product();
                     Products[i1].ID = Utility.ToInt(item.productid);
                     Products[i1].ItemNo = item.productname;
                     List<string> strlist = new List<string>();

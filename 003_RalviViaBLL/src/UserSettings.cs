@@ -127,17 +127,17 @@ namespace RalviVia.BLL
             DataSet ds = objManager.GetWishListByShopperID(shopperID);
             if (Utility.ValidateDataSet(ds))
             {
-                Product[] objProducts = null;
+                RenreBex.BO.Product[] objProducts = null;
                 DataTable dtProducts = ds.Tables[0];
                 // Every product row also carries the shopper columns, so the first row is enough
                 // to build the shopper.
                 objShopper = new Shopper(new CDataRow(dtProducts.Rows[0]));//BO
                 objShopper.WishList = new WishList();
                 int iTotalRecrds = dtProducts.Rows.Count;
-                objProducts = new Product[iTotalRecrds];
+                objProducts = new RenreBex.BO.Product[iTotalRecrds];
                 for (int l = 0; l < iTotalRecrds; l++)
                 {
-                    objProducts[l] = new Product(new CDataRow(dtProducts.Rows[l]));
+                    objProducts[l] = new RenreBex.BO.Product(new CDataRow(dtProducts.Rows[l]));
                     objProducts[l].ProductAttribute = new ProductAttribute(new CDataRow(dtProducts.Rows[l]));
                 }
                 // The query returns one row per product attribute, so rows are grouped by product
@@ -145,7 +145,7 @@ namespace RalviVia.BLL
                 // attributes. Scalar fields are taken from the first row of each group.
                 var products = from x in objProducts
                                group x by x.ID into g
-                               select new Product
+                               select new RenreBex.BO.Product
                                {
                                    ID = g.Key,
                                    UOM = g.Select(x => x.UOM).FirstOrDefault(),
@@ -157,7 +157,7 @@ namespace RalviVia.BLL
                                    ItemNo = g.Select(x => x.ItemNo).FirstOrDefault(),
                                    ProductAttributes = g.Select(y => y.ProductAttribute).ToList()
                                };
-                List<Product> objProducts2 = new List<Product>();
+                List<RenreBex.BO.Product> objProducts2 = new List<RenreBex.BO.Product>();
                 foreach (var item in products)
                 {
                     // The grouped query is deferred and runs again on each lookup. The list ends
@@ -166,7 +166,7 @@ namespace RalviVia.BLL
                 }
                 objShopper.WishList.Products = objProducts2.ToArray();
                 ProductInventory[] objProductInventoryData = ds.Tables[1].AsEnumerable().Select(c => new ProductInventory(new CDataRow(c))).ToArray();
-                foreach (Product item in objProducts2)
+                foreach (RenreBex.BO.Product item in objProducts2)
                 {
                     // Only the first inventory row for a product supplies its cart limits.
                     // Products with no inventory row keep a null ProductInventory.

@@ -275,6 +275,19 @@ namespace RenreBex.BO
         /// </summary>
         [DataMember]
         public bool OrderProductTrackingCount { get; set; }
+
+        [DataMember]
+        public int ShopperID { get; set; }
+        [DataMember]
+        public string P21ReferenceProductID { get; set; }
+        [DataMember]
+        public decimal Price { get; set; }
+        [DataMember]
+        public int UomID { get; set; }
+        [DataMember]
+        public int Quantity { get; set; }
+        [DataMember]
+        public bool FromWishList { get; set; }
     }
 
 }

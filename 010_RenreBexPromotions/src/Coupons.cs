@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using RenreBex.BO;
+using Promotion = RenreBex.BO.Promotion;
 
 namespace RenreBex.Promotions
 {
