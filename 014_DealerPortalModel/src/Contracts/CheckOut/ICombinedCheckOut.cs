@@ -29,7 +29,7 @@ namespace DealerPortal.Model.Contracts.CheckOut
 
         string ShipZip { get; set; }
 
-        List<ShoppingCart> ListShoppingCart { get; set; }
+        List<Datastructure.ShoppingCart.ShoppingCart> ListShoppingCart { get; set; }
 
         List<ShippingAmount> ListShippingAmount { get; set; }
 
@@ -45,7 +45,7 @@ namespace DealerPortal.Model.Contracts.CheckOut
 
         TaxRequest TaxRequest { get; set; }
 
-        Order Order { get; set; }
+        Datastructure.Order.Order Order { get; set; }
 
         Payment Payment { get; set; }
 

@@ -38,6 +38,6 @@ namespace DealerPortal.Model.Contracts.CheckOutV2
 
         int WebsiteId { get; set; }
 
-        List<ShoppingCart> Cart { get; set; }
+        List<Datastructure.ShoppingCart.ShoppingCart> Cart { get; set; }
     }
 }

@@ -8,7 +8,7 @@ namespace DealerPortal.Model.Contracts.Common
     public interface INavigationMenu
     {
         string ParentName { get; set; }
-        Category[] CategoryList { get; set; }
+        Datastructure.Category.Category[] CategoryList { get; set; }
 
     }
 }

@@ -88,9 +88,9 @@ namespace DealerPortal.Model.Contracts.Product
 
         IEnumerable<Bundle> Bundles { get; set; }
 
-        IEnumerable<Supplier> Suppliers { get; set; }
+        IEnumerable<Datastructure.Supplier.Supplier> Suppliers { get; set; }
 
-        IEnumerable<Attribute> ProductAttributes { get; set; }
+        IEnumerable<DataStructure.Attribute.Attribute> ProductAttributes { get; set; }
 
         /// <summary>
         /// References come back as search-index documents, not full products.

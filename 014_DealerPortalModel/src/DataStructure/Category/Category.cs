@@ -350,7 +350,7 @@ namespace DealerPortal.Model.Datastructure.Category
                         // Both bounds are URL-encoded and joined with a hyphen. For example, a
                         // start of 10 and an end of 50 give "10-50". A bound that itself holds a
                         // hyphen stays unencoded and makes the split ambiguous.
-                        listRange.Add(string.Format("{0}-{1}", SolrNet.Utils.HttpUtility.UrlEncode(u.StartRange), SolrNet.Utils.HttpUtility.UrlEncode(u.EndRange)));
+                        listRange.Add(string.Format("{0}-{1}", System.Net.WebUtility.UrlEncode(u.StartRange), System.Net.WebUtility.UrlEncode(u.EndRange)));
                     }
                     // Range groups whose id matches no filter are dropped, so they never reach the
                     // search.

@@ -3,9 +3,7 @@ namespace DealerPortal.Model.Datastructure.CheckOutV2
     using System.Collections.Generic;
     using DealerPortal.Model.Datastructure.ShoppingCart;
     using System.Web.Mvc;
-    using DealerPortal.Model.Fulfillment;
     using Model.Contracts.CheckOutV2;
-    using DealerPortal.Model.Contracts.Shipping.Fedex.Services;
 
     using nsoftware.InPay;
 

@@ -2,7 +2,6 @@ namespace DealerPortal.Model.Datastructure.CheckOutV2
 {
     using DealerPortal.Model.Contracts.CheckOutV2;
     using DealerPortal.Model.Datastructure.ShoppingCart;
-    using DealerPortal.Model.Fulfillment;
     /// <summary>
     /// Raw checkout input posted from the payment step.
     /// </summary>

@@ -59,7 +59,7 @@ namespace DealerPortal.Model.DataStructure.Product
 
         public IEnumerable<Bundle> Bundles { get; set; }
 
-        public IEnumerable<Category> Categories { get; set; }
+        public IEnumerable<Datastructure.Category.Category> Categories { get; set; }
 
         public IEnumerable<Supplier> Suppliers { get; set; }
         public IEnumerable<SolrProduct> ProductReferences { get; set; }

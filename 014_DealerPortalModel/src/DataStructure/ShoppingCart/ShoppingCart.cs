@@ -1,4 +1,3 @@
-using DealerPortal.Model.Contracts.GiftCard;
 using DealerPortal.Model.Contracts.ShoppingCart;
 using DealerPortal.Model.DataStructure;
 using DealerPortal.Model.Datastructure.CheckOut;

@@ -1,6 +1,5 @@
 using DealerPortal.Model.Contracts.Account;
 using DealerPortal.Model.Contracts.ShoppingCart;
-using DealerPortal.Model.DataStructure.Account;
 using System.Collections.Generic;
 
 namespace DealerPortal.Model.Datastructure.ShoppingCart

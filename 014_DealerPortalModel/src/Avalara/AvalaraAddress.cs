@@ -1,0 +1,13 @@
+using System;
+
+namespace DealerPortal.Model.Avalara
+{
+    /// <summary>
+    /// An address of a tax request for the external tax service. No caller reads or sets its
+    /// fields yet.
+    /// </summary>
+    [Serializable]
+    public class AvalaraAddress
+    {
+    }
+}
