@@ -128,7 +128,7 @@ namespace RenreBex.BO
         public PostType[] PostType { get; set; }
 
         [DataMember]
-        public Post[] Post { get; set; }
+        public CMS.Post[] Post { get; set; }
 
         [DataMember]
         public ImportLog[] ImportLog { get; set; }

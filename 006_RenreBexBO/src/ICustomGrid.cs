@@ -43,7 +43,7 @@ namespace RenreBex.BO
         PageingSorting PageingSorting { get; set; }
         PaymentMethods[] PaymentMethods { get; set; }
         Permission[] Permission { get; set; }
-        Post[] Post { get; set; }
+        CMS.Post[] Post { get; set; }
         PostType[] PostType { get; set; }
         ProductAttribute[] ProductAttributes { get; set; }
         ProductClass[] ProductClasss { get; set; }

@@ -3,7 +3,6 @@ using System.ComponentModel.DataAnnotations;
 using System.Runtime.Serialization;
 using System.Linq;
 using System.Xml.Serialization;
-using RenreBex.Data;
 namespace RenreBex.BO.DealerPortal
 {
     /// <summary>

@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel.DataAnnotations;
 using System.Runtime.Serialization;
 using System.Linq;
-using RenreBex.Data;
 
 namespace RenreBex.BO.LayoutDesigner
 {

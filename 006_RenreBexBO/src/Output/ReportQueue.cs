@@ -110,6 +110,16 @@ namespace RenreBex.BO.Output
         /// </summary>
         [DataMember]
         public System.Web.HtmlString CategoryTree { get; set; }
+        [DataMember]
+        public List<CategoryTree> ListCategoryTree { get; set; }
+        [DataMember]
+        public ReportSummary ReportSummary { get; set; }
+        [DataMember]
+        public List<AllReports> ListAllReports { get; set; }
+        [DataMember]
+        public List<ScheduledReports> ListScheduledReports { get; set; }
+        [DataMember]
+        public List<string> ListString { get; set; }
     }
 
     /// <summary>

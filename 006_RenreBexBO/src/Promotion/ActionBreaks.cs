@@ -1,5 +1,4 @@
 using System.Runtime.Serialization;
-using RenreBex.Data;
 
 namespace RenreBex.BO.Promotion
 {

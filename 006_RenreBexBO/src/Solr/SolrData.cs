@@ -2,7 +2,6 @@ using System;
 using SolrNet.Attributes;
 using RenreBex.Common;
 using System.ServiceModel;
-using SolrNet.Commands.Parameters;
 
 
 namespace RenreBex.BO.Solr
