@@ -35,6 +35,8 @@ namespace RenreBex.BO
             this.AssignedTo = cdrow.IntValue(ASSIGNEDTO);
             // A catalog row read with its hierarchy link carries the hierarchy's id.
             this.HierarchyID = cdrow.StringValue(HIERARCHYID);
+            this.CreatedOn = cdrow.DateTimeValue(CREATEDON);
+            this.ModifiedOn = cdrow.DateTimeValue(MODIFIEDON);
         }
 
         #endregion Constructors
@@ -51,6 +53,8 @@ namespace RenreBex.BO
         public const string CREATEDBY = "CreatedBy";
         public const string ASSIGNEDTO = "assignedTo";
         public const string HIERARCHYID = "HierarchyId";
+        public const string CREATEDON = "CreatedOn";
+        public const string MODIFIEDON = "ModifiedOn";
 
         #endregion Private
 
@@ -98,5 +102,11 @@ namespace RenreBex.BO
 
         [DataMember]
         public List<Hierarchy> Hierarchies { get; set; }
+
+        [DataMember]
+        public DateTime? CreatedOn { get; set; }
+
+        [DataMember]
+        public DateTime? ModifiedOn { get; set; }
     }
 }

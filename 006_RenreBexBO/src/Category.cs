@@ -41,6 +41,8 @@ namespace RenreBex.BO
             this.AssignedTo = cdrow.IntValue(ASSIGNEDTO);
             this.AssignedOn = cdrow.DateTimeValue(ASSIGNEDON);
             this.ResultID = cdrow.IntValue(RESULTID);
+            this.CreatedOn = cdrow.DateTimeValue(CREATEDON);
+            this.ModifiedOn = cdrow.DateTimeValue(MODIFIEDON);
             // Status is read only when the row carries "StatusID", as for Hierarchy.
             if (cdrow.Contains("StatusID")) { this.Status = new Status(cdrow); }
         }
@@ -66,6 +68,8 @@ namespace RenreBex.BO
         public const string ASSIGNEDTO = "categoryAssignedTo";
         public const string ASSIGNEDON = "categoryAssignedOn";
         public const string RESULTID = "categoryResultID";
+        public const string CREATEDON = "categoryCreatedOn";
+        public const string MODIFIEDON = "categoryModifiedOn";
 
         #endregion Private
 
@@ -141,5 +145,11 @@ namespace RenreBex.BO
 
         [DataMember]
         public Int32 ResultID { get; set; }
+
+        [DataMember]
+        public DateTime? CreatedOn { get; set; }
+
+        [DataMember]
+        public DateTime? ModifiedOn { get; set; }
     }
 }

@@ -32,6 +32,24 @@ namespace RenreBex.BO
         public Product[] Products { get; set; }
         [DataMember]
         public ProductAttribute[] ProductAttributes { get; set; }
+
+        /// <summary>
+        /// The dealer portal's own attribute group types, groups and attributes.
+        /// </summary>
+        [DataMember]
+        public DealerPortal.AttributeGroupType[] DealerAttributeGroupTypes { get; set; }
+
+        [DataMember]
+        public DealerPortal.AttributeGroup[] DealerAttributeGroups { get; set; }
+
+        [DataMember]
+        public DealerPortal.ProductAttribute[] DealerProductAttributes { get; set; }
+
+        [DataMember]
+        public LayoutDesigner.LayoutSetting[] LayoutDesigners { get; set; }
+
+        [DataMember]
+        public LayoutDesigner.TableStyleSettings[] TableStyleSettings { get; set; }
         [DataMember]
         public Contact[] Contacts { get; set; }
         [DataMember]

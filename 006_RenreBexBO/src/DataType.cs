@@ -18,6 +18,12 @@ namespace RenreBex.BO
         DATE = 2,
 
         [EnumMember]
-        BOOLEAN = 3
+        BOOLEAN = 3,
+
+        /// <summary>
+        /// The names the product grid filter uses for TEXT and NUMERIC.
+        /// </summary>
+        varchar = TEXT,
+        numeric = NUMERIC
     }
 }

@@ -69,5 +69,64 @@ namespace RenreBex.BO
 
         [DataMember]
         public ProductAttribute ProductAttribute { get; set; }
+
+        /// <summary>
+        /// What the bulk search filters on: Using names the kind of item, the array of that kind
+        /// holds the items, and ItemCondition[i] with ItemLogicalConjuction[i] tell how item i is
+        /// matched and joined to the next. LogicalConjuction joins this facet to the next one.
+        /// </summary>
+        [DataMember]
+        public Using Using { get; set; }
+
+        [DataMember]
+        public ItemCondition[] ItemCondition { get; set; }
+
+        [DataMember]
+        public BooleanCondition[] ItemLogicalConjuction { get; set; }
+
+        [DataMember]
+        public BooleanCondition LogicalConjuction { get; set; }
+
+        [DataMember]
+        public Catalog[] Catalogs { get; set; }
+
+        [DataMember]
+        public Hierarchy[] Hierarchies { get; set; }
+
+        [DataMember]
+        public Category[] Categories { get; set; }
+
+        [DataMember]
+        public CategoryAttributes[] CategoryAttributes { get; set; }
+
+        [DataMember]
+        public Product[] Products { get; set; }
+
+        [DataMember]
+        public ProductAttribute[] ProductsAttributes { get; set; }
+
+        [DataMember]
+        public Groups[] ProductGroups { get; set; }
+
+        [DataMember]
+        public DiscountGroup[] ProductDiscountGroups { get; set; }
+
+        [DataMember]
+        public ProductClass[] ProductClasses { get; set; }
+
+        [DataMember]
+        public Family[] ProductFamilies { get; set; }
+
+        [DataMember]
+        public ProductType[] ProductTypes { get; set; }
+
+        [DataMember]
+        public Supplier[] Suppliers { get; set; }
+
+        [DataMember]
+        public Supplier[] SuppliersPartNos { get; set; }
+
+        [DataMember]
+        public Location[] Locations { get; set; }
     }
 }

@@ -21,6 +21,15 @@ namespace RenreBex.BO
         LESSERTHEN = 3,
 
         [EnumMember]
-        BETWEEN = 4
+        BETWEEN = 4,
+
+        /// <summary>
+        /// The names the bulk search uses for the members of the same value above; Between is the
+        /// one given day.
+        /// </summary>
+        Between = EQUALS,
+        GreaterThanEqual = GREATERTHEN,
+        LessThanEqual = LESSERTHEN,
+        RANGE = BETWEEN
     }
 }

@@ -24,7 +24,15 @@ namespace RenreBex.BO
         BETWEEN=4,
 
         [EnumMember]
-        NOT=5
+        NOT=5,
 
+        /// <summary>
+        /// The names the bulk search uses for the members of the same value above.
+        /// </summary>
+        Equal = EQUALS,
+        GreaterThanEqual = GREATERTHEN,
+        LessThanEqual = LESSERTHEN,
+        Range = BETWEEN,
+        NotEqual = NOT
     }
 }

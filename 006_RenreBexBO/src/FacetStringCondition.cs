@@ -29,5 +29,15 @@ namespace RenreBex.BO
 
         [EnumMember]
         NOT = 3,
+
+        /// <summary>
+        /// The names the bulk search uses for the members of the same value above.
+        /// </summary>
+        ContainsIn = LIKE,
+        IN = EXACT,
+        NotIN = NOT,
+        StartsWith = STARTWITH,
+        EndsWith = ENDWITH,
+        Range = BETWEEN
     }
 }

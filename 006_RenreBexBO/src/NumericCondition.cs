@@ -21,6 +21,13 @@ namespace RenreBex.BO
         BETWEEN=4,
 
         [EnumMember]
-        NOT=5
+        NOT=5,
+
+        /// <summary>
+        /// The names the product grid filter uses for the members of the same value above.
+        /// </summary>
+        GREATER_THAN_OR_EQUAL_TO = GREATERTHEN,
+        LESS_THAN_OR_EQUAL_TO = LESSERTHEN,
+        IS_NOT_IN_LIST = NOT
     }
 }

@@ -275,6 +275,28 @@ namespace RenreBex.BO
         /// </summary>
         [DataMember]
         public bool OrderProductTrackingCount { get; set; }
+
+        /// <summary>
+        /// The cart line a storefront shopper adds (RalviVia): who, which ERP product, at what
+        /// price, unit and quantity, and whether it came from the wish list.
+        /// </summary>
+        [DataMember]
+        public int ShopperID { get; set; }
+
+        [DataMember]
+        public string P21ReferenceProductID { get; set; }
+
+        [DataMember]
+        public decimal Price { get; set; }
+
+        [DataMember]
+        public int UomID { get; set; }
+
+        [DataMember]
+        public int Quantity { get; set; }
+
+        [DataMember]
+        public bool FromWishList { get; set; }
     }
 
 }

@@ -49,6 +49,7 @@ namespace RenreBex.BO
         public const string RELATEDPRODUCTID = "relatedProductId";
         public const string PRICE = "Price";
         public const string QUANTITY = "Quantity";
+        public const string ORDERID = "OrderId";
         public const string ASSIGNEDTO = "AssignedTo";
         public const string ASSIGNEDON = "AssignedOn";
         public const string MODIFIEDBY = "modifiedby";
@@ -95,6 +96,7 @@ namespace RenreBex.BO
             this.RelatedProductId = cdrow.StringValue(RELATEDPRODUCTID);
             this.Price = cdrow.DecimalValue(PRICE);
             this.Quantity = cdrow.IntValue(QUANTITY);
+            this.OrderId = cdrow.IntValue(ORDERID);
             this.IsShowProductPrice = cdrow.BoolValue(ISSHOWPRODUCTPRICE);
             // Each nested constructor receives the whole row, so a join must not return two tables
             // with clashing column names such as CreatedOn or ModifiedByID, or the nested object
@@ -294,6 +296,12 @@ namespace RenreBex.BO
 
         [DataMember]
         public int Quantity { get; set; }
+
+        /// <summary>
+        /// The order a product row of an order list belongs to.
+        /// </summary>
+        [DataMember]
+        public int OrderId { get; set; }
 
         [DataMember]
         public Order Order { get; set; }

@@ -11,6 +11,7 @@ namespace RenreBex.BO
 
         public const string STATENAME = "StateName";
         public const string STATEID = "StateID";
+        public const string STATECODE = "StateCode";
         public State()
         { }
         /// <summary>
@@ -21,11 +22,14 @@ namespace RenreBex.BO
         {
             ID = cdRow.IntValue(STATEID);
             Name = cdRow.StringValue(STATENAME);
+            Code = cdRow.StringValue(STATECODE);
         }
         [DataMember]
         public int ID{get;set;}
         [DataMember]
         public string Name{get;set;}
+        [DataMember]
+        public string Code{get;set;}
 
 
     }

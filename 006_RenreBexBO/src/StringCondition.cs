@@ -15,7 +15,14 @@ namespace RenreBex.BO
         EXACT=2,
 
         [EnumMember]
-        NOT=3
+        NOT=3,
+
+        /// <summary>
+        /// The names the product grid filter uses for the members of the same value above.
+        /// </summary>
+        CONTAINS = LIKE,
+        EQUALS = EXACT,
+        IS_NOT_IN_LIST = NOT
     }
 
 }

@@ -26,6 +26,7 @@ namespace RenreBex.BO
             RoleID = cdRow.IntValue(ROLEID);
             IsActive = cdRow.BoolValue(ISACTIVE);
             UserGroupID = cdRow.IntValue(GROUPID);
+            GroupName = cdRow.StringValue(GROUPNAME);
             CreatedBy = cdRow.IntValue(CREATEDBY);
             CreatedOn = cdRow.DateTimeValue(CREATEDON);
             ModifiedBy = cdRow.IntValue(MODIFIEDBY);
@@ -48,6 +49,7 @@ namespace RenreBex.BO
         public const string EMAILID = "useremailid";
         public const string PASSWORD = "userpassword";
         public const string GROUPID = "usergroupid";
+        public const string GROUPNAME = "usergroupname";
         public const string ROLEID = "userroleid";
         public const string ISACTIVE = "isactive";
         public const string CREATEDBY = "usercreatedby";
@@ -86,6 +88,12 @@ namespace RenreBex.BO
 
         [DataMember]
         public int UserGroupID { get; set; }
+
+        [DataMember]
+        public string GroupName { get; set; }
+
+        [DataMember]
+        public Events[] Events { get; set; }
 
         [DataMember]
         public int RoleID { get; set; }

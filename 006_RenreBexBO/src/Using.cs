@@ -86,6 +86,36 @@ namespace RenreBex.BO
         /// <summary>
         /// All is every bit from 1 to 16777216 set: 2^25 − 1 = 33554431.
         /// </summary>
-        All = 33554431L
+        All = 33554431L,
+
+        /// <summary>
+        /// The names the bulk search and action code uses. Each one not marked EnumMember is
+        /// another name for the member of the same value above; Categories_Guid and Modules are
+        /// bits of their own.
+        /// </summary>
+        Categories = Category,
+        CategoryAttribute = CategoryAttributeValue,
+        ProductAttribute = ProductAttributeValue,
+        ProductAttributeVAlue = ProductAttributeValue,
+        CatalogReferenceHierarchy = CatalogRefHierarchy,
+        CategoryReferenceHierarchy = CategoryRefHierarchy,
+        ProductReferenceCategory = ProductRefCategory,
+        ProductReferenceGroup = ProductRefGroup,
+        ProductReferenceDiscountGroup = ProductRefDiscountGroup,
+        ProductReferenceClass = ProductRefClass,
+        ProductReferenceFamily = ProductRefFamily,
+        ProductReferenceType = ProductRefProductType,
+        ProductGroups = ProductGroup,
+        ProductDiscountGroups = ProductDiscountGroup,
+        ProductSupplier = Supplier,
+        ProductSupplierPartNo = SupplierPartNo,
+        ProductLocation = Location,
+        USERINFO = User,
+
+        [EnumMember]
+        Categories_Guid = 33554432L,
+
+        [EnumMember]
+        Modules = 67108864L
     };
 }

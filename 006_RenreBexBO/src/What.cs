@@ -55,6 +55,14 @@ namespace RenreBex.BO
         Location = 8192,
 
         [EnumMember]
-        UOM = 16384
+        UOM = 16384,
+
+        /// <summary>
+        /// Other names the bulk code uses for the members of the same value above.
+        /// </summary>
+        CATEGORY = Category,
+        PRODUCT = Product,
+        CategoryAttribute = CategoryAttributeValue,
+        Attribute = ProductAttributeValue
     }
 }

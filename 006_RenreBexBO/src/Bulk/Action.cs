@@ -23,5 +23,27 @@ namespace RenreBex.BO.Bulk
         public ProductAttribute ProductAttribute { get; set; }
         
         public ProductAttribute ProductAttributeAtternate { get; set; }
+
+        /// <summary>
+        /// ForWhat is the kind of item the action changes, OnWhat what it assigns to them; the
+        /// arrays below hold the assigned items.
+        /// </summary>
+        public What ForWhat { get; set; }
+
+        public Using OnWhat { get; set; }
+
+        public Hierarchy[] Hierarchies { get; set; }
+
+        public Module[] Scopes { get; set; }
+
+        public Groups[] ProductGroup { get; set; }
+
+        public DiscountGroup[] ProductDiscountGroup { get; set; }
+
+        public ProductClass[] ProductClass { get; set; }
+
+        public Family[] ProductFamily { get; set; }
+
+        public ProductType ProductType { get; set; }
     }
 }

@@ -34,6 +34,7 @@ namespace RenreBex.BO.Customer
 		public const string ISGUEST = "isguest";
 		public const string ACCOUNTNO = "accountno";
 		public const string DEFAULTLOCATION = "defaultLocation";
+		public const string NDTRANSFERLOCATION = "ndTransferLocation";
 		public const string BACKUPLOCATION = "backupLocation";
 		/// <summary>
 		/// The constant is named NABCOFUNCTIONALITY but its column key is "LandavexFunctinality";
@@ -96,6 +97,7 @@ namespace RenreBex.BO.Customer
 			IsGuest = cdRow.BoolValue(ISGUEST);
 			AccountNo = cdRow.IntValue(ACCOUNTNO);
 			DefaultLocation = cdRow.IntValue(DEFAULTLOCATION);
+			NDTransferLocation = cdRow.IntValue(NDTRANSFERLOCATION);
 			BackupLocation = cdRow.IntValue(BACKUPLOCATION);
             IsNabcofunctinality = cdRow.BoolValue(NABCOFUNCTIONALITY);
 			CustomeraccNo = cdRow.StringValue(CUSTOMERACCNO);
@@ -221,6 +223,9 @@ namespace RenreBex.BO.Customer
 
 		[DataMember]
 		public int DefaultLocation { get; set; }
+
+		[DataMember]
+		public int NDTransferLocation { get; set; }
 
 		[DataMember]
 		public int BackupLocation { get; set; }

@@ -101,7 +101,7 @@ namespace RenreBex.BO.DealerPortal
         /// web Site settings
         /// </summary>
         [DataMember]
-        public SiteSetting[] SiteSettings { get; set; }
+        public SiteSettings.SiteSetting[] SiteSettings { get; set; }
         /// <summary>
         /// web Menus
         /// </summary>

@@ -24,6 +24,10 @@ namespace RenreBex.BO.Output
         /// <summary>
         /// Filled
         /// </summary>
-        Filled = 4
+        Filled = 4,
+        /// <summary>
+        /// Centered, under the name the Excel export uses
+        /// </summary>
+        Center = Centered
     }
 }

@@ -20,6 +20,7 @@ namespace RenreBex.BO.SiteSettings
         /// </summary>
         public const string SITEID = "ID";
         public const string CONFIGID = "ConfigID";
+        public const string CONFIGNAME = "ConfigName";
         public const string DATATYPEID = "DataTypeID";
         public const string NAME = "Name";
         public const string VALUE = "Value";
@@ -43,6 +44,7 @@ namespace RenreBex.BO.SiteSettings
         {
             ID = cdrow.IntValue(SITEID);
             ConfigID = cdrow.IntValue(CONFIGID);
+            ConfigName = cdrow.StringValue(CONFIGNAME);
             DataTypeID = cdrow.IntValue(DATATYPEID);
             Name = cdrow.StringValue(NAME);
             Value = cdrow.StringValue(VALUE);
@@ -66,6 +68,17 @@ namespace RenreBex.BO.SiteSettings
 
         [DataMember]
         public int ConfigID
+        {
+            get;
+            set;
+        }
+
+        /// <summary>
+        /// The setting's name as the payment code looks settings up (e.g. "PaymentMethods",
+        /// "Username").
+        /// </summary>
+        [DataMember]
+        public string ConfigName
         {
             get;
             set;
