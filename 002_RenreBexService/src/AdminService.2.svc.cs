@@ -219,7 +219,7 @@ namespace RenreBex.Service
         /// <param name="objPosttype"></param>
         /// <param name="UserID"></param>
         /// <returns></returns>
-        public RenreBex.BO.Post SaveandUpdatePost(RenreBex.BO.Post objPost, RenreBex.BO.PostType objPosttype, int UserID)
+        public RenreBex.BO.CMS.Post SaveandUpdatePost(RenreBex.BO.CMS.Post objPost, RenreBex.BO.PostType objPosttype, int UserID)
         {
             try
             {
@@ -235,7 +235,7 @@ namespace RenreBex.Service
             }
         }
 
-        public RenreBex.BO.Post PostIsActiveStatus(int PostId, int userId, bool IsActive)
+        public RenreBex.BO.CMS.Post PostIsActiveStatus(int PostId, int userId, bool IsActive)
         {
             try
             {
@@ -249,7 +249,7 @@ namespace RenreBex.Service
             }
         }
     
-        public RenreBex.BO.Post DeletePost(int postID)
+        public RenreBex.BO.CMS.Post DeletePost(int postID)
         {
             try
             {
@@ -285,7 +285,7 @@ namespace RenreBex.Service
 
        
 
-        public RenreBex.BO.Post GetPostByID(int postID,int userId)
+        public RenreBex.BO.CMS.Post GetPostByID(int postID,int userId)
         {
             try
             {
@@ -299,7 +299,7 @@ namespace RenreBex.Service
             }
         }
 
-        public RenreBex.BO.Post PostSortorder(RenreBex.BO.CustomGrid objSort)
+        public RenreBex.BO.CMS.Post PostSortorder(RenreBex.BO.CustomGrid objSort)
         {
             try
             {

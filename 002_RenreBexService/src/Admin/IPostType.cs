@@ -47,13 +47,13 @@ namespace RenreBex.Service.Admin
         /// </summary>
         [OperationContract]
         [WebInvoke(UriTemplate = "/SaveandUpdatePost", Method = "POST", BodyStyle = WebMessageBodyStyle.WrappedRequest, ResponseFormat = WebMessageFormat.Json)]
-        Post SaveandUpdatePost(Post objPost, PostType objPosttype,int UserID);
+        BO.CMS.Post SaveandUpdatePost(BO.CMS.Post objPost, PostType objPosttype,int UserID);
         [OperationContract]
         [WebInvoke(UriTemplate = "/PostIsActiveStatus", Method = "POST", BodyStyle = WebMessageBodyStyle.Wrapped, ResponseFormat = WebMessageFormat.Json, RequestFormat = WebMessageFormat.Json)]
-        Post PostIsActiveStatus(int PostId, int userId, bool IsActive);
+        BO.CMS.Post PostIsActiveStatus(int PostId, int userId, bool IsActive);
         [OperationContract]
         [WebInvoke(UriTemplate = "/DeletePost", Method = "POST", BodyStyle = WebMessageBodyStyle.WrappedRequest, ResponseFormat = WebMessageFormat.Json)]
-        Post DeletePost(int PostID);
+        BO.CMS.Post DeletePost(int PostID);
         /// <summary>
         /// With Wrapped and no parameters, the array still comes back inside an object keyed by the
         /// operation name plus "Result".
@@ -63,12 +63,12 @@ namespace RenreBex.Service.Admin
         PostType[] GetAllPostTypeForDDL();
         [OperationContract]
         [WebInvoke(UriTemplate = "/GetPostByID", Method = "POST", BodyStyle = WebMessageBodyStyle.WrappedRequest, ResponseFormat = WebMessageFormat.Json)]
-        Post GetPostByID(int postID, int userId);
+        BO.CMS.Post GetPostByID(int postID, int userId);
         /// <summary>
         /// The whole grid object is sent as the "objsort" key to carry the new ordering.
         /// </summary>
         [OperationContract]
         [WebInvoke(UriTemplate = "/PostSortorder", Method = "POST", BodyStyle = WebMessageBodyStyle.WrappedRequest, ResponseFormat = WebMessageFormat.Json)]
-        Post PostSortorder(CustomGrid objsort);
+        BO.CMS.Post PostSortorder(CustomGrid objsort);
     }
 }
