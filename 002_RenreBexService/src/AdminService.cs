@@ -328,7 +328,7 @@ namespace RenreBex.Service
         }
 
         #region Output Config Settings
-        public BO.Output.OutputConfig LoadOutputConfig()
+        public BO.RAA.ReportConfig LoadOutputConfig()
         {
             try
             {
@@ -374,7 +374,7 @@ namespace RenreBex.Service
         /// </summary>
         /// <param name="ReportType">Report Type</param>
         /// <returns>Report summary</returns>
-        public BO.Output.CustomTuple GetAllReportSummary(int ReportType, int UserID, string Filter)
+        public BO.Output.ReportTuple GetAllReportSummary(int ReportType, int UserID, string Filter)
         {
             try
             {
@@ -394,7 +394,7 @@ namespace RenreBex.Service
         /// </summary>
         /// <param name="ReportType">Scheduled Report Type</param>
         /// <returns>Scheduled report summary</returns>
-        public BO.Output.CustomTuple GetScheduledReportSummary(int ReportType, int UserID, string Filter)
+        public BO.Output.ReportTuple GetScheduledReportSummary(int ReportType, int UserID, string Filter)
         {
             try
             {
@@ -414,7 +414,7 @@ namespace RenreBex.Service
         /// </summary>
         /// <param name="ReportID">ReportID of the selected Report</param>
         /// <returns>Report Details</returns>
-        public BO.Output.CustomTuple LoadReport(long ReportID, int userID, string filter)
+        public BO.Output.ReportTuple LoadReport(long ReportID, int userID, string filter)
         {
             try
             {
@@ -750,7 +750,7 @@ namespace RenreBex.Service
         /// </summary>
         /// <param name="TemplateID">Template ID of the template</param>
         /// <returns>Template Details</returns>
-        public BO.Output.CustomTuple OpenMyTemplate(long TemplateID)
+        public BO.Output.ReportTuple OpenMyTemplate(long TemplateID)
         {
             try
             {

@@ -17,18 +17,18 @@ namespace RenreBex.Service.Admin
         /// </summary>
         [WebInvoke(UriTemplate = "/LoadOutputConfig", Method = "POST", BodyStyle = WebMessageBodyStyle.WrappedRequest, ResponseFormat = WebMessageFormat.Json)]
         [OperationContract]
-        BO.Output.OutputConfig LoadOutputConfig();
+        BO.RAA.ReportConfig LoadOutputConfig();
 
         /// <summary>
         /// Both summary operations share the same parameters, and both reply with a CustomTuple.
         /// </summary>
         [WebInvoke(UriTemplate = "/GetAllReportSummary", Method = "POST", BodyStyle = WebMessageBodyStyle.WrappedRequest, ResponseFormat = WebMessageFormat.Json)]
         [OperationContract]
-        BO.Output.CustomTuple GetAllReportSummary(int ReportType, int UserID, string Filter);
+        BO.Output.ReportTuple GetAllReportSummary(int ReportType, int UserID, string Filter);
 
         [WebInvoke(UriTemplate = "/GetScheduledReportSummary", Method = "POST", BodyStyle = WebMessageBodyStyle.WrappedRequest, ResponseFormat = WebMessageFormat.Json)]
         [OperationContract]
-        BO.Output.CustomTuple GetScheduledReportSummary(int ReportType, int UserID, string Filter);
+        BO.Output.ReportTuple GetScheduledReportSummary(int ReportType, int UserID, string Filter);
 
         /// <summary>
         /// ReportID is a long. JSON integers beyond the Int32 range bind correctly here, but not in
@@ -36,7 +36,7 @@ namespace RenreBex.Service.Admin
         /// </summary>
         [WebInvoke(UriTemplate = "/LoadReport", Method = "POST", BodyStyle = WebMessageBodyStyle.WrappedRequest, ResponseFormat = WebMessageFormat.Json)]
         [OperationContract]
-        BO.Output.CustomTuple LoadReport(long ReportID, int userID, string filter);
+        BO.Output.ReportTuple LoadReport(long ReportID, int userID, string filter);
 
         /// <summary>
         /// Returns a List, which serialises as a plain JSON array, the same as an array would.
@@ -134,7 +134,7 @@ namespace RenreBex.Service.Admin
 
         [WebInvoke(UriTemplate = "/OpenMyTemplate", Method = "POST", BodyStyle = WebMessageBodyStyle.WrappedRequest, ResponseFormat = WebMessageFormat.Json)]
         [OperationContract]
-        BO.Output.CustomTuple OpenMyTemplate(long TemplateID);
+        BO.Output.ReportTuple OpenMyTemplate(long TemplateID);
 
         [WebInvoke(UriTemplate = "/GetAllCategoryAttributes", Method = "POST", BodyStyle = WebMessageBodyStyle.WrappedRequest, ResponseFormat = WebMessageFormat.Json)]
         [OperationContract]

@@ -41,7 +41,7 @@ namespace RenreBex.BLL.Output
         /// function to return the settings for  output
         /// </summary>
         /// <returns></returns>
-        public OutputConfig LoadOutputConfig()
+        public RenreBex.BO.RAA.ReportConfig LoadOutputConfig()
         {
             //method call for getting output config details
             return Helper.OutputConfig;
@@ -50,9 +50,9 @@ namespace RenreBex.BLL.Output
         /// function to return the settings for  output from database
         /// </summary>
         /// <returns></returns>
-        public OutputConfig LoadOutputConfigFromDB()
+        public RenreBex.BO.RAA.ReportConfig LoadOutputConfigFromDB()
         {
-            OutputConfig objOutputConfig = null;
+            RenreBex.BO.RAA.ReportConfig objOutputConfig = null;
             try
             {
                 // Only rows flagged active are loaded, once, and every setting below is then
@@ -62,7 +62,7 @@ namespace RenreBex.BLL.Output
                 // is active; the caller then gets an object whose fields are all null.
                 if (Utility.IsNotNullObject(configs))
                 {
-                    objOutputConfig = new OutputConfig();
+                    objOutputConfig = new RenreBex.BO.RAA.ReportConfig();
                     // Each setting takes the value of the first active row with that exact name;
                     // if the name appears twice, only the first one found counts, and if it is
                     // missing the field stays null.
@@ -104,7 +104,7 @@ namespace RenreBex.BLL.Output
         /// <param name="UserID"></param>
         /// <param name="Filter"></param>
         /// <returns></returns>
-        public CustomTuple GetAllReportSummary(int ReportType, int UserID, string Filter)
+        public ReportTuple GetAllReportSummary(int ReportType, int UserID, string Filter)
         {
             ReportSummary objReportSummary = null;
             List<AllReports> lstAllReports = null;
@@ -120,7 +120,7 @@ namespace RenreBex.BLL.Output
             }
             // Only the all-reports list is filled here; the scheduled list in the tuple is left
             // unset.
-            return new CustomTuple { ReportSummary = objReportSummary, ListAllReports = lstAllReports };
+            return new ReportTuple { ReportSummary = objReportSummary, ListAllReports = lstAllReports };
         }
         /// <summary>
         /// function gets all schedule reports against passed parameters
@@ -129,7 +129,7 @@ namespace RenreBex.BLL.Output
         /// <param name="iUserID"></param>
         /// <param name="strFilter"></param>
         /// <returns></returns>
-        public CustomTuple GetScheduledReportSummary(int ReportType, int iUserID, string strFilter)
+        public ReportTuple GetScheduledReportSummary(int ReportType, int iUserID, string strFilter)
         {
             ReportSummary objReportSummary = null;
             List<ScheduledReports> lstScheduledReports = null;
@@ -144,7 +144,7 @@ namespace RenreBex.BLL.Output
             }
             // Only the scheduled list is filled here; the all-reports list in the tuple is left
             // unset.
-            return new CustomTuple { ReportSummary = objReportSummary, ListScheduledReports = lstScheduledReports };
+            return new ReportTuple { ReportSummary = objReportSummary, ListScheduledReports = lstScheduledReports };
         }
         #endregion
 

@@ -16,8 +16,8 @@ namespace RenreBex.BLL.Output
 {
     public static class Helper
     {
-        private static OutputConfig _OutputConfig = null;
-        public static OutputConfig OutputConfig
+        private static RenreBex.BO.RAA.ReportConfig _OutputConfig = null;
+        public static RenreBex.BO.RAA.ReportConfig OutputConfig
         {
             get
             {

@@ -71,7 +71,7 @@ namespace RenreBex.BLL.Output
         /// <param name="userId">The user id.</param>
         /// <param name="filter">The filter.</param>
         /// <returns>DataTable</returns>
-        public Tuple<DataTable, List<String>, List<String>> GenerateProductsTable_OP(IEnumerable<ProductCategory> productcategroy, ReportSetting ReportData, string strCurrencySymbol, bool isExcel, List<GetProductDetails_Result> productList, List<string> strArrProdGrp, OutputEntity _entities, int userId, string filter)
+        public Tuple<DataTable, List<String>, List<String>> GenerateProductsTable_OP(IEnumerable<ProductCategory> productcategroy, BO.Output.ReportSetting ReportData, string strCurrencySymbol, bool isExcel, List<GetProductDetails_Result> productList, List<string> strArrProdGrp, OutputEntity _entities, int userId, string filter)
         {
             string strDealerPrice = ""; //Dealer price
             string strPrice = "";
@@ -942,7 +942,7 @@ namespace RenreBex.BLL.Output
         /// <param name="strCurrencySymbol">The string currency symbol.</param>
         /// <param name="_entities">The _entities.</param>
         /// <returns>Boolean (on applied filter)</returns>
-        private bool CustomFilterResult(DataTable dt, List<AdvanceFilter> AF, List<string> attributeorder, string strCurrencySymbol, OutputEntity _entities)
+        private bool CustomFilterResult(DataTable dt, List<BO.Output.AdvanceFilter> AF, List<string> attributeorder, string strCurrencySymbol, OutputEntity _entities)
         {
             // Checks one candidate row (dt.Rows[0]) against all advanced filter conditions
             // combined with AND. The loop stops after the first failing condition.

@@ -137,7 +137,7 @@ namespace RenreBex.BLL.Output
         /// Category attributes are returned even when no template matches or the ID is not set; the
         /// template list is then null rather than empty.
         /// </summary>
-        public CustomTuple OpenMyTemplate(long TemplateID)
+        public ReportTuple OpenMyTemplate(long TemplateID)
         {
             BO.Output.TemplateSetting obj = null;
             if (Utility.IsNotNullNumber(TemplateID))
@@ -156,7 +156,7 @@ namespace RenreBex.BLL.Output
                         }).FirstOrDefault();
             }
             var galleryImages = GetAllCategoryAttributes();
-            return new CustomTuple
+            return new ReportTuple
             {
                 ListTemplateSetting = Utility.IsNotNullObject(obj) ? new List<BO.Output.TemplateSetting> { obj } : null,
                 ListString = galleryImages

@@ -45,6 +45,18 @@ namespace RenreBex.BO.RAA
         [DataMember]
         public string AWSFileSourceFolder { get; set; }
 
+        [DataMember]
+        public string AWSProductGroupingFolder { get; set; }
+
+        /// <summary>
+        /// Where Apache FOP is found and the folder its command runs in (PDF output).
+        /// </summary>
+        [DataMember]
+        public string FOPPath { get; set; }
+
+        [DataMember]
+        public string FOPCmdWorkingDirectory { get; set; }
+
         /// <summary>
         /// PDF sizes are strings and are passed on as they are.
         /// </summary>
