@@ -4,7 +4,8 @@ DELIMITER //
 CREATE OR REPLACE PROCEDURE core.GetCategoryHierarchy(p_shopperId INT)
 BEGIN
   SELECT c.ID AS categoryId, c.Name AS CategoryName, c.CategoryCode, c.CategoryLevel,
-         c.ParentCategoryID AS ParentCategoryId, c.ImagePath, c.IsActive
+         c.ParentCategoryID AS ParentCategoryId, c.ParentCategoryID = 0 AS rootCategory,
+         c.ImagePath AS categoryImagePath, c.IsActive AS categoryIsActive
   FROM core.category c
   WHERE c.IsActive = 1 AND c.IsDeleted = 0
   ORDER BY c.CategoryLevel, c.ParentCategoryID, c.SortOrder, c.Name;
@@ -54,7 +55,8 @@ BEGIN
   WHERE pc.CategoryID = p_categoryId AND p.IsActive = 1 AND p.IsDeleted = 0;
 
   SELECT c.ID AS categoryId, c.Name AS CategoryName, c.CategoryCode, c.CategoryLevel,
-         c.ParentCategoryID AS ParentCategoryId, c.ImagePath, c.IsActive
+         c.ParentCategoryID AS ParentCategoryId, c.ParentCategoryID = 0 AS rootCategory,
+         c.ImagePath AS categoryImagePath, c.IsActive AS categoryIsActive
   FROM core.category c WHERE c.ID = p_categoryId;
 
   DROP TEMPORARY TABLE tmp_categorypage;
