@@ -316,7 +316,7 @@ namespace RenreBex.DAL
 
 
 
-                    if (row.Value != null && row.DataType == DataType.numeric)
+                    if (row.Value != null && row.DataType == DataType.NUMERIC)
                     {
                         switch (row.NumericCondition)
                         {
@@ -331,7 +331,7 @@ namespace RenreBex.DAL
                                       tempIndex));
 
                                 break;
-                            case NumericCondition.GREATER_THAN_OR_EQUAL_TO:
+                            case NumericCondition.GREATERTHEN:
 
                                 queryRows.Add(string.Format("SELECT p.id AS productId FROM   core.product p JOIN core.productattributesvalues pav{3} ON pav{3}.productid = p.id  and  ((PAV{3}.attributeid = {1}) and (PAV{3}.numeric_Value >= {0}))  {2} ",
                                      ToSqlNumber(row.Value.FirstOrDefault()),
@@ -341,7 +341,7 @@ namespace RenreBex.DAL
                                       ));
 
                                 break;
-                            case NumericCondition.LESS_THAN_OR_EQUAL_TO:
+                            case NumericCondition.LESSERTHEN:
 
                                 queryRows.Add(string.Format("SELECT p.id AS productId FROM   core.product p JOIN core.productattributesvalues pav{3} ON pav{3}.productid = p.id  and  ((PAV{3}.attributeid = {1}) and (PAV{3}.numeric_Value <= {0}))  {2} ",
                                     ToSqlNumber(row.Value.FirstOrDefault()),
@@ -375,7 +375,7 @@ namespace RenreBex.DAL
                                 }
                                 break;
 
-                            case NumericCondition.IS_NOT_IN_LIST:
+                            case NumericCondition.NOT:
 
                                 if (row.Value.Count > 1)
                                 {
@@ -411,13 +411,13 @@ namespace RenreBex.DAL
 
                         }
                     }
-                    else if (row.Value != null && row.DataType == DataType.varchar)
+                    else if (row.Value != null && row.DataType == DataType.TEXT)
                     {
                         switch (row.StringCondition)
                         {
                             case StringCondition.NONE:
                                 break;
-                            case StringCondition.CONTAINS:
+                            case StringCondition.LIKE:
 
                                 if (row.Value != null && row.Value.Count > 1)
                                 {
@@ -445,7 +445,7 @@ namespace RenreBex.DAL
 
                                 }
                                 break;
-                            case StringCondition.EQUALS:
+                            case StringCondition.EXACT:
 
                                 if (row.Value != null && row.Value.Count > 1)
                                 {
@@ -468,7 +468,7 @@ namespace RenreBex.DAL
                                 }
                                 break;
 
-                            case StringCondition.IS_NOT_IN_LIST:
+                            case StringCondition.NOT:
 
                                 if (row.Value != null && row.Value.Count > 1)
                                 {
@@ -513,7 +513,7 @@ namespace RenreBex.DAL
                         filterColumnLogicalConjection = $" and p.id in (select productid from core.productcategory where categoryid = {categoryID}) " + filterColumnLogicalConjection;
                     }
 
-                    if (column.Value != null && column.DataType == DataType.numeric)
+                    if (column.Value != null && column.DataType == DataType.NUMERIC)
                     {
                         switch (column.NumericCondition)
                         {
@@ -524,14 +524,14 @@ namespace RenreBex.DAL
 
 
                                 break;
-                            case NumericCondition.GREATER_THAN_OR_EQUAL_TO:
+                            case NumericCondition.GREATERTHEN:
 
                                 queryColumns.Add(string.Format(" SELECT p.id AS productId  FROM   core.product p   WHERE ( ({1} >= {0})) {2} ", ToSqlNumber(column.Value.FirstOrDefault()), columnName, filterColumnLogicalConjection));
 
 
 
                                 break;
-                            case NumericCondition.LESS_THAN_OR_EQUAL_TO:
+                            case NumericCondition.LESSERTHEN:
 
                                 queryColumns.Add(string.Format(" SELECT p.id AS productId  FROM   core.product p   WHERE ( ({1} <= {0})) {2} ", ToSqlNumber(column.Value.FirstOrDefault()), columnName, filterColumnLogicalConjection));
 
@@ -555,7 +555,7 @@ namespace RenreBex.DAL
 
                                 }
                                 break;
-                            case NumericCondition.IS_NOT_IN_LIST:
+                            case NumericCondition.NOT:
 
                                 queryColumns.Add(string.Format(" SELECT p.id AS productId  FROM   core.product p   WHERE (({1} <> {0})) {2} ", ToSqlNumber(column.Value.FirstOrDefault()), columnName, filterColumnLogicalConjection));
 
@@ -564,13 +564,13 @@ namespace RenreBex.DAL
                                 break;
                         }
                     }
-                    else if (column.Value != null && column.DataType == DataType.varchar)
+                    else if (column.Value != null && column.DataType == DataType.TEXT)
                     {
                         switch (column.StringCondition)
                         {
                             case StringCondition.NONE:
                                 break;
-                            case StringCondition.CONTAINS:
+                            case StringCondition.LIKE:
 
                                 if (column.Value != null && column.Value.Count > 1)
                                 {
@@ -595,7 +595,7 @@ namespace RenreBex.DAL
 
                                 }
                                 break;
-                            case StringCondition.EQUALS:
+                            case StringCondition.EXACT:
 
                                 if (column.Value != null && column.Value.Count > 1)
                                 {
@@ -614,7 +614,7 @@ namespace RenreBex.DAL
 
                                 }
                                 break;
-                            case StringCondition.IS_NOT_IN_LIST:
+                            case StringCondition.NOT:
 
 
                                 if (column.Value != null && column.Value.Count > 1)

@@ -5,7 +5,6 @@ using System.Data.SqlClient;
 using System.Linq;
 using System.Text;
 using RenreBex.DL; 
-using Common = RenreBex.Common.Const.SPConstants;
 using BusinessObjects = RenreBex.BO;
 using Newtonsoft.Json;
 namespace RenreBex.DAL

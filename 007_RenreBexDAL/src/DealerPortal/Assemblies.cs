@@ -40,7 +40,7 @@ namespace RenreBex.DAL.DealerPortal
         /// <param name="objWebsite"></param>
         /// <param name="userId"></param>
         /// <returns></returns>
-        public DataSet GetDealerManageAssemblies(PageingSorting objPageSort, Website objWebsite, int userId,int AssemblyCatId, string filter)
+        public DataSet GetDealerManageAssemblies(PageingSorting objPageSort, BO.DealerPortal.Website objWebsite, int userId,int AssemblyCatId, string filter)
         {
             DataSet objDs;
             using (objManager = new DBManager(Application.Eseller))
@@ -90,7 +90,7 @@ namespace RenreBex.DAL.DealerPortal
         /// <param name="objWebsite"></param>
         /// <param name="userId"></param>
         /// <returns></returns>
-        public DataSet UpdateAssembliesandItemsDetailsById(Website objWebsite, int userId)
+        public DataSet UpdateAssembliesandItemsDetailsById(BO.DealerPortal.Website objWebsite, int userId)
         {
             DataSet objDs;
             using (objManager = new DBManager(Application.Eseller))
@@ -111,7 +111,7 @@ namespace RenreBex.DAL.DealerPortal
         /// <param name="objWebsite"></param>
         /// <param name="userId"></param>
         /// <returns></returns>
-        public string DeleteDealerAssembly(Website objWebsite, int userId)
+        public string DeleteDealerAssembly(BO.DealerPortal.Website objWebsite, int userId)
         {
 
             using (objManager = new DBManager(Application.Eseller))
@@ -136,7 +136,7 @@ namespace RenreBex.DAL.DealerPortal
         /// <param name="searchText"></param>
         /// <param name="userId"></param>
         /// <returns></returns>
-        public DataSet GetDealerProductSearchForAssembly(string typename, string typeValue, string searchText, int userId, Website objWebsite, string filter)
+        public DataSet GetDealerProductSearchForAssembly(string typename, string typeValue, string searchText, int userId, BO.DealerPortal.Website objWebsite, string filter)
         {
 
             DataSet objDs;
@@ -162,7 +162,7 @@ namespace RenreBex.DAL.DealerPortal
         /// <param name="categoryId"></param>
         /// <param name="objWebsite"></param>
         /// <returns></returns>
-        public DataSet GetDealerProductsAdvancedSearchForAssembly(string categoryId, Website objWebsite)
+        public DataSet GetDealerProductsAdvancedSearchForAssembly(string categoryId, BO.DealerPortal.Website objWebsite)
         {
             DataSet objDs;
             using (objManager = new DBManager(Application.Eseller))

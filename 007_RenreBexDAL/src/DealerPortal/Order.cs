@@ -83,7 +83,7 @@ namespace RenreBex.DAL.DealerPortal
                 return objManager.ExecuteQuery(GETMANAGEDEALERORDER, objectTable);
             }
         }
-        public DataSet GetProductSearchForDealerOrders(string typename, string typeValue, string searchText, Website objWebsite, int userId, string filter)
+        public DataSet GetProductSearchForDealerOrders(string typename, string typeValue, string searchText, BO.DealerPortal.Website objWebsite, int userId, string filter)
         {
             using (objManager = new DBManager(DL.Application.DealerPortal))
             {
@@ -103,7 +103,7 @@ namespace RenreBex.DAL.DealerPortal
                 return objManager.ExecuteQuery(GETPRODUCTSEARCHFORDEALERORDERS, objectTable);
             }
         }
-        public DataSet GetProductsAdvancedSearchForDealerOrders(string categoryId, Website objWebsite)
+        public DataSet GetProductsAdvancedSearchForDealerOrders(string categoryId, BO.DealerPortal.Website objWebsite)
         {
             using (objManager = new DBManager(DL.Application.DealerPortal))
             {

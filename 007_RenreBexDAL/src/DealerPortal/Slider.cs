@@ -8,8 +8,6 @@ using RenreBex.Common;
 
 namespace RenreBex.DAL.DealerPortal
 {
-    using Website = RenreBex.BO.DealerPortal.Website;
-
     /// <summary>
     /// Data access for the homepage slider banners of a dealer website. Each method runs one stored
     /// procedure on the SCM connection.
@@ -39,7 +37,7 @@ namespace RenreBex.DAL.DealerPortal
         /// Returns one page of sliders for the website. objPageSort and objWebsite must both be
         /// non-null.
         /// </summary>
-        public DataSet GetAllDealerSlider(PageingSorting objPageSort, Website objWebsite, int userId,int typeId,string filter)
+        public DataSet GetAllDealerSlider(PageingSorting objPageSort, BO.DealerPortal.Website objWebsite, int userId,int typeId,string filter)
         {
             DataSet ds;
             using (objManager = new DBManager(Application.SCM))
@@ -73,7 +71,7 @@ namespace RenreBex.DAL.DealerPortal
         /// <summary>
         /// Reads the slider id from objWebsite.Content.ID, so Content must be set before calling.
         /// </summary>
-        public DataSet GetDealerSliderByID(Website objWebsite, int userId, string filter)
+        public DataSet GetDealerSliderByID(BO.DealerPortal.Website objWebsite, int userId, string filter)
         {
             DataSet ds;
             using (objManager = new DBManager(Application.SCM))
@@ -91,7 +89,7 @@ namespace RenreBex.DAL.DealerPortal
         /// Reads the slider id from Content.SliderId, not Content.ID as GetDealerSliderByID does,
         /// so set whichever property the caller uses.
         /// </summary>
-        public string UpdateDealerSliderIsActiveStatusbyID(Website objWebsite, int userid)
+        public string UpdateDealerSliderIsActiveStatusbyID(BO.DealerPortal.Website objWebsite, int userid)
         {
             using (objManager = new DBManager(Application.SCM))
             {
@@ -107,7 +105,7 @@ namespace RenreBex.DAL.DealerPortal
         /// <summary>
         /// Deletes the slider given by Content.SliderId, scoped to the website id.
         /// </summary>
-        public DataSet DeleteDealerSlider(Website objWebsite, int userId)
+        public DataSet DeleteDealerSlider(BO.DealerPortal.Website objWebsite, int userId)
         {
             using (objManager = new DBManager(Application.SCM))
             {
