@@ -316,7 +316,7 @@ namespace RenreBex.DAL
 
 
 
-                    if (row.Value != null && row.DataType == DataType.NUMERIC)
+                    if (row.Value != null && row.DataType == DataType.numeric)
                     {
                         switch (row.NumericCondition)
                         {
@@ -331,7 +331,7 @@ namespace RenreBex.DAL
                                       tempIndex));
 
                                 break;
-                            case NumericCondition.GREATERTHEN:
+                            case NumericCondition.GREATER_THAN_OR_EQUAL_TO:
 
                                 queryRows.Add(string.Format("SELECT p.id AS productId FROM   core.product p JOIN core.productattributesvalues pav{3} ON pav{3}.productid = p.id  and  ((PAV{3}.attributeid = {1}) and (PAV{3}.numeric_Value >= {0}))  {2} ",
                                      ToSqlNumber(row.Value.FirstOrDefault()),
@@ -341,7 +341,7 @@ namespace RenreBex.DAL
                                       ));
 
                                 break;
-                            case NumericCondition.LESSERTHEN:
+                            case NumericCondition.LESS_THAN_OR_EQUAL_TO:
 
                                 queryRows.Add(string.Format("SELECT p.id AS productId FROM   core.product p JOIN core.productattributesvalues pav{3} ON pav{3}.productid = p.id  and  ((PAV{3}.attributeid = {1}) and (PAV{3}.numeric_Value <= {0}))  {2} ",
                                     ToSqlNumber(row.Value.FirstOrDefault()),
@@ -375,7 +375,7 @@ namespace RenreBex.DAL
                                 }
                                 break;
 
-                            case NumericCondition.NOT:
+                            case NumericCondition.IS_NOT_IN_LIST:
 
                                 if (row.Value.Count > 1)
                                 {
@@ -411,13 +411,13 @@ namespace RenreBex.DAL
 
                         }
                     }
-                    else if (row.Value != null && row.DataType == DataType.TEXT)
+                    else if (row.Value != null && row.DataType == DataType.varchar)
                     {
                         switch (row.StringCondition)
                         {
                             case StringCondition.NONE:
                                 break;
-                            case StringCondition.LIKE:
+                            case StringCondition.CONTAINS:
 
                                 if (row.Value != null && row.Value.Count > 1)
                                 {
@@ -445,7 +445,7 @@ namespace RenreBex.DAL
 
                                 }
                                 break;
-                            case StringCondition.EXACT:
+                            case StringCondition.EQUALS:
 
                                 if (row.Value != null && row.Value.Count > 1)
                                 {
@@ -468,7 +468,7 @@ namespace RenreBex.DAL
                                 }
                                 break;
 
-                            case StringCondition.NOT:
+                            case StringCondition.IS_NOT_IN_LIST:
 
                                 if (row.Value != null && row.Value.Count > 1)
                                 {
@@ -513,7 +513,7 @@ namespace RenreBex.DAL
                         filterColumnLogicalConjection = $" and p.id in (select productid from core.productcategory where categoryid = {categoryID}) " + filterColumnLogicalConjection;
                     }
 
-                    if (column.Value != null && column.DataType == DataType.NUMERIC)
+                    if (column.Value != null && column.DataType == DataType.numeric)
                     {
                         switch (column.NumericCondition)
                         {
@@ -524,14 +524,14 @@ namespace RenreBex.DAL
 
 
                                 break;
-                            case NumericCondition.GREATERTHEN:
+                            case NumericCondition.GREATER_THAN_OR_EQUAL_TO:
 
                                 queryColumns.Add(string.Format(" SELECT p.id AS productId  FROM   core.product p   WHERE ( ({1} >= {0})) {2} ", ToSqlNumber(column.Value.FirstOrDefault()), columnName, filterColumnLogicalConjection));
 
 
 
                                 break;
-                            case NumericCondition.LESSERTHEN:
+                            case NumericCondition.LESS_THAN_OR_EQUAL_TO:
 
                                 queryColumns.Add(string.Format(" SELECT p.id AS productId  FROM   core.product p   WHERE ( ({1} <= {0})) {2} ", ToSqlNumber(column.Value.FirstOrDefault()), columnName, filterColumnLogicalConjection));
 
@@ -555,7 +555,7 @@ namespace RenreBex.DAL
 
                                 }
                                 break;
-                            case NumericCondition.NOT:
+                            case NumericCondition.IS_NOT_IN_LIST:
 
                                 queryColumns.Add(string.Format(" SELECT p.id AS productId  FROM   core.product p   WHERE (({1} <> {0})) {2} ", ToSqlNumber(column.Value.FirstOrDefault()), columnName, filterColumnLogicalConjection));
 
@@ -564,13 +564,13 @@ namespace RenreBex.DAL
                                 break;
                         }
                     }
-                    else if (column.Value != null && column.DataType == DataType.TEXT)
+                    else if (column.Value != null && column.DataType == DataType.varchar)
                     {
                         switch (column.StringCondition)
                         {
                             case StringCondition.NONE:
                                 break;
-                            case StringCondition.LIKE:
+                            case StringCondition.CONTAINS:
 
                                 if (column.Value != null && column.Value.Count > 1)
                                 {
@@ -595,7 +595,7 @@ namespace RenreBex.DAL
 
                                 }
                                 break;
-                            case StringCondition.EXACT:
+                            case StringCondition.EQUALS:
 
                                 if (column.Value != null && column.Value.Count > 1)
                                 {
@@ -614,7 +614,7 @@ namespace RenreBex.DAL
 
                                 }
                                 break;
-                            case StringCondition.NOT:
+                            case StringCondition.IS_NOT_IN_LIST:
 
 
                                 if (column.Value != null && column.Value.Count > 1)
