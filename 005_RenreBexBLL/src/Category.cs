@@ -9,7 +9,7 @@ using RenreBex.Common;
 using RenreBex.BO.SiteSettings;
 using RenreBex.Promotions.BLL;
 using RenreBex.BLL.Solr;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 
 
 namespace RenreBex.BLL

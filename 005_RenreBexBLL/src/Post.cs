@@ -29,12 +29,12 @@ namespace RenreBex.BLL
 
                 var rows = dTable.Rows;
                 var rowCount = rows.Count;
-                BO.Post[] objPost1 = new BO.Post[rowCount];
+                BO.CMS.Post[] objPost1 = new BO.CMS.Post[rowCount];
                 BO.CDataRow objExRow = null;
                 for (int i = 0; i < rowCount; i++)
                 {
                     objExRow = new BO.CDataRow(dTable.Rows[i]);
-                    objPost1[i] = new BO.Post(objExRow);
+                    objPost1[i] = new BO.CMS.Post(objExRow);
                 }
                 objPost.Post = objPost1;
                 objPost.TotalRecordCount = Utility.ToInt(ds.Tables[1].Rows[0][0]);
@@ -46,16 +46,16 @@ namespace RenreBex.BLL
         /// objentity supplies the control values, and objPost supplies the post fields. Only table
         /// 0 is validated, so a null data set throws here instead of returning null.
         /// </summary>
-        public BO.Post SaveandUpdatePost(BO.Post objPost, BO.PostType objentity, int UserID)
+        public BO.CMS.Post SaveandUpdatePost(BO.CMS.Post objPost, BO.PostType objentity, int UserID)
         {
-            var objEntity = default(BO.Post);
+            var objEntity = default(BO.CMS.Post);
             string sPostXml = SerializablePostToXml(objPost, objentity);
             var ds = objManager.SaveandUpdatePost(sPostXml, UserID);
             if (Utility.ValidateDataTable(ds.Tables[0]))
             {
                 DataTable dtSaveUpdate = ds.Tables[0];
                 BO.CDataRow dRow = new BO.CDataRow(dtSaveUpdate.Rows[0]);
-                objEntity = new BO.Post(dRow);
+                objEntity = new BO.CMS.Post(dRow);
             }
 
             return objEntity;
@@ -66,7 +66,7 @@ namespace RenreBex.BLL
         /// EntityControlType element per control. The reader on the data side depends on these
         /// element names.
         /// </summary>
-        private string SerializablePostToXml(RenreBex.BO.Post objPost,BO.PostType objEntity)
+        private string SerializablePostToXml(RenreBex.BO.CMS.Post objPost,BO.PostType objEntity)
         {
             var XmlBuilder = new StringBuilder();
             XmlBuilder.AppendFormat("<Post>");
@@ -95,16 +95,16 @@ namespace RenreBex.BLL
             return XmlBuilder.ToString();
         }
 
-        public BO.Post GetPostByID(int postID, int userId)
+        public BO.CMS.Post GetPostByID(int postID, int userId)
         {
-            BO.Post postEntity = null;
+            BO.CMS.Post postEntity = null;
             DataSet ds = objManager.GetPostByID(postID, userId);
             if (Utility.ValidateDataSet(ds))
             {
                 DataTable dtPost = ds.Tables[0];
                 BO.CDataRow oRow = null;
                 oRow = new BO.CDataRow(dtPost.Rows[0]);
-                postEntity = new BO.Post(oRow);
+                postEntity = new BO.CMS.Post(oRow);
             }
             // Table 1 is checked on its own even when table 0 failed. In that case postEntity is
             // still null, and assigning to its control types throws.
@@ -120,33 +120,33 @@ namespace RenreBex.BLL
                     oRow = new BO.CDataRow(dtpostControl.Rows[i]);
                     objPostControlType[i] = new BO.PostControlType(oRow);
                 }
-                // The control rows are attached to the post's PostType, which the BO.Post row
+                // The control rows are attached to the post's PostType, which the BO.CMS.Post row
                 // constructor has to have created.
                 postEntity.PostType.PostControlType = objPostControlType.ToArray();
             }
             return postEntity;
         }
 
-        public BO.Post DeletePost(int PostID)
+        public BO.CMS.Post DeletePost(int PostID)
         {
-            BO.Post objBrandSave = null;
+            BO.CMS.Post objBrandSave = null;
             DataSet ds = objManager.DeletePost(PostID);
             if (Utility.ValidateDataSet(ds))
             {
-                objBrandSave = new BO.Post()
+                objBrandSave = new BO.CMS.Post()
                 {
                     ID = Utility.ToInt(ds.Tables[0].Rows[0][0])
                 };
             }
             return objBrandSave;
         }
-         public BO.Post PostIsActiveStatus(int PostId, int userId, bool IsActive)
+         public BO.CMS.Post PostIsActiveStatus(int PostId, int userId, bool IsActive)
         {
-            BO.Post objPostSave = null;
+            BO.CMS.Post objPostSave = null;
             DataSet ds = objManager.PostIsActiveStatus(PostId, userId, IsActive);
             if (Utility.ValidateDataSet(ds))
             {
-                objPostSave = new BO.Post()
+                objPostSave = new BO.CMS.Post()
                 {
                     ID = Utility.ToInt(ds.Tables[0].Rows[0][0])
                 };
@@ -157,14 +157,14 @@ namespace RenreBex.BLL
         /// The order of objsort.Post sets the order sent to the data layer; only the post IDs are
         /// written.
         /// </summary>
-        public BO.Post PostSortorder(BO.CustomGrid objsort)
+        public BO.CMS.Post PostSortorder(BO.CustomGrid objsort)
         {
-            BO.Post objPostsortorder = null;
+            BO.CMS.Post objPostsortorder = null;
             string PostSortorder = SerializePostIDObject(objsort.Post);
             DataSet ds = objManager.PostSortorder(PostSortorder);
             if (Utility.ValidateDataSet(ds))
             {
-                objPostsortorder = new BO.Post() { ID = Utility.ToInt(ds.Tables[0].Rows[0][0]) };
+                objPostsortorder = new BO.CMS.Post() { ID = Utility.ToInt(ds.Tables[0].Rows[0][0]) };
             }
             return objPostsortorder;
         }
@@ -173,7 +173,7 @@ namespace RenreBex.BLL
         /// Writes repeated PostSortOrder elements without a root element. For example, IDs 7 and 3
         /// give two sibling elements in that order. An empty array gives an empty string.
         /// </summary>
-        private string SerializePostIDObject(BO.Post[] objPost)
+        private string SerializePostIDObject(BO.CMS.Post[] objPost)
         {
             var XMLBuilder = new StringBuilder();
             for (int i = 0; i < objPost.Length; i++)

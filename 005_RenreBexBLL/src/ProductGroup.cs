@@ -8,7 +8,6 @@ using System.Text.RegularExpressions;
 using RenreBex.DAL;
 using RenreBex.BO;
 using RenreBex.Promotions;
-using RenreBex.Promotions.DbBusiness;
 using RenreBex.Common;
 using Promo = RenreBex.Promotions;
 

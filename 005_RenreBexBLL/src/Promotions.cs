@@ -9,6 +9,7 @@ using System.Collections.Generic;
 using RenreBex.DAL;
 using RenreBex.BO;
 using RenreBex.Common;
+using Promotion = RenreBex.BO.Promotion;
 
 #endregion
 

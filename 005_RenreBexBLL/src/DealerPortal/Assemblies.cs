@@ -176,7 +176,7 @@ namespace RenreBex.BLL.DealerPortal
         {
             BO.DealerPortal.Website objactwebsite = new BO.DealerPortal.Website();
             BO.Assemblies objbass = null;
-            List<Product> objAssproduct = new List<Product>();
+            List<BO.Product> objAssproduct = new List<BO.Product>();
             DataSet dsAsses = objManager.UpdateAssembliesandItemsDetailsById(objWebsite, userId);
             if (Utility.ValidateDataSet(dsAsses))
             {
@@ -187,19 +187,19 @@ namespace RenreBex.BLL.DealerPortal
                 // constructor set for them.
                 if (Utility.ValidateDataTable(dsAsses.Tables[1]))
                 {
-                    objbass.Categories = dsAsses.Tables[1].AsEnumerable().Select(c => new Category(new CDataRow(c))).ToArray();
+                    objbass.Categories = dsAsses.Tables[1].AsEnumerable().Select(c => new BO.Category(new CDataRow(c))).ToArray();
                 }
                 if (Utility.ValidateDataTable(dsAsses.Tables[2]))
                 {
                     DataTable dtprod = dsAsses.Tables[2];
                     int count = dtprod.Rows.Count;
-                    Product[] objProdArray = new Product[count];
+                    BO.Product[] objProdArray = new BO.Product[count];
                     CDataRow objDataRow = null;
                     for (int i = 0; i < count; i++)
                     {
                         objDataRow = new CDataRow(dtprod.Rows[i]);
-                        objProdArray[i] = new Product(objDataRow);
-                        objProdArray[i].ProductAttribute = new ProductAttribute(objDataRow);
+                        objProdArray[i] = new BO.Product(objDataRow);
+                        objProdArray[i].ProductAttribute = new BO.ProductAttribute(objDataRow);
                         // The value of attribute 1 replaces the row's description. That
                         // description is not copied into the grouped product below.
                         if (objProdArray[i].ProductAttribute.Id == 1)
@@ -210,13 +210,13 @@ namespace RenreBex.BLL.DealerPortal
                     // Rows repeat for each attribute of an item, so grouping by product ID gives
                     // one assembly item per product. Each item carries the attributes from all of
                     // its rows.
-                    List<IGrouping<int?, Product>> grp_GlInvenArray = objProdArray.GroupBy(x => x.ID).ToList();
-                    foreach (IGrouping<int?, Product> item in grp_GlInvenArray)
+                    List<IGrouping<int, BO.Product>> grp_GlInvenArray = objProdArray.GroupBy(x => x.ID).ToList();
+                    foreach (IGrouping<int?, BO.Product> item in grp_GlInvenArray)
                     {
                         // Quantity and ItemNo are taken from the first row of the group. The rows
                         // of one product are assumed to agree on these values.
                         objAssproduct.Add(item
-                                .Select(x => new Product
+                                .Select(x => new BO.Product
                                 {
                                     ID = x.ID,
                                     ItemNo = x.ItemNo,
@@ -253,36 +253,36 @@ namespace RenreBex.BLL.DealerPortal
         /// <param name="objWebsite">website object</param>
         /// <param name="filter">filter objects</param>
         /// <returns>Return products</returns>
-        public Product[] GetDealerProductSearchForAssembly(string typename, string typeValue, string searchText, int userId, BO.DealerPortal.Website objWebsite, string filter)
+        public BO.Product[] GetDealerProductSearchForAssembly(string typename, string typeValue, string searchText, int userId, BO.DealerPortal.Website objWebsite, string filter)
         {
-            Product[] objProdArray = null;
+            BO.Product[] objProdArray = null;
             DataSet ds = objManager.GetDealerProductSearchForAssembly(typename, typeValue, searchText, userId, objWebsite, filter);
             if (Utility.ValidateDataSet(ds))
             {
                 DataTable objdt = ds.Tables[0];
                 int count = objdt.Rows.Count;
                 CDataRow objDataRow = null;
-                objProdArray = new Product[count];
+                objProdArray = new BO.Product[count];
                 for (int i = 0; i < count; i++)
                 {
                     objDataRow = new CDataRow(objdt.Rows[i]);
-                    objProdArray[i] = new Product(objDataRow);
-                    objProdArray[i].ProductAttribute = new ProductAttribute(objDataRow);
-                    objProdArray[i].Suplier = new Supplier(objDataRow);
+                    objProdArray[i] = new BO.Product(objDataRow);
+                    objProdArray[i].ProductAttribute = new BO.ProductAttribute(objDataRow);
+                    objProdArray[i].Suplier = new BO.Supplier(objDataRow);
                 }
-                List<Product> lstproducts = new List<Product>();
+                List<BO.Product> lstproducts = new List<BO.Product>();
 
                 // The stored procedure returns one row per product, attribute and supplier.
                 // Grouping by ID folds those rows into one product per ID. Products with a null ID
                 // all fall into a single group.
-                IEnumerable<IGrouping<int?, Product>> grp_GlInvenArray = objProdArray.AsEnumerable().GroupBy(x => x.ID);
+                IEnumerable<IGrouping<int, BO.Product>> grp_GlInvenArray = objProdArray.AsEnumerable().GroupBy(x => x.ID);
                 foreach (IGrouping<int?, RenreBex.BO.Product> item in grp_GlInvenArray)
                 {
                     // The first row of each group supplies the scalar fields, while attributes and
                     // suppliers are gathered from every row in the group. For example, three rows
                     // for product 7 become one product with three attributes and three suppliers.
                     lstproducts.Add(item
-           .Select(x => new Product
+           .Select(x => new BO.Product
            {
                ID = x.ID,
                ItemNo = x.ItemNo,
@@ -318,7 +318,7 @@ namespace RenreBex.BLL.DealerPortal
         /// </summary>
         /// <param name="objcat">category object</param>
         /// <returns>Return serialized xml.</returns>
-        private string SerializeCategories(Category[] objcat)
+        private string SerializeCategories(BO.Category[] objcat)
         {
             StringBuilder xmlStr = new StringBuilder();
 
@@ -342,9 +342,9 @@ namespace RenreBex.BLL.DealerPortal
         /// <param name="categoryId">product holding the categories to search</param> 
         /// <param name="objWebsite">website object</param>
         /// <returns>return products</returns>
-        public Product[] GetDealerProductsAdvancedSearchForAssembly(Product categoryId, BO.DealerPortal.Website objWebsite)
+        public BO.Product[] GetDealerProductsAdvancedSearchForAssembly(BO.Product categoryId, BO.DealerPortal.Website objWebsite)
         {
-            Product[] objProdArray = null;
+            BO.Product[] objProdArray = null;
             // The categories to search are taken from the Categories property of the product
             // argument.
             string catXml = SerializeCategories(categoryId.Categories);
@@ -354,21 +354,21 @@ namespace RenreBex.BLL.DealerPortal
                 DataTable objdt = ds.Tables[0];
                 int count = objdt.Rows.Count;
                 CDataRow objDataRow = null;
-                objProdArray = new Product[count];
+                objProdArray = new BO.Product[count];
                 for (int i = 0; i < count; i++)
                 {
                     objDataRow = new CDataRow(objdt.Rows[i]);
-                    objProdArray[i] = new Product(objDataRow);
-                    objProdArray[i].Suplier = new Supplier(objDataRow);
-                    objProdArray[i].ProductAttribute = new ProductAttribute(objDataRow);
+                    objProdArray[i] = new BO.Product(objDataRow);
+                    objProdArray[i].Suplier = new BO.Supplier(objDataRow);
+                    objProdArray[i].ProductAttribute = new BO.ProductAttribute(objDataRow);
                 }
-                List<Product> lstproducts = new List<Product>();
+                List<BO.Product> lstproducts = new List<BO.Product>();
 
-                IEnumerable<IGrouping<int?, Product>> grp_GlInvenArray = objProdArray.AsEnumerable().GroupBy(x => x.ID);
+                IEnumerable<IGrouping<int, BO.Product>> grp_GlInvenArray = objProdArray.AsEnumerable().GroupBy(x => x.ID);
                 foreach (IGrouping<int?, RenreBex.BO.Product> item in grp_GlInvenArray)
                 {
                     lstproducts.Add(item
-           .Select(x => new Product
+           .Select(x => new BO.Product
            {
                ID = x.ID,
                ERPReferenceId = x.ERPReferenceId,
@@ -398,7 +398,7 @@ namespace RenreBex.BLL.DealerPortal
                 // Table 1 must hold at least one row whenever table 0 passes validation, or this
                 // line throws. The Category built here is never stored or returned.
                 objDataRowc = new CDataRow(dtcat.Rows[0]);
-                new Category(objDataRowc);
+                new BO.Category(objDataRowc);
             }
             return objProdArray;
         }

@@ -3,10 +3,9 @@ using System.Security;
 using System.Text;
 using System.Data;
 using RenreBex.BO;
-using RenreBex.BO.Payment;
 using RenreBex.Common;
 using RenreBex.DAL;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using RenreBex.BO.DealerPortal;
 using RenreBex.BO.Customer;
 
@@ -20,10 +19,10 @@ namespace RenreBex.BLL.DealerPortal
         /// <summary>
         /// Method for getting all customer details 
         /// </summary>
-        public Website GetDealerCustomerByID(int websiteId, int customerID, int userId, int addresstypeID)
+        public BO.DealerPortal.Website GetDealerCustomerByID(int websiteId, int customerID, int userId, int addresstypeID)
         {
 
-            Website objWebsite = new Website();
+            BO.DealerPortal.Website objWebsite = new BO.DealerPortal.Website();
             objWebsite.ID = websiteId;
             Detail objCustomer = new Detail();
 
@@ -89,7 +88,7 @@ namespace RenreBex.BLL.DealerPortal
 
         }
 
-        public Website SaveDealerCustomerDetails(Website objWebsite, int userId)
+        public BO.DealerPortal.Website SaveDealerCustomerDetails(BO.DealerPortal.Website objWebsite, int userId)
         {
             P21PriceServiceReference.P21ERPServiceClient objService = new P21PriceServiceReference.P21ERPServiceClient();
             string xmlData = string.Empty;
@@ -243,7 +242,7 @@ namespace RenreBex.BLL.DealerPortal
             return value == null ? null : SecurityElement.Escape(value.ToString());
         }
 
-        public Website SaveAndUpdateDealerCustomerContact(Website objWebsite, int userId, int AddressId)
+        public BO.DealerPortal.Website SaveAndUpdateDealerCustomerContact(BO.DealerPortal.Website objWebsite, int userId, int AddressId)
         {
             Detail objCustomerContact = null;
 
@@ -291,9 +290,9 @@ namespace RenreBex.BLL.DealerPortal
             return delResult;
         }
 
-        public Website GetDealerCustomerContactByID(int websiteID, int customerID, int userID, int AddresstypeID)
+        public BO.DealerPortal.Website GetDealerCustomerContactByID(int websiteID, int customerID, int userID, int AddresstypeID)
         {
-            Website objWebsite = new Website();
+            BO.DealerPortal.Website objWebsite = new BO.DealerPortal.Website();
             Detail objCustomer = new Detail();
 
             DataSet dsCustomer = objManager.GetDealerCustomerContactByID(websiteID, customerID, userID, AddresstypeID);
@@ -304,7 +303,7 @@ namespace RenreBex.BLL.DealerPortal
                 DataTable dtCustomer = dsCustomer.Tables[0];
 
                 CDataRow crow = new CDataRow(dtCustomer.Rows[0]);
-                objWebsite = new Website(crow);
+                objWebsite = new BO.DealerPortal.Website(crow);
                 objCustomer = new Detail(crow);
 
                 objWebsite.CustomerDetail = objCustomer;
@@ -328,14 +327,14 @@ namespace RenreBex.BLL.DealerPortal
             return result;
         }
 
-        public Website SaveandUpdateDealerCustomerGroupDetails(Website objUserGroup, int userId)
+        public BO.DealerPortal.Website SaveandUpdateDealerCustomerGroupDetails(BO.DealerPortal.Website objUserGroup, int userId)
         {
             string xmlData = SerializeDealerUserGroupObjects(objUserGroup);
-            Website currentUserGroup = null;
+            BO.DealerPortal.Website currentUserGroup = null;
             DataSet dataset = objManager.SaveandUpdateDealerCustomerGroupDetails(objUserGroup.ID, xmlData, userId);
             if (Utility.ValidateDataSet(dataset))
             {
-                currentUserGroup = new Website()
+                currentUserGroup = new BO.DealerPortal.Website()
                 {
                     resultId = Utility.ToInt(dataset.Tables[0].Rows[0][0])
                 };
@@ -343,7 +342,7 @@ namespace RenreBex.BLL.DealerPortal
             return currentUserGroup;
         }
 
-        public string SerializeDealerUserGroupObjects(Website objUserGroup)
+        public string SerializeDealerUserGroupObjects(BO.DealerPortal.Website objUserGroup)
         {
             StringBuilder UserGroupXmlString = new StringBuilder();
             UserGroupXmlString.AppendFormat("<CustomerGroup>");
@@ -397,26 +396,26 @@ namespace RenreBex.BLL.DealerPortal
                 DataTable dtCustomGroup = dataset.Tables[0];
                 objCustomGrid = new CustomGrid();
                 int count = dtCustomGroup.Rows.Count;
-                objCustomGrid.Website = new Website[count];
+                objCustomGrid.Website = new BO.DealerPortal.Website[count];
                 for (int i = 0; i < count; i++)
                 {
-                    objCustomGrid.Website[i] = new Website(new CDataRow(dtCustomGroup.Rows[i]));
+                    objCustomGrid.Website[i] = new BO.DealerPortal.Website(new CDataRow(dtCustomGroup.Rows[i]));
                 }
                 objCustomGrid.TotalRecordCount = Utility.ToInt(dataset.Tables[1].Rows[0][0]);
             }
             return objCustomGrid;
         }
 
-        public Website GetDealerCustomerGroupByID(int websiteId, int customerGroupId, int userId)
+        public BO.DealerPortal.Website GetDealerCustomerGroupByID(int websiteId, int customerGroupId, int userId)
         {
-            Website objCustomGroup = null;
+            BO.DealerPortal.Website objCustomGroup = null;
             DataSet dataset = objManager.GetDealerCustomerGroupByID(websiteId, customerGroupId, userId);
             if (Utility.ValidateDataTable(dataset.Tables[0]))
             {
                 DataTable dtGroup = dataset.Tables[0];
                 CDataRow dataRow = null;
                 dataRow = new CDataRow(dtGroup.Rows[0]);
-                objCustomGroup = new Website(dataRow);
+                objCustomGroup = new BO.DealerPortal.Website(dataRow);
             }
             return objCustomGroup;
         }
@@ -434,13 +433,13 @@ namespace RenreBex.BLL.DealerPortal
             {
                 int count = dataset.Tables[0].Rows.Count;
                 objCustomGrid = new CustomGrid();
-                Website[] objuser = new Website[count];
-                objCustomGrid.Website = new Website[count];
+                BO.DealerPortal.Website[] objuser = new BO.DealerPortal.Website[count];
+                objCustomGrid.Website = new BO.DealerPortal.Website[count];
                 CDataRow crow = null;
                 for (int i = 0; i < count; i++)
                 {
                     crow = new CDataRow(dataset.Tables[0].Rows[i]);
-                    objuser[i] = new Website(crow);
+                    objuser[i] = new BO.DealerPortal.Website(crow);
                     objuser[i].CustomerDetail = new Detail(crow);
 
                 }
@@ -459,10 +458,10 @@ namespace RenreBex.BLL.DealerPortal
             {
                 int count = dataset.Tables[0].Rows.Count;
                 objCustomGrid = new CustomGrid();
-                objCustomGrid.Website = new Website[count];
+                objCustomGrid.Website = new BO.DealerPortal.Website[count];
                 for (int i = 0; i < count; i++)
                 {
-                    objCustomGrid.Website[i] = new Website(new CDataRow(dataset.Tables[0].Rows[i]));
+                    objCustomGrid.Website[i] = new BO.DealerPortal.Website(new CDataRow(dataset.Tables[0].Rows[i]));
                     objCustomGrid.Website[i].Company = new BO.Company(new CDataRow(dataset.Tables[0].Rows[i]));
                 }
                 objCustomGrid.TotalRecordCount = Utility.ToInt(dataset.Tables[1].Rows[0][0]);
@@ -470,13 +469,13 @@ namespace RenreBex.BLL.DealerPortal
             return objCustomGrid;
         }
 
-        public Website DeleteDealerCompanyDetails(int CompanyID, int websiteid, int userId)
+        public BO.DealerPortal.Website DeleteDealerCompanyDetails(int CompanyID, int websiteid, int userId)
         {
-            Website objCompany = null;
+            BO.DealerPortal.Website objCompany = null;
             DataSet dataset = objManager.DeleteDealerCompanyDetails(CompanyID, websiteid, userId);
             if (Utility.ValidateDataSet(dataset))
             {
-                objCompany = new Website();
+                objCompany = new BO.DealerPortal.Website();
                 objCompany.Company = new BO.Company()
                 {
                     ID = Utility.ToInt(dataset.Tables[0].Rows[0][0])
@@ -485,9 +484,9 @@ namespace RenreBex.BLL.DealerPortal
             return objCompany;
         }
 
-        public Website GetDealerCompanyDetailsbyId(int _companyId, int websiteid, int userId)
+        public BO.DealerPortal.Website GetDealerCompanyDetailsbyId(int _companyId, int websiteid, int userId)
         {
-            Website objCompany = null;
+            BO.DealerPortal.Website objCompany = null;
             DataSet dataset = objManager.GetDealerCompanyDetailsbyId(_companyId, websiteid, userId);
             if (Utility.ValidateDataSet(dataset))
             {
@@ -496,18 +495,18 @@ namespace RenreBex.BLL.DealerPortal
                 DataRow dShipping = dataset.Tables[0].AsEnumerable().Where(item => item.Field<bool>("IsShipping")).FirstOrDefault();
                 if (dr != null)
                 {
-                    objCompany = new Website()
+                    objCompany = new BO.DealerPortal.Website()
                     {
                         ID = Utility.ToInt(dataset.Tables[0].Rows[0][20])
                     };
                     objCompany.Company = new BO.Company(new CDataRow(dr));
                     if (dBilling != null)
                     {
-                        objCompany.Company.BillingAddress = new Address(new CDataRow(dBilling));
+                        objCompany.Company.BillingAddress = new BO.Address(new CDataRow(dBilling));
                     }
                     if (dShipping != null)
                     {
-                        objCompany.Company.ShippingAddress = new Address(new CDataRow(dShipping));
+                        objCompany.Company.ShippingAddress = new BO.Address(new CDataRow(dShipping));
                         if (objCompany.Company.BillingAddress != null && objCompany.Company.BillingAddress.ID == objCompany.Company.ShippingAddress.ID)
                         {
                             objCompany.Company.isSameBillingShipping = true;
@@ -517,13 +516,13 @@ namespace RenreBex.BLL.DealerPortal
             }
             return objCompany;
         }
-        public Website UpdateDealerIsactiveByCompanyId(int _companyId, int websiteid, bool isActive, int userId)
+        public BO.DealerPortal.Website UpdateDealerIsactiveByCompanyId(int _companyId, int websiteid, bool isActive, int userId)
         {
-            Website objCompany = null;
+            BO.DealerPortal.Website objCompany = null;
             DataSet dataset = objManager.UpdateDealerIsactiveByCompanyId(_companyId, websiteid, isActive, userId);
             if (Utility.ValidateDataSet(dataset))
             {
-                objCompany = new Website();
+                objCompany = new BO.DealerPortal.Website();
                 objCompany.Company = new BO.Company()
                 {
                     ID = Utility.ToInt(dataset.Tables[0].Rows[0][0])
@@ -531,10 +530,10 @@ namespace RenreBex.BLL.DealerPortal
             }
             return objCompany;
         }
-        public Website RegisterDealerCompanyInformations(Website objCompany, int userId)
+        public BO.DealerPortal.Website RegisterDealerCompanyInformations(BO.DealerPortal.Website objCompany, int userId)
         {
             string xmldata = "";
-            Website objCompanyInfo = null;
+            BO.DealerPortal.Website objCompanyInfo = null;
 
             if (objCompany != null)
             {
@@ -545,7 +544,7 @@ namespace RenreBex.BLL.DealerPortal
 
             if (Utility.ValidateDataSet(dataset))
             {
-                objCompanyInfo = new Website();
+                objCompanyInfo = new BO.DealerPortal.Website();
                 objCompanyInfo.Company = new BO.Company()
                 {
                     ID = Utility.ToInt(dataset.Tables[0].Rows[0][0]),
@@ -556,7 +555,7 @@ namespace RenreBex.BLL.DealerPortal
             return objCompanyInfo;
         }
 
-        public string SerializeCompanyObjects(Website objCompany)
+        public string SerializeCompanyObjects(BO.DealerPortal.Website objCompany)
         {
             StringBuilder objString = new StringBuilder();
             objString.AppendFormat("<Company>");

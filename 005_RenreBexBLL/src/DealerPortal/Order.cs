@@ -45,25 +45,25 @@ namespace RenreBex.BLL.DealerPortal
         #endregion
 
         #region Add Orders
-        public Product[] GetProductSearchForDealerOrders(string typename, string typeValue, string searchText, BO.DealerPortal.Website objWebsite, int userId, string filter)
+        public BO.Product[] GetProductSearchForDealerOrders(string typename, string typeValue, string searchText, BO.DealerPortal.Website objWebsite, int userId, string filter)
         {
             // Stays null when the query returns nothing.
-            Product[] objResult = null;
+            BO.Product[] objResult = null;
             DataSet ds = objManager.GetProductSearchForDealerOrders(typename, typeValue, searchText, objWebsite, userId, filter);
             if (Utility.ValidateDataSet(ds))
             {
                 DataTable dt = ds.Tables[0];
                 int count = dt.Rows.Count;
                 CDataRow row = null;
-                objResult = new Product[count];
+                objResult = new BO.Product[count];
                 for (int i = 0; i < count; i++)
                 {
                     row = new CDataRow(dt.Rows[i]);
-                    objResult[i] = new Product(row);
+                    objResult[i] = new BO.Product(row);
                     objResult[i].ProductAttribute = new ProductAttribute(row);
-                    objResult[i].Suplier = new Supplier(row);
+                    objResult[i].Suplier = new BO.Supplier(row);
                 }
-                List<Product> listProducts = new List<Product>();
+                List<BO.Product> listProducts = new List<BO.Product>();
                 // Rows arrive as one per product attribute and supplier. Grouping by ID yields one
                 // product with lists of both, taking ItemNo and the price flag from the first row.
                 var Categories = from item in objResult
@@ -71,7 +71,7 @@ namespace RenreBex.BLL.DealerPortal
                 foreach (var items in Categories)
                 {
                     listProducts.Add((from x in items
-                                      select new Product
+                                      select new BO.Product
                                       {
                                           ID = x.ID,
                                           ItemNo = x.ItemNo,
@@ -97,9 +97,9 @@ namespace RenreBex.BLL.DealerPortal
             }
             return objResult;
         }
-        public Product[] GetProductsAdvancedSearchForDealerOrders(Product categoryId, BO.DealerPortal.Website objWebsite)
+        public BO.Product[] GetProductsAdvancedSearchForDealerOrders(BO.Product categoryId, BO.DealerPortal.Website objWebsite)
         {
-            Product[] objResult = null;
+            BO.Product[] objResult = null;
             string categories = SerializeCategories(categoryId.Categories);
             DataSet ds = objManager.GetProductsAdvancedSearchForDealerOrders(categories, objWebsite);
             if (Utility.ValidateDataSet(ds))
@@ -107,22 +107,22 @@ namespace RenreBex.BLL.DealerPortal
                 DataTable dt = ds.Tables[0];
                 int count = dt.Rows.Count;
                 CDataRow row = null;
-                objResult = new Product[count];
+                objResult = new BO.Product[count];
                 for (int i = 0; i < count; i++)
                 {
                     row = new CDataRow(dt.Rows[i]);
-                    objResult[i] = new Product(row);
-                    objResult[i].Suplier = new Supplier(row);
+                    objResult[i] = new BO.Product(row);
+                    objResult[i].Suplier = new BO.Supplier(row);
                     objResult[i].ProductAttribute = new ProductAttribute(row);
                 }
-                List<Product> listProducts = new List<Product>();
+                List<BO.Product> listProducts = new List<BO.Product>();
                 // Same grouping as the text search, but ERPReferenceId is also carried across.
                 var Categories = from item in objResult
                                  group item by new { item.ID };
                 foreach (var items in Categories)
                 {
                     listProducts.Add((from x in items
-                                      select new Product
+                                      select new BO.Product
                                       {
                                           ID = x.ID,
                                           ERPReferenceId = x.ERPReferenceId,
@@ -145,7 +145,7 @@ namespace RenreBex.BLL.DealerPortal
                 DataTable dtCategories = ds.Tables[1];
                 CDataRow rowCategories = null;
                 rowCategories = new CDataRow(dtCategories.Rows[0]);
-                Category objCat = new Category(rowCategories);
+                BO.Category objCat = new BO.Category(rowCategories);
             }
             return objResult;
         }
@@ -153,7 +153,7 @@ namespace RenreBex.BLL.DealerPortal
         /// The XML output has one Category/ID element per category. A null array gives an empty
         /// string.
         /// </summary>
-        private string SerializeCategories(Category[] objcat)
+        private string SerializeCategories(BO.Category[] objcat)
         {
             StringBuilder sb = new StringBuilder();
 
@@ -208,7 +208,7 @@ namespace RenreBex.BLL.DealerPortal
 
                 DataTable dt = ds.Tables[0];
                 int count = dt.Rows.Count;
-                Address[] objAdress = new Address[count];
+                BO.Address[] objAdress = new BO.Address[count];
                 CDataRow row = null;
 
                 row = new CDataRow(dt.Rows[0]);
@@ -218,7 +218,7 @@ namespace RenreBex.BLL.DealerPortal
                 {
                     row = new CDataRow(dt.Rows[i]);
 
-                    objAdress[i] = new Address(row);
+                    objAdress[i] = new BO.Address(row);
                 }
                 objOrder.Customer = new BO.Customer.Detail(row);
                 objOrder.Addresses = objAdress;
@@ -291,7 +291,7 @@ namespace RenreBex.BLL.DealerPortal
             BO.DealerPortal.Website objOrderDetails = new BO.DealerPortal.Website();
             BO.Order objOrder = new BO.Order();
             objOrderDetails.Order = objOrder;
-            List<Product> lstProducts = new List<Product>();
+            List<BO.Product> lstProducts = new List<BO.Product>();
             string strXmlOrderIDs = SerializeOrderIDToXml(orderid);
             bool isguestorder = false;
             // Table indexes in the result: 0 is the order header, 1 the customer, 2 the countries,
@@ -349,14 +349,14 @@ namespace RenreBex.BLL.DealerPortal
             {
                 DataTable dt = ds.Tables[4];
                 int count = dt.Rows.Count;
-                BO.Address[] objAdress = new Address[count];
+                BO.Address[] objAdress = new BO.Address[count];
                 CDataRow row = null;
                 row = new CDataRow(dt.Rows[0]);
                 for (int i = 0; i < count; i++)
                 {
                     row = new CDataRow(dt.Rows[i]);
 
-                    objAdress[i] = new Address(row);
+                    objAdress[i] = new BO.Address(row);
                 }
                 // When several billing addresses are present, the last one wins. An address
                 // flagged both billing and shipping also sets IsBillOrShip and becomes the
@@ -384,7 +384,7 @@ namespace RenreBex.BLL.DealerPortal
             }
             if (Utility.ValidateDataTable(ds.Tables[13]))
             {
-                List<Product> products = new List<Product>();
+                List<BO.Product> products = new List<BO.Product>();
                 DataTable dt = ds.Tables[13];
                 int count = dt.Rows.Count;
                 BO.Product[] objResult = new BO.Product[count];
@@ -393,7 +393,7 @@ namespace RenreBex.BLL.DealerPortal
                 for (int i = 0; i < count; i++)
                 {
                     row = new CDataRow(dt.Rows[i]);
-                    objResult[i] = new Product(row);
+                    objResult[i] = new BO.Product(row);
                     objResult[i].LocationQuantity = new Location(row);
                 }
 
@@ -403,7 +403,7 @@ namespace RenreBex.BLL.DealerPortal
                 foreach (var items in Locations)
                 {
                     products.Add((from x in items
-                                  select new Product
+                                  select new BO.Product
                                   {
                                       ID = x.ID,
                                       ItemNo = x.ItemNo,
@@ -417,12 +417,12 @@ namespace RenreBex.BLL.DealerPortal
             {
                 DataTable dt = ds.Tables[5];
                 int count = dt.Rows.Count;
-                BO.Product[] objResult = new Product[count];
+                BO.Product[] objResult = new BO.Product[count];
                 CDataRow row = null;
                 for (int i = 0; i < count; i++)
                 {
                     row = new CDataRow(dt.Rows[i]);
-                    objResult[i] = new Product(row);
+                    objResult[i] = new BO.Product(row);
                     objResult[i].ProductAttribute = new ProductAttribute(row);
                 }
                 // Attribute rows are folded into one product per ID. For example, rows Price,
@@ -432,7 +432,7 @@ namespace RenreBex.BLL.DealerPortal
                 foreach (var items in Categories)
                 {
                     var product = (from x in items
-                                   select new Product
+                                   select new BO.Product
                                    {
                                        ID = x.ID,
                                        ItemNo = x.ItemNo,
@@ -464,7 +464,7 @@ namespace RenreBex.BLL.DealerPortal
 
                 if(objOrderDetails.Order.Products!=null )
                 {
-                    foreach (Product produc in objOrderDetails.Order.Products)
+                    foreach (BO.Product produc in objOrderDetails.Order.Products)
                     {
                         if (produc.ProductAttributes != null)
                         {
@@ -510,23 +510,23 @@ namespace RenreBex.BLL.DealerPortal
 
             if (Utility.ValidateDataTable(ds.Tables[10]))
             {
-                lstProducts = new List<Product>();
+                lstProducts = new List<BO.Product>();
                 DataTable dt = ds.Tables[10];
                 int count = dt.Rows.Count;
-                BO.Product[] objResult = new Product[count];
+                BO.Product[] objResult = new BO.Product[count];
                 CDataRow row = null;
                 for (int i = 0; i < count; i++)
                 {
                     row = new CDataRow(dt.Rows[i]);
-                    objResult[i] = new Product(row);
-                    objResult[i].Category = new Category(row);
+                    objResult[i] = new BO.Product(row);
+                    objResult[i].Category = new BO.Category(row);
                     for (int j = 0; j < objOrderDetails.Order.Products.Length; j++)
                     {
                         if (objOrderDetails.Order.Products[j].ID == objResult[i].ID)
                         {
                             if (objOrderDetails.Order.Products[j].lstCategory == null)
                             {
-                                objOrderDetails.Order.Products[j].lstCategory = new List<Category>();
+                                objOrderDetails.Order.Products[j].lstCategory = new List<BO.Category>();
                             }
                             objOrderDetails.Order.Products[j].lstCategory.Add(objResult[i].Category);
                         }
@@ -697,7 +697,7 @@ namespace RenreBex.BLL.DealerPortal
             {
                 DataTable dt = ds.Tables[12];
                 int count = dt.Rows.Count;
-                BO.Address[] objAdress = new Address[count];
+                BO.Address[] objAdress = new BO.Address[count];
                 CDataRow row = null;
 
                 row = new CDataRow(dt.Rows[0]);
@@ -705,7 +705,7 @@ namespace RenreBex.BLL.DealerPortal
                 {
                     row = new CDataRow(dt.Rows[i]);
 
-                    objAdress[i] = new Address(row);
+                    objAdress[i] = new BO.Address(row);
                 }
                 for (int i = 0; i < objAdress.Length; i++)
                 {
@@ -832,7 +832,7 @@ namespace RenreBex.BLL.DealerPortal
             {
                 // When coupons are present, discounts and free shipping are cleared so that they
                 // can be computed again.
-                foreach (Product item in obj.Products)
+                foreach (BO.Product item in obj.Products)
                 {
                     item.Discount = 0.00M;
                     item.IsFreeShip = false;
@@ -873,7 +873,7 @@ namespace RenreBex.BLL.DealerPortal
         private BO.DealerPortal.Website GetAddOrderProductDetailsByID(BO.DealerPortal.Website _objOrder, int userID)
         {
             BO.DealerPortal.Website objOrderDetails = _objOrder;
-            List<Product> lstProducts = new List<Product>();
+            List<BO.Product> lstProducts = new List<BO.Product>();
             string strXml = SerializeOrderProductToXml(_objOrder);
             // The result is a new object, but its Products array is the caller's array, whose
             // items are priced in place.
@@ -897,12 +897,12 @@ namespace RenreBex.BLL.DealerPortal
             {
                 DataTable dt = ds.Tables[0];
                 int count = dt.Rows.Count;
-                BO.Product[] objResult = new Product[count];
+                BO.Product[] objResult = new BO.Product[count];
                 CDataRow row = null;
                 for (int i = 0; i < count; i++)
                 {
                     row = new CDataRow(dt.Rows[i]);
-                    objResult[i] = new Product(row);
+                    objResult[i] = new BO.Product(row);
                     objResult[i].ProductAttribute = new ProductAttribute(row);
                 }
                 // Rows arrive as one per product attribute. Grouping by ID folds them into one
@@ -913,7 +913,7 @@ namespace RenreBex.BLL.DealerPortal
                 foreach (var items in Categories)
                 {
                     lstProducts.Add((from x in items
-                                     select new Product
+                                     select new BO.Product
                                      {
                                          ID = x.ID,
                                          ItemNo = x.ItemNo,
@@ -924,9 +924,9 @@ namespace RenreBex.BLL.DealerPortal
                 decimal price = 0.00M;
                 // Only products the caller sent are priced. A product the query did not return
                 // keeps its incoming values.
-                foreach (Product obj in _objOrder.Order.Products)
+                foreach (BO.Product obj in _objOrder.Order.Products)
                 {
-                    Product product = lstProducts.Where(x => x.ID == obj.ID).FirstOrDefault();
+                    BO.Product product = lstProducts.Where(x => x.ID == obj.ID).FirstOrDefault();
 
                     if (product != null)
                     {
@@ -958,23 +958,23 @@ namespace RenreBex.BLL.DealerPortal
 
             if (Utility.ValidateDataTable(ds.Tables[1]))
             {
-                lstProducts = new List<Product>();
+                lstProducts = new List<BO.Product>();
                 DataTable dt = ds.Tables[1];
                 int count = dt.Rows.Count;
-                BO.Product[] objResult = new Product[count];
+                BO.Product[] objResult = new BO.Product[count];
                 CDataRow row = null;
                 for (int i = 0; i < count; i++)
                 {
                     row = new CDataRow(dt.Rows[i]);
-                    objResult[i] = new Product(row);
-                    objResult[i].Category = new Category(row);
+                    objResult[i] = new BO.Product(row);
+                    objResult[i].Category = new BO.Category(row);
                     for (int j = 0; j < objOrderDetails.Order.Products.Length; j++)
                     {
                         if (objOrderDetails.Order.Products[j].ID == objResult[i].ID)
                         {
                             if (objOrderDetails.Order.Products[j].lstCategory == null)
                             {
-                                objOrderDetails.Order.Products[j].lstCategory = new List<Category>();
+                                objOrderDetails.Order.Products[j].lstCategory = new List<BO.Category>();
                             }
                             objOrderDetails.Order.Products[j].lstCategory.Add(objResult[i].Category);
                         }
@@ -1088,16 +1088,16 @@ namespace RenreBex.BLL.DealerPortal
             // the last row with its ID.
             if (Utility.ValidateDataTable(ds.Tables[9]))
             {
-                lstProducts = new List<Product>();
+                lstProducts = new List<BO.Product>();
                 DataTable dt = ds.Tables[9];
                 int count = dt.Rows.Count;
-                BO.Product[] objResult = new Product[count];
+                BO.Product[] objResult = new BO.Product[count];
                 CDataRow row = null;
                 for (int i = 0; i < count; i++)
                 {
                     row = new CDataRow(dt.Rows[i]);
-                    objResult[i] = new Product(row);
-                    objResult[i].Category = new Category(row);
+                    objResult[i] = new BO.Product(row);
+                    objResult[i].Category = new BO.Category(row);
 
                     for (int j = 0; j < objOrderDetails.Order.Products.Length; j++)
                     {
@@ -1541,15 +1541,15 @@ namespace RenreBex.BLL.DealerPortal
                 result = new CustomGrid();
                 int count = dt.Rows.Count;
                 BO.Order[] objOrder = new BO.Order[count];
-                Product[] objProducts = null;
+                BO.Product[] objProducts = null;
                 // Products come in one flat table and are assigned to each order by Order.ID.
                 if (Utility.ValidateDataTable(ds.Tables[2]))
                 {
                     int pcount = ds.Tables[2].Rows.Count;
-                    objProducts = new Product[pcount];
+                    objProducts = new BO.Product[pcount];
                     for (int j = 0; j < pcount; j++)
                     {
-                        objProducts[j] = new Product(new CDataRow(ds.Tables[2].Rows[j]));
+                        objProducts[j] = new BO.Product(new CDataRow(ds.Tables[2].Rows[j]));
                     }
                 }
                 for (int i = 0; i < count; i++)
@@ -1581,22 +1581,22 @@ namespace RenreBex.BLL.DealerPortal
             return result;
         }
 
-        public Product[] GetDealerPriceforProducts(Product[] objProduct, int userID)
+        public BO.Product[] GetDealerPriceforProducts(BO.Product[] objProduct, int userID)
         {
             // The input array is returned unchanged when no prices come back.
-            Product[] objResult = objProduct;
-            List<Product> lstProducts = new List<Product>();
+            BO.Product[] objResult = objProduct;
+            List<BO.Product> lstProducts = new List<BO.Product>();
             DataSet ds = objManager.GetDealerPriceforProducts(objProduct, userID);
             if (Utility.ValidateDataTable(ds.Tables[0]))
             {
                 DataTable dt = ds.Tables[0];
                 int count = dt.Rows.Count;
-                BO.Product[] objPriceProducts = new Product[count];
+                BO.Product[] objPriceProducts = new BO.Product[count];
                 CDataRow row = null;
                 for (int i = 0; i < count; i++)
                 {
                     row = new CDataRow(dt.Rows[i]);
-                    objPriceProducts[i] = new Product(row);
+                    objPriceProducts[i] = new BO.Product(row);
                     objPriceProducts[i].ProductAttribute = new ProductAttribute(row);
                 }
                 var Categories = from item in objPriceProducts
@@ -1604,7 +1604,7 @@ namespace RenreBex.BLL.DealerPortal
                 foreach (var items in Categories)
                 {
                     lstProducts.Add((from x in items
-                                     select new Product
+                                     select new BO.Product
                                      {
                                          ID = x.ID,
                                          ItemNo = x.ItemNo,
@@ -1614,9 +1614,9 @@ namespace RenreBex.BLL.DealerPortal
                 }
                 // The caller's product objects are updated in place and the same array is
                 // returned. Products the price query did not return are left exactly as passed in.
-                foreach (Product obj in objProduct)
+                foreach (BO.Product obj in objProduct)
                 {
-                    Product product = lstProducts.Where(x => x.ID == obj.ID).FirstOrDefault();
+                    BO.Product product = lstProducts.Where(x => x.ID == obj.ID).FirstOrDefault();
                     if (product != null)
                     {
                         obj.ItemNo = product.ItemNo;
@@ -1641,9 +1641,9 @@ namespace RenreBex.BLL.DealerPortal
         }
 
         #region Advance Product Search for Quote
-        public BO.DealerPortal.Website GetPriceQuantityforDealerProducts(Product[] objProduct, BO.Customer.Detail objCus, int userID)
+        public BO.DealerPortal.Website GetPriceQuantityforDealerProducts(BO.Product[] objProduct, BO.Customer.Detail objCus, int userID)
         {
-            List<Product> lstProducts = new List<Product>();
+            List<BO.Product> lstProducts = new List<BO.Product>();
             string strXmlProduct = SerializeQuoteOrderProductCusToXml(objProduct, objCus);
             DataSet ds = objManager.GetPriceforProducts(strXmlProduct, userID);
             bool isNabcofunctionality = false, bERPStatus = false;
@@ -1675,12 +1675,12 @@ namespace RenreBex.BLL.DealerPortal
             {
                 DataTable dt = ds.Tables[0];
                 int count = dt.Rows.Count;
-                BO.Product[] objResult = new Product[count];
+                BO.Product[] objResult = new BO.Product[count];
                 CDataRow row = null;
                 for (int i = 0; i < count; i++)
                 {
                     row = new CDataRow(dt.Rows[i]);
-                    objResult[i] = new Product(row);
+                    objResult[i] = new BO.Product(row);
                     objResult[i].ProductAttribute = new ProductAttribute(row);
                 }
                 var Categories = from item in objResult
@@ -1688,7 +1688,7 @@ namespace RenreBex.BLL.DealerPortal
                 foreach (var items in Categories)
                 {
                     lstProducts.Add((from x in items
-                                     select new Product
+                                     select new BO.Product
                                      {
                                          ID = x.ID,
                                          ItemNo = x.ItemNo,
@@ -1698,9 +1698,9 @@ namespace RenreBex.BLL.DealerPortal
                 }
 
                 decimal price = 0.00M;
-                foreach (Product obj in objProduct)
+                foreach (BO.Product obj in objProduct)
                 {
-                    Product product = lstProducts.Where(x => x.ID == obj.ID).FirstOrDefault();
+                    BO.Product product = lstProducts.Where(x => x.ID == obj.ID).FirstOrDefault();
                     if (product != null)
                     {
                         obj.ItemNo = product.ItemNo;
@@ -1856,7 +1856,7 @@ namespace RenreBex.BLL.DealerPortal
 
        
         #region Serialize
-        private string SerializeQuoteOrderProductCusToXml(Product[] objProduct, BO.Customer.Detail objCus)
+        private string SerializeQuoteOrderProductCusToXml(BO.Product[] objProduct, BO.Customer.Detail objCus)
         {
             StringBuilder sb = new StringBuilder();
             sb.AppendFormat(@"<QuoteOrderProducts>");
@@ -2000,7 +2000,7 @@ namespace RenreBex.BLL.DealerPortal
         /// </summary>
         /// <param name="quoteInfo">Website holding the quote</param>
         /// <returns></returns>
-        public BO.DealerPortal.Website SaveAndUpdateQuotesForDealer(BO.DealerPortal.Website quoteInfo, BO.Customer.Detail[] objCustomer, Product[] objProduct, int userId)
+        public BO.DealerPortal.Website SaveAndUpdateQuotesForDealer(BO.DealerPortal.Website quoteInfo, BO.Customer.Detail[] objCustomer, BO.Product[] objProduct, int userId)
         {
             BO.DealerPortal.Website objResult = new BO.DealerPortal.Website();
             objResult.Quote = new Quote();
@@ -2094,7 +2094,7 @@ namespace RenreBex.BLL.DealerPortal
             BO.Product[] objprod = null;
             bool isNabcofunctionality = false;
             DataSet ds = objManager.GetDealerQuoteDetailsbyID(websiteid, QuoteId, UserId, filter);
-            Product[] objResult1 = null;
+            BO.Product[] objResult1 = null;
             if (Utility.ValidateDataSet(ds))
             {
                 DataTable dt = ds.Tables[0];
@@ -2105,14 +2105,14 @@ namespace RenreBex.BLL.DealerPortal
                 result.Quote = new Quote(row);
                 result = new BO.DealerPortal.Website(row);
                 CDataRow rows1 = null;
-                objprod = new Product[count];
+                objprod = new BO.Product[count];
                 for (int j = 0; j < count; j++)
                 {
                     rows1 = new CDataRow(dt.Rows[j]);
-                    objprod[j] = new Product(rows1);
+                    objprod[j] = new BO.Product(rows1);
 
                 }
-                List<Product> lstProducts = new List<Product>();
+                List<BO.Product> lstProducts = new List<BO.Product>();
                 var Products = from item in objprod
                                group item by new { item.ID };
                 // Product rows are folded by ID, so a product appearing on several rows is listed
@@ -2120,7 +2120,7 @@ namespace RenreBex.BLL.DealerPortal
                 foreach (var items in Products)
                 {
                     lstProducts.Add((from x in items
-                                     select new Product
+                                     select new BO.Product
                                      {
                                          ID = x.ID,
                                          ItemNo = x.ItemNo,
@@ -2159,15 +2159,15 @@ namespace RenreBex.BLL.DealerPortal
             if (Utility.ValidateDataTable(ds.Tables[2]))
             {
 
-                List<Product> lstProducts = new List<Product>();
+                List<BO.Product> lstProducts = new List<BO.Product>();
                 DataTable dt = ds.Tables[2];
                 int count = dt.Rows.Count;
-                BO.Product[] objResult = new Product[count];
+                BO.Product[] objResult = new BO.Product[count];
                 CDataRow row = null;
                 for (int i = 0; i < count; i++)
                 {
                     row = new CDataRow(dt.Rows[i]);
-                    objResult[i] = new Product(row);
+                    objResult[i] = new BO.Product(row);
                     objResult[i].LocationQuantity = new Location(row);
                 }
 
@@ -2176,7 +2176,7 @@ namespace RenreBex.BLL.DealerPortal
                 foreach (var items in Categories)
                 {
                     lstProducts.Add((from x in items
-                                     select new Product
+                                     select new BO.Product
                                      {
                                          ID = x.ID,
                                          ItemNo = x.ItemNo,
@@ -2188,7 +2188,7 @@ namespace RenreBex.BLL.DealerPortal
             }
             if (result.Quote != null && result.Quote.Products != null)
             {
-                foreach (Product prod in result.Quote.Products)
+                foreach (BO.Product prod in result.Quote.Products)
                 {
                     if (prod.ProductAttributes != null)
                     {
@@ -2230,8 +2230,8 @@ namespace RenreBex.BLL.DealerPortal
                 BO.Product[] objTempResult = objResult1;
                 for (int i = 0; i < objTempResult.Length; i++)
                 {
-                    Product objitem = objTempResult[i];
-                    Product objProduct = null;
+                    BO.Product objitem = objTempResult[i];
+                    BO.Product objProduct = null;
                     objProduct = result.Quote.Products.Where(x => x.ID == objitem.ID).FirstOrDefault();
                     if (objProduct != null)
                     {
@@ -2251,11 +2251,11 @@ namespace RenreBex.BLL.DealerPortal
 
         #endregion
         #region Advance Product Search for Quote
-        public Product[] GetDealerProductSearchForQuotes(int websiteid, string typename, string typeValue, string searchText, int QuoteId, int _userId, string filter, int customerid)
+        public BO.Product[] GetDealerProductSearchForQuotes(int websiteid, string typename, string typeValue, string searchText, int QuoteId, int _userId, string filter, int customerid)
         {
-            Product[] result = null;
-            Product[] FResult = null;
-            List<Product> lstProducts = new List<Product>();
+            BO.Product[] result = null;
+            BO.Product[] FResult = null;
+            List<BO.Product> lstProducts = new List<BO.Product>();
             DataSet ds = objManager.GetDealerProductSearchForQuotes(websiteid, typename, typeValue, searchText,
                 QuoteId, _userId, filter, customerid);
             bool isnabcofunctionality = false;
@@ -2273,20 +2273,20 @@ namespace RenreBex.BLL.DealerPortal
                 DataTable dt = ds.Tables[0];
                 int count = dt.Rows.Count;
                 CDataRow row = null;
-                result = new Product[count];
+                result = new BO.Product[count];
                 for (int i = 0; i < count; i++)
                 {
                     row = new CDataRow(dt.Rows[i]);
-                    result[i] = new Product(row);
+                    result[i] = new BO.Product(row);
                     result[i].ProductAttribute = new ProductAttribute(row);
-                    result[i].Suplier = new Supplier(row);
+                    result[i].Suplier = new BO.Supplier(row);
                 }
                 var Categories = from item in result
                                  group item by new { item.ID };
                 foreach (var items in Categories)
                 {
                     lstProducts.Add((from x in items
-                                     select new Product
+                                     select new BO.Product
                                      {
                                          ID = x.ID,
                                          ItemNo = x.ItemNo,
@@ -2297,9 +2297,9 @@ namespace RenreBex.BLL.DealerPortal
                 }
                 result = lstProducts.ToArray();
 
-                foreach (Product objP in result)
+                foreach (BO.Product objP in result)
                 {
-                    Product objPresult = lstProducts.Where(x => x.ID == objP.ID).FirstOrDefault();
+                    BO.Product objPresult = lstProducts.Where(x => x.ID == objP.ID).FirstOrDefault();
                     if (objPresult != null)
                     {
                         objP.ItemNo = objPresult.ItemNo;
@@ -2341,11 +2341,11 @@ namespace RenreBex.BLL.DealerPortal
             }
             return FResult;
         }
-        public Product[] GetDealerProductsAdvancedSearchForQuote(int websiteid, Product CategoryId, int QuoteId, int customerID)
+        public BO.Product[] GetDealerProductsAdvancedSearchForQuote(int websiteid, BO.Product CategoryId, int QuoteId, int customerID)
         {
-            Product[] result = null;
-            Product[] FResult = null;
-            List<Product> lstProducts = new List<Product>();
+            BO.Product[] result = null;
+            BO.Product[] FResult = null;
+            List<BO.Product> lstProducts = new List<BO.Product>();
             bool isnabcofunctionality = false;
             string categories = SerializeCategories(CategoryId.Categories);
             DataSet ds = objManager.GetDealerProductsAdvancedSearchForQuote(websiteid, categories, QuoteId, customerID);
@@ -2362,12 +2362,12 @@ namespace RenreBex.BLL.DealerPortal
                 DataTable dt = ds.Tables[0];
                 int count = dt.Rows.Count;
                 CDataRow row = null;
-                result = new Product[count];
+                result = new BO.Product[count];
                 for (int i = 0; i < count; i++)
                 {
                     row = new CDataRow(dt.Rows[i]);
-                    result[i] = new Product(row);
-                    result[i].Suplier = new Supplier(row);
+                    result[i] = new BO.Product(row);
+                    result[i].Suplier = new BO.Supplier(row);
                     result[i].ProductAttribute = new ProductAttribute(row);
                 }
                 var Categories = from item in result
@@ -2377,7 +2377,7 @@ namespace RenreBex.BLL.DealerPortal
                     foreach (var items in Categories)
                     {
                         lstProducts.Add((from x in items
-                                         select new Product
+                                         select new BO.Product
                                          {
                                              ID = x.ID,
                                              ERPReferenceId = x.ERPReferenceId,
@@ -2393,15 +2393,15 @@ namespace RenreBex.BLL.DealerPortal
                 DataTable dtCategories = ds.Tables[1];
                 CDataRow rowCategories = null;
                 rowCategories = new CDataRow(dtCategories.Rows[0]);
-                Category objCat = new Category(rowCategories);
+                BO.Category objCat = new BO.Category(rowCategories);
 
 
             }
             if (result != null)
             {
-                foreach (Product objP in result)
+                foreach (BO.Product objP in result)
                 {
-                    Product objPresult = lstProducts.Where(x => x.ID == objP.ID).FirstOrDefault();
+                    BO.Product objPresult = lstProducts.Where(x => x.ID == objP.ID).FirstOrDefault();
                     if (objPresult != null)
                     {
                         objP.ItemNo = objPresult.ItemNo;
@@ -2466,7 +2466,7 @@ namespace RenreBex.BLL.DealerPortal
 		/// To save Quote to Order Conversion
 		/// </summary>
 		/// <returns></returns>
-        public BO.DealerPortal.Website SaveQuotetoOrderConversionForDealer(int websiteId, int customerID, int quoteID, Product[] objProduct, int userId)
+        public BO.DealerPortal.Website SaveQuotetoOrderConversionForDealer(int websiteId, int customerID, int quoteID, BO.Product[] objProduct, int userId)
         {
             BO.DealerPortal.Website objResult = new BO.DealerPortal.Website();
 
@@ -2484,7 +2484,7 @@ namespace RenreBex.BLL.DealerPortal
             return objResult;
         }
         #region Serialize
-        private string SerializeQuoteOrderProductToXml(Product[] objProduct)
+        private string SerializeQuoteOrderProductToXml(BO.Product[] objProduct)
         {
             StringBuilder sb = new StringBuilder();
             sb.AppendFormat(@"<QuoteOrderProducts>");
@@ -2507,7 +2507,7 @@ namespace RenreBex.BLL.DealerPortal
             // Every earlier discount and free-shipping flag is cleared first, so the coupons are
             // recomputed from scratch and never stack on a previous result.
             objWebsite.Order.Discount = 0.00M;
-            foreach (Product prod in objWebsite.Order.Products)
+            foreach (BO.Product prod in objWebsite.Order.Products)
             {
                 prod.Discount = 0.00M;
                 prod.IsFreeShip = false;
@@ -2608,7 +2608,7 @@ namespace RenreBex.BLL.DealerPortal
             if (obj.Order.AppliedCoupons != null)
             {
                 obj.Order.Discount = 0.00M;
-                foreach (Product item in obj.Order.Products)
+                foreach (BO.Product item in obj.Order.Products)
                 {
                     item.Discount = 0.00M;
                     item.IsFreeShip = false;
@@ -2705,7 +2705,7 @@ namespace RenreBex.BLL.DealerPortal
         {
             BO.DealerPortal.Website objResult = new BO.DealerPortal.Website();
             objWebsite.Order.Discount = 0.00M;
-            foreach (Product prod in objWebsite.Order.Products)
+            foreach (BO.Product prod in objWebsite.Order.Products)
             {
                 prod.Discount = 0.00M;
                 prod.IsFreeShip = false;
