@@ -23,7 +23,7 @@ namespace RenreBex.BLL
             DataSet objSet = objManager.GetAllCatalog(objPage, userID,filter);
             if (Utility.ValidateDataSet(objSet))
             {
-                Hierarchy[] objHier = null;
+                BO.Hierarchy[] objHier = null;
                 DataTable objTable = objSet.Tables[0];
                 objCustom = new CustomGrid();
                 int size = objTable.Rows.Count;
@@ -33,10 +33,10 @@ namespace RenreBex.BLL
                 if (Utility.ValidateDataTable(objSet.Tables[2]))
                 {
                     int hierSize = objSet.Tables[2].Rows.Count;
-                    objHier = new Hierarchy[hierSize];
+                    objHier = new BO.Hierarchy[hierSize];
                     for (int j = 0; j < hierSize; j++)
                     {
-                        objHier[j] = new Hierarchy(new CDataRow(objSet.Tables[2].Rows[j]));
+                        objHier[j] = new BO.Hierarchy(new CDataRow(objSet.Tables[2].Rows[j]));
                     }
                 }
                 for (int i = 0; i < size; i++)
@@ -120,7 +120,7 @@ namespace RenreBex.BLL
             return xml.ToString();
         }
 
-        private string SerializeHierarchies(List<Hierarchy> objCat)
+        private string SerializeHierarchies(List<BO.Hierarchy> objCat)
         {
             StringBuilder xml = new StringBuilder();
             for (int i = 0; i < objCat.Count; i++)
@@ -136,36 +136,36 @@ namespace RenreBex.BLL
         /// Returns null, not an empty array, when the data set fails validation; callers must check
         /// for it.
         /// </summary>
-        public Hierarchy[] GetHierarchybyCatalogID(int catalogId, string filter, int UserId)
+        public BO.Hierarchy[] GetHierarchybyCatalogID(int catalogId, string filter, int UserId)
         {
-            Hierarchy[] hierarchies = null;
+            BO.Hierarchy[] hierarchies = null;
             DataSet objSet = objManager.GetHierarchybyCatalogID(catalogId, filter, UserId);
             if (Utility.ValidateDataSet(objSet))
             {
                 DataTable objTable = objSet.Tables[0];
                 int size = objTable.Rows.Count;
-                hierarchies = new Hierarchy[size];
+                hierarchies = new BO.Hierarchy[size];
                 for (int i = 0; i < size; i++)
                 {
-                    hierarchies[i] = new Hierarchy(new CDataRow(objTable.Rows[i]));
+                    hierarchies[i] = new BO.Hierarchy(new CDataRow(objTable.Rows[i]));
 
                 }
             }
             return hierarchies;
         }
 
-        public Category[] GetCategoryForAutoComplete(int hierarchyId, string catName)
+        public BO.Category[] GetCategoryForAutoComplete(int hierarchyId, string catName)
         {
-            Category[] categories = null;
+            BO.Category[] categories = null;
             DataSet objSet = objManager.GetCategoryForAutoComplete(hierarchyId, catName);
             if (Utility.ValidateDataSet(objSet))
             {
                 DataTable objTable = objSet.Tables[0];
                 int size = objTable.Rows.Count;
-                categories = new Category[size];
+                categories = new BO.Category[size];
                 for (int i = 0; i < size; i++)
                 {
-                    categories[i] = new Category(new CDataRow(objTable.Rows[i]));
+                    categories[i] = new BO.Category(new CDataRow(objTable.Rows[i]));
                 }
             }
             return categories;
@@ -186,10 +186,10 @@ namespace RenreBex.BLL
                 DataTable objTable = objSet.Tables[0];
                 objProducts = new CustomGrid();
                 int size = objTable.Rows.Count;
-                objProducts.Products = new Product[size];
+                objProducts.Products = new BO.Product[size];
                 for (int i = 0; i < size; i++)
                 {
-                    objProducts.Products[i] = new Product(new CDataRow(objTable.Rows[i]));
+                    objProducts.Products[i] = new BO.Product(new CDataRow(objTable.Rows[i]));
                 }
                 objProducts.TotalRecordCount = Utility.ToInt(objSet.Tables[1].Rows[0][0]);
             }
@@ -209,47 +209,47 @@ namespace RenreBex.BLL
             }
             return hierID;
         }
-        public Category[] GetDisassociatedCategoryByHierarchyID(int hierarchyId)
+        public BO.Category[] GetDisassociatedCategoryByHierarchyID(int hierarchyId)
         {
-            Category[] categories = null;
+            BO.Category[] categories = null;
             DataSet objSet = objManager.GetDisassociatedCategoryByHierarchyID(hierarchyId);
             if (Utility.ValidateDataSet(objSet))
             {
                 DataTable objTable = objSet.Tables[0];
                 int size = objTable.Rows.Count;
-                categories = new Category[size];
+                categories = new BO.Category[size];
                 for (int i = 0; i < size; i++)
                 {
-                    categories[i] = new Category(new CDataRow(objTable.Rows[i]));
+                    categories[i] = new BO.Category(new CDataRow(objTable.Rows[i]));
                 }
             }
             return categories;
         }
 
-        public Hierarchy[] GetDisassociatedHierarchyByCatalogID(int catalogId)
+        public BO.Hierarchy[] GetDisassociatedHierarchyByCatalogID(int catalogId)
         {
-            Hierarchy[] hierarchis = null;
+            BO.Hierarchy[] hierarchis = null;
             DataSet objSet = objManager.GetDisassociatedHierarchyByCatalogID(catalogId);
             if (Utility.ValidateDataSet(objSet))
             {
                 DataTable objTable = objSet.Tables[0];
                 int size = objTable.Rows.Count;
-                hierarchis = new Hierarchy[size];
+                hierarchis = new BO.Hierarchy[size];
                 for (int i = 0; i < size; i++)
                 {
-                    hierarchis[i] = new Hierarchy(new CDataRow(objTable.Rows[i]));
+                    hierarchis[i] = new BO.Hierarchy(new CDataRow(objTable.Rows[i]));
                 }
             }
             return hierarchis;
         }
 
-        public Hierarchy SaveExistingHierarchy(int catalogId, int hierarchyid, int userid)
+        public BO.Hierarchy SaveExistingHierarchy(int catalogId, int hierarchyid, int userid)
         {
-            Hierarchy hier = null;
+            BO.Hierarchy hier = null;
             DataSet objSet = objManager.SaveExistingHierarchy(catalogId, hierarchyid, userid);
             if (Utility.ValidateDataSet(objSet))
             {
-                hier = new Hierarchy();
+                hier = new BO.Hierarchy();
                 hier.ID = Utility.ToInt(objSet.Tables[0].Rows[0][0]);
             }
             return hier;
@@ -292,12 +292,12 @@ namespace RenreBex.BLL
             {
                 DataTable objTable = objSet.Tables[1];
                 int size = objTable.Rows.Count;
-                Hierarchy[] hierarchies = new Hierarchy[size];
+                BO.Hierarchy[] hierarchies = new BO.Hierarchy[size];
                 for (int i = 0; i < size; i++)
                 {
-                    hierarchies[i] = new Hierarchy(new CDataRow(objTable.Rows[i]));
+                    hierarchies[i] = new BO.Hierarchy(new CDataRow(objTable.Rows[i]));
                 }
-                List<Hierarchy> listHier = new List<Hierarchy>(hierarchies);
+                List<BO.Hierarchy> listHier = new List<BO.Hierarchy>(hierarchies);
                 catalog.Hierarchies = listHier;
             }
             return catalog;
@@ -345,7 +345,7 @@ namespace RenreBex.BLL
         /// The root element is always written, so an empty list yields an empty Hierarchy element
         /// rather than an empty string.
         /// </summary>
-        private string SerializeHierarchy(List<Hierarchy> objCat)
+        private string SerializeHierarchy(List<BO.Hierarchy> objCat)
         {
             StringBuilder xml = new StringBuilder();
 

@@ -59,15 +59,15 @@ namespace RenreBex.BLL
         /// <summary>
         /// Get Product Group AND DETAILSBY ID
         /// </summary>
-        public Product[] GetProductGroupDetailsbyID(int _groupId)
+        public BO.Product[] GetProductGroupDetailsbyID(int _groupId)
         {
-            Product[] objProGroupIdDetails = null;
+            BO.Product[] objProGroupIdDetails = null;
             DataSet objDataSet = objManager.GetProductGroupDetailsbyID(_groupId);
             if (Utility.ValidateDataSet(objDataSet))
             {
                 DataTable dtGroupId = objDataSet.Tables[0];
                 int rowCount = dtGroupId.Rows.Count;
-                objProGroupIdDetails = new Product[rowCount];
+                objProGroupIdDetails = new BO.Product[rowCount];
                 CDataRow drCurrentRow = null;
                 // The group header is read from the first product row, so every row is expected to
                 // carry the same group columns.
@@ -76,7 +76,7 @@ namespace RenreBex.BLL
 
                 for (int j = 0; j < rowCount; j++)
                 {
-                    objProGroupIdDetails[j] = new Product(new CDataRow(dtGroupId.Rows[j]));
+                    objProGroupIdDetails[j] = new BO.Product(new CDataRow(dtGroupId.Rows[j]));
                 }
 
                 // Only the first product gets the Group reference; the others leave it unset.
@@ -193,7 +193,7 @@ namespace RenreBex.BLL
         /// <summary>
         /// Save and Update ProductGroup
         /// </summary>
-        public Groups SaveAndUpdateProductGroup(Groups boGroups, Product[] ProductIds, int UserId)
+        public Groups SaveAndUpdateProductGroup(Groups boGroups, BO.Product[] ProductIds, int UserId)
         {
             Groups obGroup = null;
             string serProGroup = SerializeProductGroupobject(boGroups);
@@ -226,14 +226,14 @@ namespace RenreBex.BLL
         /// <summary>
         /// Serializing Product Id List
         /// </summary>
-        private string SerializeProductIdList(Product[] ProductIds)
+        private string SerializeProductIdList(BO.Product[] ProductIds)
         {
             StringBuilder strBuilder = new StringBuilder();
             // A null list sends a single product with ID 0, not an empty list, so the procedure
             // always receives at least one Product element. An empty array sends no elements.
             if (ProductIds != null)
             {
-                foreach (Product productIds in ProductIds)
+                foreach (BO.Product productIds in ProductIds)
                 {
                     strBuilder.AppendFormat("<Product>");
                     strBuilder.AppendFormat("<ID>{0}</ID>", productIds.ID);
@@ -251,19 +251,19 @@ namespace RenreBex.BLL
         /// <summary>
         /// Get ProductId Not Associate with selected Group
         /// </summary>
-        public Product[] GetProductsNotAssociateGroup(int pgroupId)
+        public BO.Product[] GetProductsNotAssociateGroup(int pgroupId)
         {
-            Product[] obProducts = null;
+            BO.Product[] obProducts = null;
             DataSet objDataSet = objManager.GetProductsNotAssociateGroup(pgroupId);
             if (Utility.ValidateDataSet(objDataSet))
             {
                 DataTable dtProduct = objDataSet.Tables[0];
                 int rowCount = dtProduct.Rows.Count;
-                obProducts = new Product[rowCount];
+                obProducts = new BO.Product[rowCount];
 
                 for (int j = 0; j < rowCount; j++)
                 {
-                    obProducts[j] = new Product(new CDataRow(dtProduct.Rows[j]));
+                    obProducts[j] = new BO.Product(new CDataRow(dtProduct.Rows[j]));
                 }
             }
             return obProducts;
@@ -281,14 +281,14 @@ namespace RenreBex.BLL
             {
                 DataTable dtProduct = objDataSet.Tables[0];
                 int rowCount = dtProduct.Rows.Count;
-                Product[] arrProduct = new Product[rowCount];
+                BO.Product[] arrProduct = new BO.Product[rowCount];
 
                 CDataRow drCurrentRow = null;
 
                 for (int j = 0; j < rowCount; j++)
                 {
                     drCurrentRow = new CDataRow(dtProduct.Rows[j]);
-                    arrProduct[j] = new Product(drCurrentRow);
+                    arrProduct[j] = new BO.Product(drCurrentRow);
                 }
 
                 // The data layer must return at least four tables in a fixed order: products,
@@ -296,20 +296,20 @@ namespace RenreBex.BLL
                 // breaks this indexing.
                 DataTable dtProSuppList = objDataSet.Tables[2];
                 rowCount = dtProSuppList.Rows.Count;
-                Product[] arrProSuppartList = new Product[rowCount];
+                BO.Product[] arrProSuppartList = new BO.Product[rowCount];
                 for (int j = 0; j < rowCount; j++)
                 {
                     drCurrentRow = new CDataRow(dtProSuppList.Rows[j]);
-                    arrProSuppartList[j] = new Product(drCurrentRow);
+                    arrProSuppartList[j] = new BO.Product(drCurrentRow);
                 }
 
                 DataTable dtProDesc = objDataSet.Tables[3];
                 rowCount = dtProDesc.Rows.Count;
-                Product[] arrProDesc = new Product[rowCount];
+                BO.Product[] arrProDesc = new BO.Product[rowCount];
                 for (int j = 0; j < rowCount; j++)
                 {
                     drCurrentRow = new CDataRow(dtProDesc.Rows[j]);
-                    arrProDesc[j] = new Product(drCurrentRow);
+                    arrProDesc[j] = new BO.Product(drCurrentRow);
                 }
 
                 for (int i = 0; i < arrProduct.Length; i++)
@@ -379,27 +379,27 @@ namespace RenreBex.BLL
         /// <summary>
         /// Get Product Search Based on Selected Text
         /// </summary>
-        public Product[] GetProductSearchBySettings(string settingName, string settingValue, string productSearchvalues, int productGroupId, int _userId, string filter)
+        public BO.Product[] GetProductSearchBySettings(string settingName, string settingValue, string productSearchvalues, int productGroupId, int _userId, string filter)
         {
-            Product[] objArrProduct = null;
+            BO.Product[] objArrProduct = null;
             DataSet objDataSet = objManager.GetProductSearchBySettings(settingName, settingValue, productSearchvalues, productGroupId, _userId, filter);
             if (Utility.ValidateDataSet(objDataSet))
             {
                 DataTable dtSettings = objDataSet.Tables[0];
                 int rowCount = dtSettings.Rows.Count;
                 CDataRow drSupplierRow = null;
-                objArrProduct = new Product[rowCount];
+                objArrProduct = new BO.Product[rowCount];
                 for (int j = 0; j < rowCount; j++)
                 {
                     // Each row is read three times, as product, attribute and supplier, because
                     // the row holds the columns of all three.
                     drSupplierRow = new CDataRow(dtSettings.Rows[j]);
-                    objArrProduct[j] = new Product(drSupplierRow);
+                    objArrProduct[j] = new BO.Product(drSupplierRow);
                     objArrProduct[j].ProductAttribute = new ProductAttribute(drSupplierRow);
-                    objArrProduct[j].Suplier = new Supplier(drSupplierRow);
+                    objArrProduct[j].Suplier = new BO.Supplier(drSupplierRow);
                 }
 
-                var pp = new List<Product>();
+                var pp = new List<BO.Product>();
                 // Result rows repeat a product once per attribute or supplier. Grouping by ID
                 // collapses them, so each product appears once and carries every attribute and
                 // supplier from its rows.
@@ -410,7 +410,7 @@ namespace RenreBex.BLL
                     // ID and ItemNo are taken from the first row of the group. The lists hold one
                     // entry per row, so a product with two attributes and three suppliers over six
                     // rows gets six entries in each list.
-                    pp.Add(item.Select(x => new Product
+                    pp.Add(item.Select(x => new BO.Product
                     {
                         ID = x.ID,
                         ItemNo = x.ItemNo,

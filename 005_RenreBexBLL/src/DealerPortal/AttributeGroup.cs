@@ -17,9 +17,9 @@ namespace RenreBex.BLL.DealerPortal
         private RenreBex.DAL.DealerPortal.AttributeGroup objManager = new DAL.DealerPortal.AttributeGroup();
         #region Web Attribute Group Type
 
-        public AttributeGroupType SaveAndUpdateDealerWebAttributeGroupType(AttributeGroupType objAttrGroup, int userId)
+        public BO.DealerPortal.AttributeGroupType SaveAndUpdateDealerWebAttributeGroupType(BO.DealerPortal.AttributeGroupType objAttrGroup, int userId)
         {
-            AttributeGroupType result = null;
+            BO.DealerPortal.AttributeGroupType result = null;
             // Name and Description go through SecurityElement.Escape so that characters such as <
             // and & in user text don't break the XML; the numeric and bool fields need no
             // escaping.
@@ -30,7 +30,7 @@ namespace RenreBex.BLL.DealerPortal
             DataSet ds = objManager.SaveAndUpdateDealerWebAttributeGroupType(productXML, attrxml, userId);
             if (RenreBex.Common.Utility.ValidateDataSet(ds))
             {
-                result = new AttributeGroupType();
+                result = new BO.DealerPortal.AttributeGroupType();
                 // The new or updated group type ID is read from the first cell of the first table;
                 // null is returned when the DataSet fails validation.
                 result.GroupTypeID = RenreBex.Common.Utility.ToInt(ds.Tables[0].Rows[0][0]);
@@ -38,7 +38,7 @@ namespace RenreBex.BLL.DealerPortal
             return result;
         }
 
-        private string SerializableWebAttributeGroup(AttributeGroupType objAttrGroup)
+        private string SerializableWebAttributeGroup(BO.DealerPortal.AttributeGroupType objAttrGroup)
         {
             StringBuilder sb = new StringBuilder();
             sb.AppendFormat("<WebAttributeGroup>");
@@ -58,7 +58,7 @@ namespace RenreBex.BLL.DealerPortal
         /// is
         /// &lt;Attribute&gt;&lt;ID&gt;3&lt;/ID&gt;&lt;/Attribute&gt;&lt;Attribute&gt;&lt;ID&gt;7&lt;/ID&gt;&lt;/Attribute&gt;.
         /// </summary>
-        private string SerializeAttributes(ProductAttribute[] objattri)
+        private string SerializeAttributes(BO.DealerPortal.ProductAttribute[] objattri)
         {
             StringBuilder sb = new StringBuilder();
             for (int i = 0; i < objattri.Length; i++)
@@ -70,9 +70,9 @@ namespace RenreBex.BLL.DealerPortal
             return sb.ToString();
         }
 
-        public ProductAttribute GetAttributeByIDForDealer(int id, int userId)
+        public BO.DealerPortal.ProductAttribute GetAttributeByIDForDealer(int id, int userId)
         {
-            ProductAttribute result = null;
+            BO.DealerPortal.ProductAttribute result = null;
             DataSet ds = objManager.GetAttributeByIDForDealer(id, userId);
             // Table 0 holds one row per module scope of the same attribute: row 0 fills the
             // attribute itself and every row, row 0 included, becomes a ScopeModule entry.
@@ -80,7 +80,7 @@ namespace RenreBex.BLL.DealerPortal
             {
                 DataTable dt = ds.Tables[0];
                 int length = ds.Tables[0].Rows.Count;
-                result = new ProductAttribute(new CDataRow(dt.Rows[0]));
+                result = new BO.DealerPortal.ProductAttribute(new CDataRow(dt.Rows[0]));
                 result.ScopeModule = new Module[length];
                 for (int i = 0; i < length; i++)
                 {
@@ -93,12 +93,12 @@ namespace RenreBex.BLL.DealerPortal
             {
                 DataTable dt = ds.Tables[1];
                 int length = dt.Rows.Count;
-                AttributeType[] arrAttributeGroupType = new AttributeType[length];
+                BO.DealerPortal.AttributeType[] arrAttributeGroupType = new BO.DealerPortal.AttributeType[length];
                 for (int i = 0; i < length; i++)
                 {
-                    arrAttributeGroupType[i] = new AttributeType(new CDataRow(dt.Rows[i]));
+                    arrAttributeGroupType[i] = new BO.DealerPortal.AttributeType(new CDataRow(dt.Rows[i]));
                 }
-                result = result ?? new ProductAttribute();
+                result = result ?? new BO.DealerPortal.ProductAttribute();
                 result.AttributeTypes = arrAttributeGroupType;
             }
             return result;
@@ -129,10 +129,10 @@ namespace RenreBex.BLL.DealerPortal
             {
                 DataTable dt = ds.Tables[2];
                 int length = dt.Rows.Count;
-                ProductAttribute[] arrAttribute = new ProductAttribute[length];
+                BO.DealerPortal.ProductAttribute[] arrAttribute = new BO.DealerPortal.ProductAttribute[length];
                 for (int i = 0; i < length; i++)
                 {
-                    arrAttribute[i] = new ProductAttribute(new CDataRow(dt.Rows[i]));
+                    arrAttribute[i] = new BO.DealerPortal.ProductAttribute(new CDataRow(dt.Rows[i]));
                 }
                 res.DealerProductAttributes = arrAttribute;
 
@@ -148,10 +148,10 @@ namespace RenreBex.BLL.DealerPortal
             {
                 DataTable dt = ds.Tables[0];
                 int length = dt.Rows.Count;
-                ProductAttribute[] arrAttributeGroupType = new ProductAttribute[length];
+                BO.DealerPortal.ProductAttribute[] arrAttributeGroupType = new BO.DealerPortal.ProductAttribute[length];
                 for (int i = 0; i < length; i++)
                 {
-                    arrAttributeGroupType[i] = new ProductAttribute(new CDataRow(dt.Rows[i]));
+                    arrAttributeGroupType[i] = new BO.DealerPortal.ProductAttribute(new CDataRow(dt.Rows[i]));
                 }
                 res.DealerProductAttributes = arrAttributeGroupType;
                 res.TotalRecordCount = RenreBex.Common.Utility.ToInt(ds.Tables[1].Rows[0][0]);
@@ -173,23 +173,23 @@ namespace RenreBex.BLL.DealerPortal
             {
                 int count = ds.Tables[0].Rows.Count;
                 result = new CustomGrid();
-                result.DealerAttributeGroupTypes = new AttributeGroupType[count];
+                result.DealerAttributeGroupTypes = new BO.DealerPortal.AttributeGroupType[count];
                 for (int i = 0; i < count; i++)
                 {
-                    result.DealerAttributeGroupTypes[i] = new AttributeGroupType(new CDataRow(ds.Tables[0].Rows[i]));
+                    result.DealerAttributeGroupTypes[i] = new BO.DealerPortal.AttributeGroupType(new CDataRow(ds.Tables[0].Rows[i]));
                 }
                 result.TotalRecordCount = RenreBex.Common.Utility.ToInt(ds.Tables[1].Rows[0][0]);
             }
             return result;
         }
 
-        public AttributeGroupType GetDealerWebAttributeGroupTypebyID(int groupTypeId, int websiteid, int userID, string xml)
+        public BO.DealerPortal.AttributeGroupType GetDealerWebAttributeGroupTypebyID(int groupTypeId, int websiteid, int userID, string xml)
         {
-            AttributeGroupType result = null;
+            BO.DealerPortal.AttributeGroupType result = null;
             DataSet ds = objManager.GetDealerWebAttributeGroupTypebyID(groupTypeId, websiteid, userID, xml);
             if (Utility.ValidateDataSet(ds))
             {
-                result = new AttributeGroupType(new CDataRow(ds.Tables[0].Rows[0]));
+                result = new BO.DealerPortal.AttributeGroupType(new CDataRow(ds.Tables[0].Rows[0]));
             }
             return result;
         }
@@ -197,18 +197,18 @@ namespace RenreBex.BLL.DealerPortal
         /// <summary>
         /// Returns null when nothing is found, not an empty array.
         /// </summary>
-        public ProductAttribute[] SearchCatalogWebAttributesForDealer(int websiteid, string searchValue, int attributeTypeID, int grouptypeid, int userId, string productXmlFilter)
+        public BO.DealerPortal.ProductAttribute[] SearchCatalogWebAttributesForDealer(int websiteid, string searchValue, int attributeTypeID, int grouptypeid, int userId, string productXmlFilter)
         {
-            ProductAttribute[] result = null;
+            BO.DealerPortal.ProductAttribute[] result = null;
             DataSet ds = objManager.SearchCatalogWebAttributesForDealer(websiteid, searchValue, attributeTypeID, grouptypeid, userId, productXmlFilter);
             if (Utility.ValidateDataSet(ds))
             {
                 DataTable dt = ds.Tables[0];
                 int length = dt.Rows.Count;
-                result = new ProductAttribute[length];
+                result = new BO.DealerPortal.ProductAttribute[length];
                 for (int i = 0; i < length; i++)
                 {
-                    result[i] = new ProductAttribute(new CDataRow(dt.Rows[i]));
+                    result[i] = new BO.DealerPortal.ProductAttribute(new CDataRow(dt.Rows[i]));
                 }
             }
             return result;
@@ -219,13 +219,13 @@ namespace RenreBex.BLL.DealerPortal
             return objManager.UpdateDealerWebAttributeIsActiveStatusbyId(webAttributeGroupId, IsActive, websiteid, userid, filter);
         }
 
-        public AttributeGroupType DeleteDealerWebAttributeGroupType(int grouptypeID, int websiteid, int userid, string filter)
+        public BO.DealerPortal.AttributeGroupType DeleteDealerWebAttributeGroupType(int grouptypeID, int websiteid, int userid, string filter)
         {
-            AttributeGroupType result = null;
+            BO.DealerPortal.AttributeGroupType result = null;
             DataSet ds = objManager.DeleteDealerWebAttributeGroupType(grouptypeID, websiteid, userid, filter);
             if (Utility.ValidateDataSet(ds))
             {
-                result = new AttributeGroupType();
+                result = new BO.DealerPortal.AttributeGroupType();
                 result.GroupTypeID = Utility.ToInt(ds.Tables[0].Rows[0][0]);
             }
             return result;
@@ -292,17 +292,17 @@ namespace RenreBex.BLL.DealerPortal
             return result;
         }
 
-        public AttributeGroupType[] GetWebAttributeGroupSortOrder(int websiteID, int UserId, string Filter)
+        public BO.DealerPortal.AttributeGroupType[] GetWebAttributeGroupSortOrder(int websiteID, int UserId, string Filter)
         {
-            AttributeGroupType[] result = null;
+            BO.DealerPortal.AttributeGroupType[] result = null;
             DataSet ds = objManager.GetWebAttributeGroupSortOrder(websiteID, UserId, Filter);
             if (Utility.ValidateDataSet(ds))
             {
                 int count = ds.Tables[0].Rows.Count;
-                result = new AttributeGroupType[count];
+                result = new BO.DealerPortal.AttributeGroupType[count];
                 for (int i = 0; i < count; i++)
                 {
-                    result[i] = new AttributeGroupType(new CDataRow(ds.Tables[0].Rows[i]));
+                    result[i] = new BO.DealerPortal.AttributeGroupType(new CDataRow(ds.Tables[0].Rows[i]));
                 }
             }
             return result;
@@ -313,7 +313,7 @@ namespace RenreBex.BLL.DealerPortal
         /// Always returns null, whatever the data layer returns, so callers get no confirmation
         /// from the return value.
         /// </summary>
-        public AttributeGroupType WebAttributesortOrderbyWebsiteId(AttributeGroupType objInfo, int WebsiteId, int userid)
+        public BO.DealerPortal.AttributeGroupType WebAttributesortOrderbyWebsiteId(BO.DealerPortal.AttributeGroupType objInfo, int WebsiteId, int userid)
         {
             string webAttributeXML = SerializePostIDObject(objInfo);
             objManager.WebAttributesortOrderbyWebsiteId(webAttributeXML, WebsiteId, userid);
@@ -323,7 +323,7 @@ namespace RenreBex.BLL.DealerPortal
         /// <summary>
         /// The ID element carries GroupTypeID, and only the ID and SortOrder fields are sent.
         /// </summary>
-        private string SerializePostIDObject(AttributeGroupType objPost)
+        private string SerializePostIDObject(BO.DealerPortal.AttributeGroupType objPost)
         {
             StringBuilder sb = new StringBuilder();
             sb.AppendFormat("<WebAttributeSortOrder>");
