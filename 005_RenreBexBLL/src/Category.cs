@@ -320,7 +320,7 @@ namespace RenreBex.BLL
         {
             string objCatXML = SerializeCategoryObject(objcat);
             string objParentCatXML = SerializeParentCat(objcat);
-            DataSet dsCategory = objCategory.SaveCategory(objCatXML, objParentCatXML, UserID, hierarchyId);
+            DataSet dsCategory = this.objCategory.SaveCategory(objCatXML, objParentCatXML, UserID, hierarchyId);
             BO.Category objCategory = null;
             if (Utility.ValidateDataSet(dsCategory))
             {
@@ -394,7 +394,7 @@ namespace RenreBex.BLL
         /// <returns>Returns the resultant object</returns>
         public BO.Category GetCategoryInformationbyId(int catId, int userId)
         {
-            DataSet ds = objCategory.GetCategoryInformationbyId(catId, userId);
+            DataSet ds = this.objCategory.GetCategoryInformationbyId(catId, userId);
             BO.Category objCategory = null;
             // The result set is expected in this order: the category, its parent categories, its
             // hierarchies, then its scope modules. Tables 1 to 3 are filled onto the object that
@@ -932,7 +932,7 @@ namespace RenreBex.BLL
         /// <returns>Returns the resultant object</returns>
         public BO.Category GetCategoryInformationbyCategoryId(int catId, int userId, string filter)
         {
-            DataSet ds = objCategory.GetCategoryInformationbyCategoryId(catId, userId, filter);
+            DataSet ds = this.objCategory.GetCategoryInformationbyCategoryId(catId, userId, filter);
             BO.Category objCategory = null;
             // The result set is expected in this order: the category, its parent categories, then
             // its hierarchies. There is no scope table here, unlike GetCategoryInformationbyId.
@@ -1090,7 +1090,7 @@ namespace RenreBex.BLL
         /// <param name="userId">pass the user ID</param>
         /// <param name="hierarchyID">pass the hierarchy ID</param>
         /// <returns>Returns the resultant object</returns>
-        public BO.Category SaveCategoryDetails(BO.Category categoryInfo, BO.Category[] relatedCategory, CategoryAttributes[] categoryAttributes, SiteSetting[] objmeta, int userId, int hierarchyID)
+        public BO.Category SaveCategoryDetails(BO.Category categoryInfo, BO.Category[] relatedCategory, CategoryAttributes[] categoryAttributes, BO.SiteSetting[] objmeta, int userId, int hierarchyID)
         {
             BO.Category objCategory = null;
             string objCategoryXML = SerializeCategoryInfoObject(categoryInfo);
@@ -1252,7 +1252,7 @@ namespace RenreBex.BLL
         /// </summary>
         /// <param name="objSite">Pass the site settings</param>
         /// <returns>Returns string value</returns>
-        private string SerializeMetaDataInfoToXml(SiteSetting[] objSite)
+        private string SerializeMetaDataInfoToXml(BO.SiteSetting[] objSite)
         {
             StringBuilder objSB = new StringBuilder();
             // A null settings array gives an empty string, so saving without metadata is allowed.

@@ -68,8 +68,8 @@ namespace RenreBex.BLL
                 CDataRow dr = new CDataRow(ds.Tables[0].Rows[0]);
                 objEvent = new BO.Events() 
                 {
-                Id = ds.Tables[0].Rows[0][0].ToInt(),
-                resultId = ds.Tables[0].Rows[0][1].ToInt()
+                Id = Utility.ToInt(ds.Tables[0].Rows[0][0]),
+                resultId = Utility.ToInt(ds.Tables[0].Rows[0][1])
                 
                 };
                 

@@ -73,7 +73,7 @@ namespace RenreBex.BLL
                 }
 
                 objCGrid.LayoutDesigners = layouts;
-                objCGrid.TotalRecordCount = ds.Tables[1].Rows[0][0].ToInt();
+                objCGrid.TotalRecordCount = Utility.ToInt(ds.Tables[1].Rows[0][0]);
             }
 
 
@@ -90,7 +90,7 @@ namespace RenreBex.BLL
             DataSet ds = objLayoutManager.DeleteLayout(layoutId, userId);
             if (Utility.ValidateDataSet(ds))
             {
-                objLayout = new LayoutSetting() { ID = ds.Tables[0].Rows[0][0].ToInt() };
+                objLayout = new LayoutSetting() { ID = Utility.ToInt(ds.Tables[0].Rows[0][0]) };
             }
 
             return objLayout;
@@ -147,7 +147,7 @@ namespace RenreBex.BLL
             DataSet ds = objLayoutManager.SaveSuperColumn(xml, userId);
             if (Utility.ValidateDataSet(ds))
             {
-                objsuperColumn = new BO.LayoutDesigner.SuperColumnSettings() { ID = ds.Tables[0].Rows[0][0].ToInt() };
+                objsuperColumn = new BO.LayoutDesigner.SuperColumnSettings() { ID = Utility.ToInt(ds.Tables[0].Rows[0][0]) };
             }
             return objsuperColumn;
         }
@@ -196,7 +196,7 @@ namespace RenreBex.BLL
             DataSet ds = objLayoutManager.SaveMergeColumn(xml, userId);
             if (Utility.ValidateDataSet(ds))
             {
-                objmergeColumn = new BO.LayoutDesigner.MergeColumnSettings() { ID = ds.Tables[0].Rows[0][0].ToInt() };
+                objmergeColumn = new BO.LayoutDesigner.MergeColumnSettings() { ID = Utility.ToInt(ds.Tables[0].Rows[0][0]) };
             }
             return objmergeColumn;
         }
@@ -243,7 +243,7 @@ namespace RenreBex.BLL
             DataSet ds = objLayoutManager.DeleteSuperColumn(SuperColumnId, LayoutID, userId);
             if (Utility.ValidateDataSet(ds))
             {
-                objSuperColumn = new SuperColumnSettings() { ID = ds.Tables[0].Rows[0][0].ToInt() };
+                objSuperColumn = new SuperColumnSettings() { ID = Utility.ToInt(ds.Tables[0].Rows[0][0]) };
             }
 
             return objSuperColumn;

@@ -99,7 +99,7 @@ namespace RenreBex.BLL
         /// Writes one Products element for each product. A null array gives an empty string, unlike
         /// the product-group serializer, which sends ID 0.
         /// </summary>
-        private string SerializeResProducts(Product[] objPro)
+        private string SerializeResProducts(BO.Product[] objPro)
         {
             StringBuilder strBuilder = new StringBuilder();
             if (objPro != null)

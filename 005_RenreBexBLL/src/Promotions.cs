@@ -519,7 +519,7 @@ namespace RenreBex.BLL
                     objDataRow = new CDataRow(objTable.Rows[i]);
                     objModel[i] = new BO.Product(objDataRow);
                     objModel[i].ProductAttribute = new ProductAttribute(objDataRow);
-                    objModel[i].Suplier = new Supplier(objDataRow);
+                    objModel[i].Suplier = new BO.Supplier(objDataRow);
                 }
                 var joinedList = new List<BO.Product>();
                 foreach (var subGroup in objModel.GroupBy(x => new { x.ID}))

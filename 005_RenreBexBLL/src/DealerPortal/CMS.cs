@@ -975,7 +975,7 @@ namespace RenreBex.BLL.DealerPortal
                 // Value is web-encoded, while Name, Title and Template are escaped with
                 // SecurityElement.Escape.
                 objXml.AppendFormat("<Value>{0}</Value>", RenreBex.Common.Utility.WebHtmlEncode(CMSTemplate.CMSinformation.Value));
-                objXml.AppendFormat("<Template>{0}</Template>", SecurityElement.Escape(CMSTemplate.CMSinformation.Template));
+                objXml.AppendFormat("<Template>{0}</Template>", SecurityElement.Escape(CMSTemplate.CMSinformation.Template.ToString()));
                 objXml.AppendFormat("<TemplateTypeID>{0}</TemplateTypeID>", CMSTemplate.CMSinformation.TemplateTypeID);
                 objXml.AppendFormat("<WebsiteId>{0}</WebsiteId>", CMSTemplate.ID);
                 // IsActive goes out as 1 or 0, matching the form serializer.
