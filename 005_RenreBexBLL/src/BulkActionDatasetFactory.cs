@@ -53,7 +53,7 @@ namespace RenreBex.BLL
         /// </summary>
         internal BulkActionDatasetFactory BuildQuery()
         {
-            switch (GetData.Action.ForWhat)
+            switch (GetData.Action.What)
             {
                 case What.CATEGORY:
                     {

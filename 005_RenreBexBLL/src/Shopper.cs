@@ -146,7 +146,7 @@ namespace RenreBex.BLL
                         {
                             if (i == 0)
                             {
-                                currentPermission.SelfAndGroups = new BO.Permission();
+                                currentPermission.SelfAndGroups = new BO.PermissionGroup();
                                 currentPermission.SelfAndGroups.ID = currentPermission.ID;
                                 currentPermission.SelfAndGroups.CanView = false;
                                 currentPermission.SelfAndGroups.CanEdit = false;
@@ -182,7 +182,7 @@ namespace RenreBex.BLL
                             }
                             else if (i == 1)
                             {
-                                currentPermission.AdminAndMasterAdmin = new BO.Permission();
+                                currentPermission.AdminAndMasterAdmin = new BO.PermissionGroup();
                                 currentPermission.AdminAndMasterAdmin.ID = currentPermission.ID;
                                 currentPermission.AdminAndMasterAdmin.CanView = false;
                                 currentPermission.AdminAndMasterAdmin.CanEdit = false;
@@ -218,7 +218,7 @@ namespace RenreBex.BLL
                             }
                             else if (i == 2)
                             {
-                                currentPermission.Others = new BO.Permission();
+                                currentPermission.Others = new BO.PermissionGroup();
                                 currentPermission.Others.ID = currentPermission.ID;
                                 currentPermission.Others.CanView = false;
                                 currentPermission.Others.CanEdit = false;

@@ -101,17 +101,17 @@ namespace RenreBex.BO.DealerPortal
         /// web Site settings
         /// </summary>
         [DataMember]
-        public SiteSetting[] SiteSettings { get; set; }
+        public SiteSettings.SiteSetting[] SiteSettings { get; set; }
         /// <summary>
         /// web Menus
         /// </summary>
         [DataMember]
-        public Menu[] Menus { get; set; }
+        public CMS.Menu[] Menus { get; set; }
         /// <summary>
         /// Menu
         /// </summary>
         [DataMember]
-        public Menu Menu { get; set; }
+        public CMS.Menu Menu { get; set; }
         /// <summary>
         /// Contents
         /// </summary>
@@ -370,7 +370,7 @@ namespace RenreBex.BO.DealerPortal
             // another query will therefore also create a Menu.
             if (cdRow.Contains("ID"))
             {
-                this.Menu = new Menu(cdRow);
+                this.Menu = new CMS.Menu(cdRow);
             }
             if (cdRow.Contains("conID"))
             {
