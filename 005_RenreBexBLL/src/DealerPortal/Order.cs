@@ -1709,7 +1709,7 @@ namespace RenreBex.BLL.DealerPortal
                         // ERP result, not from the catalogue attributes.
                         if (operStatus)
                         {
-                            P21PriceServiceReference.ResultOfArrayOfProductNGhTJ_P8K result = objERP.Get_Product_Detail(obj.ItemNo,
+                            P21ERPService.ResultOfArrayOfProductNGhTJ_P8K result = objERP.Get_Product_Detail(obj.ItemNo,
                        "", objQuote.Quote.Customer.DefaultLocation, objQuote.Quote.Customer.AccountNo, CompanyName,
                        "", "1", "PUQ", null, null);
 
