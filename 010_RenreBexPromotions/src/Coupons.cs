@@ -22,6 +22,14 @@ namespace RenreBex.Promotions
             return new Tuple<string, Order>(tupleSale.Item1, objorderbefore);
         }
         /// <summary>
+        /// Applies the coupons already recorded in AppliedCoupons, for callers that checked the
+        /// coupon themselves. The message part is empty.
+        /// </summary>
+        public Tuple<string, Order> ApplyCoupon(Order _objOrder, int userId)
+        {
+            return new Tuple<string, Order>(string.Empty, CalculateDiscount(_objOrder, userId));
+        }
+        /// <summary>
         /// Applies every coupon in AppliedCoupons in dictionary order. Discounts are added with +=,
         /// so calling this twice on the same order doubles them.
         /// </summary>
