@@ -211,7 +211,7 @@ namespace RenreBex.BLL.DealerPortal
                     // one assembly item per product. Each item carries the attributes from all of
                     // its rows.
                     List<IGrouping<int, BO.Product>> grp_GlInvenArray = objProdArray.GroupBy(x => x.ID).ToList();
-                    foreach (IGrouping<int?, BO.Product> item in grp_GlInvenArray)
+                    foreach (IGrouping<int, BO.Product> item in grp_GlInvenArray)
                     {
                         // Quantity and ItemNo are taken from the first row of the group. The rows
                         // of one product are assumed to agree on these values.
@@ -276,7 +276,7 @@ namespace RenreBex.BLL.DealerPortal
                 // Grouping by ID folds those rows into one product per ID. Products with a null ID
                 // all fall into a single group.
                 IEnumerable<IGrouping<int, BO.Product>> grp_GlInvenArray = objProdArray.AsEnumerable().GroupBy(x => x.ID);
-                foreach (IGrouping<int?, RenreBex.BO.Product> item in grp_GlInvenArray)
+                foreach (IGrouping<int, RenreBex.BO.Product> item in grp_GlInvenArray)
                 {
                     // The first row of each group supplies the scalar fields, while attributes and
                     // suppliers are gathered from every row in the group. For example, three rows
@@ -365,7 +365,7 @@ namespace RenreBex.BLL.DealerPortal
                 List<BO.Product> lstproducts = new List<BO.Product>();
 
                 IEnumerable<IGrouping<int, BO.Product>> grp_GlInvenArray = objProdArray.AsEnumerable().GroupBy(x => x.ID);
-                foreach (IGrouping<int?, RenreBex.BO.Product> item in grp_GlInvenArray)
+                foreach (IGrouping<int, RenreBex.BO.Product> item in grp_GlInvenArray)
                 {
                     lstproducts.Add(item
            .Select(x => new BO.Product
