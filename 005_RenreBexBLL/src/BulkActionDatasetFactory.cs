@@ -53,7 +53,7 @@ namespace RenreBex.BLL
         /// </summary>
         internal BulkActionDatasetFactory BuildQuery()
         {
-            switch (GetData.Action.What)
+            switch (GetData.Action.ForWhat)
             {
                 case What.CATEGORY:
                     {

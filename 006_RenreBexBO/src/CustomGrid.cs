@@ -149,20 +149,5 @@ namespace RenreBex.BO
         /// </summary>
         [DataMember]
         public DealerPortal.Website Websites { get; set; }
-
-        [DataMember]
-        public DealerPortal.AttributeGroupType[] DealerAttributeGroupTypes { get; set; }
-
-        [DataMember]
-        public DealerPortal.AttributeGroup[] DealerAttributeGroups { get; set; }
-
-        [DataMember]
-        public DealerPortal.ProductAttribute[] DealerProductAttributes { get; set; }
-
-        [DataMember]
-        public LayoutDesigner.LayoutSetting[] LayoutDesigners { get; set; }
-
-        [DataMember]
-        public LayoutDesigner.TableStyleSettings[] TableStyleSettings { get; set; }
     }
 }

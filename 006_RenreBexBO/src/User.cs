@@ -118,8 +118,6 @@ namespace RenreBex.BO
         public Groups Groups { get; set; }
         [DataMember]
         public int Resultid { get; set; }
-        [DataMember]
-        public Events[] Events { get; set; }
         #endregion
     }
 }

@@ -88,7 +88,7 @@ namespace RenreBex.BLL.DealerPortal
         /// </summary>
         /// <param name="objWebsite">Assembly object</param>
         /// <returns>Return serialized xml .</returns>
-        private string SerializeItemsToXml(BO.DealerPortal.Website objWebsite)
+        internal string SerializeItemsToXml(BO.DealerPortal.Website objWebsite)
         {
             StringBuilder xmlStr = new StringBuilder();
             xmlStr.AppendFormat("<Assemblies>");
@@ -132,7 +132,7 @@ namespace RenreBex.BLL.DealerPortal
         /// </summary>
         /// <param name="objWebsite">Assembly object</param>
         /// <returns>Return serialized xml .</returns>
-        private string SerializeCategoryXml(BO.DealerPortal.Website objWebsite)
+        internal string SerializeCategoryXml(BO.DealerPortal.Website objWebsite)
         {
             StringBuilder xmlStr = new StringBuilder();
             // This method writes the assembly items, not the categories. AssemblyItems must not be
@@ -152,7 +152,7 @@ namespace RenreBex.BLL.DealerPortal
         /// </summary>
         /// <param name="objWebsite">Assembly object</param>
         /// <returns>Return serialized xml .</returns>
-        private string SerializeAssembliesToXml(BO.DealerPortal.Website objWebsite)
+        internal string SerializeAssembliesToXml(BO.DealerPortal.Website objWebsite)
         {
             StringBuilder xmlStr = new StringBuilder();
             // This method writes the categories. Categories must not be null. Each category

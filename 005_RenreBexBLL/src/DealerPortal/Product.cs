@@ -304,7 +304,7 @@ namespace RenreBex.BLL.DealerPortal
         /// Writes a single flag element named after the type. For example, Assembly with true gives
         /// &lt;Assembly&gt;1&lt;/Assembly&gt;.
         /// </summary>
-        private string SerializableIsAllowAndRestricted(string objType, bool isAllowOrRestricted)
+        internal string SerializableIsAllowAndRestricted(string objType, bool isAllowOrRestricted)
         {
             return string.Format("<{0}>{1}</{0}>", objType, isAllowOrRestricted == true ? 1 : 0);
         }
@@ -313,7 +313,7 @@ namespace RenreBex.BLL.DealerPortal
         /// Each element holds IsRestricted, the item ID and one owner. An unknown objType yields an
         /// empty string.
         /// </summary>
-        private string SerializableObjects(string objType, object objCollection,
+        internal string SerializableObjects(string objType, object objCollection,
             object objCusCollection, object objComCollection, object obGrpCollection, object objAllowed)
         {
             StringBuilder result = new StringBuilder();

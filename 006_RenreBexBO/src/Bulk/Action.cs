@@ -23,21 +23,5 @@ namespace RenreBex.BO.Bulk
         public ProductAttribute ProductAttribute { get; set; }
         
         public ProductAttribute ProductAttributeAtternate { get; set; }
-
-        public Using OnWhat { get; set; }
-
-        public Groups[] ProductGroup { get; set; }
-
-        public DiscountGroup[] ProductDiscountGroup { get; set; }
-
-        public ProductClass[] ProductClass { get; set; }
-
-        public Family[] ProductFamily { get; set; }
-
-        public ProductType ProductType { get; set; }
-
-        public Module[] Scopes { get; set; }
-
-        public Hierarchy[] Hierarchies { get; set; }
     }
 }

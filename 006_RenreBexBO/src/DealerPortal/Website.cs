@@ -101,7 +101,7 @@ namespace RenreBex.BO.DealerPortal
         /// web Site settings
         /// </summary>
         [DataMember]
-        public SiteSettings.SiteSetting[] SiteSettings { get; set; }
+        public SiteSetting[] SiteSettings { get; set; }
         /// <summary>
         /// web Menus
         /// </summary>
