@@ -1090,7 +1090,7 @@ namespace RenreBex.BLL
         /// <param name="userId">pass the user ID</param>
         /// <param name="hierarchyID">pass the hierarchy ID</param>
         /// <returns>Returns the resultant object</returns>
-        public BO.Category SaveCategoryDetails(BO.Category categoryInfo, BO.Category[] relatedCategory, CategoryAttributes[] categoryAttributes, BO.SiteSetting[] objmeta, int userId, int hierarchyID)
+        public BO.Category SaveCategoryDetails(BO.Category categoryInfo, BO.Category[] relatedCategory, CategoryAttributes[] categoryAttributes, BO.SiteSettings.SiteSetting[] objmeta, int userId, int hierarchyID)
         {
             BO.Category objCategory = null;
             string objCategoryXML = SerializeCategoryInfoObject(categoryInfo);
@@ -1252,7 +1252,7 @@ namespace RenreBex.BLL
         /// </summary>
         /// <param name="objSite">Pass the site settings</param>
         /// <returns>Returns string value</returns>
-        private string SerializeMetaDataInfoToXml(BO.SiteSetting[] objSite)
+        private string SerializeMetaDataInfoToXml(BO.SiteSettings.SiteSetting[] objSite)
         {
             StringBuilder objSB = new StringBuilder();
             // A null settings array gives an empty string, so saving without metadata is allowed.
