@@ -320,7 +320,7 @@ namespace RenreBex.DAL.DealerPortal
                 return objManager.ExecuteQuery(GETDEALERORDERDETAILSBYQUOTEID, objectTable);
             }
         }
-        public DataSet GetDealerPriceforProducts(Product[] objProduct, int userID)
+        public DataSet GetDealerPriceforProducts(BO.Product[] objProduct, int userID)
         {
             using (objManager = new DBManager(DL.Application.DealerPortal))
             {
