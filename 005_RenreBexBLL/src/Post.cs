@@ -120,7 +120,7 @@ namespace RenreBex.BLL
                     oRow = new BO.CDataRow(dtpostControl.Rows[i]);
                     objPostControlType[i] = new BO.PostControlType(oRow);
                 }
-                // The control rows are attached to the post's PostType, which the BO.Post row
+                // The control rows are attached to the post's PostType, which the BO.CMS.Post row
                 // constructor has to have created.
                 postEntity.PostType.PostControlType = objPostControlType.ToArray();
             }
