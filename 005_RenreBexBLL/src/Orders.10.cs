@@ -170,7 +170,7 @@ namespace RenreBex.BLL
             {
                 // The customer's account number is converted to an int before being sent with the
                 // fixed "CS" argument. The returned ship-to list replaces any address book rows.
-                P21PriceServiceReference.ResultOfCustomerNGhTJ_P8K resultset = objP21ER1ServiceClient.CheckCustomer_code(Utility.ToInt(_Order.Customer.CustomeraccNo), "CS", null, null);
+                P21ERPService.ResultOfCustomerNGhTJ_P8K resultset = objP21ER1ServiceClient.CheckCustomer_code(Utility.ToInt(_Order.Customer.CustomeraccNo), "CS", null, null);
 
                 List<Address> addressList = new List<Address>();
                 // Addresses are filled only when the service reports no error message. Otherwise,

@@ -122,7 +122,7 @@ namespace RenreBex.BLL
                             // The pricing call is made once per product, inside the loop. Only the
                             // first element of resultobj is read for the price, the units of
                             // measure and the stock quantities.
-                            P21PriceServiceReference.ResultOfArrayOfProductNGhTJ_P8K lstPrice = proxyp21.Get_Product_Detail(item.ItemNo, "", objCustomerDetails.DefaultLocation, objCustomerDetails.AccountNo, dealername, "", "1", "PUQ", null, null);
+                            P21ERPService.ResultOfArrayOfProductNGhTJ_P8K lstPrice = proxyp21.Get_Product_Detail(item.ItemNo, "", objCustomerDetails.DefaultLocation, objCustomerDetails.AccountNo, dealername, "", "1", "PUQ", null, null);
                             // When the service reports an error, the item's price and units of
                             // measure are left unset. With LANDAVEX enabled it also gets no
                             // locations and is dropped by the stock filter.
@@ -336,7 +336,7 @@ namespace RenreBex.BLL
                             item.ProductAttributes = product.ProductAttributes;
                             if (isP21PriceEnable)
                             {
-                                P21PriceServiceReference.ResultOfArrayOfProductNGhTJ_P8K lstPrice = proxyp21.Get_Product_Detail(item.ItemNo, "", objCustomerDetails.DefaultLocation, objCustomerDetails.AccountNo, dealername, "", "1", "PUQ", null, null);
+                                P21ERPService.ResultOfArrayOfProductNGhTJ_P8K lstPrice = proxyp21.Get_Product_Detail(item.ItemNo, "", objCustomerDetails.DefaultLocation, objCustomerDetails.AccountNo, dealername, "", "1", "PUQ", null, null);
                                 if (lstPrice.errorMessage == null)
                                 {
                                     if (isP21PriceEnable)

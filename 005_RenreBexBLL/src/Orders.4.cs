@@ -97,7 +97,7 @@ namespace RenreBex.BLL
                             // the response time grows with the number of results. objCustomer is
                             // only set when the third table has a row; without that row this
                             // dereference throws.
-                            P21PriceServiceReference.ResultOfArrayOfProductNGhTJ_P8K p21result = apiP21.Get_Product_Detail(item.ItemNo, "", objCustomer.DefaultLocation, objCustomer.AccountNo, apiUserName, "", "1", "PUQ", null, null);
+                            P21ERPService.ResultOfArrayOfProductNGhTJ_P8K p21result = apiP21.Get_Product_Detail(item.ItemNo, "", objCustomer.DefaultLocation, objCustomer.AccountNo, apiUserName, "", "1", "PUQ", null, null);
                             // Price, UOM and stock are read only from the first result object. An
                             // error reply leaves the item's Price at its default of zero.
                             if (p21result.errorMessage == null)

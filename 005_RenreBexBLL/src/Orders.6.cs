@@ -30,7 +30,7 @@ namespace RenreBex.BLL
             P21PriceServiceReference.P21ERPServiceClient client = new P21PriceServiceReference.P21ERPServiceClient();
             // This is a remote ERP call made once per order, before any file is written. The
             // company name and contact id it returns go into every header file.
-            P21PriceServiceReference.ResultOfCustomerNGhTJ_P8K CustomerInformation =  client.CheckCustomer_code(_objOrder.Customer.AccountNo,"CS",null,null);
+            P21ERPService.ResultOfCustomerNGhTJ_P8K CustomerInformation =  client.CheckCustomer_code(_objOrder.Customer.AccountNo,"CS",null,null);
             string CompanyName =  CustomerInformation.resultobj.customer_name;
             string ContactID = Convert.ToString(CustomerInformation.resultobj.contact_id);
 
