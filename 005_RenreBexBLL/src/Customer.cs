@@ -816,20 +816,20 @@ namespace RenreBex.BLL
             /// To Get All Customer Roles    
             /// </summary>         
             /// <returns>Returns the customer roles</returns>
-        public Role[] GetAllCustomerRoles()
+        public BO.Role[] GetAllCustomerRoles()
         {
-            Role[] paValues = null;
+            BO.Role[] paValues = null;
             DataSet paSetting = objManager.GetAllCustomerRoles();
 
             if (Utility.ValidateDataSet(paSetting))
             {
                 DataTable paSettings = paSetting.Tables[0];
                 int rowCount = paSettings.Rows.Count;
-                paValues = new Role[rowCount];
+                paValues = new BO.Role[rowCount];
 
                 for (int i = 0; i < rowCount; i++)
                 {
-                    paValues[i] = new Role(new CDataRow(paSettings.Rows[i]));
+                    paValues[i] = new BO.Role(new CDataRow(paSettings.Rows[i]));
                 }
             }
             return paValues;
@@ -1032,11 +1032,11 @@ namespace RenreBex.BLL
                     paIDValue = new Company(new CDataRow(deffault));
                     if (billing != null)
                     {
-                        paIDValue.BillingAddress = new Address(new CDataRow(billing));
+                        paIDValue.BillingAddress = new BO.Address(new CDataRow(billing));
                     }
                     if (shipping != null)
                     {
-                        paIDValue.ShippingAddress = new Address(new CDataRow(shipping));
+                        paIDValue.ShippingAddress = new BO.Address(new CDataRow(shipping));
                         if (paIDValue.BillingAddress.ID == paIDValue.ShippingAddress.ID)
                         {
                             paIDValue.isSameBillingShipping = true;
@@ -1131,23 +1131,23 @@ namespace RenreBex.BLL
                 gridValue = new CustomGrid();
                 DataTable paSetting = paSettings.Tables[0];               
                 int rowcount = paSetting.Rows.Count;
-                Product[] productValue = new Product[rowcount];
+                BO.Product[] productValue = new BO.Product[rowcount];
                 CDataRow paCDataRow = null;
                 for (int i = 0; i < rowcount; i++)
                 {
                     paCDataRow = new CDataRow(paSetting.Rows[i]);
-                    productValue[i] = new Product(paCDataRow);
+                    productValue[i] = new BO.Product(paCDataRow);
                     productValue[i].ProductAttribute = new ProductAttribute(paCDataRow);
 
                 }
                 gridValue.Products = productValue;
 
-                List<Product> productList = new List<Product>();
+                List<BO.Product> productList = new List<BO.Product>();
 
                 foreach (var item in productValue.GroupBy(x => x.ID))
                 {
                     productList.Add(
-                           item.Join(item.Select(v => v.ProductAttribute), x => x.ProductAttribute.Id, m => m.Id, (x, m) =>  new Product
+                           item.Join(item.Select(v => v.ProductAttribute), x => x.ProductAttribute.Id, m => m.Id, (x, m) =>  new BO.Product
                                {
                                    ID = x.ID,
                                     ItemNo = x.ItemNo,

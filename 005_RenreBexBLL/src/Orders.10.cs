@@ -54,7 +54,7 @@ namespace RenreBex.BLL
         /// </summary>
         private string SerializeOrderProductToXml(RenreBex.BO.Order _objOrder)
         {
-            Product[] objProducts = _objOrder.Products;
+            BO.Product[] objProducts = _objOrder.Products;
             StringBuilder objXmlString = new StringBuilder();
 
             // Generating xml for the products
@@ -126,14 +126,14 @@ namespace RenreBex.BLL
                     _Order = new RenreBex.BO.Order();
                     DataTable dt = _ds.Tables[0];
                     int totalRows = dt.Rows.Count;
-                    Address[] _Address = new Address[totalRows];
+                    BO.Address[] _Address = new BO.Address[totalRows];
 
                     CDataRow cdr = null;
                     cdr = new CDataRow(dt.Rows[0]);
                     for (int i = 0; i < totalRows; i++)
                     {
                         cdr = new CDataRow(dt.Rows[i]);
-                        _Address[i] = new Address(cdr);
+                        _Address[i] = new BO.Address(cdr);
                     }
                     // After the loop, cdr holds the last row, so the customer detail is built from
                     // the last address row.
@@ -172,7 +172,7 @@ namespace RenreBex.BLL
                 // fixed "CS" argument. The returned ship-to list replaces any address book rows.
                 P21ERPService.ResultOfCustomerNGhTJ_P8K resultset = objP21ER1ServiceClient.CheckCustomer_code(Utility.ToInt(_Order.Customer.CustomeraccNo), "CS", null, null);
 
-                List<Address> addressList = new List<Address>();
+                List<BO.Address> addressList = new List<BO.Address>();
                 // Addresses are filled only when the service reports no error message. Otherwise,
                 // on the ERP path, the order carries only the customer detail from the second
                 // table.
@@ -180,7 +180,7 @@ namespace RenreBex.BLL
                 {
                     for (int i = 0; i < resultset.resultobj.ship_to.Count(); i++)
                     {
-                        Address _temp = new Address();
+                        BO.Address _temp = new BO.Address();
                         _temp.ID = resultset.resultobj.ship_to[i].ship_to_id;
                         // Ten address-line slots are allocated, but only the first is filled from
                         // the ERP record.

@@ -3,18 +3,16 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Serialization;
 using RenreBex.BO;
+using Promotion = RenreBex.BO.Promotion;
 using RenreBex.Common;
 using RenreBex.DAL;
-using RenreBex.DAL.Extensions;
-using RenreBex.DAL.IxnoNia;
-using RenreBex.DAL.IxnoNia.Extensions;
 using RenreBex.BO.Promotion;
 using System.Net.Http;
 using System.Net.Http.Headers;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using System.Data;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 namespace RenreBex.BLL
 {
     public partial class Orders
@@ -29,7 +27,7 @@ namespace RenreBex.BLL
         public Order GetOrderDetailsByID(int orderID, int userID)
         {
             Order objOrders = new Order();
-            List<Product> lstProducts = new List<Product>();
+            List<BO.Product> lstProducts = new List<BO.Product>();
            
             // The order ID is sent to the data layer as serialized XML instead of as a plain
             // integer.
@@ -73,13 +71,13 @@ namespace RenreBex.BLL
 
             if (Utility.ValidateDataTable(dsOrder.Tables[1]))
             {
-                Customer.Detail objcustomer = null;
+                BO.Customer.Detail objcustomer = null;
 
                 DataTable dt = dsOrder.Tables[1];
 
                 CDataRow row = null;
                 row = new CDataRow(dt.Rows[0]);
-                objcustomer = new Customer.Detail(row);
+                objcustomer = new BO.Customer.Detail(row);
                 objOrders.Customer = objcustomer;
 
             }
@@ -161,20 +159,20 @@ namespace RenreBex.BLL
             }
 
             //Get Products
-            Product[] arrProducts = null;
+            BO.Product[] arrProducts = null;
             if (Utility.ValidateDataTable(dsOrder.Tables[13]))
             {
-                List<Product> objList = new List<Product>();
+                List<BO.Product> objList = new List<BO.Product>();
                 DataTable dt = dsOrder.Tables[13];
 
                 int iCount = dt.Rows.Count;
 
-                Product[] arrdbProduct = new Product[iCount];
+                BO.Product[] arrdbProduct = new BO.Product[iCount];
                 CDataRow row = null;
                 for (int i = 0; i < iCount; i++)
                 {
                     row = new CDataRow(dt.Rows[i]);
-                    arrdbProduct[i] = new Product(row);
+                    arrdbProduct[i] = new BO.Product(row);
                     arrdbProduct[i].LocationQuantity = new Location(row);
                 }
 
@@ -182,7 +180,7 @@ namespace RenreBex.BLL
                 // product ID and only the first row of each group is kept. For example, rows for
                 // product 5 at locations 1 and 2 reduce to one product 5 carrying the location
                 // from the first row.
-                List<IGrouping<int?, Product>> result = arrdbProduct.GroupBy(x => (int?)x.ID).ToList();
+                List<IGrouping<int?, BO.Product>> result = arrdbProduct.GroupBy(x => (int?)x.ID).ToList();
                 foreach (var items in result)
                 {
                     objList.Add(items.Select(item => item).FirstOrDefault());
@@ -200,16 +198,16 @@ namespace RenreBex.BLL
 
                 int iCount = dt.Rows.Count;
 
-                Product[] arrCustomProducts = new Product[iCount];
+                BO.Product[] arrCustomProducts = new BO.Product[iCount];
                 CDataRow row = null;
                 for (int i = 0; i < iCount; i++)
                 {
                     row = new CDataRow(dt.Rows[i]);
-                    arrCustomProducts[i] = new Product(row);
+                    arrCustomProducts[i] = new BO.Product(row);
                     arrCustomProducts[i].ProductAttribute = new ProductAttribute(row);
                 }
 
-                List<IGrouping<int?, Product>> result = arrCustomProducts.GroupBy(x => (int?)x.ID).ToList();
+                List<IGrouping<int?, BO.Product>> result = arrCustomProducts.GroupBy(x => (int?)x.ID).ToList();
                 foreach (var items in result)
                 {
                     if (isNabcofunctinality)
@@ -268,7 +266,7 @@ namespace RenreBex.BLL
                     if (arrProducts != null)
                     {
                         decimal Price = 0.00M;
-                        foreach (Product product in arrProducts)
+                        foreach (BO.Product product in arrProducts)
                         {
                             // Stock products and attribute products are separate instances for the
                             // same ID; the item number comes from the attribute product, and the
@@ -350,18 +348,18 @@ namespace RenreBex.BLL
 
             if (Utility.ValidateDataTable(dsOrder.Tables[10]))
             {
-                lstProducts = new List<Product>();
+                lstProducts = new List<BO.Product>();
                 DataTable dt = dsOrder.Tables[10];
 
                 int iCount = dt.Rows.Count;
 
-                Product[] arrCatrgory = new Product[iCount];
+                BO.Product[] arrCatrgory = new BO.Product[iCount];
                 CDataRow row = null;
                 for (int i = 0; i < iCount; i++)
                 {
                     row = new CDataRow(dt.Rows[i]);
-                    arrCatrgory[i] = new Product(row);
-                    arrCatrgory[i].Category = new Category(row);
+                    arrCatrgory[i] = new BO.Product(row);
+                    arrCatrgory[i].Category = new BO.Category(row);
                     // A category row may match several products, and each product may collect
                     // several categories. Products with no category row keep lstCategory null.
                     for (int j = 0; j < objOrders.Products.Length; j++)
@@ -370,7 +368,7 @@ namespace RenreBex.BLL
                         {
                             if (objOrders.Products[j].lstCategory == null)
                             {
-                                objOrders.Products[j].lstCategory = new List<Category>();
+                                objOrders.Products[j].lstCategory = new List<BO.Category>();
                             }
                             objOrders.Products[j].lstCategory.Add(arrCatrgory[i].Category);
                         }
@@ -538,13 +536,13 @@ namespace RenreBex.BLL
                 DataTable dt = dsOrder.Tables[12];
                 int iCount = dt.Rows.Count;
 
-                Address[] arrAddresses = new Address[iCount];
+                BO.Address[] arrAddresses = new BO.Address[iCount];
                 CDataRow row = null;
                 row = new CDataRow(dt.Rows[0]);
                 for (int i = 0; i < iCount; i++)
                 {
                     row = new CDataRow(dt.Rows[i]);
-                    arrAddresses[i] = new Address(row);
+                    arrAddresses[i] = new BO.Address(row);
 
                 }
 

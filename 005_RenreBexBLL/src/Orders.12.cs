@@ -376,7 +376,7 @@ namespace RenreBex.BLL
         /// <summary>
         /// Returns an empty string when the array is null.
         /// </summary>
-        private string SerializeCategories(Category[] objcat)
+        private string SerializeCategories(BO.Category[] objcat)
         {
             StringBuilder result = new StringBuilder();
             if (objcat != null)

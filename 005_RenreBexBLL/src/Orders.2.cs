@@ -18,7 +18,7 @@ namespace RenreBex.BLL
         public Quote GetQuoteDetailsbyID(int QuoteId, int UserId, string filter)
         {
             Quote objQuote = new Quote();
-            Product[] lstProducts = null;
+            BO.Product[] lstProducts = null;
             bool IsNabcofunctinality = false;//New in 6.1
             Boolean IsrealtimePriceEnable = false;//new in 6.1
             P21PriceServiceReference.P21ERPServiceClient itemsClient = new P21PriceServiceReference.P21ERPServiceClient();
@@ -35,7 +35,7 @@ namespace RenreBex.BLL
             }
             objQuote.IsNabcofunctinality = IsNabcofunctinality;
             DataSet ObjDataSet = objManager.GetQuoteDetailsbyID(QuoteId, UserId, filter);
-            Product[] lstLocationQty = null;//new in 6.1
+            BO.Product[] lstLocationQty = null;//new in 6.1
             // The quote header comes from the first product row, so a quote with no product rows
             // keeps the empty Quote created above.
             if (Utility.ValidateDataSet(ObjDataSet))
@@ -47,14 +47,14 @@ namespace RenreBex.BLL
                 objRow1 = new CDataRow(objTable1.Rows[0]);
                 objQuote = new Quote(objRow1);
                 CDataRow objProductRow = null;
-                lstProducts = new Product[iCount1];
+                lstProducts = new BO.Product[iCount1];
                 for (int iRow1 = 0; iRow1 < iCount1; iRow1++)
                 {
                     objProductRow = new CDataRow(objTable1.Rows[iRow1]);
-                    lstProducts[iRow1] = new Product(objProductRow);
+                    lstProducts[iRow1] = new BO.Product(objProductRow);
 
                 }
-                List<Product> lstProd = new List<Product>();
+                List<BO.Product> lstProd = new List<BO.Product>();
                 // Rows repeat a product once per attribute; grouping by ID folds them into one
                 // product whose fields come from the first row and whose ProductAttributes collect
                 // every row's attribute. Example: three rows for ID 7 with attributes A, B, C give
@@ -62,7 +62,7 @@ namespace RenreBex.BLL
                 var productGroup = lstProducts.GroupBy(x => new { x.ID }).ToList();
                 foreach (var items in productGroup)
                 {
-                    lstProd.Add(items.Select(x => new Product
+                    lstProd.Add(items.Select(x => new BO.Product
                     {
                         ID = x.ID,
                         ItemNo = x.ItemNo,
@@ -100,15 +100,15 @@ namespace RenreBex.BLL
             #region //new in 6.1 RenreBex.BLL.Orders.GetQuoteDetailsbyID
             if (Utility.ValidateDataTable(ObjDataSet.Tables[2]))
             {
-                List<Product> NewProductList = new List<Product>();
+                List<BO.Product> NewProductList = new List<BO.Product>();
                 DataTable objTable2 = ObjDataSet.Tables[2];
                 int iCount2 = objTable2.Rows.Count;
-                Product[] lstLocationRows = new Product[iCount2];
+                BO.Product[] lstLocationRows = new BO.Product[iCount2];
                 CDataRow objcdr = null;
                 for (int iRow2 = 0; iRow2 < iCount2; iRow2++)
                 {
                     objcdr = new CDataRow(objTable2.Rows[iRow2]);
-                    lstLocationRows[iRow2] = new Product(objcdr);
+                    lstLocationRows[iRow2] = new BO.Product(objcdr);
                     lstLocationRows[iRow2].LocationQuantity = new Location(objcdr);
                 }
                 // Table 2 holds one row per product and location; grouping by ID gives one entry
@@ -117,7 +117,7 @@ namespace RenreBex.BLL
                 var lstFinal = lstLocationRows.GroupBy(x => new { x.ID }).ToList();
                 foreach (var items in lstFinal)
                 {
-                    NewProductList.Add(items.Select(x => new Product
+                    NewProductList.Add(items.Select(x => new BO.Product
                     {
                         ID = x.ID,
                         ItemNo = x.ItemNo,
@@ -132,7 +132,7 @@ namespace RenreBex.BLL
             // non-empty Description attribute; if neither has text, the database description
             // stays.
             if (objQuote.Products != null)
-                foreach (Product pr in objQuote.Products)
+                foreach (BO.Product pr in objQuote.Products)
                 {
                     if (pr.ProductAttributes != null)
                     {
@@ -170,11 +170,11 @@ namespace RenreBex.BLL
             if (IsNabcofunctinality && lstLocationQty != null)
             {
                 decimal ListPrices = 0.00m;
-                foreach (Product item in lstLocationQty)
+                foreach (BO.Product item in lstLocationQty)
                 {
                     // Location entries are matched to quote products by ID; entries with no
                     // matching product are skipped.
-                    Product p = objQuote.Products.Where(x => x.ID == item.ID).FirstOrDefault();
+                    BO.Product p = objQuote.Products.Where(x => x.ID == item.ID).FirstOrDefault();
                     if (p != null)
                     {
                         // ItemNo is taken from the quote product because it is the key sent to the

@@ -10,10 +10,9 @@ using System.Net.Mail;
 using System.Data.OleDb;
 using System.ComponentModel;
 using Newtonsoft.Json;
-using RazorEngine.Text;
 using System.ServiceModel.Description;
 using Amazon.S3.IO;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using System.ServiceModel;
 
 namespace RenreBex.BLL
@@ -24,13 +23,13 @@ namespace RenreBex.BLL
         /// Get products filtered by selected categories of left search
         /// </summary>        
         /// <returns>Returns collection of products</returns>
-        public Product[] GetProductSearchForQuotes(string typename, string typeValue, string searchText, int QuoteId, int _userId,string filter,int customerid)
+        public BO.Product[] GetProductSearchForQuotes(string typename, string typeValue, string searchText, int QuoteId, int _userId,string filter,int customerid)
         {
 
-            Product[] lstProducts = null;
-            Product[] lstProduct = null;
+            BO.Product[] lstProducts = null;
+            BO.Product[] lstProduct = null;
             BO.Customer.Detail objCustomerDetails = null;
-            List<Product> productCollection = new List<Product>();
+            List<BO.Product> productCollection = new List<BO.Product>();
             // Table 0 holds the product rows and table 1 holds the customer billing details used
             // for the ERP lookup.
             DataSet dsProduct = objManager.GetProductSearchForQuotes(typename,typeValue,searchText,QuoteId,_userId,filter,customerid);
@@ -67,13 +66,13 @@ namespace RenreBex.BLL
                 if (dtProducts != null)
                 {
                     Length = dtProducts.Rows.Count;
-                    lstProducts = new Product[Length];
+                    lstProducts = new BO.Product[Length];
                     for (index = 0; index < Length; index++)
                     {
                         drProduct = new CDataRow(dtProducts.Rows[index]);
-                        lstProducts[index] = new Product(drProduct);
+                        lstProducts[index] = new BO.Product(drProduct);
                         lstProducts[index].ProductAttribute = new ProductAttribute(drProduct);
-                        lstProducts[index].Suplier = new Supplier(drProduct);
+                        lstProducts[index].Suplier = new BO.Supplier(drProduct);
 
                     }
                 }
@@ -94,7 +93,7 @@ namespace RenreBex.BLL
                     // FirstOrDefault picks the projection of the group's first row. Every
                     // projection carries the same attribute and supplier lists, so only the scalar
                     // fields depend on which row comes first.
-                    productCollection.Add(group.Select(x => new Product
+                    productCollection.Add(group.Select(x => new BO.Product
                     {
                         ID = x.ID,
                         ItemNo = x.ItemNo,
@@ -110,7 +109,7 @@ namespace RenreBex.BLL
                 lstProducts = productCollection.ToArray();
 
                 decimal Price = new decimal(0.00);
-                foreach (Product item in lstProducts)
+                foreach (BO.Product item in lstProducts)
                 {
                     var product = productCollection.Where(x => x.ID == item.ID).FirstOrDefault();
                     if (product != null)
@@ -231,12 +230,12 @@ namespace RenreBex.BLL
         /// <summary>
         /// Function to Get Advanced Search for Category for Quotes
         /// </summary>
-        public Product[] GetProductsAdvancedSearchForQuote(Product CategoryId, int QuoteId, int customerID)
+        public BO.Product[] GetProductsAdvancedSearchForQuote(BO.Product CategoryId, int QuoteId, int customerID)
         {
-            Product[] lstProducts = null;
+            BO.Product[] lstProducts = null;
 
-            Product[] lstProductBydl = null;
-            List<Product> productCollection = new List<Product>();
+            BO.Product[] lstProductBydl = null;
+            List<BO.Product> productCollection = new List<BO.Product>();
             BO.Customer.Detail objCustomerDetails = null;
             bool IsEnabledLANDAVEXFunctionality = false;
             bool isP21PriceEnable = false;
@@ -273,12 +272,12 @@ namespace RenreBex.BLL
                 DataTable dtProducts = dsProduct.Tables[0];
                 int Length = dtProducts.Rows.Count;
                 CDataRow drProduct = null;
-                lstProducts = new Product[Length];
+                lstProducts = new BO.Product[Length];
                 for (int index = 0; index < Length; index++)
                 {
                     drProduct = new CDataRow(dtProducts.Rows[index]);
-                    lstProducts[index] = new Product(drProduct);
-                    lstProducts[index].Suplier = new Supplier(drProduct);
+                    lstProducts[index] = new BO.Product(drProduct);
+                    lstProducts[index].Suplier = new BO.Supplier(drProduct);
                     lstProducts[index].ProductAttribute = new ProductAttribute(drProduct);
 
                 }
@@ -296,7 +295,7 @@ namespace RenreBex.BLL
                 {
                     foreach (var group in userGroups)
                     {
-                        productCollection.Add(group.Select(x => new Product
+                        productCollection.Add(group.Select(x => new BO.Product
                         {
                             ID = x.ID,
                             ERPReferenceId = x.ERPReferenceId,
@@ -319,7 +318,7 @@ namespace RenreBex.BLL
                 DataTable dtCategoryName = dsProduct.Tables[1];
                 CDataRow drCategoryName = new CDataRow(dtCategoryName.Rows[0]);
 
-                Category objCategory = new Category(drCategoryName);
+                BO.Category objCategory = new BO.Category(drCategoryName);
 
                 #endregion Get Product Category
 
@@ -327,7 +326,7 @@ namespace RenreBex.BLL
 
                 if (lstProducts != null)
                 {
-                    foreach (Product item in lstProducts)
+                    foreach (BO.Product item in lstProducts)
                     {
                         var product = productCollection.Where(x => x.ID == item.ID).FirstOrDefault();
                         if (product != null)

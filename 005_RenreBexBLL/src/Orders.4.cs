@@ -15,13 +15,13 @@ namespace RenreBex.BLL
         /// </summary>
         /// <param name="CategoryId"></param>
         /// <returns></returns>
-        public Product[] GetProductsAdvancedSearchForOrder(Product CategoryId, int orderId, int customerID)
+        public BO.Product[] GetProductsAdvancedSearchForOrder(BO.Product CategoryId, int orderId, int customerID)
         {
-            Product[] objProduct = null;
-            Product[] objProducts = null;
+            BO.Product[] objProduct = null;
+            BO.Product[] objProducts = null;
             BO.Customer.Detail objCustomer = null;
 
-            List<Product> records = new List<Product>();
+            List<BO.Product> records = new List<BO.Product>();
             string serializedCategories = SerializeCategories(CategoryId.Categories);
             DataSet ds = objManager.GetProductsAdvancedSearchForOrder(serializedCategories, orderId, customerID);
             bool IsEnableNabcoFunctinality = false;
@@ -44,12 +44,12 @@ namespace RenreBex.BLL
                 DataTable dtData = ds.Tables[0];
                 int length = dtData.Rows.Count;
                 CDataRow datarow = null;
-                objProduct = new Product[length];
+                objProduct = new BO.Product[length];
                 for (int i = 0; i < length; i++)
                 {
                     datarow = new CDataRow(dtData.Rows[i]);
-                    objProduct[i] = new Product(datarow);
-                    objProduct[i].Suplier = new Supplier(datarow);
+                    objProduct[i] = new BO.Product(datarow);
+                    objProduct[i].Suplier = new BO.Supplier(datarow);
                     objProduct[i].ProductAttribute = new ProductAttribute(datarow);
                 }
                 //Grouping is done as heavy query "USP_GetProductsAdvancedSearch" retruns browse products back with multiple attributes and suppliers
@@ -61,7 +61,7 @@ namespace RenreBex.BLL
                         // Scalar fields come from the first row of the group. Price, UOMs and
                         // stock are not copied here, so they stay at their defaults until the ERP
                         // step below fills them.
-                        records.Add(item.Select(x => new Product
+                        records.Add(item.Select(x => new BO.Product
                         {
                             ID = x.ID,
                             ERPReferenceId = x.ERPReferenceId,
@@ -77,7 +77,7 @@ namespace RenreBex.BLL
                 DataTable dtData1 = ds.Tables[1];
                 CDataRow drRow = null;
                 drRow = new CDataRow(dtData1.Rows[0]);
-                Category objCategory = new Category(drRow);
+                BO.Category objCategory = new BO.Category(drRow);
 
                 decimal defaultPrice = 0.00M;
 
@@ -85,7 +85,7 @@ namespace RenreBex.BLL
                 {
                     // objProduct was rebuilt from records just above, so this lookup finds the
                     // same instance and the two assignments after it change nothing.
-                    Product ERPProduct = records.Where(x => x.ID == item.ID).FirstOrDefault();
+                    BO.Product ERPProduct = records.Where(x => x.ID == item.ID).FirstOrDefault();
                     if (ERPProduct != null)
                     {
 
@@ -251,7 +251,7 @@ namespace RenreBex.BLL
         /// Only product IDs are sent for the conversion. Quantities and prices in objProduct are
         /// not included in the XML.
         /// </summary>
-        public BO.Quote SaveQuotetoOrderConversion(int customerID, int quoteID, Product[] objProduct, int userId)
+        public BO.Quote SaveQuotetoOrderConversion(int customerID, int quoteID, BO.Product[] objProduct, int userId)
         {
             BO.Quote objQuote = null;
 
@@ -271,7 +271,7 @@ namespace RenreBex.BLL
 
 
 
-        private string SerializeQuoteOrderProductToXml(Product[] objProduct)
+        private string SerializeQuoteOrderProductToXml(BO.Product[] objProduct)
         {
             StringBuilder xml = new StringBuilder();
             xml.AppendFormat("<QuoteOrderProducts>");
@@ -290,7 +290,7 @@ namespace RenreBex.BLL
         /// The result holds two sibling root elements, so it is an XML fragment rather than a
         /// single document.
         /// </summary>
-        private string SerializeQuoteOrderProductCusToXml(Product[] objProduct, BO.Customer.Detail objCus)
+        private string SerializeQuoteOrderProductCusToXml(BO.Product[] objProduct, BO.Customer.Detail objCus)
         {
             StringBuilder xml = new StringBuilder();
             xml.AppendFormat("<QuoteOrderProducts>");
@@ -312,10 +312,10 @@ namespace RenreBex.BLL
         /// </summary>
         /// <param name="objProduct"></param>
         /// <returns></returns>
-        public Product[] GetPriceforProducts(Product[] objProduct, int userID)
+        public BO.Product[] GetPriceforProducts(BO.Product[] objProduct, int userID)
         {
-            Product[] objProducts = objProduct;
-            List<Product> records = new List<Product>();
+            BO.Product[] objProducts = objProduct;
+            List<BO.Product> records = new List<BO.Product>();
             // The same ID-only XML used for quote conversion is reused here as the list of
             // products to price.
             string serializedCategories = SerializeQuoteOrderProductToXml(objProduct);
@@ -326,13 +326,13 @@ namespace RenreBex.BLL
             {
                 DataTable dtData = ds.Tables[0];
                 int length = dtData.Rows.Count;
-                Product[] objProductSearch;
+                BO.Product[] objProductSearch;
                 CDataRow datarow = null;
-                objProductSearch = new Product[length];
+                objProductSearch = new BO.Product[length];
                 for (int i = 0; i < length; i++)
                 {
                     datarow = new CDataRow(dtData.Rows[i]);
-                    objProductSearch[i] = new Product(datarow);
+                    objProductSearch[i] = new BO.Product(datarow);
                     objProductSearch[i].ProductAttribute = new ProductAttribute(datarow);
                 }
                 // The price query also returns one row per attribute, so rows are grouped by ID to
@@ -342,7 +342,7 @@ namespace RenreBex.BLL
                 {
                     foreach (var item in products)
                     {
-                        records.Add(item.Select(x => new Product
+                        records.Add(item.Select(x => new BO.Product
                         {
                             ID = x.ID,
                             ItemNo = x.ItemNo,
@@ -355,7 +355,7 @@ namespace RenreBex.BLL
                 {
                     // Input products with no match in the query keep all their incoming values.
                     // Duplicate IDs in the input each get priced.
-                    Product ERPProduct = records.Where(x => x.ID == item.ID).FirstOrDefault();
+                    BO.Product ERPProduct = records.Where(x => x.ID == item.ID).FirstOrDefault();
                     if (ERPProduct != null)
                     {
                         item.ItemNo = ERPProduct.ItemNo;

@@ -13,9 +13,9 @@ namespace RenreBex.BLL
     /// </summary>
     public partial class Orders
     {
-        public Quote GetPriceQuantityforProducts(Product[] objProduct, BO.Customer.Detail objCus, int userID)
+        public Quote GetPriceQuantityforProducts(BO.Product[] objProduct, BO.Customer.Detail objCus, int userID)
         {
-            List<Product> lstproduct = new List<Product>();
+            List<BO.Product> lstproduct = new List<BO.Product>();
             string productXMl = SerializeQuoteOrderProductCusToXml(objProduct, objCus);
             DataSet dsprice = objManager.GetPriceforProducts(productXMl, userID);
             bool IsNabcofunctinality = false;
@@ -48,12 +48,12 @@ namespace RenreBex.BLL
 
                 DataTable dtProducts = dsprice.Tables[0];
                 Int32 rows = dtProducts.Rows.Count;
-                Product[] objProducts = new Product[rows];
+                BO.Product[] objProducts = new BO.Product[rows];
                 CDataRow objRow = null;
                 for (int i = 0; i < rows; i++)
                 {
                     objRow = new CDataRow(dtProducts.Rows[i]);
-                    objProducts[i] = new Product(objRow);
+                    objProducts[i] = new BO.Product(objRow);
                     objProducts[i].ProductAttribute= new ProductAttribute(objRow);
 
                 }
@@ -75,9 +75,9 @@ namespace RenreBex.BLL
                 // Products are priced in the caller's array, so the quote returns the same
                 // instances it was given. A product with no matching catalogue row is left
                 // unchanged.
-                foreach (Product item in objProduct)
+                foreach (BO.Product item in objProduct)
                 {
-                    Product _object = lstproduct.Where(x => x.ID == item.ID).FirstOrDefault();
+                    BO.Product _object = lstproduct.Where(x => x.ID == item.ID).FirstOrDefault();
                     if (_object != null)
                     {
                         item.ItemNo = _object.ItemNo;
@@ -273,16 +273,16 @@ namespace RenreBex.BLL
                 Int32 rows = dt.Rows.Count;
                 objGridResult = new CustomGrid();
                 Order[] objOrder = new Order[rows];
-                Product[] objProd = null;
+                BO.Product[] objProd = null;
                 // Table 2 holds the products of every order on the page. Each order is given the
                 // products whose OrderId matches its ID, which can be an empty array.
                 if (Utility.ValidateDataTable(dsProducts.Tables[2]))
                 {
                     int ProdCount = dsProducts.Tables[2].Rows.Count;
-                    objProd = new Product[ProdCount];
+                    objProd = new BO.Product[ProdCount];
                     for (int j = 0; j < ProdCount; j++)
                     {
-                        objProd[j] = new Product(new CDataRow(dsProducts.Tables[2].Rows[j]));
+                        objProd[j] = new BO.Product(new CDataRow(dsProducts.Tables[2].Rows[j]));
                     }
                 }
 

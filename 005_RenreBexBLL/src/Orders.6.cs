@@ -5,6 +5,7 @@ using System.Text;
 using System.Data;
 using System.Security;
 using RenreBex.BO;
+using Promotion = RenreBex.BO.Promotion;
 using RenreBex.Common;
 using RenreBex.DAL;
 using RenreBex.BLL.OrderHelper;
@@ -20,7 +21,7 @@ namespace RenreBex.BLL
         /// </summary>
         public void CreateOrderFile(RenreBex.BO.Order _objOrder, RenreBex.BO.SiteSetting[] _objSiteSettings, string emailID)
         {
-            Address ShippingAddress = _objOrder.ShippingAddress;
+            BO.Address ShippingAddress = _objOrder.ShippingAddress;
             int OrderID = _objOrder.ID;
             string PONumber = _objOrder.Payment.PONumber;
             string CustomerID = Utility.ToString(_objOrder.Customer.AccountNo);
@@ -56,10 +57,10 @@ namespace RenreBex.BLL
                 string orderHeaderData = "";
                 int ProductLoop = 1;
 
-                List<Product> lstProduct = new List<Product>();
+                List<BO.Product> lstProduct = new List<BO.Product>();
 
                 bool createFile = false;
-                foreach (Product current_product in _objOrder.Products)
+                foreach (BO.Product current_product in _objOrder.Products)
                 {
                     // A product belongs to this warehouse only if it has a non-zero quantity at
                     // this location, so each file carries only the lines that ship from it.
@@ -67,11 +68,11 @@ namespace RenreBex.BLL
                         lstProduct.Add(current_product);
                 }
 
-                foreach (Product product in lstProduct)
+                foreach (BO.Product product in lstProduct)
                 {
                     // This looks the product up again by ID in the order, so when the same ID
                     // appears twice, item number, UOM and price come from the first match.
-                    Product productDetail = _objOrder.Products.Where(x=> x.ID == product.ID ).FirstOrDefault();
+                    BO.Product productDetail = _objOrder.Products.Where(x=> x.ID == product.ID ).FirstOrDefault();
                     if (product.Quantity != 0)
                     {
 
@@ -279,7 +280,7 @@ namespace RenreBex.BLL
 
         }
 
-        private string SerializableOrderProductstoXMl(Product[] _objProducts, bool nabcofunctionality)
+        private string SerializableOrderProductstoXMl(BO.Product[] _objProducts, bool nabcofunctionality)
         {
             StringBuilder result = new StringBuilder();
             result.AppendFormat("<OrderProducts>");
@@ -358,7 +359,7 @@ namespace RenreBex.BLL
             // discounts and promotions recalculated below start from zero rather than stacking on
             // old values.
             objOrder.Discount = 0.00m;
-            foreach (Product product in objOrder.Products)
+            foreach (BO.Product product in objOrder.Products)
             {
                 product.Discount = 0.00m;
                 product.IsFreeShip = false;
@@ -381,7 +382,7 @@ namespace RenreBex.BLL
             string StatusMessage = string.Empty;
             // Every coupon is reapplied from scratch, so existing discounts and free-ship flags
             // are reset before any are recomputed.
-            foreach (Product product in objOrder.Products)
+            foreach (BO.Product product in objOrder.Products)
             {
                 product.Discount = 0.00m;
                 product.IsFreeShip = false;

@@ -199,7 +199,7 @@ namespace RenreBex.BLL
             {
                 if (RuleConditionsItem.Name == "Category")
                 {
-                    foreach (Product cartItem in _objOrder.Products)
+                    foreach (BO.Product cartItem in _objOrder.Products)
                     {
                         if (CheckItemCatagoryConditionValid(RuleConditionsItem, cartItem))
                         {
@@ -209,7 +209,7 @@ namespace RenreBex.BLL
                 }
                 if (RuleConditionsItem.Name == "Item No")
                 {
-                    foreach (Product cartItem in _objOrder.Products)
+                    foreach (BO.Product cartItem in _objOrder.Products)
                     {
                         if (CheckItemNoConditionValid(RuleConditionsItem, cartItem))
                         {
@@ -219,7 +219,7 @@ namespace RenreBex.BLL
                 }
                 if (RuleConditionsItem.Name == "Attributes")
                 {
-                    foreach (Product cartItem in _objOrder.Products)
+                    foreach (BO.Product cartItem in _objOrder.Products)
                     {
                         if (CheckAttributesConditionValid(RuleConditionsItem, cartItem))
                         {
@@ -231,20 +231,20 @@ namespace RenreBex.BLL
             return returnIds;
         }
 
-        private bool CheckAttributesConditionValid(RenreBex.BO.Promotion.Condition RuleConditionsItem, Product cartitem)
+        private bool CheckAttributesConditionValid(RenreBex.BO.Promotion.Condition RuleConditionsItem, BO.Product cartitem)
         {
             string[] productIds = RuleConditionsItem.Values.Split(',');
             var attribute = cartitem.ProductAttributes.Where(x => x.Id == RuleConditionsItem.AttributeID).FirstOrDefault();
             return CheckAttributeConditon(RuleConditionsItem.ConditionType.Code, attribute, RuleConditionsItem.Values);
         }
 
-        private bool CheckItemNoConditionValid(RenreBex.BO.Promotion.Condition RuleConditionsItem, Product cartitem)
+        private bool CheckItemNoConditionValid(RenreBex.BO.Promotion.Condition RuleConditionsItem, BO.Product cartitem)
         {
             string[] productIds = RuleConditionsItem.Values.Split(',');
             return CheckItemNoConditon(RuleConditionsItem.ConditionType.Code, productIds, cartitem.ID);
         }
 
-        private bool CheckItemCatagoryConditionValid(RenreBex.BO.Promotion.Condition RuleConditionsItem, Product cartitem)
+        private bool CheckItemCatagoryConditionValid(RenreBex.BO.Promotion.Condition RuleConditionsItem, BO.Product cartitem)
         {
             List<RenreBex.BO.Category> categoryIds = cartitem.lstCategory;
             string[] ConditionCategory = RuleConditionsItem.Values.Split(',');
@@ -273,7 +273,7 @@ namespace RenreBex.BLL
 
                 if (productIds.Count() == 0)
                 {
-                    foreach (Product item in _objOrder.Products)
+                    foreach (BO.Product item in _objOrder.Products)
                     {
                         if (DiscountQty == DiscountAmt)
                         {
@@ -303,7 +303,7 @@ namespace RenreBex.BLL
                 {
                     foreach (int productid in productIds)
                     {
-                        Product item = _objOrder.Products.Where(x => x.ID == productid).FirstOrDefault();
+                        BO.Product item = _objOrder.Products.Where(x => x.ID == productid).FirstOrDefault();
                         if (DiscountQty == DiscountAmt)
                         {
                             if (DiscountQty > item.Quantity)
@@ -346,7 +346,7 @@ namespace RenreBex.BLL
                     // Categories of all cart lines are pooled, so the rule is tested against the
                     // cart as a whole, not against each item.
                     List<RenreBex.BO.Category> lstCategory = new List<RenreBex.BO.Category>();
-                    foreach (Product cartItem in _objOrder.Products)
+                    foreach (BO.Product cartItem in _objOrder.Products)
                         lstCategory.AddRange(cartItem.lstCategory.ToList());
 
                     string[] ConditionCategory = RuleConditionsItem.Values.Split(',');
@@ -358,7 +358,7 @@ namespace RenreBex.BLL
 
                 case "Item No":
                     string[] ConditionProductIds = RuleConditionsItem.Values.Split(',');
-                    List<Product> lstCartItemIds = new List<Product>();
+                    List<BO.Product> lstCartItemIds = new List<BO.Product>();
                     lstCartItemIds = _objOrder.Products.ToList();
                     if (ConditionProductIds != null && ConditionProductIds.Count() > 0)
                     {
@@ -411,7 +411,7 @@ namespace RenreBex.BLL
 
                 case "Attributes":
                     List<bool> attributelist = new List<bool>();
-                    foreach (Product cartItem in _objOrder.Products)
+                    foreach (BO.Product cartItem in _objOrder.Products)
                     {
                         var attribute = cartItem.ProductAttributes.Where(a => a.Id == RuleConditionsItem.AttributeID).FirstOrDefault();
                         string compareCondition = RuleConditionsItem.ConditionType.Code;
@@ -549,7 +549,7 @@ namespace RenreBex.BLL
             }
             return false;
         }
-        private bool CheckItemNoConditon(string compareCondition, string[] ConditionProductIds, List<Product> ProductIds)
+        private bool CheckItemNoConditon(string compareCondition, string[] ConditionProductIds, List<BO.Product> ProductIds)
         {
             // Every configured item number must parse as an int, or int.Parse throws
             // FormatException.
@@ -604,7 +604,7 @@ namespace RenreBex.BLL
                 // Order and line discounts and free-ship flags are cleared before recalculating.
                 // This keeps repeated calls from stacking discounts.
                 order.Discount = 0.00M;
-                foreach (Product product in order.Products)
+                foreach (BO.Product product in order.Products)
                 {
                     product.Discount = 0.00M;
                     product.IsFreeShip = false;
@@ -668,7 +668,7 @@ namespace RenreBex.BLL
                     List<RenreBex.BO.Promotion.Condition> conditionFinalCheckReturn = info.lstConditions;
                     // Products already flagged with a bundle discount never receive catalog rule
                     // discounts.
-                    foreach (Product cartProduct in order.Products.Where(x => x.IsBundleDiscount != true))
+                    foreach (BO.Product cartProduct in order.Products.Where(x => x.IsBundleDiscount != true))
                     {
                         var listBool = new List<bool>();
                         var ruleApplied = false;

@@ -1,4 +1,5 @@
 using RenreBex.BO;
+using Promotion = RenreBex.BO.Promotion;
 using RenreBex.DAL;
 using System;
 using System.Collections.Generic;
@@ -18,7 +19,7 @@ namespace RenreBex.BLL
         /// <summary>
         /// Returns a pair: whether later rules should stop, and the discount amount for this item.
         /// </summary>
-        private Tuple<bool, decimal> ApplyCatalogRuleAction(Product CartItem, int RuleID, Order objOrder)
+        private Tuple<bool, decimal> ApplyCatalogRuleAction(BO.Product CartItem, int RuleID, Order objOrder)
         {
             // Takes the first discount with this rule ID. If none matches, FirstOrDefault yields
             // null and reading Action throws, so the rule ID must exist in objOrder.Discounts.
@@ -49,7 +50,7 @@ namespace RenreBex.BLL
         /// Tests one rule condition against a cart item. Condition names are matched exactly, and
         /// any unknown name leaves the result false.
         /// </summary>
-        private bool CheckCatalogRuleCondition(Promotion.Condition RuleConditionsItem, Product CartItem, Order ObjOrder)
+        private bool CheckCatalogRuleCondition(Promotion.Condition RuleConditionsItem, BO.Product CartItem, Order ObjOrder)
         {
             var isConditionApplies = false;
             switch (RuleConditionsItem.Name)
@@ -58,7 +59,7 @@ namespace RenreBex.BLL
                     // Reads attributes from the order's own copy of the product. The item must be
                     // in ObjOrder.Products, otherwise FirstOrDefault returns null and the next
                     // line throws.
-                    IEnumerable<Product> val = ObjOrder.Products.Where(x => x.ID == CartItem.ID);
+                    IEnumerable<BO.Product> val = ObjOrder.Products.Where(x => x.ID == CartItem.ID);
                     List<ProductAttribute> productAttribute = val.FirstOrDefault().ProductAttributes;
                     ProductAttribute attributeValues = productAttribute.Where(x => x.Id == RuleConditionsItem.AttributeID).FirstOrDefault();
                     var isCompareOperator = RuleConditionsItem.ConditionType.Code;
@@ -70,9 +71,9 @@ namespace RenreBex.BLL
                     }
                     break;
                 case "Category":
-                    IEnumerable<Product> catVal = ObjOrder.Products.Where(x => x.ID == CartItem.ID);
-                    List<Category> productCategoryids = new List<Category>();
-                    List<Category> productCategories = catVal.FirstOrDefault().lstCategory;
+                    IEnumerable<BO.Product> catVal = ObjOrder.Products.Where(x => x.ID == CartItem.ID);
+                    List<BO.Category> productCategoryids = new List<BO.Category>();
+                    List<BO.Category> productCategories = catVal.FirstOrDefault().lstCategory;
                     if (productCategories != null)
                     {
                         productCategoryids.AddRange(productCategories.ToList());
@@ -125,10 +126,10 @@ namespace RenreBex.BLL
             return false;
         }
 
-        private bool CheckCategoryCondion(string compareCondition, List<Category> productCategoryids, string[] conditionCatagoryIds)
+        private bool CheckCategoryCondion(string compareCondition, List<BO.Category> productCategoryids, string[] conditionCatagoryIds)
         {
 
-            List<Category> productCategories = productCategoryids.ToList();
+            List<BO.Category> productCategories = productCategoryids.ToList();
             // Empty entries are dropped before parsing, so "4,,7" is read as 4 and 7.
             var catagoryValues = Array.ConvertAll(conditionCatagoryIds.Where(x => x != "").ToArray(), s => int.Parse(s)).ToList();
 

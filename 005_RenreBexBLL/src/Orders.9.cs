@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Data;
 using RenreBex.BO;
+using Promotion = RenreBex.BO.Promotion;
 using RenreBex.Common;
 
 namespace RenreBex.BLL
@@ -17,7 +18,7 @@ namespace RenreBex.BLL
         /// </summary>
         private Order GetAddOrderProductDetailsByID(Order _objOrder, int userID)
         {
-            List<Product> newList = new List<Product>();
+            List<BO.Product> newList = new List<BO.Product>();
             string xmlOrderProducts = SerializeOrderProductToXml(_objOrder);
             var ds = objManager.ApplyDiscountForProducts(xmlOrderProducts, userID);
             bool isIncludeP21 = false;
@@ -51,12 +52,12 @@ namespace RenreBex.BLL
             {
                 var dt = ds.Tables[0];
                 int ccount = dt.Rows.Count;
-                var item = new Product[ccount];
+                var item = new BO.Product[ccount];
                 CDataRow dr = null;
                 for (int i = 0; i < ccount; ++i)
                 {
                     dr = new CDataRow(dt.Rows[i]);
-                    item[i] = new Product(dr);
+                    item[i] = new BO.Product(dr);
                     item[i].ProductAttribute = new ProductAttribute(dr);
                 }
                 // Rows are grouped by product ID, and only the first row of each group is kept.
@@ -237,23 +238,23 @@ namespace RenreBex.BLL
             {
                 // Category rows can repeat a product, so each row appends one category to every
                 // matching order line. The list is created on first use.
-                newList = new List<Product>();
+                newList = new List<BO.Product>();
                 var dt = ds.Tables[1];
                 int ccount = dt.Rows.Count;
-                var item = new Product[ccount];
+                var item = new BO.Product[ccount];
                 CDataRow dr = null;
                 for (int i = 0; i < ccount; ++i)
                 {
                     dr = new CDataRow(dt.Rows[i]);
-                    item[i] = new Product(dr);
-                    item[i].Category = new Category(dr);
+                    item[i] = new BO.Product(dr);
+                    item[i].Category = new BO.Category(dr);
                     for (int j = 0; j < _objOrder.Products.Length; j++)
                     {
                         if (_objOrder.Products[j].ID == item[i].ID)
                         {
                             if (_objOrder.Products[j].lstCategory == null)
                             {
-                                _objOrder.Products[j].lstCategory = new List<Category>();
+                                _objOrder.Products[j].lstCategory = new List<BO.Category>();
                             }
 
                             _objOrder.Products[j].lstCategory.Add(item[i].Category);
@@ -355,16 +356,16 @@ namespace RenreBex.BLL
 
             if (Utility.ValidateDataTable(ds.Tables[9]))
             {
-                newList = new List<Product>();
+                newList = new List<BO.Product>();
                 var dt = ds.Tables[9];
                 int ccount = dt.Rows.Count;
-                var item = new Product[ccount];
+                var item = new BO.Product[ccount];
                 CDataRow dr = null;
                 for (int i = 0; i < ccount; ++i)
                 {
                     dr = new CDataRow(dt.Rows[i]);
-                    item[i] = new Product(dr);
-                    item[i].Category = new Category(dr);
+                    item[i] = new BO.Product(dr);
+                    item[i].Category = new BO.Category(dr);
                     // Only the IsShipped flag is copied from table 9, matched by product ID. The
                     // last matching row wins.
                     for (int j = 0; j < _objOrder.Products.Length; j++)

@@ -5,8 +5,6 @@ using System.Text;
 using System.Data;
 #region Application specific
 using RenreBex.BO;
-using RenreBex.BO.Payment;
-using RenreBex.BO.Search;
 using RenreBex.BO.Promotion;
 using RenreBex.Common;
 #endregion
@@ -92,7 +90,7 @@ namespace RenreBex.BLL
         /// <param name="objProduct">Product object</param>
         /// <param name="userId">User Id</param>
         /// <returns>Returns Quote Object</returns>
-        public Quote SaveAndUpdateQuotes(Quote quoteInfo, RenreBex.BO.Customer.Detail[] objCustomer, Product[] objProduct, int userId)
+        public Quote SaveAndUpdateQuotes(Quote quoteInfo, RenreBex.BO.Customer.Detail[] objCustomer, BO.Product[] objProduct, int userId)
         {
             Quote objQuote = null;
 
@@ -158,7 +156,7 @@ namespace RenreBex.BLL
         /// <param name="objProduct">Get Product object</param>
         /// <param name="nabcofunctionality">Get whether the functinality enable or not</param>
         /// <returns>Returns Quote Product Xml</returns>        
-        private string SerializeQuoteProductToXml(Product[] objProduct, bool nabcofunctionality)
+        private string SerializeQuoteProductToXml(BO.Product[] objProduct, bool nabcofunctionality)
         {
             StringBuilder sb = new StringBuilder();
 

@@ -108,7 +108,7 @@ namespace RenreBex.BLL.OrderHelper
         /// message block under the root. It also sets the URL, login and ticket fields that
         /// SendRequest callers read afterwards, so it must run first.
         /// </summary>
-        private XmlDocument InitRequest(List<SiteSetting> objPaymentConfiguration)
+        private XmlDocument InitRequest(List<BO.SiteSettings.SiteSetting> objPaymentConfiguration)
         {
 
             // Find returns null for a missing setting name, so each of these three settings must
@@ -228,7 +228,7 @@ namespace RenreBex.BLL.OrderHelper
         /// order. Throws on a missing setting, transport failure, unparsable reply or missing
         /// sign-on reply, and then leaves the order unchanged.
         /// </summary>
-        public Order DoTransaction(Order objOrder, List<SiteSetting> objPaymentConfiguration)
+        public Order DoTransaction(Order objOrder, List<BO.SiteSettings.SiteSetting> objPaymentConfiguration)
         {
             XmlDocument doc = InitRequest(objPaymentConfiguration);
             //pass in a valid request ID to generate a unique transaction, if possible

@@ -1,6 +1,5 @@
 using System.IO;
 using System.Net;
-using RenreBex.BO.OTEnum;
 using RenreBex.BO;
 using System.Linq;
 

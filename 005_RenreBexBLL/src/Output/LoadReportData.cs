@@ -1409,7 +1409,7 @@ namespace RenreBex.BLL.Output
         /// <returns>List of Supplier</returns>
         private List<RenreBex.BO.Supplier> GetSupplierByProductId(int productId, int locationId, PageingSorting paging, int userId, string filter)
         {
-            CustomGrid objCustomGrid = new Supplier().GetProductSupplierbyLocation(productId, locationId, paging, userId, filter);
+            CustomGrid objCustomGrid = new BO.Supplier().GetProductSupplierbyLocation(productId, locationId, paging, userId, filter);
             if (Utility.IsNotNullObject(objCustomGrid) && Utility.IsNotNullObject(objCustomGrid.Supplier) && objCustomGrid.Supplier.Count() > 0)
             {
                 return objCustomGrid.Supplier.ToList();
@@ -1427,7 +1427,7 @@ namespace RenreBex.BLL.Output
         /// <returns>List of UOM</returns>
         private List<RenreBex.BO.UOM> GetUOMByProductId(int productId, PageingSorting paging, int userId, string filter)
         {
-            CustomGrid objCustomGrid = new Product().GetProductUOM(productId, paging, userId, filter);
+            CustomGrid objCustomGrid = new BO.Product().GetProductUOM(productId, paging, userId, filter);
             if (Utility.IsNotNullObject(objCustomGrid) && Utility.IsNotNullObject(objCustomGrid.UOM) && objCustomGrid.UOM.Count() > 0)
             {
                 return objCustomGrid.UOM.ToList();
