@@ -41,8 +41,8 @@ namespace RenreBex.BLL.OrderHelper
             {
 
                 SiteSettings objCommonBLL = new SiteSettings();
-                var obj = new SiteSettings();
-                RenreBex.BO.SiteSettings.SiteSetting[] objSiteSettingForPaymentMethod = obj.GetAllSiteSettingEntity(userID);
+                var objSiteSettings = new SiteSettings();
+                RenreBex.BO.SiteSettings.SiteSetting[] objSiteSettingForPaymentMethod = objSiteSettings.GetAllSiteSettingEntity(userID);
                 // FirstOrDefault is followed by .ID, so a missing "PaymentMethods" setting throws
                 // NullReferenceException rather than skipping payment.
                 int intSiteSettingID = objSiteSettingForPaymentMethod.Where(x => x.ConfigName == "PaymentMethods").FirstOrDefault().ID;
