@@ -29,7 +29,7 @@ namespace RenreBex.BLL.Output
         /// Returns the full path of the written .xls file. When the product list or the
         /// ProductGrouping setting is empty, an empty worksheet is still saved.
         /// </summary>
-        public string CreateXLS(ReportSetting ReportData, int moduleId, int userId, string filter, OutputEntity _entities, AWSCloud objAWSCloud)
+        public string CreateXLS(BO.Output.ReportSetting ReportData, int moduleId, int userId, string filter, OutputEntity _entities, AwsCloud objAWSCloud)
         {
             ExcelDocument xlWorkSheet = new ExcelDocument();
             
@@ -117,7 +117,7 @@ namespace RenreBex.BLL.Output
         /// the display names in the grouping XML. It then loads the active product-category links
         /// for the listed products.
         /// </summary>
-        private ExcelDocument ProductWithoutGrouping(List<GetProductDetails_Result> productList, List<string> strArrProdGrp, ReportSetting ReportData, string strCurrencySymbol, ExcelDocument xlWorkSheet, XDocument xdoc_PG, string ProdImagePath, OutputEntity _entities, int userId, string filter)
+        private ExcelDocument ProductWithoutGrouping(List<GetProductDetails_Result> productList, List<string> strArrProdGrp, BO.Output.ReportSetting ReportData, string strCurrencySymbol, ExcelDocument xlWorkSheet, XDocument xdoc_PG, string ProdImagePath, OutputEntity _entities, int userId, string filter)
         {
             if (Utility.IsNotNullObject(xdoc_PG)) // To get updated catagory distplay name
             {
@@ -220,7 +220,7 @@ namespace RenreBex.BLL.Output
             return xlWorkSheet;
         }
 
-        private ExcelDocument ProductDetails_OP(IEnumerable<ProductCategory> productcategroy, ReportSetting ReportData, string strCurrencySymbol, ExcelDocument xlWorkSheet, bool isExcel, List<GetProductDetails_Result> productList, List<string> strArrProdGrp, string ProdImagePath, OutputEntity _entities, int userId, string filter)
+        private ExcelDocument ProductDetails_OP(IEnumerable<ProductCategory> productcategroy, BO.Output.ReportSetting ReportData, string strCurrencySymbol, ExcelDocument xlWorkSheet, bool isExcel, List<GetProductDetails_Result> productList, List<string> strArrProdGrp, string ProdImagePath, OutputEntity _entities, int userId, string filter)
         {
             var dtTables = objLoadReportData.GenerateProductsTable_OP(productcategroy, ReportData, strCurrencySymbol, isExcel, productList, strArrProdGrp, _entities, userId, filter);
             // Item1 supplies the product rows and Item3 the price column names. If either is
@@ -252,7 +252,7 @@ namespace RenreBex.BLL.Output
                     xlWorkSheet.Cell(iXLSPos, i).Value = Utility.ToString(dtProducts.Columns[i].Caption).Replace("%&%", " ");
                     xlWorkSheet.Cell(iXLSPos, i).Font = new Font("Tahoma", 10, FontStyle.Bold);
                     xlWorkSheet.Cell(iXLSPos, i).ForeColor = ExcelColor.White;
-                    xlWorkSheet.Cell(iXLSPos, i).Alignment = Alignment.Center;
+                    xlWorkSheet.Cell(iXLSPos, i).Alignment = Alignment.Centered;
                     xlWorkSheet.Cell(iXLSPos, i).BackColor = ExcelColor.Gray;
                 }
 

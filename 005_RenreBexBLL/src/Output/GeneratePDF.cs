@@ -17,7 +17,7 @@ namespace RenreBex.BLL.Output
         /// Returns the PDF path, or an empty string when a path leaves its folder, the stylesheet
         /// is not available, or the FOP process fails to start.
         /// </summary>
-        public string Generate(string template, string xmlFile, string opFileName, AWSCloud objAWSCloud)
+        public string Generate(string template, string xmlFile, string opFileName, AwsCloud objAWSCloud)
         {
             string outputFile = "";
 

@@ -1,9 +1,6 @@
-using ABMSService;
 using RenreBex.Common;
 using RenreBex.DAL.Output;
 using RenreBex.Promotions;
-using RenreBex.Resources;
-using EPPlusAccess;
 using System;
 using System.Collections.Generic;
 using System.Data.Entity;
@@ -15,8 +12,7 @@ using SolrNet.DSL;
 using SolrNet;
 using SolrNet.Commands.Parameters.Facets;
 using SolrNet.Impl;
-using WELVALIX.AzureOperations;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 
 namespace RenreBex.BLL.Output
 {

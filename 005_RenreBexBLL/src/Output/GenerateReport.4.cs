@@ -8,14 +8,10 @@ using System.Linq.Expressions;
 using O = RenreBex.BO.Output;
 using BO = RenreBex.BO;
 using RenreBex.Common;
-using RenreBex.BO.Enums;
 using System.Data.Entity;
 using System.Web;
-using EntityFramework.Extensions;
 using System.Runtime.CompilerServices;
-using RenreBex.Common.DiagnosticLogger;
 using RazorEngine;
-using EO = Resources.LanguageResource;
 
 namespace RenreBex.BLL.Output
 {
@@ -29,7 +25,7 @@ namespace RenreBex.BLL.Output
         {
             if (type == 4)
             {
-                int iMonth = GetMonth_Querteraly();
+                bool iMonth = GetMonth_Querteraly();
                 int iDayOfWeek = GetDayOfWeek();
                 // AsEnumerable loads both tables, so the join, filter and ordering run in memory,
                 // and Take(10) keeps the ten newest settings after sorting. Only phase 0 schedules

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using RenreBex.BO.Base;
-using RenreBex.DAL.Base;
 using RenreBex.BO.Output;
 using RenreBex.Common;
 using System.Data;
@@ -78,13 +76,13 @@ namespace RenreBex.BLL.Output
             return false;
         }
 
-        public CustomTuple LoadReport(long ReportID, int userID, string filter)
+        public ReportTuple LoadReport(long ReportID, int userID, string filter)
         {
             // GetReport returns null for an ID it does not accept, or for a missing or inactive
             // report. LoadReport still returns a tuple in that case, with null ReportSetting and
             // null ListCategoryTree.
             ReportSetting objReport = GetReport(ReportID);
-            CustomTuple tReport = new CustomTuple();
+            ReportTuple tReport = new ReportTuple();
 
             tReport.ReportSetting = objReport;
             // The category tree is built only for a loaded report with a positive ID, otherwise it

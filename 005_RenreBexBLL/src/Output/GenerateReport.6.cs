@@ -68,7 +68,7 @@ namespace RenreBex.BLL.Output
             pageingSorting.Direction = Convert.ToBoolean("True");
 
             List<AttributeDetails> result = null;
-            Catalog ctl = new Catalog();
+            DAL.Catalog ctl = new DAL.Catalog();
             DataSet ds = ctl.GetAllCatalog(pageingSorting, userID, filter);
             // When no DataSet or no table comes back, the method returns null rather than an empty
             // list, so callers must check for null.
@@ -89,7 +89,7 @@ namespace RenreBex.BLL.Output
         {
             List<CompanyDetails> objHierarchyList = null;
             DataSet dsH;
-            Catalog cl = new Catalog();
+            DAL.Catalog cl = new DAL.Catalog();
             dsH = cl.GetHierarchybyCatalogID(catalogId, filter, userId);
             // As with catalogues, a missing result gives null, not an empty list.
             if (Utility.IsNotNullObject(dsH) && dsH.Tables.Count > 0)

@@ -3,17 +3,12 @@ using RenreBex.BO.Output;
 using RenreBex.Common;
 using RenreBex.DAL.Output;
 using RenreBex.Promotions.BLL;
-using RenreBex.Promotions.BO;
 using System.Collections.Generic;
 using System;
 using System.Linq;
 using OfficeOpenXml;
 using System.Data;
 using System.Net.Mail;
-using RenreBex.Promotions.DAL;
-using RenreBex.Common.FoundationShared;
-using RenreBex.PromotionProxy;
-using FoundationShared.TextCultureResource;
 
 namespace RenreBex.BLL.Output
 {
@@ -41,7 +36,7 @@ namespace RenreBex.BLL.Output
         /// function to return the settings for  output
         /// </summary>
         /// <returns></returns>
-        public OutputConfig LoadOutputConfig()
+        public BO.RAA.ReportConfig LoadOutputConfig()
         {
             //method call for getting output config details
             return Helper.OutputConfig;
@@ -50,9 +45,9 @@ namespace RenreBex.BLL.Output
         /// function to return the settings for  output from database
         /// </summary>
         /// <returns></returns>
-        public OutputConfig LoadOutputConfigFromDB()
+        public BO.RAA.ReportConfig LoadOutputConfigFromDB()
         {
-            OutputConfig objOutputConfig = null;
+            BO.RAA.ReportConfig objOutputConfig = null;
             try
             {
                 // Only rows flagged active are loaded, once, and every setting below is then
@@ -62,7 +57,7 @@ namespace RenreBex.BLL.Output
                 // is active; the caller then gets an object whose fields are all null.
                 if (Utility.IsNotNullObject(configs))
                 {
-                    objOutputConfig = new OutputConfig();
+                    objOutputConfig = new BO.RAA.ReportConfig();
                     // Each setting takes the value of the first active row with that exact name;
                     // if the name appears twice, only the first one found counts, and if it is
                     // missing the field stays null.
@@ -104,7 +99,7 @@ namespace RenreBex.BLL.Output
         /// <param name="UserID"></param>
         /// <param name="Filter"></param>
         /// <returns></returns>
-        public CustomTuple GetAllReportSummary(int ReportType, int UserID, string Filter)
+        public ReportTuple GetAllReportSummary(int ReportType, int UserID, string Filter)
         {
             ReportSummary objReportSummary = null;
             List<AllReports> lstAllReports = null;
@@ -120,7 +115,7 @@ namespace RenreBex.BLL.Output
             }
             // Only the all-reports list is filled here; the scheduled list in the tuple is left
             // unset.
-            return new CustomTuple { ReportSummary = objReportSummary, ListAllReports = lstAllReports };
+            return new ReportTuple { ReportSummary = objReportSummary, ListAllReports = lstAllReports };
         }
         /// <summary>
         /// function gets all schedule reports against passed parameters
@@ -129,7 +124,7 @@ namespace RenreBex.BLL.Output
         /// <param name="iUserID"></param>
         /// <param name="strFilter"></param>
         /// <returns></returns>
-        public CustomTuple GetScheduledReportSummary(int ReportType, int iUserID, string strFilter)
+        public ReportTuple GetScheduledReportSummary(int ReportType, int iUserID, string strFilter)
         {
             ReportSummary objReportSummary = null;
             List<ScheduledReports> lstScheduledReports = null;
@@ -144,7 +139,7 @@ namespace RenreBex.BLL.Output
             }
             // Only the scheduled list is filled here; the all-reports list in the tuple is left
             // unset.
-            return new CustomTuple { ReportSummary = objReportSummary, ListScheduledReports = lstScheduledReports };
+            return new ReportTuple { ReportSummary = objReportSummary, ListScheduledReports = lstScheduledReports };
         }
         #endregion
 

@@ -2,13 +2,8 @@ using System;
 using System.Linq;
 using RenreBex.BO.CMS;
 using System.Xml.Serialization;
-using RenreBex.BO.ErrorHandler;
 using System.Text.RegularExpressions;
-using RenreBex.BO.GeneralConfiguration;
 using RenreBex.Common;
-using RenreBex.Common.ErrorHandler;
-using RenreBex.DAL.Accounts;
-using RenreBex.BLL.Catalog;
 using RenreBex.BO.Output;
 using RenreBex.DAL.Output;
 
@@ -16,8 +11,8 @@ namespace RenreBex.BLL.Output
 {
     public static class Helper
     {
-        private static OutputConfig _OutputConfig = null;
-        public static OutputConfig OutputConfig
+        private static BO.RAA.ReportConfig _OutputConfig = null;
+        public static BO.RAA.ReportConfig OutputConfig
         {
             get
             {

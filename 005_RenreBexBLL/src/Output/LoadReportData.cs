@@ -71,7 +71,7 @@ namespace RenreBex.BLL.Output
         /// <param name="userId">The user id.</param>
         /// <param name="filter">The filter.</param>
         /// <returns>DataTable</returns>
-        public Tuple<DataTable, List<String>, List<String>> GenerateProductsTable_OP(IEnumerable<ProductCategory> productcategroy, ReportSetting ReportData, string strCurrencySymbol, bool isExcel, List<GetProductDetails_Result> productList, List<string> strArrProdGrp, OutputEntity _entities, int userId, string filter)
+        public Tuple<DataTable, List<String>, List<String>> GenerateProductsTable_OP(IEnumerable<ProductCategory> productcategroy, BO.Output.ReportSetting ReportData, string strCurrencySymbol, bool isExcel, List<GetProductDetails_Result> productList, List<string> strArrProdGrp, OutputEntity _entities, int userId, string filter)
         {
             string strDealerPrice = ""; //Dealer price
             string strPrice = "";
@@ -83,7 +83,7 @@ namespace RenreBex.BLL.Output
             int iRow = 0;
             bool fIsPriceKit = false;
             bool fIsUnitSize = false;
-            CustomAttribute ca = null;
+            BO.Output.CustomAttribute ca = null;
             ProductAttributesValue pav = null;
             string[] strData = null;
 
@@ -942,7 +942,7 @@ namespace RenreBex.BLL.Output
         /// <param name="strCurrencySymbol">The string currency symbol.</param>
         /// <param name="_entities">The _entities.</param>
         /// <returns>Boolean (on applied filter)</returns>
-        private bool CustomFilterResult(DataTable dt, List<AdvanceFilter> AF, List<string> attributeorder, string strCurrencySymbol, OutputEntity _entities)
+        private bool CustomFilterResult(DataTable dt, List<BO.Output.AdvanceFilter> AF, List<string> attributeorder, string strCurrencySymbol, OutputEntity _entities)
         {
             // Checks one candidate row (dt.Rows[0]) against all advanced filter conditions
             // combined with AND. The loop stops after the first failing condition.
@@ -1409,7 +1409,7 @@ namespace RenreBex.BLL.Output
         /// <returns>List of Supplier</returns>
         private List<RenreBex.BO.Supplier> GetSupplierByProductId(int productId, int locationId, PageingSorting paging, int userId, string filter)
         {
-            CustomGrid objCustomGrid = new BO.Supplier().GetProductSupplierbyLocation(productId, locationId, paging, userId, filter);
+            CustomGrid objCustomGrid = new Supplier().GetProductSupplierbyLocation(productId, locationId, paging, userId, filter);
             if (Utility.IsNotNullObject(objCustomGrid) && Utility.IsNotNullObject(objCustomGrid.Supplier) && objCustomGrid.Supplier.Count() > 0)
             {
                 return objCustomGrid.Supplier.ToList();
@@ -1427,7 +1427,7 @@ namespace RenreBex.BLL.Output
         /// <returns>List of UOM</returns>
         private List<RenreBex.BO.UOM> GetUOMByProductId(int productId, PageingSorting paging, int userId, string filter)
         {
-            CustomGrid objCustomGrid = new BO.Product().GetProductUOM(productId, paging, userId, filter);
+            CustomGrid objCustomGrid = new Product().GetProductUOM(productId, paging, userId, filter);
             if (Utility.IsNotNullObject(objCustomGrid) && Utility.IsNotNullObject(objCustomGrid.UOM) && objCustomGrid.UOM.Count() > 0)
             {
                 return objCustomGrid.UOM.ToList();

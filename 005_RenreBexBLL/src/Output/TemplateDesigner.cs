@@ -2,16 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Security.Cryptography;
-using RenreBex.DAL.Common;
-using RenreBex.DAL.Users;
-using RenreBex.DAL.Admin.EF;
-using RenreBex.DAL.Admin;
 using RenreBex.BO;
-using RenreBex.BO.Admin;
 using RenreBex.Common;
-using EmailManagement;
-using RenreBex.BO.AppMessaging;
-using RenreBex.BO.Users;
 using RenreBex.DAL.Output;
 using RenreBex.BO.Output;
 
@@ -137,7 +129,7 @@ namespace RenreBex.BLL.Output
         /// Category attributes are returned even when no template matches or the ID is not set; the
         /// template list is then null rather than empty.
         /// </summary>
-        public CustomTuple OpenMyTemplate(long TemplateID)
+        public ReportTuple OpenMyTemplate(long TemplateID)
         {
             BO.Output.TemplateSetting obj = null;
             if (Utility.IsNotNullNumber(TemplateID))
@@ -156,7 +148,7 @@ namespace RenreBex.BLL.Output
                         }).FirstOrDefault();
             }
             var galleryImages = GetAllCategoryAttributes();
-            return new CustomTuple
+            return new ReportTuple
             {
                 ListTemplateSetting = Utility.IsNotNullObject(obj) ? new List<BO.Output.TemplateSetting> { obj } : null,
                 ListString = galleryImages
