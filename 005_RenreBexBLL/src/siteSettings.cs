@@ -196,6 +196,25 @@ namespace RenreBex.BLL
             return objSiteSetting;
         }
         /// <summary>
+        /// Get All Site Setting Entities
+        /// </summary>
+        public BO.SiteSettings.SiteSetting[] GetAllSiteSettingEntity(int userId)
+        {
+            BO.SiteSettings.SiteSetting[] objSiteSettings = null;
+            System.Data.DataSet objDs = objManager.GetAllSiteSettingEntity(userId);
+            if (Common.Utility.ValidateDataSet(objDs))
+            {
+                System.Data.DataTable objTable = objDs.Tables[0];
+                int intCount = objTable.Rows.Count;
+                objSiteSettings = new BO.SiteSettings.SiteSetting[intCount];
+                for (int i = 0; i < intCount; i++)
+                {
+                    objSiteSettings[i] = new BO.SiteSettings.SiteSetting(new BO.CDataRow(objTable.Rows[i]));
+                }
+            }
+            return objSiteSettings;
+        }
+        /// <summary>
         /// Get All countries for site Settings
         /// </summary>
         public BO.CustomGrid GetAllCountryforSiteSettings(BO.PageingSorting objPage, int userId,string filter)

@@ -18,6 +18,7 @@ namespace RenreBex.DAL
         private const string GETALLSITESETTINGSBYGROUPID = "eseller.GetAllSiteSettingsByGroupID";   
         private const string SAVEANDUPDATESITESETTING = "eseller.SaveAndUpdateSiteSetting";
         private const string GETALLSITESETTINGGROUPTYPE = "eseller.GetAllSiteSettingGroupType";
+        private const string GETALLSITESETTINGENTITY = "eseller.GetAllSiteSettingEntity";
        
         private const string GETALLCOUNTRYFORSITESETTINGS = "eseller.GetAllCountryforSiteSettings";
         private const string UPDATECOUNTRYISACTIVESTATUSBYID = "eseller.UpdateCountryIsActiveStatusbyID";
@@ -370,6 +371,20 @@ namespace RenreBex.DAL
                 objTable = new Hashtable();
                 objTable.Add("@UserId", userID);
                 return objManager.ExecuteQuery(GETALLSITESETTINGGROUPTYPE, objTable);
+            }
+        }
+
+        /// <summary>
+        /// Method to fetch every site setting entity (the payment gateways and their settings among them)
+        /// </summary>
+        /// <returns>Datasets</returns>
+        public DataSet GetAllSiteSettingEntity(int userID)
+        {
+            using (objManager = new DBManager(Application.eShop))
+            {
+                objTable = new Hashtable();
+                objTable.Add("@UserId", userID);
+                return objManager.ExecuteQuery(GETALLSITESETTINGENTITY, objTable);
             }
         }
 

@@ -36,7 +36,7 @@ namespace RenreBex.BLL.Output
         /// function to return the settings for  output
         /// </summary>
         /// <returns></returns>
-        public BO.RAA.ReportConfig LoadOutputConfig()
+        public RenreBex.BO.RAA.ReportConfig LoadOutputConfig()
         {
             //method call for getting output config details
             return Helper.OutputConfig;
@@ -45,9 +45,9 @@ namespace RenreBex.BLL.Output
         /// function to return the settings for  output from database
         /// </summary>
         /// <returns></returns>
-        public BO.RAA.ReportConfig LoadOutputConfigFromDB()
+        public RenreBex.BO.RAA.ReportConfig LoadOutputConfigFromDB()
         {
-            BO.RAA.ReportConfig objOutputConfig = null;
+            RenreBex.BO.RAA.ReportConfig objOutputConfig = null;
             try
             {
                 // Only rows flagged active are loaded, once, and every setting below is then
@@ -57,7 +57,7 @@ namespace RenreBex.BLL.Output
                 // is active; the caller then gets an object whose fields are all null.
                 if (Utility.IsNotNullObject(configs))
                 {
-                    objOutputConfig = new BO.RAA.ReportConfig();
+                    objOutputConfig = new RenreBex.BO.RAA.ReportConfig();
                     // Each setting takes the value of the first active row with that exact name;
                     // if the name appears twice, only the first one found counts, and if it is
                     // missing the field stays null.

@@ -11,8 +11,8 @@ namespace RenreBex.BLL.Output
 {
     public static class Helper
     {
-        private static BO.RAA.ReportConfig _OutputConfig = null;
-        public static BO.RAA.ReportConfig OutputConfig
+        private static RenreBex.BO.RAA.ReportConfig _OutputConfig = null;
+        public static RenreBex.BO.RAA.ReportConfig OutputConfig
         {
             get
             {

@@ -59,17 +59,5 @@ namespace RenreBex.BO.RAA
 
         [DataMember]
         public string PDFImageHeight { get; set; }
-
-        [DataMember]
-        public string AWSProductGroupingFolder { get; set; }
-
-        /// <summary>
-        /// Apache FOP: the program and the directory it runs in.
-        /// </summary>
-        [DataMember]
-        public string FOPPath { get; set; }
-
-        [DataMember]
-        public string FOPCmdWorkingDirectory { get; set; }
     }
 }

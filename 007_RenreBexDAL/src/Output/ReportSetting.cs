@@ -106,6 +106,12 @@ namespace RenreBex.DAL.Output
         public Nullable<bool> IsExcludeDuplicate { get; set; }
         public Nullable<int> FlowType { get; set; }
         public Nullable<int> TypeId { get; set; }
+        /// <summary>
+        /// How often the report runs (DAILY, WEEKLY, MONTHLY, QUERTERLY) and where its run stands
+        /// (FULLFILLED and EXPIRED end it).
+        /// </summary>
+        public string Frequency { get; set; }
+        public string Directive { get; set; }
     
         public virtual User User { get; set; }
         public virtual User User1 { get; set; }

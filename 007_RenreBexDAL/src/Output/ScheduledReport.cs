@@ -18,6 +18,10 @@ namespace RenreBex.DAL.Output
         public Nullable<System.TimeSpan> Time { get; set; }
         public Nullable<int> Day { get; set; }
         public Nullable<int> Month { get; set; }
+        /// <summary>
+        /// The day a weekly or monthly schedule runs on; 0 for every day of a monthly schedule.
+        /// </summary>
+        public Nullable<int> ScheduleDay { get; set; }
         public bool IsActive { get; set; }
         public int CreatedBy { get; set; }
         public System.DateTime CreatedOn { get; set; }
