@@ -22,14 +22,6 @@ namespace RenreBex.Promotions
             return new Tuple<string, Order>(tupleSale.Item1, objorderbefore);
         }
         /// <summary>
-        /// Applies the coupons of an order whose coupon codes the caller has already checked and
-        /// added to AppliedCoupons and Coupon; there is no validation message, so Item1 is empty.
-        /// </summary>
-        public Tuple<string, Order> ApplyCoupon(Order _objOrder, int userId)
-        {
-            return new Tuple<string, Order>(string.Empty, CalculateDiscount(_objOrder, userId));
-        }
-        /// <summary>
         /// Applies every coupon in AppliedCoupons in dictionary order. Discounts are added with +=,
         /// so calling this twice on the same order doubles them.
         /// </summary>
