@@ -7,7 +7,6 @@ using System.Data;
 using RenreBex.BO;
 using RenreBex.Common;
 using RenreBex.BO.SiteSettings;
-using RenreBex.Promotions.BLL;
 using RenreBex.BLL.Solr;
 using CommonServiceLocator;
 

@@ -29,7 +29,7 @@ namespace RenreBex.BLL.Output
         /// Returns the full path of the written .xls file. When the product list or the
         /// ProductGrouping setting is empty, an empty worksheet is still saved.
         /// </summary>
-        public string CreateXLS(BO.Output.ReportSetting ReportData, int moduleId, int userId, string filter, OutputEntity _entities, AWSCloud objAWSCloud)
+        public string CreateXLS(BO.Output.ReportSetting ReportData, int moduleId, int userId, string filter, OutputEntity _entities, AwsCloud objAWSCloud)
         {
             ExcelDocument xlWorkSheet = new ExcelDocument();
             
@@ -252,7 +252,7 @@ namespace RenreBex.BLL.Output
                     xlWorkSheet.Cell(iXLSPos, i).Value = Utility.ToString(dtProducts.Columns[i].Caption).Replace("%&%", " ");
                     xlWorkSheet.Cell(iXLSPos, i).Font = new Font("Tahoma", 10, FontStyle.Bold);
                     xlWorkSheet.Cell(iXLSPos, i).ForeColor = ExcelColor.White;
-                    xlWorkSheet.Cell(iXLSPos, i).Alignment = Alignment.Center;
+                    xlWorkSheet.Cell(iXLSPos, i).Alignment = Alignment.Centered;
                     xlWorkSheet.Cell(iXLSPos, i).BackColor = ExcelColor.Gray;
                 }
 

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using RenreBex.BO.Base;
-using RenreBex.DAL.Base;
 using RenreBex.BO.Output;
 using RenreBex.Common;
 using System.Data;

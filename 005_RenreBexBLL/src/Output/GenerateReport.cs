@@ -2,18 +2,12 @@ using System.Data.SqlClient;
 using RenreBex.BO.Output;
 using RenreBex.Common;
 using RenreBex.DAL.Output;
-using RenreBex.Promotions.BLL;
-using RenreBex.Promotions.BO;
 using System.Collections.Generic;
 using System;
 using System.Linq;
 using OfficeOpenXml;
 using System.Data;
 using System.Net.Mail;
-using RenreBex.Promotions.DAL;
-using RenreBex.Common.FoundationShared;
-using RenreBex.PromotionProxy;
-using FoundationShared.TextCultureResource;
 
 namespace RenreBex.BLL.Output
 {

@@ -2,13 +2,8 @@ using System;
 using System.Linq;
 using RenreBex.BO.CMS;
 using System.Xml.Serialization;
-using RenreBex.BO.ErrorHandler;
 using System.Text.RegularExpressions;
-using RenreBex.BO.GeneralConfiguration;
 using RenreBex.Common;
-using RenreBex.Common.ErrorHandler;
-using RenreBex.DAL.Accounts;
-using RenreBex.BLL.Catalog;
 using RenreBex.BO.Output;
 using RenreBex.DAL.Output;
 

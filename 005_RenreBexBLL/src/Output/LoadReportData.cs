@@ -83,7 +83,7 @@ namespace RenreBex.BLL.Output
             int iRow = 0;
             bool fIsPriceKit = false;
             bool fIsUnitSize = false;
-            CustomAttribute ca = null;
+            BO.Output.CustomAttribute ca = null;
             ProductAttributesValue pav = null;
             string[] strData = null;
 

@@ -2,16 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Security.Cryptography;
-using RenreBex.DAL.Common;
-using RenreBex.DAL.Users;
-using RenreBex.DAL.Admin.EF;
-using RenreBex.DAL.Admin;
 using RenreBex.BO;
-using RenreBex.BO.Admin;
 using RenreBex.Common;
-using EmailManagement;
-using RenreBex.BO.AppMessaging;
-using RenreBex.BO.Users;
 using RenreBex.DAL.Output;
 using RenreBex.BO.Output;
 
