@@ -586,7 +586,7 @@ namespace RenreBex.Service
         }
 
         #region Output Config Settings
-        public BO.Output.OutputConfig LoadOutputConfig()
+        public BO.RAA.ReportConfig LoadOutputConfig()
         {
             try
             {
@@ -632,7 +632,7 @@ namespace RenreBex.Service
         /// </summary>
         /// <param name="ReportType">Report Type</param>
         /// <returns>Report summary</returns>
-        public BO.Output.CustomTuple GetAllReportSummary(int ReportType, int UserID, string Filter)
+        public BO.Output.ReportTuple GetAllReportSummary(int ReportType, int UserID, string Filter)
         {
             try
             {
@@ -652,7 +652,7 @@ namespace RenreBex.Service
         /// </summary>
         /// <param name="ReportType">Scheduled Report Type</param>
         /// <returns>Scheduled report summary</returns>
-        public BO.Output.CustomTuple GetScheduledReportSummary(int ReportType, int UserID, string Filter)
+        public BO.Output.ReportTuple GetScheduledReportSummary(int ReportType, int UserID, string Filter)
         {
             try
             {
@@ -672,7 +672,7 @@ namespace RenreBex.Service
         /// </summary>
         /// <param name="ReportID">ReportID of the selected Report</param>
         /// <returns>Report Details</returns>
-        public BO.Output.CustomTuple LoadReport(long ReportID, int userID, string filter)
+        public BO.Output.ReportTuple LoadReport(long ReportID, int userID, string filter)
         {
             try
             {
@@ -1008,7 +1008,7 @@ namespace RenreBex.Service
         /// </summary>
         /// <param name="TemplateID">Template ID of the template</param>
         /// <returns>Template Details</returns>
-        public BO.Output.CustomTuple OpenMyTemplate(long TemplateID)
+        public BO.Output.ReportTuple OpenMyTemplate(long TemplateID)
         {
             try
             {

@@ -5,7 +5,6 @@ using System.Data.SqlClient;
 using System.Linq;
 using System.Text;
 using RenreBex.DL; 
-using Common = RenreBex.Common.Const.SPConstants;
 using BusinessObjects = RenreBex.BO;
 using Newtonsoft.Json;
 namespace RenreBex.DAL
@@ -18,6 +17,7 @@ namespace RenreBex.DAL
         private const string GETALLSITESETTINGSBYGROUPID = "eseller.GetAllSiteSettingsByGroupID";   
         private const string SAVEANDUPDATESITESETTING = "eseller.SaveAndUpdateSiteSetting";
         private const string GETALLSITESETTINGGROUPTYPE = "eseller.GetAllSiteSettingGroupType";
+        private const string GETALLSITESETTINGENTITY = "eseller.GetAllSiteSettingEntity";
        
         private const string GETALLCOUNTRYFORSITESETTINGS = "eseller.GetAllCountryforSiteSettings";
         private const string UPDATECOUNTRYISACTIVESTATUSBYID = "eseller.UpdateCountryIsActiveStatusbyID";
@@ -370,6 +370,20 @@ namespace RenreBex.DAL
                 objTable = new Hashtable();
                 objTable.Add("@UserId", userID);
                 return objManager.ExecuteQuery(GETALLSITESETTINGGROUPTYPE, objTable);
+            }
+        }
+
+        /// <summary>
+        /// Method to fetch every site setting entity (the payment gateways and their settings among them)
+        /// </summary>
+        /// <returns>Datasets</returns>
+        public DataSet GetAllSiteSettingEntity(int userID)
+        {
+            using (objManager = new DBManager(Application.eShop))
+            {
+                objTable = new Hashtable();
+                objTable.Add("@UserId", userID);
+                return objManager.ExecuteQuery(GETALLSITESETTINGENTITY, objTable);
             }
         }
 

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using RenreBex.BO;
+using Promotion = RenreBex.BO.Promotion;
 
 namespace RenreBex.Promotions
 {
@@ -20,6 +21,14 @@ namespace RenreBex.Promotions
             Order objorderbefore = null;
             objorderbefore = CalculateDiscount(tupleSale.Item2, userId);
             return new Tuple<string, Order>(tupleSale.Item1, objorderbefore);
+        }
+        /// <summary>
+        /// Applies the coupons already recorded in AppliedCoupons, for callers that checked the
+        /// coupon themselves. The message part is empty.
+        /// </summary>
+        public Tuple<string, Order> ApplyCoupon(Order _objOrder, int userId)
+        {
+            return new Tuple<string, Order>(string.Empty, CalculateDiscount(_objOrder, userId));
         }
         /// <summary>
         /// Applies every coupon in AppliedCoupons in dictionary order. Discounts are added with +=,
