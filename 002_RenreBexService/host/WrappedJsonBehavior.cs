@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Net;
 using System.ServiceModel;
 using System.Runtime.Serialization.Json;
 using System.ServiceModel.Channels;
@@ -15,7 +16,9 @@ namespace RenreBex.Service.Host
     /// of a wrapped JSON request (the message body can be read once), so for operations with more
     /// than one parameter the request is read here; replies are left to the base behavior. Every
     /// contract of a service has its endpoint at the one address, so each endpoint takes only the
-    /// requests whose URI matches one of its operations' UriTemplates.
+    /// requests whose URI matches one of its operations' UriTemplates. A request that fails before
+    /// its operation runs (an unknown member, bad JSON) is answered 500, as a failing operation is;
+    /// Mono's own fault for it cannot be written and ends the process.
     /// </summary>
     public class WrappedJsonBehavior : WebHttpBehavior
     {
@@ -23,6 +26,28 @@ namespace RenreBex.Service.Host
         {
             base.ApplyDispatchBehavior(endpoint, endpointDispatcher);
             endpointDispatcher.ContractFilter = new UriTemplatesFilter(endpoint);
+            if (!endpointDispatcher.ChannelDispatcher.ErrorHandlers.OfType<JsonErrorHandler>().Any())
+                endpointDispatcher.ChannelDispatcher.ErrorHandlers.Add(new JsonErrorHandler());
+        }
+
+        /// <summary>
+        /// Answers an error with status 500 and a JSON string naming no details.
+        /// </summary>
+        class JsonErrorHandler : IErrorHandler
+        {
+            public bool HandleError(Exception error)
+            {
+                return false;
+            }
+
+            public void ProvideFault(Exception error, MessageVersion version, ref Message fault)
+            {
+                fault = Message.CreateMessage(version, null, "The server was unable to process the request.", new DataContractJsonSerializer(typeof(string)));
+                fault.Properties.Add(WebBodyFormatMessageProperty.Name, new WebBodyFormatMessageProperty(WebContentFormat.Json));
+                HttpResponseMessageProperty response = new HttpResponseMessageProperty { StatusCode = HttpStatusCode.InternalServerError };
+                response.Headers[HttpResponseHeader.ContentType] = "application/json";
+                fault.Properties.Add(HttpResponseMessageProperty.Name, response);
+            }
         }
 
         protected override IDispatchMessageFormatter GetRequestDispatchFormatter(OperationDescription operationDescription, ServiceEndpoint endpoint)
