@@ -196,7 +196,7 @@ namespace RenreBex.Service
             try
             {
                 BLL.Shopper objBLLShopper = new BLL.Shopper();
-                BO.Shopper[] arrShoppers = objBLLShopper.SearchShopperDetails(new BO.Shopper()) ?? new BO.Shopper[0];
+                BO.Shopper[] arrShoppers = objBLLShopper.SearchShopperDetails(new BO.Shopper { Company = new BO.Company() }) ?? new BO.Shopper[0];
                 return new BO.GridModel { UsersResult = arrShoppers, Count = arrShoppers.Length, Index = objPageSort.Index };
             }
             catch (Exception ex)
