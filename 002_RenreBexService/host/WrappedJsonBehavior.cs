@@ -13,8 +13,9 @@ namespace RenreBex.Service.Host
 {
     /// <summary>
     /// The webHttp behavior of the service endpoints. Mono's formatter reads only the first parameter
-    /// of a wrapped JSON request (the message body can be read once), so for operations with more
-    /// than one parameter the request is read here; replies are left to the base behavior. Every
+    /// of a wrapped JSON request (the message body can be read once), so wrapped requests are read
+    /// here, each member into the parameter of its name (a member left out gives the parameter its
+    /// default, as on .NET); replies are left to the base behavior. Every
     /// contract of a service has its endpoint at the one address, so each endpoint takes only the
     /// requests whose URI matches one of its operations' UriTemplates. A request that fails before
     /// its operation runs (an unknown member, bad JSON) is answered 500, as a failing operation is;
@@ -52,7 +53,8 @@ namespace RenreBex.Service.Host
 
         protected override IDispatchMessageFormatter GetRequestDispatchFormatter(OperationDescription operationDescription, ServiceEndpoint endpoint)
         {
-            if (operationDescription.Messages[0].Body.Parts.Count > 1)
+            WebMessageBodyStyle style = operationDescription.Behaviors.Find<WebInvokeAttribute>()?.BodyStyle ?? operationDescription.Behaviors.Find<WebGetAttribute>()?.BodyStyle ?? DefaultBodyStyle;
+            if (operationDescription.Messages[0].Body.Parts.Count > 0 && (style == WebMessageBodyStyle.Wrapped || style == WebMessageBodyStyle.WrappedRequest))
                 return new WrappedJsonRequestFormatter(operationDescription);
             return base.GetRequestDispatchFormatter(operationDescription, endpoint);
         }
