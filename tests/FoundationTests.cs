@@ -14,6 +14,11 @@ namespace RenreBex.Tests
             Assert.True(Utility.ToBool(1UL));
             Assert.False(Utility.ToBool("x"));
             Assert.Equal(string.Empty, Utility.ToString(null));
+            System.Data.DataSet ds = new System.Data.DataSet();
+            ds.Tables.Add().Columns.Add("Result");
+            Assert.Equal(string.Empty, Utility.ToString(ds));
+            ds.Tables[0].Rows.Add("7");
+            Assert.Equal("7", Utility.ToString(ds));
             Assert.Equal(2.5m, Utility.ToDecimal("2.5"));
         }
 

@@ -61,8 +61,14 @@ namespace RenreBex.Common
             return decimal.TryParse(Convert.ToString(value).Trim(), out dec) && dec >= int.MinValue && dec <= int.MaxValue ? (int)dec : 0;
         }
 
+        /// <summary>
+        /// The text of a value; for a DataSet (a status toggle's answer) the text of its first cell.
+        /// </summary>
         public static string ToString(object value)
         {
+            DataSet ds = value as DataSet;
+            if (ds != null)
+                return ValidateDataSet(ds) ? ToString(ds.Tables[0].Rows[0][0]) : string.Empty;
             return IsNotNullObject(value) ? Convert.ToString(value) : string.Empty;
         }
 
