@@ -2,3 +2,27 @@
 INSERT IGNORE INTO masters.country (ID, Name, Alias, IsDefault) VALUES (1, 'United States', 'US', 1), (2, 'Canada', 'CA', 0);
 INSERT IGNORE INTO masters.state (ID, CountryID, Name) VALUES
   (1, 1, 'California'), (2, 1, 'New York'), (3, 1, 'Texas'), (4, 2, 'Ontario'), (5, 2, 'Quebec');
+-- Users, groups, roles, modules and permissions the login reads (DAL Shopper, Role, Permission,
+-- UserGroup). Administrator login: admin@renrebex.local / Admin@123. The stored password is
+-- P21_EncryptDecrypt.EncryptString("Admin@123") under appSetting P21EncryptionKey
+-- "renrebex-p21-key" (AES-CBC, key SHA-256 and IV MD5 of the key text, Base64).
+INSERT IGNORE INTO core.usergroups (ID, Name, CreatedBy) VALUES (1, 'Master Admin', 1), (2, 'Admin', 1), (3, 'Shoppers', 1);
+INSERT IGNORE INTO core.roles (ID, Name, CreatedBy) VALUES (1, 'Administrator', 1);
+INSERT IGNORE INTO core.users (ID, Name, FirstName, LastName, EmailID, Password, GroupID, RoleID, IsApproved, CreatedBy) VALUES
+  (1, 'Administrator', 'Site', 'Administrator', 'admin@renrebex.local', '5peAVBfmOl4NGBByVIAEIA==', 1, 1, 1, 1);
+INSERT IGNORE INTO core.modules (ID, Name) VALUES (1, 'B2B Central'), (2, 'Output'), (3, 'Dealer Portal'), (4, 'Boost'), (5, 'App');
+INSERT IGNORE INTO core.permissions (ID, Name, ModuleID, CreatedBy) VALUES
+  (1, 'Products', 1, 1), (2, 'Categories', 1, 1), (3, 'Attributes', 1, 1), (4, 'Catalogs', 1, 1), (5, 'Hierarchies', 1, 1),
+  (6, 'Families', 1, 1), (7, 'Suppliers', 1, 1), (8, 'Customers', 1, 1), (9, 'Orders', 1, 1), (10, 'Promotions', 1, 1),
+  (11, 'CMS', 1, 1), (12, 'Import and Export', 1, 1), (13, 'Users', 1, 1), (14, 'User Groups', 1, 1), (15, 'Roles', 1, 1),
+  (16, 'Permissions', 1, 1), (17, 'Site Settings', 1, 1), (18, 'Styles and Themes', 1, 1), (19, 'Audit Trail', 1, 1),
+  (20, 'Reports', 2, 1), (21, 'Dealer Portal', 3, 1);
+INSERT IGNORE INTO core.rolepermissions (RoleID, PermissionID, Value, ModifiedBy) SELECT 1, p.ID, '777', 1 FROM core.permissions p WHERE p.ID <= 21;
+INSERT IGNORE INTO core.permissiongrouptypes (ID, ModuleID, Name) VALUES (0, 1, 'Attribute'), (1, 1, 'Catalog'), (2, 1, 'Hierarchy'), (3, 1, 'Category'), (4, 1, 'Product');
+INSERT IGNORE INTO core.usermenus (ID, Name, DisplayName, ParentID, MenuType, ModuleID, SortOrder) VALUES
+  (1, 'Dashboard', 'Dashboard', 0, 'Admin', 1, 1), (2, 'Products', 'Products', 0, 'Admin', 1, 2),
+  (3, 'Customers', 'Customers', 0, 'Admin', 1, 3), (4, 'Orders', 'Orders', 0, 'Admin', 1, 4),
+  (5, 'Settings', 'Settings', 0, 'Admin', 1, 5), (6, 'Users', 'Users', 5, 'Admin', 1, 6),
+  (7, 'Roles', 'Roles', 5, 'Admin', 1, 7), (8, 'Reports', 'Reports', 0, 'Admin', 2, 8);
+INSERT IGNORE INTO masters.shippingmethods (ID, Name, Value) VALUES (1, 'Ground', 'GROUND'), (2, 'Next Day Air', 'NEXTDAY');
+INSERT IGNORE INTO masters.paymentmethods (ID, Name) VALUES (1, 'Credit Card'), (2, 'Purchase Order');
