@@ -272,12 +272,12 @@ END //
 CREATE OR REPLACE PROCEDURE core.DeActiveShopper(p_id INT, p_userId INT)
 BEGIN
   UPDATE core.users u SET u.IsActive = 0, u.ModifiedBy = p_userId, u.ModifiedOn = NOW() WHERE u.ID = p_id AND u.IsDeleted = 0;
-  SELECT IF(ROW_COUNT() > 0, p_id, 0) AS shopperid;
+  SELECT IF(EXISTS (SELECT 1 FROM core.users t WHERE t.ID = p_id AND t.IsDeleted = 0), p_id, 0) AS shopperid;
 END //
 CREATE OR REPLACE PROCEDURE core.DeActiveCompany(p_id INT, p_UserId INT)
 BEGIN
   UPDATE core.companies c SET c.IsActive = 0, c.ModifiedBy = p_UserId, c.ModifiedOn = NOW() WHERE c.ID = p_id AND c.IsDeleted = 0;
-  SELECT IF(ROW_COUNT() > 0, p_id, 0) AS companyID;
+  SELECT IF(EXISTS (SELECT 1 FROM core.companies t WHERE t.ID = p_id AND t.IsDeleted = 0), p_id, 0) AS companyID;
 END //
 CREATE OR REPLACE PROCEDURE core.GetAllCompany()
 BEGIN
