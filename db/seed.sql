@@ -26,3 +26,27 @@ INSERT IGNORE INTO core.usermenus (ID, Name, DisplayName, ParentID, MenuType, Mo
   (7, 'Roles', 'Roles', 5, 'Admin', 1, 7), (8, 'Reports', 'Reports', 0, 'Admin', 2, 8);
 INSERT IGNORE INTO masters.shippingmethods (ID, Name, Value) VALUES (1, 'Ground', 'GROUND'), (2, 'Next Day Air', 'NEXTDAY');
 INSERT IGNORE INTO masters.paymentmethods (ID, Name) VALUES (1, 'Credit Card'), (2, 'Purchase Order');
+-- Site settings the business layer reads by name (DAL SiteSettings; each must exist, the readers
+-- take FirstOrDefault().Value). Mail goes to the local SMTP sink on 127.0.0.1 (the code fixes
+-- port 587, no SSL).
+INSERT IGNORE INTO eseller.sitesettinggrouptypes (ID, Name, Description, SortOrder, CreatedBy) VALUES
+  (1, 'General', 'Site addresses and switches', 1, 1), (2, 'Store', 'Store name and contacts', 2, 1), (3, 'Mail', 'Outgoing mail', 3, 1);
+INSERT IGNORE INTO eseller.sitesettingentity (GroupID, Name, Value, SortOrder, CreatedBy) VALUES
+  (1, 'Site Url', 'http://127.0.0.1:8080', 1, 1), (1, 'SSL Url', 'http://127.0.0.1:8080', 2, 1),
+  (1, 'Admin Site Url', 'http://127.0.0.1:8080', 3, 1), (1, 'Image Server Url', 'http://127.0.0.1:8080/images', 4, 1),
+  (1, 'No Image Url', 'http://127.0.0.1:8080/images/noImageAvailable.jpg', 5, 1), (1, 'Login Url', 'http://127.0.0.1:8080/login', 6, 1),
+  (1, 'My Account Url', 'http://127.0.0.1:8080/account', 7, 1), (1, 'LogoName', 'logo.png', 8, 1),
+  (1, 'IsEnableLandavexFunctinality', 'False', 9, 1), (1, 'IsEnableNabcoFunctinality', 'False', 10, 1),
+  (1, 'IsP21PriceEnable', 'False', 11, 1),
+  (2, 'Store Name', 'RenreBex Store', 1, 1), (2, 'Store Email', 'store@renrebex.local', 2, 1), (2, 'Store Phone', '555-0100', 3, 1),
+  (3, 'Send Email', 'True', 1, 1), (3, 'Smtp Server', '127.0.0.1', 2, 1), (3, 'Smtp Username', 'renrebex', 3, 1),
+  (3, 'Smtp Password', 'renrebex', 4, 1), (3, 'Registration', 'registration@renrebex.local', 5, 1),
+  (3, 'Sales', 'sales@renrebex.local', 6, 1), (3, 'Contact', 'contact@renrebex.local', 7, 1);
+-- Styles (Type 1) and themes (Type 2) of the portal, one of each chosen (DAL Stylesandthemes).
+INSERT IGNORE INTO web.stylesandthemes (ID, Name, Type, Url, IsSelected, PortalID, CreatedBy) VALUES
+  (1, 'Default', 1, '/Content/styles/default.css', 1, 1, 1), (2, 'Compact', 1, '/Content/styles/compact.css', 0, 1, 1),
+  (3, 'Light', 2, '/Content/themes/light.css', 1, 1, 1), (4, 'Dark', 2, '/Content/themes/dark.css', 0, 1, 1);
+-- Dashboard tiles (DAL CommonClass); a tile counts its table once that table exists.
+INSERT IGNORE INTO core.dashboarditems (ID, Name, SourceTable) VALUES
+  (1, 'Users', 'core.users'), (2, 'User Groups', 'core.usergroups'), (3, 'Roles', 'core.roles'),
+  (4, 'Products', 'core.product'), (5, 'Customers', 'eseller.customers'), (6, 'Store Fronts', 'eseller.storefronts');

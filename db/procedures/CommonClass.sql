@@ -85,3 +85,83 @@ BEGIN
   DEALLOCATE PREPARE g_stmt;
 END //
 DELIMITER ;
+DELIMITER //
+CREATE OR REPLACE FUNCTION core.fn_ParseDate(p_Value VARCHAR(50)) RETURNS DATETIME
+DETERMINISTIC
+BEGIN
+  -- Dates as .NET writes them with DateTime.ToString() (en-US or invariant) or ISO.
+  IF p_Value IS NULL OR TRIM(p_Value) = '' THEN RETURN NULL; END IF;
+  RETURN COALESCE(STR_TO_DATE(p_Value, '%m/%d/%Y %h:%i:%s %p'), STR_TO_DATE(p_Value, '%m/%d/%Y %H:%i:%s'),
+                  STR_TO_DATE(REPLACE(p_Value, 'T', ' '), '%Y-%m-%d %H:%i:%s'), STR_TO_DATE(p_Value, '%Y-%m-%d'), STR_TO_DATE(p_Value, '%m/%d/%Y'));
+END //
+CREATE OR REPLACE PROCEDURE core.DashboardCounts(p_userID INT, p_Selected TINYINT(1))
+BEGIN
+  -- Counts each dashboard item's table (total, active, last insert and update) where the table
+  -- exists; p_Selected 1 gives the user's tiles in position order, 0 the tiles not chosen.
+  DECLARE v_done INT DEFAULT 0;
+  DECLARE v_id INT;
+  DECLARE v_table VARCHAR(100);
+  DECLARE v_cols TEXT;
+  DECLARE c_items CURSOR FOR SELECT di.ID, di.SourceTable FROM core.dashboarditems di WHERE di.IsActive = 1;
+  DECLARE CONTINUE HANDLER FOR NOT FOUND SET v_done = 1;
+  CREATE TEMPORARY TABLE IF NOT EXISTS core.tmp_dashboard (ItemID INT PRIMARY KEY, TotalCount INT, IsActiveCount INT, LastUpdated VARCHAR(30), LastInserted VARCHAR(30));
+  TRUNCATE TABLE core.tmp_dashboard;
+  OPEN c_items;
+  items: LOOP
+    FETCH c_items INTO v_id, v_table;
+    IF v_done = 1 THEN LEAVE items; END IF;
+    SELECT GROUP_CONCAT(LOWER(c.COLUMN_NAME)) INTO v_cols FROM information_schema.COLUMNS c
+    WHERE c.TABLE_SCHEMA = SUBSTRING_INDEX(v_table, '.', 1) AND c.TABLE_NAME = SUBSTRING_INDEX(v_table, '.', -1);
+    IF v_cols IS NOT NULL THEN
+      SET @d_sql = CONCAT('INSERT INTO core.tmp_dashboard SELECT ', v_id, ', COUNT(*), ',
+        IF(FIND_IN_SET('isactive', v_cols), 'SUM(t.IsActive = 1)', 'COUNT(*)'), ', ',
+        IF(FIND_IN_SET('modifiedon', v_cols), 'DATE_FORMAT(MAX(t.ModifiedOn), ''%Y-%m-%d %H:%i'')', 'NULL'), ', ',
+        IF(FIND_IN_SET('createdon', v_cols), 'DATE_FORMAT(MAX(t.CreatedOn), ''%Y-%m-%d %H:%i'')', 'NULL'),
+        ' FROM ', SUBSTRING_INDEX(v_table, '.', 1), '.`', SUBSTRING_INDEX(v_table, '.', -1), '` t',
+        IF(FIND_IN_SET('isdeleted', v_cols), ' WHERE IFNULL(t.IsDeleted, 0) = 0', ''));
+      PREPARE d_stmt FROM @d_sql;
+      EXECUTE d_stmt;
+      DEALLOCATE PREPARE d_stmt;
+    END IF;
+  END LOOP;
+  CLOSE c_items;
+  SELECT di.ID AS Id, IFNULL(t.TotalCount, 0) AS TotalCount, IFNULL(t.IsActiveCount, 0) AS IsActiveCount,
+         t.LastUpdated, t.LastInserted, IFNULL(ud.Position, 0) AS Position, IF(ud.ID IS NULL, 0, 1) AS Selection, di.Name
+  FROM core.dashboarditems di
+  LEFT JOIN core.userdashboard ud ON ud.ItemID = di.ID AND ud.UserID = p_userID
+  LEFT JOIN core.tmp_dashboard t ON t.ItemID = di.ID
+  WHERE di.IsActive = 1 AND (ud.ID IS NOT NULL) = (p_Selected = 1)
+  ORDER BY ud.Position, di.Name;
+  DROP TEMPORARY TABLE core.tmp_dashboard;
+END //
+CREATE OR REPLACE PROCEDURE core.GetDashboardByUserID(p_userID INT)
+BEGIN
+  CALL core.DashboardCounts(p_userID, 1);
+END //
+CREATE OR REPLACE PROCEDURE core.GetDisassociatedDashBoardItemsByUserID(p_userID INT)
+BEGIN
+  CALL core.DashboardCounts(p_userID, 0);
+END //
+CREATE OR REPLACE PROCEDURE core.SaveDashBoardItems(p_userID INT, p_itemID INT, p_position INT)
+BEGIN
+  INSERT INTO core.userdashboard (UserID, ItemID, Position)
+  SELECT p_userID, di.ID, IFNULL(p_position, 0) FROM core.dashboarditems di WHERE di.ID = p_itemID
+  ON DUPLICATE KEY UPDATE Position = IFNULL(p_position, 0);
+  SELECT IF(EXISTS (SELECT 1 FROM core.userdashboard ud WHERE ud.UserID = p_userID AND ud.ItemID = p_itemID), p_itemID, 0) AS Id;
+END //
+CREATE OR REPLACE PROCEDURE core.DeleteDashBoardItems(p_id INT, p_userID INT)
+BEGIN
+  DELETE FROM core.userdashboard WHERE UserID = p_userID AND ItemID = p_id;
+  SELECT IF(ROW_COUNT() > 0, p_id, 0) AS Id;
+END //
+CREATE OR REPLACE PROCEDURE eseller.GetEmailTemplatebyConfigSettings(p_TemplateTyepe VARCHAR(100), p_UserId INT)
+BEGIN
+  -- The site setting named after the template type holds the template's ID.
+  SELECT et.ID AS PageID, et.Name, et.Subject AS Title, et.Content AS Value, et.Type AS Description, et.IsActive,
+         et.ID AS templateid, et.Content AS templatecontent, et.Type AS templatetype, et.Subject AS templatesubject, et.Name AS templatename
+  FROM core.emailtemplates et
+  WHERE et.ID = (SELECT CAST(MAX(s.Value) AS INT) FROM eseller.sitesettingentity s WHERE s.Name = p_TemplateTyepe)
+     OR (et.Type = p_TemplateTyepe AND NOT EXISTS (SELECT 1 FROM eseller.sitesettingentity s WHERE s.Name = p_TemplateTyepe))
+  LIMIT 1;
+END //
+DELIMITER ;

@@ -1,0 +1,14 @@
+-- Pages and the roles that reach them (DAL Page).
+CREATE TABLE IF NOT EXISTS masters.pages (
+  ID INT AUTO_INCREMENT PRIMARY KEY,
+  Name VARCHAR(200) NOT NULL,
+  IsActive TINYINT(1) NOT NULL DEFAULT 1,
+  IsDeleted TINYINT(1) NOT NULL DEFAULT 0,
+  CreatedBy INT, CreatedOn DATETIME DEFAULT CURRENT_TIMESTAMP,
+  ModifiedBy INT, ModifiedOn DATETIME
+);
+CREATE TABLE IF NOT EXISTS masters.rolepages (
+  RoleID INT NOT NULL,
+  PageID INT NOT NULL,
+  PRIMARY KEY (RoleID, PageID)
+);
