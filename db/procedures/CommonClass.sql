@@ -90,9 +90,14 @@ CREATE OR REPLACE FUNCTION core.fn_ParseDate(p_Value VARCHAR(50)) RETURNS DATETI
 DETERMINISTIC
 BEGIN
   -- Dates as .NET writes them with DateTime.ToString() (en-US or invariant) or ISO.
-  IF p_Value IS NULL OR TRIM(p_Value) = '' THEN RETURN NULL; END IF;
-  RETURN COALESCE(STR_TO_DATE(p_Value, '%m/%d/%Y %h:%i:%s %p'), STR_TO_DATE(p_Value, '%m/%d/%Y %H:%i:%s'),
-                  STR_TO_DATE(REPLACE(p_Value, 'T', ' '), '%Y-%m-%d %H:%i:%s'), STR_TO_DATE(p_Value, '%Y-%m-%d'), STR_TO_DATE(p_Value, '%m/%d/%Y'));
+  DECLARE v VARCHAR(50) DEFAULT TRIM(REPLACE(p_Value, 'T', ' '));
+  IF v IS NULL OR v = '' THEN RETURN NULL; END IF;
+  IF v REGEXP '^[0-9]{1,2}/[0-9]{1,2}/[0-9]{4} [0-9]{1,2}:[0-9]{2}:[0-9]{2} ?[AaPp][Mm]$' THEN RETURN STR_TO_DATE(v, '%m/%d/%Y %h:%i:%s %p'); END IF;
+  IF v REGEXP '^[0-9]{1,2}/[0-9]{1,2}/[0-9]{4} [0-9]{1,2}:[0-9]{2}:[0-9]{2}$' THEN RETURN STR_TO_DATE(v, '%m/%d/%Y %H:%i:%s'); END IF;
+  IF v REGEXP '^[0-9]{1,2}/[0-9]{1,2}/[0-9]{4}$' THEN RETURN STR_TO_DATE(v, '%m/%d/%Y'); END IF;
+  IF v REGEXP '^[0-9]{4}-[0-9]{2}-[0-9]{2} [0-9]{2}:[0-9]{2}:[0-9]{2}' THEN RETURN STR_TO_DATE(LEFT(v, 19), '%Y-%m-%d %H:%i:%s'); END IF;
+  IF v REGEXP '^[0-9]{4}-[0-9]{2}-[0-9]{2}$' THEN RETURN STR_TO_DATE(v, '%Y-%m-%d'); END IF;
+  RETURN NULL;
 END //
 CREATE OR REPLACE PROCEDURE core.DashboardCounts(p_userID INT, p_Selected TINYINT(1))
 BEGIN

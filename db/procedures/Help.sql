@@ -10,7 +10,7 @@ BEGIN
 END //
 CREATE OR REPLACE PROCEDURE help.GetTourContentByTourId(p_TourId INT, p_UserId INT, p_filter LONGTEXT, p_guid VARCHAR(64), p_stepid INT)
 BEGIN
-  DECLARE v_guid VARCHAR(64) DEFAULT IFNULL(NULLIF(TRIM(p_guid), ''), UUID());
+  DECLARE v_guid VARCHAR(64) DEFAULT IFNULL(NULLIF(TRIM(p_guid), ''), CAST(UUID() AS CHAR(36)));
   INSERT INTO help.shoppertours (TourGuid, ShopperID, TourID, StepID) VALUES (v_guid, p_UserId, p_TourId, IFNULL(p_stepid, 0))
   ON DUPLICATE KEY UPDATE TourID = p_TourId, StepID = IFNULL(p_stepid, 0);
   SELECT tc.ElementID AS tourElementId, tc.Content AS tourContent, tc.TargetElement AS tourtargetelement,
