@@ -110,7 +110,7 @@ BEGIN
   -- Attribute names for meta data templates (table core.attribute of the Attributes job).
   SELECT a.ID AS attriId, a.Name AS attriName, a.AttributeTypeID AS attiTypeId, a.DataType AS attrDataType
   FROM core.attribute a
-  WHERE IFNULL(a.IsDeleted, 0) = 0 AND a.Name LIKE CONCAT('%', IFNULL(p_SearchName, ''), '%')
+  WHERE a.IsActive = 1 AND a.Name LIKE CONCAT('%', IFNULL(p_SearchName, ''), '%')
   ORDER BY a.Name LIMIT 50;
 END //
 CREATE OR REPLACE PROCEDURE eseller.SaveMetaDataGlobalSetting(p_xmlMetaData LONGTEXT, p_userId INT)
