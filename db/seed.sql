@@ -50,3 +50,4 @@ INSERT IGNORE INTO web.stylesandthemes (ID, Name, Type, Url, IsSelected, PortalI
 INSERT IGNORE INTO core.dashboarditems (ID, Name, SourceTable) VALUES
   (1, 'Users', 'core.users'), (2, 'User Groups', 'core.usergroups'), (3, 'Roles', 'core.roles'),
   (4, 'Products', 'core.product'), (5, 'Customers', 'eseller.customers'), (6, 'Store Fronts', 'eseller.storefronts');
+INSERT IGNORE INTO eseller.sitesettingentity (GroupID, Name, Value, SortOrder, CreatedBy) VALUES (2, 'Show Product Price', 'True', 4, 1);

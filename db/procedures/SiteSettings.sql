@@ -303,4 +303,54 @@ BEGIN
   WHERE sf.ID = p_StorefrontId AND sf.IsDeleted = 0
   ORDER BY p.CatalogItemNo;
 END //
+CREATE OR REPLACE PROCEDURE eseller.GetProductSearchForProductInventory(p_typename VARCHAR(100), p_typeValue VARCHAR(100), p_productsearchvalue VARCHAR(500),
+                                                                        p_userId INT, p_storefontid INT, p_filter LONGTEXT)
+BEGIN
+  -- Products (core.product, core.productattributesvalues, core.attribute of the Products and
+  -- Attributes jobs) whose item number or an attribute value holds the search text; typename
+  -- 'Attribute' with typeValue an attribute ID searches that attribute only. One row per product
+  -- and attribute, with the store's quantity; IsShowProductPrice is the "Show Product Price" setting.
+  DECLARE v_show TINYINT(1) DEFAULT IFNULL((SELECT MAX(s.Value IN ('True', '1')) FROM eseller.sitesettingentity s WHERE s.Name = 'Show Product Price'), 1);
+  SELECT p.ID AS productID, p.CatalogItemNo, p.Description, p.ERPReferenceId, p.IsActive, v_show AS IsShowProductPrice,
+         IFNULL(spi.Quantity, 0) AS Quantity, a.ID AS pattributeId, a.Name AS pattributeName, pav.String_Value AS pstringValue,
+         CAST(pav.Numeric_Value AS CHAR) AS pnumericValue, pav.IsMultiLine AS pattributeismultiline, a.DataType AS pdataType
+  FROM core.product p
+  LEFT JOIN core.productattributesvalues pav ON pav.ProductID = p.ID
+  LEFT JOIN core.attribute a ON a.ID = pav.AttributeID
+  LEFT JOIN eseller.storeproductinventory spi ON spi.ProductID = p.ID AND spi.StoreFrontID = p_storefontid
+  WHERE p.IsDeleted = 0
+    AND p.ID IN (SELECT p2.ID FROM core.product p2 LEFT JOIN core.productattributesvalues v ON v.ProductID = p2.ID
+                 WHERE IFNULL(p_productsearchvalue, '') = ''
+                    OR (IFNULL(p_typename, '') <> 'Attribute' AND p2.CatalogItemNo LIKE CONCAT('%', p_productsearchvalue, '%'))
+                    OR ((IFNULL(p_typename, '') <> 'Attribute' OR v.AttributeID = CAST(NULLIF(p_typeValue, '') AS INT))
+                        AND (v.String_Value LIKE CONCAT('%', p_productsearchvalue, '%') OR CAST(v.Numeric_Value AS CHAR) = p_productsearchvalue)))
+    AND core.fn_GridFilter(p_filter, 'CatalogItemNo', p.CatalogItemNo) AND core.fn_GridCanView(p_filter, p.CreatedBy, p_userId)
+  ORDER BY p.CatalogItemNo, a.Name;
+END //
+CREATE OR REPLACE PROCEDURE eseller.GetProductsAdvancedSearchForProductInventory(p_categoryId LONGTEXT, p_storefontid INT)
+BEGIN
+  -- Table 0: the products of the categories in the rootless <Category><ID/></Category>... list, one
+  -- row per product and attribute; table 1: those categories (core.category of the Categories job).
+  DECLARE v_show TINYINT(1) DEFAULT IFNULL((SELECT MAX(s.Value IN ('True', '1')) FROM eseller.sitesettingentity s WHERE s.Name = 'Show Product Price'), 1);
+  DECLARE v_n INT DEFAULT IFNULL(ExtractValue(IFNULL(p_categoryId, ''), 'count(/Category)'), 0);
+  DECLARE v_i INT DEFAULT 1;
+  CREATE TEMPORARY TABLE IF NOT EXISTS eseller.tmp_categories (ID INT PRIMARY KEY);
+  TRUNCATE TABLE eseller.tmp_categories;
+  WHILE v_i <= v_n DO
+    INSERT IGNORE INTO eseller.tmp_categories (ID) VALUES (CAST(NULLIF(ExtractValue(p_categoryId, CONCAT('/Category[', v_i, ']/ID')), '') AS INT));
+    SET v_i = v_i + 1;
+  END WHILE;
+  SELECT p.ID AS productID, p.CatalogItemNo, p.Description, p.ERPReferenceId, p.IsActive, v_show AS IsShowProductPrice,
+         a.ID AS pattributeId, a.Name AS pattributeName, pav.String_Value AS pstringValue,
+         CAST(pav.Numeric_Value AS CHAR) AS pnumericValue, pav.IsMultiLine AS pattributeismultiline, a.DataType AS pdataType
+  FROM core.product p
+  LEFT JOIN core.productattributesvalues pav ON pav.ProductID = p.ID
+  LEFT JOIN core.attribute a ON a.ID = pav.AttributeID
+  WHERE p.IsDeleted = 0 AND p.ID IN (SELECT pc.ProductID FROM core.productcategory pc JOIN eseller.tmp_categories t ON t.ID = pc.CategoryID)
+  ORDER BY p.CatalogItemNo, a.Name;
+  SELECT c.ID AS categoryId, c.Name AS categoryName, c.CategoryCode AS categoryCode, c.CategoryLevel AS categoryLevel,
+         c.ParentCategoryID AS parentCategoryId, c.IsActive AS categoryIsActive
+  FROM core.category c JOIN eseller.tmp_categories t ON t.ID = c.ID;
+  DROP TEMPORARY TABLE eseller.tmp_categories;
+END //
 DELIMITER ;

@@ -34,6 +34,14 @@ BEGIN
     INSERT INTO core.usergroups (Name, IsActive, CreatedBy, CreatedOn) VALUES (v_name, v_active, p_UserID, NOW());
     SET v_id = LAST_INSERT_ID();
   ELSE
+    -- Each changed column goes into the audit trail (AuditTypeID 12, user group).
+    INSERT INTO core.audittrail (AuditTypeID, EntityID, Name, ColumnName, OldValue, NewValue, UserID, ChangedOn)
+    SELECT 12, ug.ID, v_name, ch.col, ch.oldv, ch.newv, p_UserID, NOW()
+    FROM core.usergroups ug
+    JOIN (SELECT 'Name' AS col, (SELECT x.Name FROM core.usergroups x WHERE x.ID = v_id) AS oldv, v_name AS newv
+          UNION ALL SELECT 'IsActive', (SELECT CAST(x.IsActive AS CHAR) FROM core.usergroups x WHERE x.ID = v_id), CAST(v_active AS CHAR)) ch
+      ON NOT (ch.oldv <=> ch.newv)
+    WHERE ug.ID = v_id;
     UPDATE core.usergroups ug SET ug.Name = v_name, ug.IsActive = v_active, ug.ModifiedBy = p_UserID, ug.ModifiedOn = NOW()
     WHERE ug.ID = v_id;
   END IF;
