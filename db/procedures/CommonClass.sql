@@ -86,6 +86,21 @@ BEGIN
 END //
 DELIMITER ;
 DELIMITER //
+CREATE OR REPLACE FUNCTION core.fn_XmlInner(p_Xml LONGTEXT, p_Tag VARCHAR(64)) RETURNS LONGTEXT
+DETERMINISTIC
+BEGIN
+  -- The raw inner text of the first <tag>...</tag> (markup kept), a CDATA section unwrapped.
+  DECLARE v_start INT DEFAULT LOCATE(CONCAT('<', p_Tag, '>'), p_Xml);
+  DECLARE v_end INT;
+  DECLARE v LONGTEXT;
+  IF p_Xml IS NULL OR v_start = 0 THEN RETURN NULL; END IF;
+  SET v_start = v_start + LENGTH(p_Tag) + 2;
+  SET v_end = LOCATE(CONCAT('</', p_Tag, '>'), p_Xml, v_start);
+  IF v_end = 0 THEN RETURN NULL; END IF;
+  SET v = SUBSTRING(p_Xml, v_start, v_end - v_start);
+  IF v LIKE '<![CDATA[%]]>' THEN SET v = SUBSTRING(v, 10, CHAR_LENGTH(v) - 12); END IF;
+  RETURN v;
+END //
 CREATE OR REPLACE FUNCTION core.fn_ParseDate(p_Value VARCHAR(50)) RETURNS DATETIME
 DETERMINISTIC
 BEGIN

@@ -1,19 +1,20 @@
 -- Procedures of DAL LayoutDesigner. Layout XML: <TableLayout><ID/><Name/><Layout/><IsActive/>
 -- <IsCategory>True</IsCategory><StyleID/></TableLayout>; super and merged columns:
 -- <SuperColumn><id/><Name/><LayoutID/></SuperColumn> and <MergeColumn>...</MergeColumn>. Layout
--- rows carry their style (TableId, Style) too.
+-- rows carry their style (TableId, TableName, Style) too. The layout is markup, read as the raw
+-- inner text of <Layout> (a CDATA section unwrapped).
 DELIMITER //
 CREATE OR REPLACE PROCEDURE core.LoadLayout(p_id INT)
 BEGIN
-  SELECT tl.ID, tl.Name AS TableName, tl.Layout, tl.IsCategory, tl.CreatedBy, tl.CreatedOn, tl.ModifiedBy AS modifiedby, tl.ModifiedOn,
-         tl.IsActive AS isactive, ts.ID AS TableId, ts.Style, ts.IsDefault AS isdefault
+  SELECT tl.ID, tl.Name, tl.Layout, tl.IsCategory, tl.CreatedBy, tl.CreatedOn, tl.ModifiedBy AS modifiedby, tl.ModifiedOn,
+         tl.IsActive AS isactive, ts.ID AS TableId, ts.Name AS TableName, ts.Style, ts.IsDefault AS isdefault
   FROM core.tablelayouts tl LEFT JOIN core.tablestyles ts ON ts.ID = tl.StyleID
   WHERE tl.ID = p_id AND tl.IsDeleted = 0;
 END //
 CREATE OR REPLACE PROCEDURE core.LoadAllAttributes(p_isCategory TINYINT(1))
 BEGIN
   -- The attributes a layout can show (core.attribute of the Attributes job); Code is the name.
-  SELECT CAST(a.ID AS INT) AS ID, a.Name, a.Name AS Code FROM core.attribute a
+  SELECT a.ID, a.Name, a.Name AS Code FROM core.attribute a
   WHERE a.IsActive = 1 ORDER BY a.Name;
 END //
 CREATE OR REPLACE PROCEDURE core.GetAllTableLayouts(p_PageIndex INT, p_RecordPerPage INT, p_OrderByCol VARCHAR(100), p_IsAsc TINYINT(1),
@@ -21,14 +22,14 @@ CREATE OR REPLACE PROCEDURE core.GetAllTableLayouts(p_PageIndex INT, p_RecordPer
 BEGIN
   SET @g_Filter = p_Filter, @g_UserId = p_UserID, @g_Key = p_isCategory;
   CALL core.GridPage(
-    'SELECT tl.ID, tl.Name AS TableName, tl.Layout, tl.IsCategory, tl.CreatedBy, tl.CreatedOn, tl.ModifiedBy AS modifiedby, tl.ModifiedOn,
-            tl.IsActive AS isactive, ts.ID AS TableId, ts.Style, ts.IsDefault AS isdefault,
+    'SELECT tl.ID, tl.Name, tl.Layout, tl.IsCategory, tl.CreatedBy, tl.CreatedOn, tl.ModifiedBy AS modifiedby, tl.ModifiedOn,
+            tl.IsActive AS isactive, ts.ID AS TableId, ts.Name AS TableName, ts.Style, ts.IsDefault AS isdefault,
             core.fn_ModifiedUserGroup(IFNULL(tl.ModifiedBy, tl.CreatedBy), @g_UserId) AS modifiedUserGroup
      FROM core.tablelayouts tl LEFT JOIN core.tablestyles ts ON ts.ID = tl.StyleID
      WHERE tl.IsDeleted = 0 AND (@g_Key IS NULL OR tl.IsCategory = (@g_Key <> 0))
-       AND core.fn_GridActive(@g_Filter, tl.IsActive) AND core.fn_GridFilter(@g_Filter, ''TableName'', tl.Name)
+       AND core.fn_GridActive(@g_Filter, tl.IsActive) AND core.fn_GridFilter(@g_Filter, ''Name'', tl.Name)
        AND core.fn_GridCanView(@g_Filter, tl.CreatedBy, @g_UserId)',
-    'TableName,ID,isactive,IsCategory,CreatedOn,ModifiedOn', p_OrderByCol, p_IsAsc, p_PageIndex, p_RecordPerPage);
+    'Name,ID,isactive,IsCategory,TableName,CreatedOn,ModifiedOn', p_OrderByCol, p_IsAsc, p_PageIndex, p_RecordPerPage);
 END //
 CREATE OR REPLACE PROCEDURE core.DeleteLayout(p_LayoutId INT, p_UserId INT)
 BEGIN
@@ -48,17 +49,17 @@ BEGIN
   ELSE
     IF v_id = 0 THEN
       INSERT INTO core.tablelayouts (Name, Layout, IsCategory, StyleID, IsActive, CreatedBy, CreatedOn)
-      VALUES (v_name, ExtractValue(p_XML, '/TableLayout/Layout'), v_category, v_style, ExtractValue(p_XML, '/TableLayout/IsActive') IN ('True', '1'), p_UserID, NOW());
+      VALUES (v_name, core.fn_XmlInner(p_XML, 'Layout'), v_category, v_style, ExtractValue(p_XML, '/TableLayout/IsActive') IN ('True', '1'), p_UserID, NOW());
       SET v_id = LAST_INSERT_ID();
     ELSE
-      UPDATE core.tablelayouts tl SET tl.Name = v_name, tl.Layout = ExtractValue(p_XML, '/TableLayout/Layout'), tl.IsCategory = v_category,
+      UPDATE core.tablelayouts tl SET tl.Name = v_name, tl.Layout = core.fn_XmlInner(p_XML, 'Layout'), tl.IsCategory = v_category,
              tl.StyleID = v_style, tl.IsActive = ExtractValue(p_XML, '/TableLayout/IsActive') IN ('True', '1'),
              tl.ModifiedBy = p_UserID, tl.ModifiedOn = NOW()
       WHERE tl.ID = v_id AND tl.IsDeleted = 0;
       SET v_result = 2;
     END IF;
-    SELECT tl.ID, tl.Name AS TableName, tl.Layout, tl.IsCategory, tl.CreatedBy, tl.CreatedOn, tl.ModifiedBy AS modifiedby, tl.ModifiedOn,
-           tl.IsActive AS isactive, ts.ID AS TableId, ts.Style, v_result AS resultID
+    SELECT tl.ID, tl.Name, tl.Layout, tl.IsCategory, tl.CreatedBy, tl.CreatedOn, tl.ModifiedBy AS modifiedby, tl.ModifiedOn,
+           tl.IsActive AS isactive, ts.ID AS TableId, ts.Name AS TableName, ts.Style, v_result AS resultID
     FROM core.tablelayouts tl LEFT JOIN core.tablestyles ts ON ts.ID = tl.StyleID WHERE tl.ID = v_id;
   END IF;
 END //
@@ -79,7 +80,7 @@ BEGIN
 END //
 CREATE OR REPLACE PROCEDURE core.GetSuperColumnByLayoutID(p_LayoutID INT)
 BEGIN
-  SELECT sc.ID AS ColumnId, sc.Name AS ColumnName, tl.ID, tl.Name AS TableName, tl.IsCategory
+  SELECT sc.ID AS ColumnId, sc.Name AS ColumnName, tl.ID, tl.Name, tl.IsCategory
   FROM core.layoutsupercolumns sc JOIN core.tablelayouts tl ON tl.ID = sc.LayoutID
   WHERE sc.LayoutID = p_LayoutID AND sc.IsDeleted = 0 ORDER BY sc.ID;
 END //
@@ -100,7 +101,7 @@ BEGIN
 END //
 CREATE OR REPLACE PROCEDURE core.GetMergeColumnByLayoutID(p_LayoutID INT)
 BEGIN
-  SELECT mc.ID AS MergeColumnId, mc.Name AS MergeColumnName, tl.ID, tl.Name AS TableName, tl.IsCategory
+  SELECT mc.ID AS MergeColumnId, mc.Name AS MergeColumnName, tl.ID, tl.Name, tl.IsCategory
   FROM core.layoutmergecolumns mc JOIN core.tablelayouts tl ON tl.ID = mc.LayoutID
   WHERE mc.LayoutID = p_LayoutID ORDER BY mc.ID;
 END //

@@ -55,7 +55,7 @@ BEGIN
     'SELECT u.ID AS userid, u.Name AS username, u.EmailID AS useremailid, u.RoleID AS userroleid, u.IsActive AS isactive,
             u.GroupID AS usergroupid, u.CreatedBy AS usercreatedby, u.CreatedOn AS usercreatedon, u.ModifiedBy AS usermodifiedby,
             u.ModifiedOn AS usermodifiedon, core.fn_ModifiedUserGroup(IFNULL(u.ModifiedBy, u.CreatedBy), @g_UserId) AS modifiedUserGroup,
-            ug.ID AS groupID, ug.Name AS groupName, ug.IsActive AS groupIsActive
+            ug.Name AS usergroupname, ug.ID AS groupID, ug.Name AS groupName, ug.IsActive AS groupIsActive
      FROM core.users u JOIN core.usergroups ug ON ug.ID = u.GroupID
      WHERE u.IsDeleted = 0 AND u.GroupID = @g_Key AND core.fn_GridActive(@g_Filter, u.IsActive)
        AND core.fn_GridFilter(@g_Filter, ''username'', u.Name) AND core.fn_GridFilter(@g_Filter, ''useremailid'', u.EmailID)
@@ -149,7 +149,7 @@ BEGIN
     'SELECT u.ID AS userid, u.Name AS username, u.EmailID AS useremailid, u.RoleID AS userroleid, u.IsActive AS isactive,
             u.GroupID AS usergroupid, u.CreatedBy AS usercreatedby, u.CreatedOn AS usercreatedon, u.ModifiedBy AS usermodifiedby,
             u.ModifiedOn AS usermodifiedon, core.fn_ModifiedUserGroup(IFNULL(u.ModifiedBy, u.CreatedBy), @g_UserId) AS modifiedUserGroup,
-            ug.ID AS groupID, ug.Name AS groupName, ug.IsActive AS groupIsActive, r.Name AS rolename
+            ug.Name AS usergroupname, ug.ID AS groupID, ug.Name AS groupName, ug.IsActive AS groupIsActive, r.Name AS rolename
      FROM core.users u LEFT JOIN core.usergroups ug ON ug.ID = u.GroupID LEFT JOIN core.roles r ON r.ID = u.RoleID
      WHERE u.IsDeleted = 0 AND core.fn_GridActive(@g_Filter, u.IsActive)
        AND core.fn_GridFilter(@g_Filter, ''username'', u.Name) AND core.fn_GridFilter(@g_Filter, ''useremailid'', u.EmailID)
