@@ -140,7 +140,7 @@ BEGIN
   ELSE
     UPDATE core.users u SET u.Name = ExtractValue(p_ShopperDetail, '/Shopper/Name'),
            u.FirstName = ExtractValue(p_ShopperDetail, '/Shopper/FirstName'), u.LastName = ExtractValue(p_ShopperDetail, '/Shopper/LastName'),
-           u.EmailID = v_email, u.Password = ExtractValue(p_ShopperDetail, '/Shopper/Password'),
+           u.EmailID = v_email, u.Password = IFNULL(NULLIF(ExtractValue(p_ShopperDetail, '/Shopper/Password'), ''), u.Password),
            u.CompanyID = IFNULL(v_company, u.CompanyID),
            u.ShipMethod = IFNULL(CAST(NULLIF(ExtractValue(p_ShopperDetail, '/Shopper/ShipMethod'), '') AS INT), u.ShipMethod),
            u.IsApproved = ExtractValue(p_ShopperDetail, '/Shopper/IsApproved') IN ('True', '1'),
