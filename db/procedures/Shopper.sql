@@ -19,16 +19,18 @@ BEGIN
          r.ID AS RoleId, r.Name AS RoleName, r.ModifiedBy AS RoleModifiedByID, r.CreatedBy AS RoleCreatedByID,
          r.IsActive AS RoleIsActive, r.CreatedOn AS RoleCreatedOn, r.ModifiedOn AS RoleModifiedOn,
          IFNULL(m.ID, 0) AS moduleId, m.Name AS modulename,
-         IFNULL(p.ID, 0) AS prmid, p.Name AS prmname, p.ModifiedBy AS prmmodifiedby, p.CreatedBy AS prmcreatedby,
-         IF(p.ID IS NULL, 0, 1) AS prmisassociated, p.IsActive AS prmisactive, p.CreatedOn AS prmcreatedon,
-         p.ModifiedOn AS prmmodifiedon, IFNULL(rp.Value, '000') AS prmvalue, p.DefaultPermissions AS prmdefaultpermissions
+         IFNULL(rp.PermissionID, 0) AS prmid, rp.Name AS prmname, rp.ModifiedBy AS prmmodifiedby, rp.CreatedBy AS prmcreatedby,
+         IF(rp.PermissionID IS NULL, 0, 1) AS prmisassociated, rp.IsActive AS prmisactive, rp.CreatedOn AS prmcreatedon,
+         rp.ModifiedOn AS prmmodifiedon, IFNULL(rp.Value, '000') AS prmvalue, rp.DefaultPermissions AS prmdefaultpermissions
   FROM core.users u
   LEFT JOIN core.roles r ON r.ID = u.RoleID AND r.IsDeleted = 0
-  LEFT JOIN core.rolepermissions rp ON rp.RoleID = r.ID
-  LEFT JOIN core.permissions p ON p.ID = rp.PermissionID AND p.IsDeleted = 0 AND p.IsActive = 1
-  LEFT JOIN core.modules m ON m.ID = p.ModuleID
-  WHERE u.ID = v_id AND (rp.RoleID IS NULL OR p.ID IS NOT NULL)
-  ORDER BY m.ID, p.ID;
+  LEFT JOIN (SELECT x.RoleID, x.PermissionID, x.Value, p.Name, p.ModuleID, p.ModifiedBy, p.CreatedBy, p.IsActive, p.CreatedOn,
+                    p.ModifiedOn, p.DefaultPermissions
+             FROM core.rolepermissions x JOIN core.permissions p ON p.ID = x.PermissionID AND p.IsDeleted = 0 AND p.IsActive = 1) rp
+    ON rp.RoleID = r.ID
+  LEFT JOIN core.modules m ON m.ID = rp.ModuleID
+  WHERE u.ID = v_id
+  ORDER BY m.ID, rp.PermissionID;
   -- Table 1: categories and products restricted for the shopper (none are kept for users here).
   SELECT 0 AS productID, 0 AS categoryId FROM DUAL WHERE FALSE;
   -- Table 2: the shopper's orders (the order tables belong to the Orders job; none are read here).
