@@ -111,24 +111,28 @@ BEGIN
 END //
 
 -- Deletes a group type (marked deleted) with its groups; returns its id (0: none).
-CREATE OR REPLACE PROCEDURE core.Deleteattributegrouptype(p_grouptypeID INT, p_UserId INT)
+CREATE OR REPLACE PROCEDURE core.DeleteGroupType(p_GroupTypeId INT, p_UserId INT)
 BEGIN
   UPDATE core.attributegrouptype gt SET gt.IsDeleted = 1, gt.ModifiedBy = p_UserId, gt.ModifiedOn = NOW()
-  WHERE gt.ID = p_grouptypeID AND gt.IsDeleted = 0;
+  WHERE gt.ID = p_GroupTypeId AND gt.IsDeleted = 0;
   IF ROW_COUNT() > 0 THEN
-    DELETE ag FROM core.attributegroup ag WHERE ag.GroupTypeID = p_grouptypeID;
-    SELECT p_grouptypeID AS gtid;
+    DELETE ag FROM core.attributegroup ag WHERE ag.GroupTypeID = p_GroupTypeId;
+    SELECT p_GroupTypeId AS gtid;
   ELSE
     SELECT 0 AS gtid;
   END IF;
 END //
+CREATE OR REPLACE PROCEDURE core.Deleteattributegrouptype(p_grouptypeID INT)
+BEGIN
+  CALL core.DeleteGroupType(p_grouptypeID, NULL);
+END //
 CREATE OR REPLACE PROCEDURE core.DeleteAdminAttributeGroupType(p_GroupTypeId INT, p_userId INT)
 BEGIN
-  CALL core.Deleteattributegrouptype(p_GroupTypeId, p_userId);
+  CALL core.DeleteGroupType(p_GroupTypeId, p_userId);
 END //
 CREATE OR REPLACE PROCEDURE core.DeleteCategoryAttributeGroupType(p_GroupTypeId INT, p_userId INT)
 BEGIN
-  CALL core.Deleteattributegrouptype(p_GroupTypeId, p_userId);
+  CALL core.DeleteGroupType(p_GroupTypeId, p_userId);
 END //
 
 -- Takes an attribute out of its group type; returns the group type id (0: no such group).

@@ -14,8 +14,8 @@ BEGIN
   UPDATE core.categoryrelation r SET r.Level = 1 WHERE r.ParentCategoryID = 0 AND r.Level <> 1;
   WHILE v_n > 0 AND i < 50 DO
     UPDATE core.categoryrelation r
-    JOIN (SELECT p.HierarchyID, p.CategoryID, MIN(p.Level) AS Level FROM core.categoryrelation p GROUP BY p.HierarchyID, p.CategoryID) p
-      ON p.CategoryID = r.ParentCategoryID AND (p.HierarchyID = r.HierarchyID OR r.HierarchyID = 0)
+    JOIN (SELECT p.CategoryID, MIN(p.Level) AS Level FROM core.categoryrelation p GROUP BY p.CategoryID) p
+      ON p.CategoryID = r.ParentCategoryID
     SET r.Level = p.Level + 1 WHERE r.Level <> p.Level + 1 AND p.Level < 100;
     SET v_n = ROW_COUNT(), i = i + 1;
   END WHILE;
