@@ -366,7 +366,7 @@ CREATE OR REPLACE PROCEDURE core.SaveAndUpdateAttribute(p_Id INT, p_Name VARCHAR
 BEGIN
   DECLARE v_id INT DEFAULT IFNULL(p_Id, 0);
   DECLARE v_name VARCHAR(200) DEFAULT TRIM(IFNULL(p_Name, ''));
-  IF v_name = '' OR EXISTS (SELECT 1 FROM core.attribute a WHERE a.Name = v_name AND a.IsDelete = 0 AND a.ID <> v_id) THEN
+  IF IFNULL(v_name, '') = '' OR EXISTS (SELECT 1 FROM core.attribute a WHERE a.Name = v_name AND a.IsDelete = 0 AND a.ID <> v_id) THEN
     SET v_id = -1;
   ELSEIF v_id = 0 THEN
     INSERT INTO core.attribute (Name, DisplayName, DataType, IsActive, IsDefault, IsMandatory, CreateOn)
@@ -384,7 +384,8 @@ END //
 -- <RegularExp/><Unit/><IsDefault/><IsActive/><IsMandatory/><IsSearchable/><ScopeModule><ID/></ScopeModule>...
 -- </Attribute>. Returns (id, Resultid: 1 added, 2 updated, -1 empty or duplicate name). With
 -- IsDefaultChecked (a formula attribute), also the products whose value of this attribute the
--- BLL recalculates, then the values of the attributes the formula names (UpdRegExAttrId).
+-- BLL recalculates, then the values of the attributes the formula names ([id] in RegularExp,
+-- or listed in UpdRegExAttrId).
 CREATE OR REPLACE PROCEDURE core.UpdateAttributeDetails(p_AttributeDetails LONGTEXT, p_userId INT, p_HtmlExpression LONGTEXT,
                                                         p_IsDefaultChecked TINYINT(1), p_UpdRegExAttrId TEXT)
 BEGIN
@@ -393,7 +394,7 @@ BEGIN
   DECLARE v_result INT DEFAULT 2;
   DECLARE i INT DEFAULT 1;
   DECLARE n INT DEFAULT IFNULL(ExtractValue(p_AttributeDetails, 'count(/Attribute/ScopeModule)'), 0);
-  IF v_name = '' OR EXISTS (SELECT 1 FROM core.attribute a WHERE a.Name = v_name AND a.IsDelete = 0 AND a.ID <> v_id) THEN
+  IF IFNULL(v_name, '') = '' OR EXISTS (SELECT 1 FROM core.attribute a WHERE a.Name = v_name AND a.IsDelete = 0 AND a.ID <> v_id) THEN
     SET v_id = -1, v_result = -1;
   ELSE
     IF v_id = 0 THEN
@@ -433,6 +434,7 @@ BEGIN
     SELECT pav.ProductID AS productID, pav.AttributeID AS pattributeId, pav.Numeric_Value AS pnumericValue, pav.String_Value AS pstringValue
     FROM core.productattributesvalues pav JOIN core.product p ON p.ID = pav.ProductID AND p.IsDeleted = 0
     WHERE FIND_IN_SET(pav.AttributeID, REPLACE(IFNULL(p_UpdRegExAttrId, ''), ' ', '')) > 0
+       OR (SELECT a.RegEx FROM core.attribute a WHERE a.ID = v_id) LIKE CONCAT('%[', pav.AttributeID, ']%')
     ORDER BY pav.ProductID, pav.AttributeID;
   END IF;
 END //

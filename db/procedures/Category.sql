@@ -314,7 +314,7 @@ CREATE OR REPLACE PROCEDURE core.AddNewCategory(p_CategoryName VARCHAR(200), p_I
 BEGIN
   DECLARE v_name VARCHAR(200) DEFAULT TRIM(IFNULL(p_CategoryName, ''));
   DECLARE v_id INT;
-  IF v_name = '' OR EXISTS (SELECT 1 FROM core.categoryrelation r JOIN core.category c ON c.ID = r.CategoryID AND c.IsDeleted = 0
+  IF IFNULL(v_name, '') = '' OR EXISTS (SELECT 1 FROM core.categoryrelation r JOIN core.category c ON c.ID = r.CategoryID AND c.IsDeleted = 0
                             WHERE r.ParentCategoryID = IFNULL(p_ParentCatId, 0) AND c.Name = v_name) THEN
     SET v_id = -1;
   ELSE
@@ -385,7 +385,7 @@ BEGIN
   DECLARE v_id INT DEFAULT IFNULL(CAST(NULLIF(ExtractValue(p_category, '/Category/ID'), '') AS INT), 0);
   DECLARE v_name VARCHAR(200) DEFAULT TRIM(core.fn_XmlText(ExtractValue(p_category, '/Category/Name')));
   DECLARE v_result INT DEFAULT 2;
-  IF v_name = '' OR (v_id > 0 AND NOT EXISTS (SELECT 1 FROM core.category c WHERE c.ID = v_id AND c.IsDeleted = 0)) THEN
+  IF IFNULL(v_name, '') = '' OR (v_id > 0 AND NOT EXISTS (SELECT 1 FROM core.category c WHERE c.ID = v_id AND c.IsDeleted = 0)) THEN
     SELECT -1 AS categoryId, -1 AS categoryResultID;
   ELSE
     IF v_id = 0 THEN
@@ -427,7 +427,7 @@ BEGIN
   DECLARE v_text VARCHAR(100) DEFAULT ExtractValue(p_CategoryInfo, '/Category/AssignedOn');
   DECLARE i INT DEFAULT 1;
   DECLARE n INT DEFAULT IFNULL(ExtractValue(p_CategoryInfo, 'count(/Category/Scope)'), 0);
-  IF v_name = '' OR (v_id > 0 AND NOT EXISTS (SELECT 1 FROM core.category c WHERE c.ID = v_id AND c.IsDeleted = 0)) THEN
+  IF IFNULL(v_name, '') = '' OR (v_id > 0 AND NOT EXISTS (SELECT 1 FROM core.category c WHERE c.ID = v_id AND c.IsDeleted = 0)) THEN
     SELECT -1 AS categoryId, -1 AS categoryResultID;
   ELSE
     SET v_assignedon = COALESCE(STR_TO_DATE(v_text, '%m/%d/%Y %h:%i:%s %p'), STR_TO_DATE(v_text, '%Y-%m-%dT%H:%i:%s'),
