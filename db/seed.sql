@@ -51,3 +51,6 @@ INSERT IGNORE INTO core.dashboarditems (ID, Name, SourceTable) VALUES
   (1, 'Users', 'core.users'), (2, 'User Groups', 'core.usergroups'), (3, 'Roles', 'core.roles'),
   (4, 'Products', 'core.product'), (5, 'Customers', 'eseller.customers'), (6, 'Store Fronts', 'eseller.storefronts');
 INSERT IGNORE INTO eseller.sitesettingentity (GroupID, Name, Value, SortOrder, CreatedBy) VALUES (2, 'Show Product Price', 'True', 4, 1);
+-- Categories and attributes (DAL Category, AttributeGroup): attribute types and data types.
+INSERT IGNORE INTO core.attributetype (ID, Name, Code) VALUES (1, 'Product Attribute', 'PA'), (2, 'Category Attribute', 'CA');
+INSERT IGNORE INTO core.attributedatatype (ID, Name) VALUES (1, 'Text'), (2, 'Numeric'), (3, 'Image');
