@@ -99,15 +99,20 @@ BEGIN
   ORDER BY pc.ProductID;
 END //
 
--- The search documents of every assembly (the assemblies of DAL Product's eseller.assemblyitems:
--- AssemblyID, ProductID), keyed by the assembly's id, each under its first item's data.
+-- The search documents of every active assembly (the assemblies of DAL Product: eseller.assembly,
+-- its items eseller.assemblyitem and categories eseller.assemblycategory, as /work/wt/db11 defines
+-- them), keyed by the assembly's id.
 CREATE OR REPLACE PROCEDURE eseller.SolrAssemblyDataUpdater()
 BEGIN
-  SELECT ai.AssemblyID AS Id, MIN(ai.ProductID) AS ProductId, MIN(p.CatalogItemNo) AS CatalogItemNo,
-         GROUP_CONCAT(p.CatalogItemNo ORDER BY p.CatalogItemNo SEPARATOR '_') AS CategoryName, MIN(p.ShortDescription) AS Description,
-         SUM(p.DefaultPrice) AS Price, 1 AS Isassembly
-  FROM eseller.assemblyitems ai JOIN core.product p ON p.ID = ai.ProductID AND p.IsDeleted = 0
-  GROUP BY ai.AssemblyID
-  ORDER BY ai.AssemblyID;
+  SELECT a.ID AS Id, (SELECT MIN(ai.ProductID) FROM eseller.assemblyitem ai WHERE ai.AssemblyID = a.ID) AS ProductId,
+         (SELECT MIN(ac.CategoryID) FROM eseller.assemblycategory ac WHERE ac.AssemblyID = a.ID) AS CategoryId,
+         a.ItemNo AS CatalogItemNo,
+         (SELECT GROUP_CONCAT(c.Name ORDER BY c.Name SEPARATOR '_') FROM eseller.assemblycategory ac
+          JOIN core.category c ON c.ID = ac.CategoryID AND c.IsDeleted = 0 WHERE ac.AssemblyID = a.ID) AS CategoryName,
+         a.ShortDescription AS Description, a.LongDescription AS Long_description, a.Price AS Price, a.URL AS Url,
+         a.Image1 AS Product_image, a.Name AS Product_title, 1 AS Isassembly
+  FROM eseller.assembly a
+  WHERE a.IsDeleted = 0 AND a.IsActive = 1
+  ORDER BY a.ID;
 END //
 DELIMITER ;
