@@ -54,3 +54,8 @@ INSERT IGNORE INTO eseller.sitesettingentity (GroupID, Name, Value, SortOrder, C
 -- Categories and attributes (DAL Category, AttributeGroup): attribute types and data types.
 INSERT IGNORE INTO core.attributetype (ID, Name, Code) VALUES (1, 'Product Attribute', 'PA'), (2, 'Category Attribute', 'CA');
 INSERT IGNORE INTO core.attributedatatype (ID, Name) VALUES (1, 'Text'), (2, 'Numeric'), (3, 'Image');
+-- Catalogs, hierarchies, suppliers (db13): the workflow statuses a catalog or hierarchy can stand
+-- at (Draft the default), and a stock location for product suppliers.
+INSERT IGNORE INTO core.status (ID, Name, IsDefault, IsOption, SortOrder) VALUES
+  (1, 'Draft', 1, 0, 1), (2, 'In Review', 0, 0, 2), (3, 'Approved', 0, 0, 3), (4, 'Rejected', 0, 0, 4), (5, 'Published', 0, 0, 5);
+INSERT IGNORE INTO core.location (ID, Name) VALUES (1, 'Main warehouse');
