@@ -65,7 +65,7 @@ BEGIN
   CALL core.GridPage(
     'SELECT a.CustomerID AS customerid, IFNULL(a.CompanyID, 0) AS companyID, a.CompanyName AS companyName,
             a.ID AS addressid, a.Address AS addressinfo, a.CountryID AS ContryID, ct.Name AS ContryName, a.StateID AS StateID,
-            st.Name AS StateName, 0 AS cityId, a.City AS cityName, a.City AS CityName, a.PhoneNumber AS PhoneNumber, a.Fax AS Fax,
+            st.Name AS StateName, 0 AS cityId, a.City AS cityName, a.PhoneNumber AS PhoneNumber, a.Fax AS Fax,
             a.ZipCode AS ZipCode, a.IsBilling AS IsBilling, a.IsShipping AS IsShipping, a.IsDefault AS IsDefaultAddress,
             a.IsActive AS addressisactive, a.IsActive AS IsActiveStatus, a.FirstName AS FirstName, a.LastName AS LastName,
             a.NotificationMail AS NotificationMail, a.CreatedOn AS customercreatedon,
@@ -99,7 +99,7 @@ BEGIN
          IFNULL(co.ID, 0) AS companyID, IFNULL(a.CompanyName, co.Name) AS companyName, co.Code AS companyCode, co.Website AS companyWebsite,
          co.IsApproved AS companyisapproved, co.IsActive AS companyisactive,
          IFNULL(a.ID, 0) AS addressid, a.Address AS addressinfo, a.CountryID AS ContryID, ct.Name AS ContryName, a.StateID AS StateID,
-         st.Name AS StateName, 0 AS cityId, a.City AS cityName, a.City AS CityName, a.PhoneNumber AS PhoneNumber, a.Fax AS Fax,
+         st.Name AS StateName, 0 AS cityId, a.City AS cityName, a.PhoneNumber AS PhoneNumber, a.Fax AS Fax,
          a.ZipCode AS ZipCode, a.IsBilling AS IsBilling, a.IsShipping AS IsShipping, a.IsDefault AS IsDefaultAddress,
          a.IsActive AS addressisactive, a.NotificationMail AS NotificationMail,
          (SELECT ev.Value FROM eseller.customerentityvalues ev WHERE ev.CustomerID = c.ID AND ev.EntityTypeID = 3) AS FirstName,
@@ -444,7 +444,7 @@ BEGIN
          co.IsActive AS companyisactive, co.Code AS companyCode, co.CreatedBy AS companycreatedby, co.CreatedOn AS companycreatedon,
          IFNULL(co.ModifiedBy, co.CreatedBy) AS modifiedby, core.fn_ModifiedUserGroup(IFNULL(co.ModifiedBy, co.CreatedBy), p_UserId) AS modifiedUserGroup,
          a.ID AS addressid, a.Address AS addressinfo, a.CountryID AS ContryID, ct.Name AS ContryName, a.StateID AS StateID, st.Name AS StateName,
-         0 AS cityId, a.City AS cityName, a.City AS CityName, a.PhoneNumber AS PhoneNumber, a.Fax AS Fax, a.ZipCode AS ZipCode,
+         0 AS cityId, a.City AS cityName, a.PhoneNumber AS PhoneNumber, a.Fax AS Fax, a.ZipCode AS ZipCode,
          a.IsBilling AS IsBilling, a.IsShipping AS IsShipping, a.IsDefault AS IsDefaultAddress, a.IsActive AS addressisactive
   FROM core.companies co
   JOIN eseller.customeraddresses a ON a.CompanyID = co.ID AND a.CustomerID IS NULL AND a.IsDeleted = 0
@@ -479,7 +479,7 @@ BEGIN
          core.fn_ModifiedUserGroup(IFNULL(c.ModifiedBy, c.CreatedBy), p_UserID) AS modifiedUserGroup,
          IFNULL(a.CompanyID, 0) AS companyID, a.CompanyName AS companyName,
          IFNULL(a.ID, 0) AS addressid, a.Address AS addressinfo, a.CountryID AS ContryID, ct.Name AS ContryName, a.StateID AS StateID,
-         st.Name AS StateName, 0 AS cityId, a.City AS cityName, a.City AS CityName, a.PhoneNumber AS PhoneNumber, a.Fax AS Fax,
+         st.Name AS StateName, 0 AS cityId, a.City AS cityName, a.PhoneNumber AS PhoneNumber, a.Fax AS Fax,
          a.ZipCode AS ZipCode, a.IsBilling AS IsBilling, a.IsShipping AS IsShipping, a.IsDefault AS IsDefaultAddress,
          a.IsActive AS addressisactive, a.FirstName AS FirstName, a.LastName AS LastName, a.NotificationMail AS NotificationMail
   FROM eseller.customers c

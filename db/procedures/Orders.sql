@@ -248,7 +248,7 @@ BEGIN
   DROP TEMPORARY TABLE IF EXISTS tmp_categories;
   CREATE TEMPORARY TABLE tmp_categories (CategoryID INT PRIMARY KEY);
   WHILE i <= n DO
-    INSERT IGNORE INTO tmp_categories VALUES (eseller.fn_XmlInt(p_categoryId, CONCAT('(//Category)[', i, ']/ID')));
+    INSERT IGNORE INTO tmp_categories VALUES (eseller.fn_XmlInt(p_categoryId, CONCAT('//Category[', i, ']/ID')));
     SET i = i + 1;
   END WHILE;
   IF n = 0 AND p_categoryId REGEXP '^[0-9]+$' THEN
@@ -356,7 +356,7 @@ BEGIN
   DROP TEMPORARY TABLE IF EXISTS tmp_products;
   CREATE TEMPORARY TABLE tmp_products (ProductID INT PRIMARY KEY);
   WHILE i <= n DO
-    INSERT IGNORE INTO tmp_products VALUES (eseller.fn_XmlInt(p_ProductXml, CONCAT('(//Products)[', i, ']/ID')));
+    INSERT IGNORE INTO tmp_products VALUES (eseller.fn_XmlInt(p_ProductXml, CONCAT('//Products[', i, ']/ID')));
     SET i = i + 1;
   END WHILE;
   CALL eseller.OrderProductRows();
@@ -473,8 +473,8 @@ END //
 -- Saves an order from the business layer's XML pieces: the order, its products (with location
 -- quantities), the billing and shipping address (kept as addresses of the customer), the applied
 -- coupons, the customer and the payment. Answers one row per address of the order (Order columns
--- with addressid, IsBilling, IsShipping as booleans), resultId 1; or resultId -1 without a
--- customer or a product.
+-- with addressid, IsBilling, IsShipping as booleans), resultId 1; or one row with resultId -1
+-- (no address flagged) without a customer or a product.
 CREATE OR REPLACE PROCEDURE eseller.SaveandUpdateOrder(p_OrderXml LONGTEXT, p_OrderProductXml LONGTEXT, p_OrderAddressXml LONGTEXT,
                                                        p_ordercouponxml LONGTEXT, p_customerxml LONGTEXT, p_paymentxml LONGTEXT, p_UserId INT)
 BEGIN
@@ -489,8 +489,11 @@ BEGIN
   DECLARE i INT DEFAULT 1;
   DECLARE j INT;
   DECLARE v_path VARCHAR(200);
+  DROP TEMPORARY TABLE IF EXISTS tmp_orderaddress;
+  CREATE TEMPORARY TABLE tmp_orderaddress (addressid INT, IsBilling TINYINT(1), IsShipping TINYINT(1));
   IF np = 0 OR NOT EXISTS (SELECT 1 FROM eseller.customers c WHERE c.ID = v_customer AND c.IsDeleted = 0) THEN
-    CALL eseller.OrderRow(v_id, p_UserId, -1);
+    INSERT INTO tmp_orderaddress VALUES (NULL, 0, 0);
+    SELECT v_id AS orderid, -1 AS resultId, t.addressid AS addressid, t.IsBilling AS IsBilling, t.IsShipping AS IsShipping FROM tmp_orderaddress t;
   ELSE
     IF v_id = 0 OR NOT EXISTS (SELECT 1 FROM eseller.orders o WHERE o.ID = v_id AND o.IsDelete = 0) THEN
       INSERT INTO eseller.orders (CustomerID, CreatedBy, CreatedOn) VALUES (v_customer, p_UserId, NOW());
@@ -555,17 +558,15 @@ BEGIN
       INSERT INTO eseller.orderpayments (OrderID, PONumber, PaymentTypeID)
       VALUES (v_id, NULLIF(eseller.fn_XmlValue(p_paymentxml, '/Payment/PONumber'), ''), NULLIF(eseller.fn_XmlInt(p_paymentxml, '/Payment/PaymentTypeID'), 0));
     END IF;
-    DROP TEMPORARY TABLE IF EXISTS tmp_orderaddress;
-    CREATE TEMPORARY TABLE tmp_orderaddress (addressid INT, IsBilling TINYINT(1), IsShipping TINYINT(1));
     INSERT INTO tmp_orderaddress SELECT v_bill, 1, v_same FROM DUAL WHERE v_bill IS NOT NULL;
     INSERT INTO tmp_orderaddress SELECT v_ship, 0, 1 FROM DUAL WHERE v_ship IS NOT NULL AND v_same = 0;
+    INSERT INTO tmp_orderaddress SELECT NULL, 0, 0 FROM DUAL WHERE v_bill IS NULL AND v_ship IS NULL;
     SELECT v_id AS orderid, o.Total AS total, o.SubTotal AS SubTotal, o.Discount AS Discount, o.Tax AS Tax, o.StatusID AS StatusID,
            s.Name AS StatusName, o.CreatedOn AS ordercreatedon, o.IsGuest AS IsGuest, o.IsBillOrShip AS IsBillOrShip, 1 AS resultId,
            t.addressid AS addressid, t.IsBilling AS IsBilling, t.IsShipping AS IsShipping
-    FROM eseller.orders o LEFT JOIN eseller.orderstatus s ON s.ID = o.StatusID LEFT JOIN tmp_orderaddress t ON 1 = 1
-    WHERE o.ID = v_id;
-    DROP TEMPORARY TABLE IF EXISTS tmp_orderaddress;
+    FROM tmp_orderaddress t JOIN eseller.orders o ON o.ID = v_id LEFT JOIN eseller.orderstatus s ON s.ID = o.StatusID;
   END IF;
+  DROP TEMPORARY TABLE IF EXISTS tmp_orderaddress;
 END //
 -- Table 0 how often the customer used the coupon, table 1 how often it was used at all (other
 -- orders than p_orderId), table 2 how many orders the customer has.
@@ -615,7 +616,7 @@ END //
 CREATE OR REPLACE PROCEDURE eseller.GETORDERADDRESSBYCUSTOMERID(p_customerId INT)
 BEGIN
   SELECT c.ID AS customerid, c.EmailID AS customeremailid, a.ID AS addressid, a.Address AS addressinfo, a.CountryID AS ContryID,
-         ct.Name AS ContryName, a.StateID AS StateID, st.Name AS StateName, 0 AS cityId, a.City AS cityName, a.City AS CityName,
+         ct.Name AS ContryName, a.StateID AS StateID, st.Name AS StateName, 0 AS cityId, a.City AS cityName,
          a.PhoneNumber AS PhoneNumber, a.Fax AS Fax, a.ZipCode AS ZipCode, a.IsBilling AS IsBilling, a.IsShipping AS IsShipping,
          a.IsDefault AS IsDefaultAddress, a.IsActive AS addressisactive, a.FirstName AS FirstName, a.LastName AS LastName,
          a.NotificationMail AS NotificationMail, a.CompanyName AS companyName
@@ -632,7 +633,7 @@ END //
 CREATE OR REPLACE PROCEDURE eseller.OrderAddressRows(p_OrderID INT)
 BEGIN
   SELECT a.ID AS addressid, a.Address AS addressinfo, a.CountryID AS ContryID, ct.Name AS ContryName, a.StateID AS StateID,
-         st.Name AS StateName, 0 AS cityId, a.City AS cityName, a.City AS CityName, a.PhoneNumber AS PhoneNumber, a.Fax AS Fax,
+         st.Name AS StateName, 0 AS cityId, a.City AS cityName, a.PhoneNumber AS PhoneNumber, a.Fax AS Fax,
          a.ZipCode AS ZipCode, (a.ID = o.BillingAddressID) AS IsBilling, (a.ID = o.ShippingAddressID) AS IsShipping,
          a.IsDefault AS IsDefaultAddress, a.IsActive AS addressisactive, a.FirstName AS FirstName, a.LastName AS LastName,
          a.NotificationMail AS NotificationMail, a.CompanyName AS companyName
@@ -697,7 +698,7 @@ BEGIN
   FROM eseller.ordercoupons oc JOIN eseller.salesrules sr ON sr.ID = oc.RuleID
   WHERE oc.OrderID = v_id AND v_customer IS NOT NULL ORDER BY sr.ID;
   SELECT a.ID AS addressid, a.Address AS addressinfo, a.CountryID AS ContryID, ct.Name AS ContryName, a.StateID AS StateID,
-         st.Name AS StateName, 0 AS cityId, a.City AS cityName, a.City AS CityName, a.PhoneNumber AS PhoneNumber, a.Fax AS Fax,
+         st.Name AS StateName, 0 AS cityId, a.City AS cityName, a.PhoneNumber AS PhoneNumber, a.Fax AS Fax,
          a.ZipCode AS ZipCode, a.IsBilling AS IsBilling, a.IsShipping AS IsShipping, a.IsDefault AS IsDefaultAddress,
          a.IsActive AS addressisactive, a.FirstName AS FirstName, a.LastName AS LastName, a.NotificationMail AS NotificationMail,
          a.CompanyName AS companyName
@@ -794,11 +795,11 @@ BEGIN
   DECLARE v_done INT DEFAULT 0;
   WHILE i <= n DO
     INSERT INTO eseller.ordertracking (OrderID, ProductID, ShippingMethodID, TrackingNo, CreatedBy)
-    SELECT p_OrderId, op.ProductID, NULLIF(eseller.fn_XmlInt(p_ProductShipping, CONCAT('(//ProductShippingTracking)[', i, ']/CarrierId')), 0),
-           eseller.fn_XmlValue(p_ProductShipping, CONCAT('(//ProductShippingTracking)[', i, ']/TrackingNo')), p_UserId
+    SELECT p_OrderId, op.ProductID, NULLIF(eseller.fn_XmlInt(p_ProductShipping, CONCAT('//ProductShippingTracking[', i, ']/CarrierId')), 0),
+           eseller.fn_XmlValue(p_ProductShipping, CONCAT('//ProductShippingTracking[', i, ']/TrackingNo')), p_UserId
     FROM eseller.orderreferenceproducts op JOIN eseller.orders o ON o.ID = op.OrderID AND o.IsDelete = 0
-    WHERE op.OrderID = p_OrderId AND op.ProductID = eseller.fn_XmlInt(p_ProductShipping, CONCAT('(//ProductShippingTracking)[', i, ']/ProductID'))
-      AND TRIM(eseller.fn_XmlValue(p_ProductShipping, CONCAT('(//ProductShippingTracking)[', i, ']/TrackingNo'))) <> ''
+    WHERE op.OrderID = p_OrderId AND op.ProductID = eseller.fn_XmlInt(p_ProductShipping, CONCAT('//ProductShippingTracking[', i, ']/ProductID'))
+      AND TRIM(eseller.fn_XmlValue(p_ProductShipping, CONCAT('//ProductShippingTracking[', i, ']/TrackingNo'))) <> ''
     LIMIT 1;
     SET v_done = v_done + ROW_COUNT(), i = i + 1;
   END WHILE;
