@@ -70,7 +70,7 @@ BEGIN
       AND scg.CustomerGroupID = (SELECT gr.CustomerGroupID FROM eseller.customergroupreference gr WHERE gr.CustomerID = p_CustomerID)
     ORDER BY sr.Priority, sr.ID;
   ELSE
-    SELECT sr.ID AS ruleID, sr.Name AS ruleName, sr.CouponCode AS couponcode, sr.Priority AS priority,
+    SELECT sr.ID AS ruleID, sr.Name AS ruleName, sr.CouponCode AS couponcode,
            sc.ID AS conditionID, sc.FieldID AS promotionID, pf.Name AS Name, sc.AttributeID AS promotionAttributeID, sc.Value AS promotionValues,
            sc.Priority AS Priority, ct.ID AS ConditionTypeID, ct.Name AS ConditionName, ct.Code AS ConditionCode,
            pf.Code AS code, pf.IsDecimal AS isdecimal, pf.DataType AS datatype

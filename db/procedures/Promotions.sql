@@ -240,4 +240,14 @@ BEGIN
   JOIN eseller.conditiontypes ct ON ct.ID = sc.ConditionTypeID
   WHERE sc.ID = p_ConditionId AND sc.RuleID = p_RuleID AND sr.RuleTypeID = p_RuleTypeID;
 END //
+-- The products a condition can name: p_typename 'Category' keeps the products of category
+-- p_typeValue, the search text matches the item number or an attribute value (eseller.OrderProductSearch
+-- and eseller.OrderProductRows of Orders.sql); one row per product attribute value.
+CREATE OR REPLACE PROCEDURE eseller.GetProductSearchForPromotions(p_typename VARCHAR(100), p_typeValue VARCHAR(100), p_productsearchvalue VARCHAR(500),
+                                                                  p_userId INT, p_filter LONGTEXT)
+BEGIN
+  CALL eseller.OrderProductSearch(p_typename, p_typeValue, p_productsearchvalue, 0, 0);
+  CALL eseller.OrderProductRows();
+  DROP TEMPORARY TABLE IF EXISTS tmp_products;
+END //
 DELIMITER ;
