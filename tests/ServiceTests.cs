@@ -4,6 +4,7 @@ using System.Net.Sockets;
 using System.Runtime.Serialization.Json;
 using System.ServiceModel;
 using System.Text;
+using System.Threading;
 using RenreBex.BO;
 using RenreBex.Service;
 using RenreBex.Service.Host;
@@ -26,7 +27,12 @@ namespace RenreBex.Tests
             int port = ((IPEndPoint)listener.LocalEndpoint).Port;
             listener.Stop();
             string address = "http://127.0.0.1:" + port + "/AdminService.svc";
-            ServiceHost host = Program.Open(typeof(AdminService), address);
+            // Mono's ServiceHost.Open leaves a completed TransactionScope current on the thread that
+            // opens it, which would fail the later database tests of this thread: open it on its own.
+            ServiceHost host = null;
+            Thread opener = new Thread(() => host = Program.Open(typeof(AdminService), address));
+            opener.Start();
+            opener.Join();
             try
             {
                 using (WebClient client = new WebClient())
