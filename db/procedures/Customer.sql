@@ -495,10 +495,25 @@ BEGIN
   FROM eseller.wishlists w WHERE w.ShopperID = p_CustomerID ORDER BY w.Name;
 END //
 -- The products of a shopping list (p_shopperID is the list, as the Customers job passes it), one
--- row per product attribute value; 004 passes only the list too.
+-- row per product attribute value. 004 (the storefront) passes only the shopper (no paging): it gets
+-- the shopper's wish-list products with the shopper's columns, then their inventory.
 CREATE OR REPLACE PROCEDURE eseller.GetWishListByShopperID(p_shopperID INT, p_PageIndex INT, p_RecordPerPage INT, p_OrderByCol VARCHAR(100),
                                                            p_IsAsc TINYINT(1), p_UserID INT, p_Filter LONGTEXT)
 BEGIN
+ IF p_PageIndex IS NULL THEN
+  SELECT u.ID AS shopperid, u.Name AS shoppername, u.FirstName AS shopperfirstname, u.LastName AS shopperlastname,
+         u.EmailID AS shopperemailid, u.IsActive AS shopperisactive, p.ID AS productID, p.CatalogItemNo, p.Description,
+         p.ERPReferenceId, wp.Price AS Price, wp.Qty AS Quantity, w.ID AS wishlistid, w.Name AS wishlistname,
+         pav.AttributeID AS pattributeId, at.Name AS pattributeName, pav.String_Value AS pstringValue,
+         pav.Numeric_Value AS pnumericValue, at.AttributeTypeID AS pattributeTypeId, at.DataType AS pdataType
+  FROM core.users u JOIN eseller.wishlists w ON w.ShopperID = u.ID AND w.IsActive = 1
+  JOIN eseller.wishlistproducts wp ON wp.WishListID = w.ID JOIN core.product p ON p.ID = wp.ProductID AND p.IsDeleted = 0
+  LEFT JOIN core.productattributesvalues pav ON pav.ProductID = p.ID LEFT JOIN core.attribute at ON at.ID = pav.AttributeID
+  WHERE u.ID = p_shopperID ORDER BY p.ID, at.SortOrder, at.ID;
+  SELECT pi.ID AS inventoryID, pi.ProductID AS productID, pi.MaxQtyCart AS maxQtyCart, pi.MinQtyCart AS minQtyCart,
+         pi.IsMultiples AS invIsMultiples, pi.Quantity AS quantity FROM core.productinventory pi
+  WHERE pi.ProductID IN (SELECT wp.ProductID FROM eseller.wishlists w JOIN eseller.wishlistproducts wp ON wp.WishListID = w.ID WHERE w.ShopperID = p_shopperID);
+ ELSE
   SELECT p.ID AS productID, p.CatalogItemNo AS CatalogItemNo, p.Description AS Description, wp.Price AS Price, wp.Qty AS Quantity,
          w.ID AS wishlistid, w.Name AS wishlistname,
          pav.AttributeID AS pattributeId, at.Name AS pattributeName, pav.String_Value AS pstringValue, pav.Numeric_Value AS pnumericValue,
@@ -510,5 +525,6 @@ BEGIN
   LEFT JOIN core.attribute at ON at.ID = pav.AttributeID
   WHERE w.ID = p_shopperID
   ORDER BY p.ID, at.SortOrder, at.ID;
+ END IF;
 END //
 DELIMITER ;
