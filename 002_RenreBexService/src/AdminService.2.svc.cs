@@ -104,7 +104,7 @@ namespace RenreBex.Service
             catch (Exception exc)
             {
                 // Written without a LogType, unlike the Post and PostType methods that pass
-                // LogType.Error explicitly. Keep the two forms distinct if log severity filtering
+                // LogType.ERROR explicitly. Keep the two forms distinct if log severity filtering
                 // matters.
                 Log.Instance.Write(exc);
                 // Rethrowing means the service call still fails after logging. Swallowing here
@@ -126,8 +126,8 @@ namespace RenreBex.Service
             }
             catch (Exception exc)
             {
-                // Logged with LogType.Error before rethrowing.
-                Log.Instance.Write(exc, LogType.Error);
+                // Logged with LogType.ERROR before rethrowing.
+                Log.Instance.Write(exc, LogType.ERROR);
                 throw;
             }
         }
@@ -143,7 +143,7 @@ namespace RenreBex.Service
             }
             catch (Exception exc)
             {
-                Log.Instance.Write(exc, LogType.Error);
+                Log.Instance.Write(exc, LogType.ERROR);
                 throw;
             }
         }
@@ -157,7 +157,7 @@ namespace RenreBex.Service
             }
             catch (Exception exc)
             {
-                Log.Instance.Write(exc, LogType.Error);
+                Log.Instance.Write(exc, LogType.ERROR);
                 throw;
             }
         }
@@ -211,7 +211,7 @@ namespace RenreBex.Service
             }
             catch (Exception exc)
             {
-                Log.Instance.Write(exc, LogType.Error);
+                Log.Instance.Write(exc, LogType.ERROR);
                 throw;
             }
         }
@@ -230,7 +230,7 @@ namespace RenreBex.Service
             }
             catch (Exception exc)
             {
-                Log.Instance.Write(exc, LogType.Error);
+                Log.Instance.Write(exc, LogType.ERROR);
                 throw;
             }
         }
@@ -259,7 +259,7 @@ namespace RenreBex.Service
             }
             catch (Exception exc)
             {
-                Log.Instance.Write(exc, LogType.Error);
+                Log.Instance.Write(exc, LogType.ERROR);
                 throw;
             }
         }
@@ -294,7 +294,7 @@ namespace RenreBex.Service
             }
             catch (Exception exc)
             {
-                Log.Instance.Write(exc, LogType.Error);
+                Log.Instance.Write(exc, LogType.ERROR);
                 throw;
             }
         }
@@ -326,7 +326,7 @@ namespace RenreBex.Service
             }
             catch (Exception exc)
             {
-                Log.Instance.Write(exc, LogType.Error);
+                Log.Instance.Write(exc, LogType.ERROR);
                 throw;
             }
         }
@@ -356,7 +356,7 @@ namespace RenreBex.Service
             }
             catch (Exception exc)
             {
-                Log.Instance.Write(exc, LogType.Error);
+                Log.Instance.Write(exc, LogType.ERROR);
                 throw;
             }
         }
@@ -371,7 +371,7 @@ namespace RenreBex.Service
             }
             catch (Exception exc)
             {
-                Log.Instance.Write(exc, LogType.Error);
+                Log.Instance.Write(exc, LogType.ERROR);
                 throw;
             }
         }
