@@ -572,17 +572,16 @@ BEGIN
     AND core.fn_RuleOwner(r.CustomerID, r.CustomerGroupID, r.CompanyID, p_customerid, p_customerGroupID, p_customerCompanyID);
   CALL core.RestrictedItemRows(p_typeId, NULL, 1, p_customerid, p_customerGroupID, p_customerCompanyID);
 END //
--- Customers (type 1: the users) or companies whose name or email holds p_name.
+-- Customers (type 1, by email or account number) or companies whose name holds p_name.
 CREATE OR REPLACE PROCEDURE core.SearchRestrictedandAllowdCustomerandCompany(p_name VARCHAR(200), p_typeid INT, p_UserId INT, p_Filter LONGTEXT)
 BEGIN
   DECLARE v_like VARCHAR(202) DEFAULT CONCAT('%', IFNULL(TRIM(p_name), ''), '%');
   IF p_typeid = 1 THEN
-    SELECT u.ID AS customerid, u.EmailID AS customeremailid, u.IsActive AS customerisactive, u.CreatedOn AS customercreatedon,
-           u.FirstName AS SalesmanFirstName, u.LastName AS SalesmanLastName
-    FROM core.users u
-    WHERE u.IsDeleted = 0 AND (IFNULL(u.Name, '') LIKE v_like OR u.EmailID LIKE v_like
-                               OR CONCAT(IFNULL(u.FirstName, ''), ' ', IFNULL(u.LastName, '')) LIKE v_like)
-    ORDER BY u.EmailID;
+    SELECT cu.ID AS customerid, cu.EmailID AS customeremailid, cu.IsActive AS customerisactive, cu.CreatedOn AS customercreatedon,
+           cu.CustomerAccountNo AS customeraccNo, cu.SalesmanFirstName AS SalesmanFirstName, cu.SalesmanLastName AS SalesmanLastName
+    FROM eseller.customers cu
+    WHERE cu.IsDeleted = 0 AND (cu.EmailID LIKE v_like OR IFNULL(cu.CustomerAccountNo, '') LIKE v_like)
+    ORDER BY cu.EmailID;
   ELSE
     SELECT c.ID AS companyID, c.Name AS companyName, c.Code AS companyCode, c.Website AS companyWebsite,
            c.IsApproved AS companyisapproved, c.IsActive AS companyisactive
@@ -849,11 +848,11 @@ BEGIN
     AND r.ProductID = IFNULL(p_productID, 0) AND r.CategoryID = IFNULL(p_categoryID, 0);
   SELECT ROW_COUNT() AS resultID;
 END //
--- The customer groups (the user groups).
+-- The customer groups.
 CREATE OR REPLACE PROCEDURE masters.Getallgroups()
 BEGIN
-  SELECT ug.ID AS groupID, ug.Name AS groupName, ug.IsActive AS groupIsActive
-  FROM core.usergroups ug WHERE ug.IsDeleted = 0 AND ug.IsActive = 1 ORDER BY ug.Name;
+  SELECT cg.ID AS groupID, cg.Name AS groupName, cg.Description AS groupDesc, cg.IsActive AS groupIsActive
+  FROM eseller.customergroups cg WHERE cg.IsDeleted = 0 AND cg.IsActive = 1 ORDER BY cg.Name;
 END //
 -- The restricted products, then the restricted categories, of a group and company.
 CREATE OR REPLACE PROCEDURE core.Getrestrictedproductsandcategories(p_groupID INT, p_companyID INT)
