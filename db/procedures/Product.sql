@@ -1628,4 +1628,10 @@ BEGIN
   DELETE t FROM core.tmp_prodlist t JOIN eseller.assemblyitem ai ON ai.ProductID = t.ProductID AND ai.AssemblyID = p_AssemblyId;
   CALL core.ProductSearchRows(NULL);
 END //
+-- A dealer website's assembly, its categories, then its items: the rows the dealer portal's own
+-- detail procedure (DealerAssemblies.sql) answers.
+CREATE OR REPLACE PROCEDURE dealer.AssembliesandItemsDetilsById(p_id INT, p_UserId INT, p_WebsiteId INT)
+BEGIN
+  CALL dealer.UpdateAssembliesandItemsDetailsById(p_id, p_WebsiteId, p_UserId);
+END //
 DELIMITER ;
