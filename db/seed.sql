@@ -99,3 +99,12 @@ BEGIN NOT ATOMIC
   END IF;
 END //
 DELIMITER ;
+-- Products (db11): the search keypad buttons of the product searches, and the units of
+-- measure a product can be sold in (no screen adds either).
+INSERT IGNORE INTO core.productsearchsettings (ID, TypeName, Name, SearchBy, SearchValue, SortOrder) VALUES
+  (1, 'Product', 'Item No', 'CatalogItemNo', '', 1),
+  (2, 'Product', 'Description', 'Description', '', 2),
+  (3, 'Product', 'Part No', 'PartNo', '', 3),
+  (4, 'Product', 'Supplier', 'Supplier', '', 4),
+  (5, 'Product', 'Attribute', 'Attribute', '', 5);
+INSERT IGNORE INTO core.uom (ID, Name, IsActive) VALUES (1, 'Each', 1), (2, 'Box', 1), (3, 'Case', 1), (4, 'Pack', 1);
