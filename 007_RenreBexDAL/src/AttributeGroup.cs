@@ -292,7 +292,7 @@ namespace RenreBex.DAL
             {
                 objectTable = new Hashtable();
                 objectTable.Add("@AttributeDetails", AttributeDetails);
-                objResult = Convert.ToString(objManager.ExecuteQuery(UPDATEATTRIBUTENUMERICVALUES, objectTable));
+                objResult = Convert.ToString(objManager.ExecuteScalar(UPDATEATTRIBUTENUMERICVALUES, objectTable));
             }
             return objResult;
         }
