@@ -233,22 +233,17 @@ CREATE OR REPLACE PROCEDURE eseller.GetProductSearchForCMS(p_typename VARCHAR(10
 BEGIN
   -- Products not yet in the block whose catalog item number (typename 'Catalog ItemNo') or whose
   -- value of attribute p_typeValue (any other typename) holds the search text; one row per product
-  -- and attribute value, which the BLL groups. 'Supplier PartNo' finds products through
-  -- core.productsuppliers when that table exists (the suppliers' helper defines it).
+  -- and attribute value, which the BLL groups. 'Supplier PartNo' finds products by their supplier
+  -- part number (core.productsupplierlocation) and its rows carry the matching supplier.
   DECLARE v_text VARCHAR(502) DEFAULT CONCAT('%', IFNULL(TRIM(p_productsearchvalue), ''), '%');
   DECLARE v_attr INT DEFAULT IF(TRIM(IFNULL(p_typeValue, '')) REGEXP '^[0-9]+$', CAST(TRIM(p_typeValue) AS INT), 0);
-  DECLARE v_supplier TINYINT(1) DEFAULT EXISTS (SELECT 1 FROM information_schema.TABLES t WHERE t.TABLE_SCHEMA = 'core' AND t.TABLE_NAME = 'productsuppliers');
   CREATE TEMPORARY TABLE IF NOT EXISTS eseller.tmp_cmsproducts (ID INT PRIMARY KEY);
   TRUNCATE TABLE eseller.tmp_cmsproducts;
   IF p_typename = 'Catalog ItemNo' THEN
     INSERT IGNORE INTO eseller.tmp_cmsproducts SELECT p.ID FROM core.product p WHERE p.IsDeleted = 0 AND p.CatalogItemNo LIKE v_text;
   ELSEIF p_typename = 'Supplier PartNo' THEN
-    IF v_supplier THEN
-      SET @c_text = v_text;
-      PREPARE c_stmt FROM 'INSERT IGNORE INTO eseller.tmp_cmsproducts SELECT p.ID FROM core.product p JOIN core.productsuppliers ps ON ps.ProductID = p.ID WHERE p.IsDeleted = 0 AND ps.PartNo LIKE ?';
-      EXECUTE c_stmt USING @c_text;
-      DEALLOCATE PREPARE c_stmt;
-    END IF;
+    INSERT IGNORE INTO eseller.tmp_cmsproducts
+    SELECT p.ID FROM core.product p JOIN core.productsupplierlocation psl ON psl.ProductID = p.ID WHERE p.IsDeleted = 0 AND psl.PartNo LIKE v_text;
   ELSE
     INSERT IGNORE INTO eseller.tmp_cmsproducts
     SELECT p.ID FROM core.product p JOIN core.productattributesvalues pav ON pav.ProductID = p.ID AND pav.AttributeID = v_attr
@@ -258,11 +253,14 @@ BEGIN
   WHERE EXISTS (SELECT 1 FROM eseller.cmscontent cc WHERE cc.CMSID = p_blockId AND cc.ProductID = t.ID AND cc.IsDeleted = 0);
   SELECT p.ID AS productID, p.CatalogItemNo AS CatalogItemNo, p.Description AS Description, p.ERPReferenceId AS ERPReferenceId,
          p.DefaultPrice AS DefaultPrice, p.IsActive AS IsActive,
-         a.ID AS pattributeId, a.Name AS pattributeName, pav.String_Value AS pstringValue, pav.Numeric_Value AS pnumericValue
+         a.ID AS pattributeId, a.Name AS pattributeName, pav.String_Value AS pstringValue, pav.Numeric_Value AS pnumericValue,
+         s.ID AS supplierid, s.Name AS suppliername, s.DisplayName AS displayname, psl.PartNo AS PartNo, psl.UpcCode AS UpcCode
   FROM eseller.tmp_cmsproducts t
   JOIN core.product p ON p.ID = t.ID
   LEFT JOIN core.productattributesvalues pav ON pav.ProductID = p.ID
   LEFT JOIN core.attribute a ON a.ID = pav.AttributeID
+  LEFT JOIN core.productsupplierlocation psl ON p_typename = 'Supplier PartNo' AND psl.ProductID = p.ID AND psl.PartNo LIKE v_text
+  LEFT JOIN core.supplier s ON s.ID = psl.SupplierID
   ORDER BY p.CatalogItemNo, p.ID, a.SortOrder, a.ID;
   TRUNCATE TABLE eseller.tmp_cmsproducts;
 END //
