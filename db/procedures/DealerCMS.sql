@@ -29,7 +29,7 @@ BEGIN
   DECLARE v_id INT DEFAULT IFNULL(CAST(NULLIF(ExtractValue(p_CmsInfo, '/CMSInfo/PageID'), '') AS INT), 0);
   DECLARE v_website INT DEFAULT IFNULL(CAST(NULLIF(ExtractValue(p_CmsInfo, '/CMSInfo/WebSiteID'), '') AS INT), 0);
   DECLARE v_hastitle INT DEFAULT ExtractValue(p_CmsInfo, 'count(/CMSInfo/Title)');
-  DECLARE v_title VARCHAR(500) DEFAULT TRIM(ExtractValue(p_CmsInfo, '/CMSInfo/Title'));
+  DECLARE v_title VARCHAR(500) DEFAULT TRIM(eseller.fn_CmsXmlText(p_CmsInfo, '/CMSInfo/Title'));
   DECLARE v_active TINYINT(1) DEFAULT ExtractValue(p_CmsInfo, '/CMSInfo/IsActive') IN ('1', 'True');
   DECLARE v_content INT DEFAULT IFNULL(CAST(NULLIF(ExtractValue(p_CmsInfo, '/CMSInfo/ContentID'), '') AS INT), 0);
   DECLARE v_menu INT DEFAULT IFNULL(CAST(NULLIF(ExtractValue(p_CmsInfo, '/CMSInfo/MenuID'), '') AS INT), 0);
@@ -46,14 +46,14 @@ BEGIN
       SET v_sort = (SELECT IFNULL(MAX(c.SortOrder), 0) + 1 FROM dealer.cms c WHERE c.WebsiteID = v_website AND c.TypeID = p_TypeId);
       INSERT INTO dealer.cms (WebsiteID, TypeID, Name, ContentTypeID, Title, Url, Value, SortOrder, IsActive, CreatedBy, CreatedOn)
       VALUES (v_website, p_TypeId, v_title, IFNULL(CAST(NULLIF(ExtractValue(p_CmsInfo, '/CMSInfo/ContentTypeID'), '') AS INT), 0), v_title,
-              ExtractValue(p_CmsInfo, '/CMSInfo/Url'), ExtractValue(p_CmsInfo, '/CMSInfo/Value'), v_sort, v_active, p_UserId, NOW());
+              eseller.fn_CmsXmlText(p_CmsInfo, '/CMSInfo/Url'), eseller.fn_CmsXmlText(p_CmsInfo, '/CMSInfo/Value'), v_sort, v_active, p_UserId, NOW());
       SET v_id = LAST_INSERT_ID();
     ELSE
       UPDATE dealer.cms c
       SET c.Title = IF(v_hastitle > 0, v_title, c.Title), c.Name = IF(v_hastitle > 0, v_title, c.Name),
-          c.Url = IF(ExtractValue(p_CmsInfo, 'count(/CMSInfo/Url)') > 0, ExtractValue(p_CmsInfo, '/CMSInfo/Url'), c.Url),
+          c.Url = IF(ExtractValue(p_CmsInfo, 'count(/CMSInfo/Url)') > 0, eseller.fn_CmsXmlText(p_CmsInfo, '/CMSInfo/Url'), c.Url),
           c.ContentTypeID = IFNULL(CAST(NULLIF(ExtractValue(p_CmsInfo, '/CMSInfo/ContentTypeID'), '') AS INT), c.ContentTypeID),
-          c.Value = IF(ExtractValue(p_CmsInfo, '/CMSInfo/Value') <> '', ExtractValue(p_CmsInfo, '/CMSInfo/Value'), c.Value),
+          c.Value = IF(eseller.fn_CmsXmlText(p_CmsInfo, '/CMSInfo/Value') <> '', eseller.fn_CmsXmlText(p_CmsInfo, '/CMSInfo/Value'), c.Value),
           c.IsActive = v_active, c.ModifiedBy = p_UserId, c.ModifiedOn = NOW()
       WHERE c.ID = v_id AND c.WebsiteID = v_website;
     END IF;
@@ -62,13 +62,13 @@ BEGIN
       IF v_content = 0 THEN
         SET v_sort = (SELECT IFNULL(MAX(cc.SortOrder), 0) + 1 FROM dealer.cmscontent cc WHERE cc.CMSID = v_id);
         INSERT INTO dealer.cmscontent (CMSID, WebsiteID, Title, Description, Images, ProductID, CategoryID, SortOrder, CreatedBy, CreatedOn)
-        VALUES (v_id, v_website, IF(v_hastitle > 0, v_title, NULL), ExtractValue(p_CmsInfo, '/CMSInfo/Description'), ExtractValue(p_CmsInfo, '/CMSInfo/Images'),
+        VALUES (v_id, v_website, IF(v_hastitle > 0, v_title, NULL), eseller.fn_CmsXmlText(p_CmsInfo, '/CMSInfo/Description'), eseller.fn_CmsXmlText(p_CmsInfo, '/CMSInfo/Images'),
                 NULLIF(CAST(NULLIF(ExtractValue(p_CmsInfo, '/CMSInfo/ProductID'), '') AS INT), 0),
                 NULLIF(CAST(NULLIF(ExtractValue(p_CmsInfo, '/CMSInfo/CategoryID'), '') AS INT), 0), v_sort, p_UserId, NOW());
       ELSE
         UPDATE dealer.cmscontent cc
-        SET cc.Description = ExtractValue(p_CmsInfo, '/CMSInfo/Description'),
-            cc.Images = IF(ExtractValue(p_CmsInfo, 'count(/CMSInfo/Images)') > 0, ExtractValue(p_CmsInfo, '/CMSInfo/Images'), cc.Images),
+        SET cc.Description = eseller.fn_CmsXmlText(p_CmsInfo, '/CMSInfo/Description'),
+            cc.Images = IF(ExtractValue(p_CmsInfo, 'count(/CMSInfo/Images)') > 0, eseller.fn_CmsXmlText(p_CmsInfo, '/CMSInfo/Images'), cc.Images),
             cc.ProductID = NULLIF(CAST(NULLIF(ExtractValue(p_CmsInfo, '/CMSInfo/ProductID'), '') AS INT), 0),
             cc.CategoryID = NULLIF(CAST(NULLIF(ExtractValue(p_CmsInfo, '/CMSInfo/CategoryID'), '') AS INT), 0),
             cc.ModifiedBy = p_UserId, cc.ModifiedOn = NOW()
@@ -294,7 +294,7 @@ CREATE OR REPLACE PROCEDURE dealer.SaveAndUpdateDealerMenuItems(p_MenuInfo LONGT
 BEGIN
   DECLARE v_website INT DEFAULT IFNULL(CAST(NULLIF(ExtractValue(p_MenuInfo, '/WebSite/ID'), '') AS INT), 0);
   DECLARE v_id INT DEFAULT IFNULL(CAST(NULLIF(ExtractValue(p_MenuInfo, '/WebSite/Menu/ID'), '') AS INT), 0);
-  DECLARE v_title VARCHAR(500) DEFAULT TRIM(ExtractValue(p_MenuInfo, '/WebSite/Menu/Title'));
+  DECLARE v_title VARCHAR(500) DEFAULT TRIM(eseller.fn_CmsXmlText(p_MenuInfo, '/WebSite/Menu/Title'));
   DECLARE v_parent INT DEFAULT IFNULL(CAST(NULLIF(ExtractValue(p_MenuInfo, '/WebSite/Menu/ParentMenuID'), '') AS INT), 0);
   DECLARE v_page INT DEFAULT NULLIF(CAST(NULLIF(ExtractValue(p_MenuInfo, '/WebSite/Menu/PageID'), '') AS INT), 0);
   DECLARE v_active TINYINT(1) DEFAULT ExtractValue(p_MenuInfo, '/WebSite/Menu/IsActive') IN ('1', 'True');
@@ -304,13 +304,13 @@ BEGIN
   ELSE
     IF v_id = 0 THEN
       INSERT INTO dealer.menus (WebsiteID, Title, Url, CMSID, ParentID, Level, Type, SortOrder, IsActive, CreatedBy, CreatedOn)
-      VALUES (v_website, v_title, ExtractValue(p_MenuInfo, '/WebSite/Menu/Url'), v_page, v_parent, v_level,
+      VALUES (v_website, v_title, eseller.fn_CmsXmlText(p_MenuInfo, '/WebSite/Menu/Url'), v_page, v_parent, v_level,
               IFNULL(CAST(NULLIF(ExtractValue(p_MenuInfo, '/WebSite/Menu/TypeID'), '') AS INT), 0),
               (SELECT IFNULL(MAX(m.SortOrder), 0) + 1 FROM dealer.menus m WHERE m.WebsiteID = v_website AND m.ParentID = v_parent), v_active, p_userId, NOW());
       SET v_id = LAST_INSERT_ID();
     ELSE
       UPDATE dealer.menus m
-      SET m.Title = v_title, m.Url = IF(ExtractValue(p_MenuInfo, 'count(/WebSite/Menu/Url)') > 0, ExtractValue(p_MenuInfo, '/WebSite/Menu/Url'), m.Url),
+      SET m.Title = v_title, m.Url = IF(ExtractValue(p_MenuInfo, 'count(/WebSite/Menu/Url)') > 0, eseller.fn_CmsXmlText(p_MenuInfo, '/WebSite/Menu/Url'), m.Url),
           m.CMSID = v_page, m.ParentID = v_parent, m.Level = v_level,
           m.Type = IFNULL(CAST(NULLIF(ExtractValue(p_MenuInfo, '/WebSite/Menu/TypeID'), '') AS INT), m.Type),
           m.IsActive = v_active, m.ModifiedBy = p_userId, m.ModifiedOn = NOW()
@@ -344,15 +344,15 @@ BEGIN
   DECLARE v_template INT DEFAULT NULLIF(CAST(NULLIF(ExtractValue(p_WebsiteDetails, '/Website/CMSinformation/TemplateID'), '') AS INT), 0);
   IF v_id = 0 THEN
     INSERT INTO dealer.cmsforms (WebsiteID, Title, Description, SendMail, Message, HTML, TemplateID, IsActive, CreatedBy, CreatedOn)
-    VALUES (v_website, ExtractValue(p_WebsiteDetails, '/Website/CMSinformation/Title'), ExtractValue(p_WebsiteDetails, '/Website/CMSinformation/Description'),
-            ExtractValue(p_WebsiteDetails, '/Website/CMSinformation/SendMail'), ExtractValue(p_WebsiteDetails, '/Website/CMSinformation/Message'),
-            ExtractValue(p_WebsiteDetails, '/Website/CMSinformation/HTML'), v_template, v_active, p_UserId, NOW());
+    VALUES (v_website, eseller.fn_CmsXmlText(p_WebsiteDetails, '/Website/CMSinformation/Title'), eseller.fn_CmsXmlText(p_WebsiteDetails, '/Website/CMSinformation/Description'),
+            ExtractValue(p_WebsiteDetails, '/Website/CMSinformation/SendMail'), eseller.fn_CmsXmlText(p_WebsiteDetails, '/Website/CMSinformation/Message'),
+            eseller.fn_CmsXmlText(p_WebsiteDetails, '/Website/CMSinformation/HTML'), v_template, v_active, p_UserId, NOW());
     SET v_id = LAST_INSERT_ID();
   ELSE
     UPDATE dealer.cmsforms f
-    SET f.Title = ExtractValue(p_WebsiteDetails, '/Website/CMSinformation/Title'), f.Description = ExtractValue(p_WebsiteDetails, '/Website/CMSinformation/Description'),
-        f.SendMail = ExtractValue(p_WebsiteDetails, '/Website/CMSinformation/SendMail'), f.Message = ExtractValue(p_WebsiteDetails, '/Website/CMSinformation/Message'),
-        f.HTML = ExtractValue(p_WebsiteDetails, '/Website/CMSinformation/HTML'), f.TemplateID = v_template, f.IsActive = v_active,
+    SET f.Title = eseller.fn_CmsXmlText(p_WebsiteDetails, '/Website/CMSinformation/Title'), f.Description = eseller.fn_CmsXmlText(p_WebsiteDetails, '/Website/CMSinformation/Description'),
+        f.SendMail = ExtractValue(p_WebsiteDetails, '/Website/CMSinformation/SendMail'), f.Message = eseller.fn_CmsXmlText(p_WebsiteDetails, '/Website/CMSinformation/Message'),
+        f.HTML = eseller.fn_CmsXmlText(p_WebsiteDetails, '/Website/CMSinformation/HTML'), f.TemplateID = v_template, f.IsActive = v_active,
         f.ModifiedBy = p_UserId, f.ModifiedOn = NOW()
     WHERE f.ID = v_id AND f.WebsiteID = v_website;
   END IF;
@@ -416,20 +416,20 @@ CREATE OR REPLACE PROCEDURE dealer.SaveAndUpdateDealerEmailTemplate(p_CmsInfo LO
 BEGIN
   DECLARE v_website INT DEFAULT IFNULL(CAST(NULLIF(ExtractValue(p_CmsInfo, '/CMSInfo/WebsiteId'), '') AS INT), 0);
   DECLARE v_id INT DEFAULT IFNULL(CAST(NULLIF(ExtractValue(p_CmsInfo, '/CMSInfo/TemplateID'), '') AS INT), 0);
-  DECLARE v_name VARCHAR(200) DEFAULT TRIM(ExtractValue(p_CmsInfo, '/CMSInfo/Name'));
+  DECLARE v_name VARCHAR(200) DEFAULT TRIM(eseller.fn_CmsXmlText(p_CmsInfo, '/CMSInfo/Name'));
   DECLARE v_active TINYINT(1) DEFAULT ExtractValue(p_CmsInfo, '/CMSInfo/IsActive') IN ('1', 'True');
   IF v_name = '' OR EXISTS (SELECT 1 FROM dealer.cmsemailtemplates t WHERE t.WebsiteID = v_website AND t.Name = v_name AND t.IsDeleted = 0 AND t.ID <> v_id) THEN
     SELECT v_website AS websiteID, v_id AS PageID, v_name AS Name, -1 AS resultId;
   ELSE
     IF v_id = 0 THEN
       INSERT INTO dealer.cmsemailtemplates (WebsiteID, Name, Title, Value, Template, TemplateTypeID, IsActive, CreatedBy, CreatedOn)
-      VALUES (v_website, v_name, ExtractValue(p_CmsInfo, '/CMSInfo/Title'), ExtractValue(p_CmsInfo, '/CMSInfo/Value'),
+      VALUES (v_website, v_name, eseller.fn_CmsXmlText(p_CmsInfo, '/CMSInfo/Title'), eseller.fn_CmsXmlText(p_CmsInfo, '/CMSInfo/Value'),
               IFNULL(CAST(NULLIF(ExtractValue(p_CmsInfo, '/CMSInfo/Template'), '') AS INT), 0),
               IFNULL(CAST(NULLIF(ExtractValue(p_CmsInfo, '/CMSInfo/TemplateTypeID'), '') AS INT), 0), v_active, p_UserId, NOW());
       SET v_id = LAST_INSERT_ID();
     ELSE
       UPDATE dealer.cmsemailtemplates t
-      SET t.Name = v_name, t.Title = ExtractValue(p_CmsInfo, '/CMSInfo/Title'), t.Value = ExtractValue(p_CmsInfo, '/CMSInfo/Value'),
+      SET t.Name = v_name, t.Title = eseller.fn_CmsXmlText(p_CmsInfo, '/CMSInfo/Title'), t.Value = eseller.fn_CmsXmlText(p_CmsInfo, '/CMSInfo/Value'),
           t.Template = IFNULL(CAST(NULLIF(ExtractValue(p_CmsInfo, '/CMSInfo/Template'), '') AS INT), 0),
           t.TemplateTypeID = IFNULL(CAST(NULLIF(ExtractValue(p_CmsInfo, '/CMSInfo/TemplateTypeID'), '') AS INT), 0),
           t.IsActive = v_active, t.ModifiedBy = p_UserId, t.ModifiedOn = NOW()

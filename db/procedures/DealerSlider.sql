@@ -25,15 +25,15 @@ BEGIN
   DECLARE v_active TINYINT(1) DEFAULT ExtractValue(p_WebsiteDetails, '/Website/CMSInfo/IsActive') IN ('1', 'True');
   IF v_id = 0 THEN
     INSERT INTO dealer.sliders (WebsiteID, Title, Description, Url, Images, SortOrder, IsActive, CreatedBy, CreatedOn)
-    VALUES (v_website, ExtractValue(p_WebsiteDetails, '/Website/CMSInfo/Title'), ExtractValue(p_WebsiteDetails, '/Website/CMSInfo/Description'),
-            ExtractValue(p_WebsiteDetails, '/Website/CMSInfo/Url'), ExtractValue(p_WebsiteDetails, '/Website/CMSInfo/Images'),
+    VALUES (v_website, eseller.fn_CmsXmlText(p_WebsiteDetails, '/Website/CMSInfo/Title'), eseller.fn_CmsXmlText(p_WebsiteDetails, '/Website/CMSInfo/Description'),
+            eseller.fn_CmsXmlText(p_WebsiteDetails, '/Website/CMSInfo/Url'), eseller.fn_CmsXmlText(p_WebsiteDetails, '/Website/CMSInfo/Images'),
             (SELECT IFNULL(MAX(s.SortOrder), 0) + 1 FROM dealer.sliders s WHERE s.WebsiteID = v_website), v_active, p_UserId, NOW());
     SET v_id = LAST_INSERT_ID();
   ELSE
     UPDATE dealer.sliders s
-    SET s.Title = ExtractValue(p_WebsiteDetails, '/Website/CMSInfo/Title'), s.Description = ExtractValue(p_WebsiteDetails, '/Website/CMSInfo/Description'),
-        s.Url = IF(ExtractValue(p_WebsiteDetails, 'count(/Website/CMSInfo/Url)') > 0, ExtractValue(p_WebsiteDetails, '/Website/CMSInfo/Url'), s.Url),
-        s.Images = ExtractValue(p_WebsiteDetails, '/Website/CMSInfo/Images'), s.IsActive = v_active, s.ModifiedBy = p_UserId, s.ModifiedOn = NOW()
+    SET s.Title = eseller.fn_CmsXmlText(p_WebsiteDetails, '/Website/CMSInfo/Title'), s.Description = eseller.fn_CmsXmlText(p_WebsiteDetails, '/Website/CMSInfo/Description'),
+        s.Url = IF(ExtractValue(p_WebsiteDetails, 'count(/Website/CMSInfo/Url)') > 0, eseller.fn_CmsXmlText(p_WebsiteDetails, '/Website/CMSInfo/Url'), s.Url),
+        s.Images = eseller.fn_CmsXmlText(p_WebsiteDetails, '/Website/CMSInfo/Images'), s.IsActive = v_active, s.ModifiedBy = p_UserId, s.ModifiedOn = NOW()
     WHERE s.ID = v_id AND s.WebsiteID = v_website;
   END IF;
   SELECT s.WebsiteID AS websiteID, s.ID AS conID, s.ID AS SliderID, s.Title AS conTitle, s.Description AS conDescription, s.Url AS conUrl,

@@ -31,7 +31,7 @@ END //
 CREATE OR REPLACE PROCEDURE dealer.SaveAndUpdateWebsite(p_websiteDetails LONGTEXT, p_userId INT)
 BEGIN
   DECLARE v_id INT DEFAULT IFNULL(CAST(NULLIF(ExtractValue(p_websiteDetails, '/Website/ID'), '') AS INT), 0);
-  DECLARE v_name VARCHAR(200) DEFAULT TRIM(ExtractValue(p_websiteDetails, '/Website/Name'));
+  DECLARE v_name VARCHAR(200) DEFAULT TRIM(eseller.fn_CmsXmlText(p_websiteDetails, '/Website/Name'));
   DECLARE v_active TINYINT(1) DEFAULT ExtractValue(p_websiteDetails, '/Website/IsActive') IN ('1', 'True');
   DECLARE v_count INT DEFAULT ExtractValue(p_websiteDetails, 'count(/Website/UserGroupDetails/UserGroup)');
   DECLARE i INT DEFAULT 1;
@@ -40,10 +40,10 @@ BEGIN
   ELSE
     IF v_id = 0 THEN
       INSERT INTO dealer.websites (Name, Description, IsActive, CreatedBy, CreatedOn)
-      VALUES (v_name, ExtractValue(p_websiteDetails, '/Website/Description'), v_active, p_userId, NOW());
+      VALUES (v_name, eseller.fn_CmsXmlText(p_websiteDetails, '/Website/Description'), v_active, p_userId, NOW());
       SET v_id = LAST_INSERT_ID();
     ELSE
-      UPDATE dealer.websites w SET w.Name = v_name, w.Description = ExtractValue(p_websiteDetails, '/Website/Description'),
+      UPDATE dealer.websites w SET w.Name = v_name, w.Description = eseller.fn_CmsXmlText(p_websiteDetails, '/Website/Description'),
              w.IsActive = v_active, w.ModifiedBy = p_userId, w.ModifiedOn = NOW()
       WHERE w.ID = v_id;
     END IF;
@@ -66,6 +66,7 @@ BEGIN
   SELECT ug.ID AS usergroupid, ug.Name AS usergroupname, ug.IsActive AS isactive, ug.IsDeleted AS isdeleted,
          ug.CreatedBy AS createdby, ug.CreatedOn AS createdon, ug.ModifiedBy AS modifiedby, ug.ModifiedOn AS modifiedon
   FROM dealer.websiteusergroups wg JOIN core.usergroups ug ON ug.ID = wg.UserGroupID
+  JOIN dealer.websites w ON w.ID = wg.WebsiteID AND w.IsDeleted = 0
   WHERE wg.WebsiteID = p_WebsiteId AND ug.IsDeleted = 0 ORDER BY ug.Name;
 END //
 -- Every active website, or only the given one when a website id is passed.
@@ -105,7 +106,7 @@ BEGIN
     VALUES (CAST(ExtractValue(p_xmlInfo, CONCAT('/SiteInfo[', i, ']/WebsiteID')) AS INT),
             CAST(ExtractValue(p_xmlInfo, CONCAT('/SiteInfo[', i, ']/ConfigID')) AS INT),
             IFNULL(CAST(NULLIF(ExtractValue(p_xmlInfo, CONCAT('/SiteInfo[', i, ']/DataTypeID')), '') AS INT), 1),
-            ExtractValue(p_xmlInfo, CONCAT('/SiteInfo[', i, ']/Value')), p_userId, NOW())
+            eseller.fn_CmsXmlText(p_xmlInfo, CONCAT('/SiteInfo[', i, ']/Value')), p_userId, NOW())
     ON DUPLICATE KEY UPDATE Value = VALUES(Value), DataTypeID = VALUES(DataTypeID), ModifiedBy = p_userId, ModifiedOn = NOW();
     SET i = i + 1;
   END WHILE;
