@@ -34,17 +34,17 @@ BEGIN
   DECLARE i INT DEFAULT 1;
   IF v_id = 0 THEN
     INSERT INTO dealer.assemblies (WebsiteID, Name, ItemNo, Description, LongDescription, Image1, Image2, Price, IsOverWritePrice, Url, IsActive, CreatedBy, CreatedOn)
-    VALUES (p_WebsiteId, ExtractValue(p_Assemblies, '/Assemblies/Name'), ExtractValue(p_Assemblies, '/Assemblies/ItemNo'),
-            ExtractValue(p_Assemblies, '/Assemblies/Description'), ExtractValue(p_Assemblies, '/Assemblies/LongDescription'),
-            ExtractValue(p_Assemblies, '/Assemblies/Image1'), ExtractValue(p_Assemblies, '/Assemblies/Image2'), v_price, v_over,
-            ExtractValue(p_Assemblies, '/Assemblies/Url'), v_active, p_UserId, NOW());
+    VALUES (p_WebsiteId, eseller.fn_CmsXmlText(p_Assemblies, '/Assemblies/Name'), eseller.fn_CmsXmlText(p_Assemblies, '/Assemblies/ItemNo'),
+            eseller.fn_CmsXmlText(p_Assemblies, '/Assemblies/Description'), eseller.fn_CmsXmlText(p_Assemblies, '/Assemblies/LongDescription'),
+            eseller.fn_CmsXmlText(p_Assemblies, '/Assemblies/Image1'), eseller.fn_CmsXmlText(p_Assemblies, '/Assemblies/Image2'), v_price, v_over,
+            eseller.fn_CmsXmlText(p_Assemblies, '/Assemblies/Url'), v_active, p_UserId, NOW());
     SET v_id = LAST_INSERT_ID();
   ELSE
     UPDATE dealer.assemblies a
-    SET a.Name = ExtractValue(p_Assemblies, '/Assemblies/Name'), a.ItemNo = ExtractValue(p_Assemblies, '/Assemblies/ItemNo'),
-        a.Description = ExtractValue(p_Assemblies, '/Assemblies/Description'), a.LongDescription = ExtractValue(p_Assemblies, '/Assemblies/LongDescription'),
-        a.Image1 = ExtractValue(p_Assemblies, '/Assemblies/Image1'), a.Image2 = ExtractValue(p_Assemblies, '/Assemblies/Image2'),
-        a.Price = v_price, a.IsOverWritePrice = v_over, a.Url = ExtractValue(p_Assemblies, '/Assemblies/Url'), a.IsActive = v_active,
+    SET a.Name = eseller.fn_CmsXmlText(p_Assemblies, '/Assemblies/Name'), a.ItemNo = eseller.fn_CmsXmlText(p_Assemblies, '/Assemblies/ItemNo'),
+        a.Description = eseller.fn_CmsXmlText(p_Assemblies, '/Assemblies/Description'), a.LongDescription = eseller.fn_CmsXmlText(p_Assemblies, '/Assemblies/LongDescription'),
+        a.Image1 = eseller.fn_CmsXmlText(p_Assemblies, '/Assemblies/Image1'), a.Image2 = eseller.fn_CmsXmlText(p_Assemblies, '/Assemblies/Image2'),
+        a.Price = v_price, a.IsOverWritePrice = v_over, a.Url = eseller.fn_CmsXmlText(p_Assemblies, '/Assemblies/Url'), a.IsActive = v_active,
         a.ModifiedBy = p_UserId, a.ModifiedOn = NOW()
     WHERE a.ID = v_id AND a.WebsiteID = p_WebsiteId;
   END IF;

@@ -11,7 +11,7 @@ CREATE OR REPLACE PROCEDURE dealer.SaveAndUpdateDealerWebAttributeGroupType(p_We
 BEGIN
   DECLARE v_id INT DEFAULT IFNULL(CAST(NULLIF(ExtractValue(p_WebGroupDetails, '/WebAttributeGroup/ID'), '') AS INT), 0);
   DECLARE v_website INT DEFAULT IFNULL(CAST(NULLIF(ExtractValue(p_WebGroupDetails, '/WebAttributeGroup/WebsiteId'), '') AS INT), 0);
-  DECLARE v_name VARCHAR(200) DEFAULT TRIM(ExtractValue(p_WebGroupDetails, '/WebAttributeGroup/Name'));
+  DECLARE v_name VARCHAR(200) DEFAULT TRIM(eseller.fn_CmsXmlText(p_WebGroupDetails, '/WebAttributeGroup/Name'));
   DECLARE v_active TINYINT(1) DEFAULT ExtractValue(p_WebGroupDetails, '/WebAttributeGroup/IsActive') IN ('1', 'True');
   DECLARE v_count INT DEFAULT ExtractValue(p_AttributeDetails, 'count(/Attribute)');
   DECLARE i INT DEFAULT 1;
@@ -21,13 +21,13 @@ BEGIN
   ELSE
     IF v_id = 0 THEN
       INSERT INTO dealer.webattributegrouptypes (WebsiteID, Name, Description, SortOrder, IsActive, CreatedBy, CreatedOn)
-      VALUES (v_website, v_name, ExtractValue(p_WebGroupDetails, '/WebAttributeGroup/Description'),
+      VALUES (v_website, v_name, eseller.fn_CmsXmlText(p_WebGroupDetails, '/WebAttributeGroup/Description'),
               (SELECT IFNULL(MAX(gt.SortOrder), 0) + 1 FROM dealer.webattributegrouptypes gt WHERE gt.WebsiteID = v_website),
               v_active, p_userId, NOW());
       SET v_id = LAST_INSERT_ID();
     ELSE
       UPDATE dealer.webattributegrouptypes gt
-      SET gt.Name = v_name, gt.Description = ExtractValue(p_WebGroupDetails, '/WebAttributeGroup/Description'), gt.IsActive = v_active,
+      SET gt.Name = v_name, gt.Description = eseller.fn_CmsXmlText(p_WebGroupDetails, '/WebAttributeGroup/Description'), gt.IsActive = v_active,
           gt.ModifiedBy = p_userId, gt.ModifiedOn = NOW()
       WHERE gt.ID = v_id AND gt.WebsiteID = v_website;
     END IF;
