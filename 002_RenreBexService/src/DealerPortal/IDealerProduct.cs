@@ -41,6 +41,7 @@ namespace RenreBex.Service.DealerPortal
         /// bare. Int flags such as IsAllowed and IsRestricted are bound as JSON numbers, not
         /// booleans.
         /// </summary>
+        [OperationContract]
         [WebInvoke(UriTemplate = "/AllowedDealerRestrictedbtmCheck", Method = "POST", ResponseFormat = WebMessageFormat.Json, BodyStyle = WebMessageBodyStyle.WrappedRequest)]
         string AllowedDealerRestrictedbtmCheck(int Websiteid, int typeId, int IsAllowed, int IsRestricted, int userId, int customerid, int custGrpId, int companyId);
 

@@ -1586,7 +1586,7 @@ namespace RenreBex.BLL.DealerPortal
             // The input array is returned unchanged when no prices come back.
             BO.Product[] objResult = objProduct;
             List<BO.Product> lstProducts = new List<BO.Product>();
-            DataSet ds = objManager.GetDealerPriceforProducts(objProduct, userID);
+            DataSet ds = objManager.GetDealerPriceforProducts(SerializeQuoteOrderProductToXml(objProduct), userID);
             if (Utility.ValidateDataTable(ds.Tables[0]))
             {
                 DataTable dt = ds.Tables[0];

@@ -320,13 +320,12 @@ namespace RenreBex.DAL.DealerPortal
                 return objManager.ExecuteQuery(GETDEALERORDERDETAILSBYQUOTEID, objectTable);
             }
         }
-        public DataSet GetDealerPriceforProducts(BO.Product[] objProduct, int userID)
+        public DataSet GetDealerPriceforProducts(string objProduct, int userID)
         {
             using (objManager = new DBManager(DL.Application.DealerPortal))
             {
                 objectTable = new Hashtable();
-                // The Product array is added as the parameter value itself, whereas the other
-                // price lookups pass a prebuilt XML string.
+                // The products come as the prebuilt XML string, as in the other price lookups.
                 objectTable.Add("@ProductXml", objProduct);
                 objectTable.Add("@UserId", userID);                
                 return objManager.ExecuteQuery(GETDEALERPRICEFORPRODUCTS, objectTable);
