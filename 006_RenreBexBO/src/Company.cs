@@ -138,9 +138,6 @@ namespace RenreBex.BO
         public int IsCompanyUpdate { get; set; }
 
         [DataMember]
-        public int ModifiedBy { get; set; }
-
-        [DataMember]
         public int ModifiedUserGroup { get; set; }
 
         /// <summary>
