@@ -26,7 +26,7 @@ namespace RenreBex.Service.Host
         public override void ApplyDispatchBehavior(ServiceEndpoint endpoint, EndpointDispatcher endpointDispatcher)
         {
             base.ApplyDispatchBehavior(endpoint, endpointDispatcher);
-            endpointDispatcher.ContractFilter = new UriTemplatesFilter(endpoint);
+            endpointDispatcher.ContractFilter = new UriTemplatesFilter(endpoint, endpointDispatcher.ChannelDispatcher.Host.Description.Endpoints);
             if (!endpointDispatcher.ChannelDispatcher.ErrorHandlers.OfType<JsonErrorHandler>().Any())
                 endpointDispatcher.ChannelDispatcher.ErrorHandlers.Add(new JsonErrorHandler());
         }
@@ -60,19 +60,32 @@ namespace RenreBex.Service.Host
         }
 
         /// <summary>
-        /// Matches a request whose URI fits one of the endpoint's operation UriTemplates.
+        /// Matches a request whose URI fits one of the endpoint's operation UriTemplates. Where two
+        /// contracts of the service give one UriTemplate to two operations, the operation named as
+        /// the template takes it; where neither is, the dealer portal's repeat of an admin route
+        /// (ApplyCouponForDealer at /AddCoupon) leaves it to the admin operation.
         /// </summary>
         class UriTemplatesFilter : MessageFilter
         {
             private readonly Uri baseAddress;
             private readonly UriTemplate[] templates;
 
-            public UriTemplatesFilter(ServiceEndpoint endpoint)
+            public UriTemplatesFilter(ServiceEndpoint endpoint, ServiceEndpointCollection endpoints)
             {
                 baseAddress = endpoint.Address.Uri;
                 templates = endpoint.Contract.Operations
-                    .Select(o => (string)o.Behaviors.Find<WebInvokeAttribute>()?.UriTemplate ?? o.Behaviors.Find<WebGetAttribute>()?.UriTemplate ?? o.Name)
-                    .Select(t => new UriTemplate(t)).ToArray();
+                    .Where(o => Named(o) || !endpoints.Any(e => e.Contract.Operations.Any(x => (Named(x) || o.Name.Contains("Dealer") && !x.Name.Contains("Dealer")) && Template(x) == Template(o))))
+                    .Select(o => new UriTemplate(Template(o))).ToArray();
+            }
+
+            private static string Template(OperationDescription o)
+            {
+                return (string)o.Behaviors.Find<WebInvokeAttribute>()?.UriTemplate ?? o.Behaviors.Find<WebGetAttribute>()?.UriTemplate ?? o.Name;
+            }
+
+            private static bool Named(OperationDescription o)
+            {
+                return Template(o).TrimStart('/') == o.Name;
             }
 
             public override bool Match(Message message)
