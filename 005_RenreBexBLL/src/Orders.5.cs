@@ -67,6 +67,7 @@ namespace RenreBex.BLL
 
                 foreach (var item in groupByIds)
                 {
+                    item.First().ProductAttributes = item.Select(x => x.ProductAttribute).ToList();
                     lstproduct.Add(item.Select(x => x).FirstOrDefault());
                 }
 

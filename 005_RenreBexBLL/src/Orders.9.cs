@@ -66,6 +66,7 @@ namespace RenreBex.BLL
                 var lstGrouping = item.GroupBy(p => new { p.ID }).ToList();
                 foreach (var p in lstGrouping)
                 {
+                    p.First().ProductAttributes = p.Select(a => a.ProductAttribute).ToList();
                     newList.Add(p.Select(a => a).FirstOrDefault());
                 }
                 decimal p21Price = 0.00m;
