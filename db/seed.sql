@@ -99,3 +99,15 @@ BEGIN NOT ATOMIC
   END IF;
 END //
 DELIMITER ;
+-- Customers (BLL Customer.UpdateCustomerIsActiveStatus): the e-mail templates of an activated and a
+-- deactivated account (CMS, Razor over BO.EmailModel) and the settings that name them by ID.
+INSERT INTO eseller.cmsemailtemplates (Name, Title, Value, Template, TemplateTypeID, IsActive, CreatedBy)
+SELECT v.Name, v.Title, v.Value, 0, 0, 1, 1
+FROM (SELECT 'Account Activated' AS Name, 'Your @Model.StoreName account is active' AS Title,
+             '<p>Hello @Model.Name, your account @Model.UserName is active: @Model.LoginUrl</p>' AS Value
+      UNION ALL SELECT 'Account Deactivated', 'Your @Model.StoreName account is deactivated',
+             '<p>Hello @Model.Name, your account @Model.UserName is deactivated. @Model.Phone</p>') v
+WHERE NOT EXISTS (SELECT 1 FROM eseller.cmsemailtemplates t WHERE t.Name = v.Name AND t.IsDeleted = 0);
+INSERT IGNORE INTO eseller.sitesettingentity (GroupID, Name, Value, SortOrder, CreatedBy)
+SELECT 3, CONCAT(t.Name, ' Template'), t.ID, 8, 1 FROM eseller.cmsemailtemplates t
+WHERE t.Name IN ('Account Activated', 'Account Deactivated') AND t.IsDeleted = 0;
