@@ -15,6 +15,7 @@ if [ -f "$here/stubs/solr/solr.py" ] && ! listening 8983; then
   (python3 "$here/stubs/solr/solr.py" 8983 > "$logs/solr.log" 2>&1 &)
   wait_port 8983
 fi
+listening 587 || (/usr/bin/python3 -m aiosmtpd -n -l 127.0.0.1:587 > "$logs/smtp.log" 2>&1 &)
 for stub in P21:8081 Mops:8082; do
   name=${stub%%:*}; port=${stub##*:}
   if [ -f "$here/stubs/$name/$name.csproj" ] && ! listening "$port"; then
