@@ -147,6 +147,9 @@ namespace RenreBex.Tests
             CustomGrid grid = ServiceHostFixture.Read<CustomGrid>(service.Admin("GetAddressByCustomerID", addresses));
             Assert.Equal(2, grid.TotalRecordCount);
             Assert.Equal("2 Elm", grid.Customer.Single(c => c.Company.Address.ID == added).Company.Address.AddressInfo);
+            CustomGrid page = ServiceHostFixture.Read<CustomGrid>(service.Admin("GetAddressByCustomerID", Json(new { objPageSort = new { Index = 1, RecordPerPage = 1 }, customerid = id, userId = 1, filter = "" })));
+            Assert.Equal(2, page.TotalRecordCount);
+            Assert.Single(page.Customer);
             Detail read = ServiceHostFixture.Read<Detail>(service.Admin("GetCustomerContactByID", Json(new { customerID = id, userID = 1, AddresstypeID = added })));
             Assert.Equal("Dallas", read.Company.Address.City.Name);
             service.Admin("DeleteCustomerContactDetails", Json(new { CustomerID = id, AddressID = added, UserID = 1 }));
