@@ -26,7 +26,7 @@ namespace RenreBex.Service.Host
         public override void ApplyDispatchBehavior(ServiceEndpoint endpoint, EndpointDispatcher endpointDispatcher)
         {
             base.ApplyDispatchBehavior(endpoint, endpointDispatcher);
-            endpointDispatcher.ContractFilter = new UriTemplatesFilter(endpoint);
+            endpointDispatcher.ContractFilter = new UriTemplatesFilter(endpoint, endpointDispatcher.ChannelDispatcher.Host.Description.Endpoints);
             if (!endpointDispatcher.ChannelDispatcher.ErrorHandlers.OfType<JsonErrorHandler>().Any())
                 endpointDispatcher.ChannelDispatcher.ErrorHandlers.Add(new JsonErrorHandler());
         }
@@ -60,19 +60,35 @@ namespace RenreBex.Service.Host
         }
 
         /// <summary>
-        /// Matches a request whose URI fits one of the endpoint's operation UriTemplates.
+        /// Matches a request whose URI fits one of the endpoint's operation UriTemplates. An operation
+        /// renamed away from its UriTemplate keeps that route (ICategory's
+        /// CatGrid_GetFindReplaceProductAttributeValues, called as GetFindReplaceProductAttributeValues):
+        /// an operation of another contract of the service named as that route, taking the same parameters,
+        /// leaves it to the renamed one.
         /// </summary>
         class UriTemplatesFilter : MessageFilter
         {
             private readonly Uri baseAddress;
             private readonly UriTemplate[] templates;
 
-            public UriTemplatesFilter(ServiceEndpoint endpoint)
+            public UriTemplatesFilter(ServiceEndpoint endpoint, ServiceEndpointCollection endpoints)
             {
                 baseAddress = endpoint.Address.Uri;
+                string[] renamed = endpoints.Where(e => e.Contract != endpoint.Contract).SelectMany(e => e.Contract.Operations)
+                    .Where(o => Template(o).Trim('/') != o.Name).Select(o => Template(o).Trim('/') + Parts(o)).ToArray();
                 templates = endpoint.Contract.Operations
-                    .Select(o => (string)o.Behaviors.Find<WebInvokeAttribute>()?.UriTemplate ?? o.Behaviors.Find<WebGetAttribute>()?.UriTemplate ?? o.Name)
-                    .Select(t => new UriTemplate(t)).ToArray();
+                    .Where(o => !(Template(o).Trim('/') == o.Name && renamed.Contains(o.Name + Parts(o))))
+                    .Select(o => new UriTemplate(Template(o))).ToArray();
+            }
+
+            private static string Parts(OperationDescription o)
+            {
+                return "(" + string.Join(",", o.Messages[0].Body.Parts.Select(p => p.Name.ToLowerInvariant())) + ")";
+            }
+
+            private static string Template(OperationDescription o)
+            {
+                return (string)o.Behaviors.Find<WebInvokeAttribute>()?.UriTemplate ?? o.Behaviors.Find<WebGetAttribute>()?.UriTemplate ?? o.Name;
             }
 
             public override bool Match(Message message)
