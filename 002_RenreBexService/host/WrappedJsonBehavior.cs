@@ -60,11 +60,9 @@ namespace RenreBex.Service.Host
         }
 
         /// <summary>
-        /// Matches a request whose URI fits one of the endpoint's operation UriTemplates. An operation
-        /// renamed away from its UriTemplate keeps that route (ICategory's
-        /// CatGrid_GetFindReplaceProductAttributeValues, called as GetFindReplaceProductAttributeValues):
-        /// an operation of another contract of the service named as that route, taking the same parameters,
-        /// leaves it to the renamed one.
+        /// Matches a request whose URI fits one of the endpoint's operation UriTemplates. Where two
+        /// contracts of the service give one UriTemplate to two operations, the operation named as
+        /// the template takes it.
         /// </summary>
         class UriTemplatesFilter : MessageFilter
         {
@@ -74,21 +72,19 @@ namespace RenreBex.Service.Host
             public UriTemplatesFilter(ServiceEndpoint endpoint, ServiceEndpointCollection endpoints)
             {
                 baseAddress = endpoint.Address.Uri;
-                string[] renamed = endpoints.Where(e => e.Contract != endpoint.Contract).SelectMany(e => e.Contract.Operations)
-                    .Where(o => Template(o).Trim('/') != o.Name).Select(o => Template(o).Trim('/') + Parts(o)).ToArray();
                 templates = endpoint.Contract.Operations
-                    .Where(o => !(Template(o).Trim('/') == o.Name && renamed.Contains(o.Name + Parts(o))))
+                    .Where(o => Named(o) || !endpoints.Any(e => e.Contract.Operations.Any(x => Named(x) && Template(x) == Template(o))))
                     .Select(o => new UriTemplate(Template(o))).ToArray();
-            }
-
-            private static string Parts(OperationDescription o)
-            {
-                return "(" + string.Join(",", o.Messages[0].Body.Parts.Select(p => p.Name.ToLowerInvariant())) + ")";
             }
 
             private static string Template(OperationDescription o)
             {
                 return (string)o.Behaviors.Find<WebInvokeAttribute>()?.UriTemplate ?? o.Behaviors.Find<WebGetAttribute>()?.UriTemplate ?? o.Name;
+            }
+
+            private static bool Named(OperationDescription o)
+            {
+                return Template(o).TrimStart('/') == o.Name;
             }
 
             public override bool Match(Message message)

@@ -568,20 +568,13 @@ namespace RenreBex.BLL
         }
 
         /// <summary>
-        /// The matching products with their attribute values; the number of matches found is the
-        /// first cell of table 1.
+        /// The route is ICategory's too (CatGrid_GetFindReplaceProductAttributeValues, which clients
+        /// call by this name), over the same procedure: the comma lists are taken attribute by
+        /// attribute as there, each attribute's count of matches followed by a comma.
         /// </summary>
         public CustomGrid GetFindReplaceProductAttributeValues(string productId, string attributeid, string findText, string replaceText, string selectedoptions, string selectmatchcase, int isFind, int isReplace, int userId)
         {
-            DataSet objDataSet = objManager.GetFindReplaceProductAttributeValues(productId, attributeid, findText, replaceText, selectedoptions, selectmatchcase, isFind, isReplace, userId);
-            CustomGrid objGrid = null;
-            if (objDataSet != null && objDataSet.Tables.Count > 0)
-            {
-                objGrid = new CustomGrid();
-                objGrid.Products = GroupProductRows(objDataSet);
-                objGrid.TotalFindStringCount = Utility.ValidateDataSet(objDataSet, 1) ? Utility.ToString(objDataSet.Tables[1].Rows[0][0]) : null;
-            }
-            return objGrid;
+            return new Category().CatGrid_GetFindReplaceProductAttributeValues(productId, attributeid, findText, replaceText, selectedoptions, selectmatchcase, isFind, isReplace, userId);
         }
 
         #endregion

@@ -890,7 +890,7 @@ BEGIN
   SET @g_Filter = p_Filter, @g_Key = p_productid;
   CALL core.GridPage(
     'SELECT r.ID AS psrID, r.PriceType AS psrPriceType, r.Rate AS psrRate, r.ProductID AS productID,
-            r.CountryID AS ContryID, c.Name AS CountryName,
+            r.CountryID AS ContryID, c.Name AS CountryName, c.Name AS ContryName,
             (SELECT GROUP_CONCAT(s.Name ORDER BY s.Name SEPARATOR '', '') FROM core.productshippingratestate rs
              JOIN masters.state s ON s.ID = rs.StateID WHERE rs.RateID = r.ID) AS StateName
      FROM core.productshippingrate r LEFT JOIN masters.country c ON c.ID = r.CountryID
