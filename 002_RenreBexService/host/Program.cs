@@ -24,14 +24,16 @@ namespace RenreBex.Service.Host
 
         /// <summary>
         /// Opens the service with one webHttp endpoint per service contract it implements, all at
-        /// the one address.
+        /// the one address, and each also at address/ContractName (e.g. /AdminService.svc/IDealerCMS),
+        /// where an operation whose UriTemplate another contract also gives is reached too.
         /// </summary>
         public static ServiceHost Open(Type serviceType, string address)
         {
             ServiceHost host = new ServiceHost(serviceType, new Uri(address));
             WebHttpBinding binding = new WebHttpBinding { MaxReceivedMessageSize = int.MaxValue, ReaderQuotas = XmlDictionaryReaderQuotas.Max };
             foreach (Type contract in serviceType.GetInterfaces().Where(i => i.IsDefined(typeof(ServiceContractAttribute), false)))
-                host.AddServiceEndpoint(contract, binding, "").Behaviors.Add(new WrappedJsonBehavior());
+                foreach (string relative in new[] { "", contract.Name })
+                    host.AddServiceEndpoint(contract, binding, relative).Behaviors.Add(new WrappedJsonBehavior());
             host.Open();
             return host;
         }

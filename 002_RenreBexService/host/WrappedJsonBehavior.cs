@@ -61,8 +61,10 @@ namespace RenreBex.Service.Host
 
         /// <summary>
         /// Matches a request whose URI fits one of the endpoint's operation UriTemplates. Where two
-        /// contracts of the service give one UriTemplate to two operations, the operation named as
-        /// the template takes it.
+        /// contracts at one address give one UriTemplate to two operations, the operation named as
+        /// the template takes it; where neither is, the dealer portal's repeat of an admin route
+        /// (ApplyCouponForDealer at /AddCoupon) leaves it to the admin operation. The other stays
+        /// reachable at its contract's own address.
         /// </summary>
         class UriTemplatesFilter : MessageFilter
         {
@@ -73,7 +75,7 @@ namespace RenreBex.Service.Host
             {
                 baseAddress = endpoint.Address.Uri;
                 templates = endpoint.Contract.Operations
-                    .Where(o => Named(o) || !endpoints.Any(e => e.Contract.Operations.Any(x => Named(x) && Template(x) == Template(o))))
+                    .Where(o => Named(o) || !endpoints.Any(e => e.Address.Uri == baseAddress && e.Contract.Operations.Any(x => (Named(x) || o.Name.Contains("Dealer") && !x.Name.Contains("Dealer")) && Template(x) == Template(o))))
                     .Select(o => new UriTemplate(Template(o))).ToArray();
             }
 
