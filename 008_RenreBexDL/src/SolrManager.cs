@@ -141,6 +141,7 @@ namespace RenreBex.DL
             ISolrOperations<TDocument> solr = ServiceLocator.Current.GetInstance<ISolrOperations<TDocument>>();
             try
             {
+                solr.AtomicUpdate(uniqueID, new[] { new AtomicUpdateSpec(fieldName, AtomicUpdateType.Set, Convert.ToString(value)) });
                 solr.Commit();
             }
             catch (Exception ex)

@@ -9,6 +9,8 @@ namespace SolrNet
     {
         void AddRange(IEnumerable<T> docs);
 
+        void AtomicUpdate(string uniqueKey, IEnumerable<AtomicUpdateSpec> updateSpecs);
+
         void Commit();
 
         void Optimize();

@@ -44,6 +44,16 @@ namespace SolrNet.Impl
             connection.Post("/update", array.ToString());
         }
 
+        /// <summary>Changes the given fields of the document with that unique key ({"field": {"set": value}}).</summary>
+        public void AtomicUpdate(string uniqueKey, IEnumerable<AtomicUpdateSpec> updateSpecs)
+        {
+            JObject doc = new JObject();
+            doc[fields.First(f => f.Key.IsDefined(typeof(SolrUniqueKeyAttribute), true)).Value] = uniqueKey;
+            foreach (AtomicUpdateSpec spec in updateSpecs)
+                doc[spec.Field] = new JObject(new JProperty(spec.Type.ToString().ToLowerInvariant(), spec.Value));
+            connection.Post("/update", new JArray(doc).ToString());
+        }
+
         public void Commit()
         {
             Command("commit");
