@@ -34,9 +34,13 @@ namespace RenreBex.Tests
             Directory.CreateDirectory(Path.Combine(lib, "flask_cors"));
             foreach (string file in Directory.GetFiles("/usr/lib/python3/dist-packages/flask_cors", "*.py"))
                 File.Copy(file, Path.Combine(lib, "flask_cors", Path.GetFileName(file)), true);
-            ProcessStartInfo start = new ProcessStartInfo("python3", "-m moto.server -H 127.0.0.1 -p " + new Uri(motoUrl).Port) { UseShellExecute = false };
+            ProcessStartInfo start = new ProcessStartInfo("python3", "-m moto.server -H 127.0.0.1 -p " + new Uri(motoUrl).Port)
+                { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true };
             start.EnvironmentVariables["PYTHONPATH"] = lib;
             moto = Process.Start(start);
+            // Its request log is read and dropped.
+            moto.BeginOutputReadLine();
+            moto.BeginErrorReadLine();
             for (int i = 0; ; i++)
             {
                 try
