@@ -254,7 +254,7 @@ namespace RalviVia.BLL
         /// <returns></returns>
         public string GetURL(int productId)
         {
-            // Looks up the index document for a single product id and returns the ToString of the
+            // Looks up the index document for a single product id and returns the url of the
             // first document whose productid matches exactly.
             string webRequest = string.Format("ProductAttributeValue/select?q=productid%3A{0}&wt=json&indent=true", productId);
             SolrWebRequest expwebrequest = new SolrWebRequest(webRequest, "GET");
@@ -262,7 +262,7 @@ namespace RalviVia.BLL
             RootObject str = new RootObject();
             str = JsonConvert.DeserializeObject<RootObject>(webRequestData);
             var result = str.response.docs.Where(x => x.productid == Utility.ToString(productId)).FirstOrDefault();
-            return result.ToString();
+            return result.url;
            
 
         }
