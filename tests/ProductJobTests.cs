@@ -39,18 +39,20 @@ namespace RenreBex.Tests
         {
             int id = SaveProduct("j11P-" + suffix);
             Assert.True(id > 0);
+            int attribute = ServiceHostFixture.Read<ProductAttribute>(service.Admin("UpdateAttributeDetails", "{\"objpro\":{\"Id\":0,\"Name\":\"j11Finish-" + suffix
+                + "\",\"DisplayName\":\"Finish\",\"AttributeTypeID\":1,\"DataType\":\"Text\",\"IsActive\":true},\"HtmlExpression\":\"\",\"userId\":1,\"IsDefaultChecked\":false,\"UpdRegExAttrId\":\"\"}")).Id;
             Assert.Equal("j11P-" + suffix, ServiceHostFixture.Read<Product>(Call("GetProductByID", "{\"id\":" + id + ",\"userId\":1}")).ItemNo);
 
             Assert.Equal("1", ServiceHostFixture.Read<string>(Call("SaveProductAttribute", "{\"ProductId\":" + id
-                + ",\"Type\":\"String\",\"IsMultiLine\":false,\"AttributeId\":9401,\"AttributeValue\":\"Brass knob\",\"userID\":1}")));
+                + ",\"Type\":\"String\",\"IsMultiLine\":false,\"AttributeId\":" + attribute + ",\"AttributeValue\":\"Brass knob\",\"userID\":1}")));
             CustomGrid attributes = ServiceHostFixture.Read<CustomGrid>(Call("GetProductAttributesByProductId", "{\"productId\":" + id + ",\"objPageSort\":" + Page + ",\"shopperId\":1,\"filter\":\"\"}"));
-            Assert.Equal("Brass knob", attributes.ProductAttributes.Single(a => a.Id == 9401).StringValue);
+            Assert.Equal("Brass knob", attributes.ProductAttributes.Single(a => a.Id == attribute).StringValue);
 
             // Per attribute of the comma list, the count of matches found, then a comma.
             CustomGrid found = ServiceHostFixture.Read<CustomGrid>(Call("GetFindReplaceProductAttributeValues", "{\"productId\":\"" + id
-                + "\",\"attributeid\":\"9401\",\"findText\":\"Brass\",\"replaceText\":\"Steel\",\"selectedoptions\":\"false\",\"selectmatchcase\":\"false\",\"isFind\":1,\"isReplace\":1,\"userId\":1}"));
+                + "\",\"attributeid\":\"" + attribute + "\",\"findText\":\"Brass\",\"replaceText\":\"Steel\",\"selectedoptions\":\"false\",\"selectmatchcase\":\"false\",\"isFind\":1,\"isReplace\":1,\"userId\":1}"));
             Assert.Equal("1,", found.TotalFindStringCount);
-            Assert.Equal("Steel knob", ServiceHostFixture.Read<Product>(Call("GetProdAttributeByProdAndAttrID", "{\"productid\":" + id + ",\"attributeid\":9401}")).ProductAttribute.StringValue);
+            Assert.Equal("Steel knob", ServiceHostFixture.Read<Product>(Call("GetProdAttributeByProdAndAttrID", "{\"productid\":" + id + ",\"attributeid\":" + attribute + "}")).ProductAttribute.StringValue);
 
             Assert.Equal(id, ServiceHostFixture.Read<Product>(Call("DeleteProduct", "{\"productID\":" + id + ",\"userId\":1}")).ResultID);
             Assert.Equal("null", Call("GetProductByID", "{\"id\":" + id + ",\"userId\":1}"));
