@@ -1,8 +1,8 @@
 -- Categories (DAL Category): the categories, where each sits in a hierarchy (under a parent
 -- category, or at the top with ParentCategoryID 0), the modules a category is scoped to, its
--- metadata, the values of its category attributes, and the products it holds. Hierarchies are
--- referenced by id only (db13 writes core.hierarchy), users by id (core.users), modules by id
--- (core.modules).
+-- metadata and the values of its category attributes (the products it holds are
+-- core.productcategory, in Product.sql). Hierarchies are referenced by id only (db13 writes
+-- core.hierarchy), users by id (core.users), modules by id (core.modules).
 CREATE TABLE IF NOT EXISTS core.category (
   ID INT AUTO_INCREMENT PRIMARY KEY,
   Name VARCHAR(200) NOT NULL,
@@ -14,22 +14,18 @@ CREATE TABLE IF NOT EXISTS core.category (
   IsActive TINYINT(1) NOT NULL DEFAULT 1,
   IsDeleted TINYINT(1) NOT NULL DEFAULT 0,
   CreatedBy INT, CreatedOn DATETIME DEFAULT CURRENT_TIMESTAMP,
-  ModifiedBy INT, ModifiedOn DATETIME
+  ModifiedBy INT, ModifiedOn DATETIME,
+  PageTitle VARCHAR(500),
+  MetaName VARCHAR(500),
+  MetaKeywords VARCHAR(1000),
+  MetaDescription VARCHAR(2000),
+  RootCategory TINYINT(1) NOT NULL DEFAULT 0,
+  IsRelated TINYINT(1) NOT NULL DEFAULT 0,
+  IsWorkFlow INT NOT NULL DEFAULT 0,
+  AssignedTo INT,
+  AssignedOn DATETIME,
+  StatusID INT
 );
--- The table above is the one the RalviVia DAL (ralvi's RalviCategory.sql) defines, and keeps
--- its first placement (ParentCategoryID, CategoryLevel); the admin's columns are added to it
--- whichever file made it.
-ALTER TABLE core.category
-  ADD COLUMN IF NOT EXISTS PageTitle VARCHAR(500),
-  ADD COLUMN IF NOT EXISTS MetaName VARCHAR(500),
-  ADD COLUMN IF NOT EXISTS MetaKeywords VARCHAR(1000),
-  ADD COLUMN IF NOT EXISTS MetaDescription VARCHAR(2000),
-  ADD COLUMN IF NOT EXISTS RootCategory TINYINT(1) NOT NULL DEFAULT 0,
-  ADD COLUMN IF NOT EXISTS IsRelated TINYINT(1) NOT NULL DEFAULT 0,
-  ADD COLUMN IF NOT EXISTS IsWorkFlow INT NOT NULL DEFAULT 0,
-  ADD COLUMN IF NOT EXISTS AssignedTo INT,
-  ADD COLUMN IF NOT EXISTS AssignedOn DATETIME,
-  ADD COLUMN IF NOT EXISTS StatusID INT;
 CREATE TABLE IF NOT EXISTS core.categoryrelation (
   ID INT AUTO_INCREMENT PRIMARY KEY,
   HierarchyID INT NOT NULL DEFAULT 0,
@@ -63,33 +59,4 @@ CREATE TABLE IF NOT EXISTS core.categoryattributevalues (
   CreatedBy INT, CreatedOn DATETIME DEFAULT CURRENT_TIMESTAMP,
   ModifiedBy INT, ModifiedOn DATETIME,
   PRIMARY KEY (CategoryID, AttributeID)
-);
--- Products, their attribute values and their categories: the RalviVia DAL's definitions
--- (ralvi's RalviCategory.sql), copied verbatim; they hold the columns the inline SQL of DAL
--- Product names.
-CREATE TABLE IF NOT EXISTS core.product (
-  ID INT AUTO_INCREMENT PRIMARY KEY,
-  CatalogItemNo VARCHAR(100) NOT NULL,
-  Description VARCHAR(1000),
-  ShortDescription VARCHAR(500),
-  ERPReferenceId VARCHAR(50),
-  DefaultPrice DECIMAL(18,4) NOT NULL DEFAULT 0,
-  IsActive TINYINT(1) NOT NULL DEFAULT 1,
-  IsDeleted TINYINT(1) NOT NULL DEFAULT 0,
-  CreatedBy INT, CreatedOn DATETIME DEFAULT CURRENT_TIMESTAMP,
-  ModifiedBy INT, ModifiedOn DATETIME
-);
-CREATE TABLE IF NOT EXISTS core.productcategory (
-  ProductID INT NOT NULL,
-  CategoryID INT NOT NULL,
-  SortOrder INT NOT NULL DEFAULT 0,
-  PRIMARY KEY (ProductID, CategoryID)
-);
-CREATE TABLE IF NOT EXISTS core.productattributesvalues (
-  ProductID INT NOT NULL,
-  AttributeID INT NOT NULL,
-  String_Value VARCHAR(4000),
-  Numeric_Value DECIMAL(18,4),
-  IsMultiLine TINYINT(1) NOT NULL DEFAULT 0,
-  PRIMARY KEY (ProductID, AttributeID)
 );

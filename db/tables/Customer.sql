@@ -1,8 +1,8 @@
 -- Customers (DAL Customer): the customer accounts with their name entities (first name, last
 -- name... as eseller.customerentitytypes lists them), customer groups and the group each
 -- customer is in (eseller.customergroupreference, as the inline SQL of DAL SiteSettings joins
--- them), the companies they belong to and the customers' and companies' addresses, and the
--- wish lists (shopping lists) of a customer.
+-- them), the customers' and companies' addresses (the companies they belong to are
+-- core.companies, in Shopper.sql), and the wish lists (shopping lists) of a customer.
 CREATE TABLE IF NOT EXISTS eseller.customers (
   ID INT AUTO_INCREMENT PRIMARY KEY,
   EmailID VARCHAR(200) NOT NULL,
@@ -52,18 +52,6 @@ CREATE TABLE IF NOT EXISTS eseller.customergroupreference (
   CustomerID INT NOT NULL PRIMARY KEY,
   CustomerGroupID INT NOT NULL,
   ModifiedBy INT, ModifiedOn DATETIME DEFAULT CURRENT_TIMESTAMP
-);
--- core.companies as /work/wt/db10 (DAL Shopper) defines it; customers belong to these companies.
-CREATE TABLE IF NOT EXISTS core.companies (
-  ID INT AUTO_INCREMENT PRIMARY KEY,
-  Name VARCHAR(200) NOT NULL,
-  Code VARCHAR(100),
-  Website VARCHAR(300),
-  IsApproved TINYINT(1) NOT NULL DEFAULT 0,
-  IsActive TINYINT(1) NOT NULL DEFAULT 1,
-  IsDeleted TINYINT(1) NOT NULL DEFAULT 0,
-  CreatedBy INT, CreatedOn DATETIME DEFAULT CURRENT_TIMESTAMP,
-  ModifiedBy INT, ModifiedOn DATETIME
 );
 -- Addresses of a customer (CustomerID) or of a company (CompanyID, no CustomerID); orders point
 -- at the billing and shipping address they were sent to.

@@ -23,14 +23,3 @@ CREATE TABLE IF NOT EXISTS dealer.webattributegroups (
   ModifiedBy INT, ModifiedOn DATETIME,
   UNIQUE KEY ux_webattributegroups (GroupTypeID, AttributeID)
 );
--- Copied verbatim from db12's db/tables/AttributeGroup.sql (the admin groups a dealer picks from).
-CREATE TABLE IF NOT EXISTS core.attributegroup (
-  ID INT AUTO_INCREMENT PRIMARY KEY,
-  GroupTypeID INT NOT NULL,
-  AttributeID INT NOT NULL,
-  SortOrder INT NOT NULL DEFAULT 0,
-  IsActive TINYINT(1) NOT NULL DEFAULT 1,
-  CreatedBy INT, CreatedOn DATETIME DEFAULT CURRENT_TIMESTAMP,
-  ModifiedBy INT, ModifiedOn DATETIME,
-  UNIQUE KEY ux_attributegroup (GroupTypeID, AttributeID)
-);

@@ -33,38 +33,3 @@ CREATE TABLE IF NOT EXISTS dealer.websitecountries (
   ModifiedBy INT, ModifiedOn DATETIME,
   PRIMARY KEY (WebsiteID, CountryID)
 );
--- Copied verbatim from db10's db/tables/UserGroup.sql (the website's user groups are read from it).
--- User groups (DAL UserGroup). Groups 1 and 2 are the master administrators and administrators
--- that the permission recipe (modifiedUserGroup) treats as "admin and master admin".
-CREATE TABLE IF NOT EXISTS core.usergroups (
-  ID INT AUTO_INCREMENT PRIMARY KEY,
-  Name VARCHAR(100) NOT NULL,
-  IsActive TINYINT(1) NOT NULL DEFAULT 1,
-  IsDeleted TINYINT(1) NOT NULL DEFAULT 0,
-  CreatedBy INT, CreatedOn DATETIME DEFAULT CURRENT_TIMESTAMP,
-  ModifiedBy INT, ModifiedOn DATETIME
-);
--- Copied verbatim from db10's db/tables/SiteSettings.sql (the settings a website gives values to).
-CREATE TABLE IF NOT EXISTS eseller.sitesettinggrouptypes (
-  ID INT AUTO_INCREMENT PRIMARY KEY,
-  Name VARCHAR(100) NOT NULL,
-  Description VARCHAR(500),
-  SortOrder INT NOT NULL DEFAULT 0,
-  IsActive TINYINT(1) NOT NULL DEFAULT 1,
-  IsDeleted TINYINT(1) NOT NULL DEFAULT 0,
-  CreatedBy INT, CreatedOn DATETIME DEFAULT CURRENT_TIMESTAMP,
-  ModifiedBy INT, ModifiedOn DATETIME
-);
-CREATE TABLE IF NOT EXISTS eseller.sitesettingentity (
-  ID INT AUTO_INCREMENT PRIMARY KEY,
-  GroupID INT NOT NULL DEFAULT 1,
-  Name VARCHAR(100) NOT NULL,
-  Value TEXT,
-  DataTypeID INT NOT NULL DEFAULT 1,
-  SortOrder INT NOT NULL DEFAULT 0,
-  IsActive TINYINT(1) NOT NULL DEFAULT 1,
-  IsDeleted TINYINT(1) NOT NULL DEFAULT 0,
-  CreatedBy INT, CreatedOn DATETIME DEFAULT CURRENT_TIMESTAMP,
-  ModifiedBy INT, ModifiedOn DATETIME,
-  UNIQUE KEY ux_sitesettingentity_name (Name)
-);

@@ -126,26 +126,3 @@ CREATE TABLE IF NOT EXISTS eseller.ordertracking (
   CreatedBy INT, CreatedOn DATETIME DEFAULT CURRENT_TIMESTAMP,
   KEY ix_ordertracking_order (OrderID)
 );
--- core.location as /work/wt/db13 (DAL Supplier) defines it: the store locations of an order.
-CREATE TABLE IF NOT EXISTS core.location (
-  ID INT AUTO_INCREMENT PRIMARY KEY,
-  Name VARCHAR(200) NOT NULL,
-  City VARCHAR(100),
-  State VARCHAR(100),
-  IsRestricted TINYINT(1) NOT NULL DEFAULT 0,
-  IsActive TINYINT(1) NOT NULL DEFAULT 1,
-  CreatedBy INT, CreatedOn DATETIME DEFAULT CURRENT_TIMESTAMP
-);
--- masters.paymentmethods as /work/wt/db10 (DAL Shopper) defines it: the payment types of an order.
-CREATE TABLE IF NOT EXISTS masters.paymentmethods (
-  ID INT AUTO_INCREMENT PRIMARY KEY,
-  Name VARCHAR(100) NOT NULL,
-  IsActive TINYINT(1) NOT NULL DEFAULT 1
-);
--- masters.shippingmethods as /work/wt/db10 (DAL Shopper) defines it: the carriers of tracking numbers.
-CREATE TABLE IF NOT EXISTS masters.shippingmethods (
-  ID INT AUTO_INCREMENT PRIMARY KEY,
-  Name VARCHAR(100) NOT NULL,
-  Value VARCHAR(100),
-  IsActive TINYINT(1) NOT NULL DEFAULT 1
-);

@@ -1,5 +1,5 @@
 -- Products (DAL Product): the product, its attribute values and categories (the RalviVia DAL's
--- definitions, copied verbatim, with the columns the inline SQL of DAL Product names), and what
+-- definitions, with the columns the inline SQL of DAL Product names), and what
 -- the product screens keep about a product: its type, attribute presets of the product grid,
 -- inventory, related products (core.relatedproducts, as DAL SiteSettings' inline SQL joins it)
 -- and their types, reviews, shipping rates per country and state, classes and discount groups
@@ -19,7 +19,8 @@ CREATE TABLE IF NOT EXISTS core.product (
   IsActive TINYINT(1) NOT NULL DEFAULT 1,
   IsDeleted TINYINT(1) NOT NULL DEFAULT 0,
   CreatedBy INT, CreatedOn DATETIME DEFAULT CURRENT_TIMESTAMP,
-  ModifiedBy INT, ModifiedOn DATETIME
+  ModifiedBy INT, ModifiedOn DATETIME,
+  ProductTypeID INT NOT NULL DEFAULT 0
 );
 CREATE TABLE IF NOT EXISTS core.productcategory (
   ProductID INT NOT NULL,
@@ -35,8 +36,6 @@ CREATE TABLE IF NOT EXISTS core.productattributesvalues (
   IsMultiLine TINYINT(1) NOT NULL DEFAULT 0,
   PRIMARY KEY (ProductID, AttributeID)
 );
-ALTER TABLE core.product
-  ADD COLUMN IF NOT EXISTS ProductTypeID INT NOT NULL DEFAULT 0;
 CREATE TABLE IF NOT EXISTS core.presetattribute (
   ID INT AUTO_INCREMENT PRIMARY KEY,
   Name VARCHAR(200) NOT NULL,
