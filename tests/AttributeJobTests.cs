@@ -22,13 +22,6 @@ namespace RenreBex.Tests
             this.service = service;
         }
 
-        /// <summary>The reply of a Wrapped operation: {"OperationResult": value}.</summary>
-        private static T Result<T>(string reply)
-        {
-            int start = reply.IndexOf(':') + 1;
-            return ServiceHostFixture.Read<T>(reply.Substring(start, reply.Length - start - 1));
-        }
-
         private T Admin<T>(string operation, string json)
         {
             return ServiceHostFixture.Read<T>(service.Admin(operation, json));
@@ -119,7 +112,7 @@ namespace RenreBex.Tests
             Assert.True(read.IsActive);
             Assert.Equal(id.ToString(), Admin<string>("UpdateAttributeIsActive", "{\"Id\":" + id + ",\"IsActive\":false,\"UserID\":1}"));
             Assert.False(Admin<ProductAttribute>("GetAttributeByID", "{\"id\":" + id + ",\"userId\":1}").IsActive);
-            Assert.Equal(id, Result<AttributeGroup>(service.Admin("DeleteAttribute", "{\"attrID\":" + id + ",\"userId\":1}")).GroupID);
+            Assert.Equal(id, ServiceHostFixture.Result<AttributeGroup>(service.Admin("DeleteAttribute", "{\"attrID\":" + id + ",\"userId\":1}")).GroupID);
             Assert.Null(Admin<ProductAttribute[]>("GetAttributeForAutoComplete", "{\"search\":\"" + name + "\"}"));
         }
     }

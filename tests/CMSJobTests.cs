@@ -24,13 +24,6 @@ namespace RenreBex.Tests
             this.service = service;
         }
 
-        /// <summary>The reply of a Wrapped operation: {"OperationResult": value}.</summary>
-        private static T Result<T>(string reply)
-        {
-            int start = reply.IndexOf(':') + 1;
-            return ServiceHostFixture.Read<T>(reply.Substring(start, reply.Length - start - 1));
-        }
-
         private T Admin<T>(string operation, string json)
         {
             return ServiceHostFixture.Read<T>(service.Admin(operation, json));
@@ -81,7 +74,7 @@ namespace RenreBex.Tests
             Admin<Information>("PageAndBlockSortOrder", "{\"objsort\":{\"CMSInformations\":[{\"ID\":" + second + "},{\"ID\":" + first.ID + "}]},\"typeID\":1}");
             Assert.Equal(new[] { second, first.ID }, Pages().CMSInformations.Select(p => p.ID));
 
-            Assert.Equal(first.ID.ToString(), Result<string>(service.Admin("UpdatePageIsActiveStatusByID", "{\"pageID\":" + first.ID + ",\"IsActive\":false,\"userid\":1}")));
+            Assert.Equal(first.ID.ToString(), ServiceHostFixture.Result<string>(service.Admin("UpdatePageIsActiveStatusByID", "{\"pageID\":" + first.ID + ",\"IsActive\":false,\"userid\":1}")));
             Assert.Equal(second, Assert.Single(Pages(false).CMSInformations).ID);
 
             Assert.Equal(1, Admin<Information>("DeletePage", "{\"pageID\":" + second + ",\"userId\":1}").resultId);
@@ -96,7 +89,7 @@ namespace RenreBex.Tests
             string blockPage = "{\"pageID\":" + block + ",\"objPage\":" + Page + ",\"userId\":1,\"filter\":\"\"}";
             Content item = Assert.Single(Admin<CustomGrid>("GetBlocksByPageID", blockPage).CMSContents);
             Assert.Equal("First <b>item</b>", Admin<Content>("GetBlockByID", "{\"BlockID\":" + item.ID + ",\"userId\":1,\"filter\":\"\"}").Description);
-            Assert.Equal(item.ID.ToString(), Result<string>(service.Admin("UpdateBlockIsActiveStatusByID", "{\"blockID\":" + item.ID + ",\"IsActive\":false,\"userid\":1}")));
+            Assert.Equal(item.ID.ToString(), ServiceHostFixture.Result<string>(service.Admin("UpdateBlockIsActiveStatusByID", "{\"blockID\":" + item.ID + ",\"IsActive\":false,\"userid\":1}")));
             Assert.False(Admin<Content>("GetBlockByID", "{\"BlockID\":" + item.ID + ",\"userId\":1,\"filter\":\"\"}").IsActive);
             Assert.Equal(1, Admin<Information>("DeleteBlock", "{\"blockID\":" + item.ID + ",\"userId\":1}").resultId);
 
@@ -141,7 +134,7 @@ namespace RenreBex.Tests
 
             Admin<BO.CMS.Menu>("MenuSortorder", "{\"objsort\":{\"CMSMenus\":[{\"ID\":" + second + "},{\"ID\":" + top.ID + "}]}}");
             Assert.Equal(new[] { second, top.ID }, menus(0).CMSMenus.Select(m => m.ID));
-            Result<string>(service.Admin("UpdateMenuIsActiveStatusByID", "{\"menuID\":" + second + ",\"IsActive\":false,\"userid\":1}"));
+            ServiceHostFixture.Result<string>(service.Admin("UpdateMenuIsActiveStatusByID", "{\"menuID\":" + second + ",\"IsActive\":false,\"userid\":1}"));
             Assert.False(Admin<BO.CMS.Menu>("GetMenuByID", "{\"menuID\":" + second + ",\"userId\":1,\"filter\":\"\"}").IsActive);
 
             Assert.Equal(1, Admin<BO.CMS.Menu>("DeleteMenu", "{\"menuID\":" + top.ID + ",\"userId\":1}").resultId);
@@ -161,7 +154,7 @@ namespace RenreBex.Tests
 
             string grid = "{\"objPage\":" + Page + ",\"userId\":1,\"filter\":\"";
             Assert.Equal(form.ID, Assert.Single(Admin<CustomGrid>("GetAllForm", grid + Filter("Title", tag) + "\"}").CMSInformations).ID);
-            Result<string>(service.Admin("UpdateFormIsActiveStatusByID", "{\"formID\":" + form.ID + ",\"IsActive\":false,\"userid\":1}"));
+            ServiceHostFixture.Result<string>(service.Admin("UpdateFormIsActiveStatusByID", "{\"formID\":" + form.ID + ",\"IsActive\":false,\"userid\":1}"));
             Assert.Equal("null", service.Admin("GetAllForm", grid + Filter("Title", tag, false) + "\"}"));
             Assert.Equal(1, Admin<Information>("DeleteForm", "{\"formID\":" + form.ID + ",\"userId\":1}").resultId);
             Assert.Equal("null", service.Admin("GetFormByID", "{\"formID\":" + form.ID + ",\"userId\":1,\"filter\":\"\"}"));
@@ -181,7 +174,7 @@ namespace RenreBex.Tests
 
             string grid = "{\"objPage\":" + Page + ",\"userId\":1,\"filter\":\"";
             Assert.Equal(1, Admin<CustomGrid>("GetAllEmailTemplate", grid + Filter("Name", tag) + "\"}").TotalRecordCount);
-            Result<string>(service.Admin("UpdateEmailTemplateIsActiveStatusByID", "{\"templateID\":" + template.ID + ",\"IsActive\":false,\"userid\":1}"));
+            ServiceHostFixture.Result<string>(service.Admin("UpdateEmailTemplateIsActiveStatusByID", "{\"templateID\":" + template.ID + ",\"IsActive\":false,\"userid\":1}"));
             Assert.Equal("null", service.Admin("GetAllEmailTemplate", grid + Filter("Name", tag, false) + "\"}"));
             Assert.Equal(1, Admin<Information>("DeleteEmailTemplate", "{\"templateID\":" + template.ID + ",\"userId\":1}").resultId);
             Assert.Equal(0, Admin<Information>("DeleteEmailTemplate", "{\"templateID\":" + template.ID + ",\"userId\":1}").resultId);
@@ -203,7 +196,7 @@ namespace RenreBex.Tests
             Assert.Equal(new[] { first.ID, second }, sliders(true).CMSContents.Select(s => s.ID));
             Admin<Content>("SliderSortorder", "{\"objsort\":{\"CMSContents\":[{\"ID\":" + second + "},{\"ID\":" + first.ID + "}]}}");
             Assert.Equal(new[] { second, first.ID }, sliders(true).CMSContents.Select(s => s.ID));
-            Result<string>(service.Admin("UpdateSliderIsActiveStatusByID", "{\"sliderID\":" + second + ",\"IsActive\":false,\"userid\":1}"));
+            ServiceHostFixture.Result<string>(service.Admin("UpdateSliderIsActiveStatusByID", "{\"sliderID\":" + second + ",\"IsActive\":false,\"userid\":1}"));
             Assert.Equal(first.ID, Assert.Single(sliders(false).CMSContents).ID);
             Assert.Equal(1, Admin<Content>("DeleteSlider", "{\"sliderID\":" + second + ",\"userId\":1}").resultId);
             Assert.Equal(1, sliders(true).TotalRecordCount);

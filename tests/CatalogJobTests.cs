@@ -26,15 +26,9 @@ namespace RenreBex.Tests
 
         private Catalog SaveCatalog(string name, int hierarchyID)
         {
-            return Result<Catalog>(service.Admin("SaveNewCatalog", "{\"boCatalog\":{\"ID\":0,\"Name\":\"" + name
+            return ServiceHostFixture.Result<Catalog>(service.Admin("SaveNewCatalog", "{\"boCatalog\":{\"ID\":0,\"Name\":\"" + name
                 + "\",\"Description\":\"d\",\"Version\":\"1\",\"Notes\":\"n\",\"CreatedBy\":1,\"IsActive\":true,\"IsWorkFlow\":0,\"Hierarchies\":["
                 + (hierarchyID > 0 ? "{\"ID\":" + hierarchyID + "}" : "") + "]}}"));
-        }
-
-        /// <summary>The result of a Wrapped operation ({"OpResult": ...}).</summary>
-        private static T Result<T>(string reply)
-        {
-            return ServiceHostFixture.Read<T>(reply.Substring(reply.IndexOf(':') + 1, reply.Length - reply.IndexOf(':') - 2));
         }
 
         private CustomGrid Grid(string filter, int page, int rows)
@@ -58,26 +52,26 @@ namespace RenreBex.Tests
 
             string added = service.Admin("SaveHierarchybyCatalogID", "{\"catalogId\":" + saved.ID + ",\"hName\":\"j13CH2" + suffix + "\",\"hDesc\":\"x\",\"userId\":1}");
             int addedID = int.Parse(ServiceHostFixture.Read<string>(added));
-            Hierarchy[] held = Result<Hierarchy[]>(service.Admin("GetHierarchybyCatalogID", "{\"catalogId\":" + saved.ID + ",\"filter\":\"\",\"UserId\":1}"));
+            Hierarchy[] held = ServiceHostFixture.Result<Hierarchy[]>(service.Admin("GetHierarchybyCatalogID", "{\"catalogId\":" + saved.ID + ",\"filter\":\"\",\"UserId\":1}"));
             Assert.Equal(new[] { hierarchyID, addedID }, held.Select(h => h.ID).OrderBy(i => i));
 
             int otherID = NewHierarchy(service, "j13CH3" + suffix);
-            Assert.Contains(Result<Hierarchy[]>(service.Admin("GetDisassociatedHierarchyByCatalogID", "{\"catalogId\":" + saved.ID + "}")), h => h.ID == otherID);
-            Assert.Equal(otherID, Result<Hierarchy>(service.Admin("SaveExistingHierarchy", "{\"catalogId\":" + saved.ID + ",\"hierarchyid\":" + otherID + ",\"userid\":1}")).ID);
+            Assert.Contains(ServiceHostFixture.Result<Hierarchy[]>(service.Admin("GetDisassociatedHierarchyByCatalogID", "{\"catalogId\":" + saved.ID + "}")), h => h.ID == otherID);
+            Assert.Equal(otherID, ServiceHostFixture.Result<Hierarchy>(service.Admin("SaveExistingHierarchy", "{\"catalogId\":" + saved.ID + ",\"hierarchyid\":" + otherID + ",\"userid\":1}")).ID);
 
-            Catalog read = Result<Catalog>(service.Admin("GetCatalogInformationbyId", "{\"_catalogId\":" + saved.ID + ",\"userID\":1}"));
+            Catalog read = ServiceHostFixture.Result<Catalog>(service.Admin("GetCatalogInformationbyId", "{\"_catalogId\":" + saved.ID + ",\"userID\":1}"));
             Assert.Equal("j13Cat" + suffix, read.Name);
             Assert.Equal(3, read.Hierarchies.Count);
-            Assert.Contains(Result<CustomGrid>(service.Admin("GetAllCatalogAuditorial", "{\"catalogid\":" + saved.ID
+            Assert.Contains(ServiceHostFixture.Result<CustomGrid>(service.Admin("GetAllCatalogAuditorial", "{\"catalogid\":" + saved.ID
                 + ",\"userId\":1,\"filter\":\"\",\"objsort\":{\"Index\":0,\"RecordPerPage\":10}}")).Auditorials, a => a.NewValue == "j13Cat" + suffix);
 
             Catalog copy = ServiceHostFixture.Read<Catalog>(service.Admin("CopyCatalog", "{\"objcat\":{\"ID\":" + saved.ID + ",\"CreatedBy\":1,\"Hierarchies\":[]}}"));
-            Catalog copyRead = Result<Catalog>(service.Admin("GetCatalogInformationbyId", "{\"_catalogId\":" + copy.ID + ",\"userID\":1}"));
+            Catalog copyRead = ServiceHostFixture.Result<Catalog>(service.Admin("GetCatalogInformationbyId", "{\"_catalogId\":" + copy.ID + ",\"userID\":1}"));
             Assert.Equal("Copy of j13Cat" + suffix, copyRead.Name);
             Assert.Equal(3, copyRead.Hierarchies.Count);
 
             Assert.Equal(saved.ID, ServiceHostFixture.Read<Catalog>(service.Admin("DeleteCatalog", "{\"catalogId\":" + saved.ID + ",\"userId\":1}")).ID);
-            Assert.Null(Result<Catalog>(service.Admin("GetCatalogInformationbyId", "{\"_catalogId\":" + saved.ID + ",\"userID\":1}")));
+            Assert.Null(ServiceHostFixture.Result<Catalog>(service.Admin("GetCatalogInformationbyId", "{\"_catalogId\":" + saved.ID + ",\"userID\":1}")));
         }
 
         [Fact]
@@ -111,13 +105,13 @@ namespace RenreBex.Tests
         [Fact]
         public void AWorkflowCatalogIsAssignedAndMovedToAStatus()
         {
-            Status[] statuses = Result<Status[]>(service.Admin("GetAllStatus", "{\"_statusOption\":0}"));
+            Status[] statuses = ServiceHostFixture.Result<Status[]>(service.Admin("GetAllStatus", "{\"_statusOption\":0}"));
             Status next = statuses.First(s => !s.IsDefault);
             int catalogID = SaveCatalog("j13Flow" + Guid.NewGuid().ToString("N").Substring(0, 8), 0).ID;
 
             Assert.Equal(catalogID.ToString(), ServiceHostFixture.Read<string>(service.Admin("SaveandUpdateCatalogStatus", "{\"_catalogId\":" + catalogID + ",\"_assignedTo\":1,\"_userId\":1}")));
             Assert.Equal(catalogID.ToString(), ServiceHostFixture.Read<string>(service.Admin("SaveandUpdateCatalogStatusbyID", "{\"_catalogId\":" + catalogID + ",\"_statusTo\":" + next.ID + ",\"_userId\":1}")));
-            Catalog read = Result<Catalog>(service.Admin("GetCatalogInformationbyId", "{\"_catalogId\":" + catalogID + ",\"userID\":1}"));
+            Catalog read = ServiceHostFixture.Result<Catalog>(service.Admin("GetCatalogInformationbyId", "{\"_catalogId\":" + catalogID + ",\"userID\":1}"));
             Assert.Equal(1, read.AssignedTo);
             Assert.Equal(next.Name, read.Status.Name);
         }

@@ -22,13 +22,6 @@ namespace RenreBex.Tests
             this.service = service;
         }
 
-        /// <summary>The reply of a Wrapped operation: {"OperationResult": value}.</summary>
-        private static T Result<T>(string reply)
-        {
-            int start = reply.IndexOf(':') + 1;
-            return ServiceHostFixture.Read<T>(reply.Substring(start, reply.Length - start - 1));
-        }
-
         private T Admin<T>(string operation, string json)
         {
             return ServiceHostFixture.Read<T>(service.Admin(operation, json));
@@ -47,7 +40,7 @@ namespace RenreBex.Tests
 
         private Category SaveChild(string categoryName, int parent)
         {
-            return Result<Category>(service.Admin("SaveCategoryDetails", "{\"CategoryInfo\":{\"ID\":0,\"Name\":\"" + categoryName + "\",\"IsActive\":true,\"ScopeModule\":[],"
+            return ServiceHostFixture.Result<Category>(service.Admin("SaveCategoryDetails", "{\"CategoryInfo\":{\"ID\":0,\"Name\":\"" + categoryName + "\",\"IsActive\":true,\"ScopeModule\":[],"
                 + "\"hierarchies\":[{\"ID\":" + hierarchy + "}]},\"RelatedCategory\":[{\"ID\":" + parent + ",\"CategoryLevel\":1}],\"CategoryAttributes\":[],"
                 + "\"objmeta\":[{\"ID\":0,\"Name\":\"keywords\",\"Value\":\"hinges\"}],\"userId\":1,\"hierarchyID\":" + hierarchy + "}"));
         }
@@ -122,20 +115,20 @@ namespace RenreBex.Tests
         public void ProductsAndAttributeValuesOfACategory()
         {
             int category = SaveTop(name);
-            int[] products = Enumerable.Range(1, 2).Select(i => Result<Product>(service.Admin("SaveProduct",
+            int[] products = Enumerable.Range(1, 2).Select(i => ServiceHostFixture.Result<Product>(service.Admin("SaveProduct",
                 "{\"objProduct\":{\"ID\":0,\"ItemNo\":\"" + name + " " + i + "\",\"TypeID\":1,\"Categories\":[]}}")).ID).ToArray();
-            Assert.Equal("2", Result<string>(service.Admin("SaveCategoryProductsbyId", "{\"catid\":" + category + ",\"selectedProductIds\":\"" + string.Join(",", products) + "\",\"userIds\":1}")));
+            Assert.Equal("2", ServiceHostFixture.Result<string>(service.Admin("SaveCategoryProductsbyId", "{\"catid\":" + category + ",\"selectedProductIds\":\"" + string.Join(",", products) + "\",\"userIds\":1}")));
             Assert.Equal("1", Admin<string>("DeleteCategoryProductbyID", "{\"productid\":" + products[1] + ",\"categoryid\":" + category + ",\"userid\":1}"));
             CustomGrid grid = Admin<CustomGrid>("GetCategoryProductsbyId", "{\"catId\":" + category + ",\"objPage\":" + Page(0, 10) + ",\"userId\":1,\"filter\":\"\"}");
             Assert.Equal(products[0], Assert.Single(grid.Products).ID);
 
             int attribute = Admin<ProductAttribute>("UpdateAttributeDetails", "{\"objpro\":{\"Id\":0,\"Name\":\"" + name + "\",\"AttributeTypeID\":2,\"DataType\":\"Text\",\"IsActive\":true},"
                 + "\"HtmlExpression\":\"\",\"userId\":1,\"IsDefaultChecked\":false,\"UpdRegExAttrId\":\"\"}").Id;
-            Result<Category>(service.Admin("SaveSearchAttrToCategoryAttribute", "{\"_attrbuteIds\":\"" + attribute + "\",\"_categoryId\":" + category + ",\"_userId\":1,\"_groupTypeId\":0}"));
+            ServiceHostFixture.Result<Category>(service.Admin("SaveSearchAttrToCategoryAttribute", "{\"_attrbuteIds\":\"" + attribute + "\",\"_categoryId\":" + category + ",\"_userId\":1,\"_groupTypeId\":0}"));
             Admin<Category>("SaveCategoryAttributeValues", "{\"objCat\":{\"ID\":" + category + ",\"CategoryAttribute\":{\"Id\":" + attribute + ",\"StringValue\":\"blue\",\"IsMultiLine\":false}},\"userId\":1}");
             CustomGrid values = Admin<CustomGrid>("GetCategoryAttributeValuesId", "{\"catId\":" + category + ",\"objPage\":" + Page(0, 10) + ",\"userId\":1,\"filter\":\"\"}");
             Assert.Equal("blue", Assert.Single(values.CategoryAttributes).StringValue);
-            Result<string>(service.Admin("DeleteCategoryAttributebyID", "{\"_categoryId\":" + category + ",\"_attributeId\":" + attribute + ",\"_userId\":1}"));
+            ServiceHostFixture.Result<string>(service.Admin("DeleteCategoryAttributebyID", "{\"_categoryId\":" + category + ",\"_attributeId\":" + attribute + ",\"_userId\":1}"));
             Assert.Null(Admin<AttributeType[]>("GetCatAttributesValuesbySelectedCategory", "{\"catId\":" + category + "}"));
         }
     }

@@ -20,15 +20,8 @@ namespace RenreBex.Tests
         public DealerCMSJobTests(ServiceHostFixture service)
         {
             this.service = service;
-            website = Result<DealerWebsite>(service.Admin("SaveAndUpdateWebsite",
+            website = ServiceHostFixture.Result<DealerWebsite>(service.Admin("SaveAndUpdateWebsite",
                 "{\"websitebo\":{\"ID\":0,\"Name\":\"CMS site " + Guid.NewGuid().ToString("N") + "\",\"IsActive\":true,\"Group\":[]},\"userid\":1}")).ID;
-        }
-
-        /// <summary>The reply of a Wrapped operation: {"OperationResult": value}.</summary>
-        private static T Result<T>(string reply)
-        {
-            int start = reply.IndexOf(':') + 1;
-            return ServiceHostFixture.Read<T>(reply.Substring(start, reply.Length - start - 1));
         }
 
         private T Admin<T>(string operation, string json)
@@ -92,7 +85,7 @@ namespace RenreBex.Tests
 
             Assert.Equal(pageId.ToString(), Admin<string>("UpdateDealerPageIsActiveStatusByID", "{\"pageID\":" + pageId + ",\"WebsiteId\":" + website + ",\"IsActive\":false,\"userid\":1}"));
             Assert.False(PageGrid().Website[0].CMSinformation.IsActive);
-            Assert.Equal(blockId.ToString(), Result<string>(service.Admin("UpdateDealerBlockIsActiveStatusByID",
+            Assert.Equal(blockId.ToString(), ServiceHostFixture.Result<string>(service.Admin("UpdateDealerBlockIsActiveStatusByID",
                 "{\"blockID\":" + blockId + ",\"WebsiteId\":" + website + ",\"IsActive\":false,\"userid\":1}")));
             Assert.False(Admin<DealerWebsite>("GetDealerBlockByID", "{\"BlockID\":" + blockId + ",\"WebsiteId\":" + website + ",\"userId\":1,\"filter\":\"\"}").Content.IsActive);
         }
@@ -111,7 +104,7 @@ namespace RenreBex.Tests
             Assert.Equal(childId, Assert.Single(children.Website).Menu.ID);
             Assert.Equal(2, Admin<DealerWebsite>("GetAlldealerParentMenus", "{\"WebsiteId\":" + website + "}").Menus.Length);
 
-            Assert.Equal(topId.ToString(), Result<string>(service.Admin("UpdateDealerMenuIsActiveStatusByID", "{\"menuID\":" + topId + ",\"IsActive\":false,\"userid\":1,\"WebsiteId\":" + website + "}")));
+            Assert.Equal(topId.ToString(), ServiceHostFixture.Result<string>(service.Admin("UpdateDealerMenuIsActiveStatusByID", "{\"menuID\":" + topId + ",\"IsActive\":false,\"userid\":1,\"WebsiteId\":" + website + "}")));
             Assert.False(Admin<DealerWebsite>("GetDealerMenuByID", "{\"menuID\":" + topId + ",\"WebsiteID\":" + website + ",\"userId\":1,\"filter\":\"\"}").Menu.IsActive);
 
             Assert.Equal("1", Admin<string>("DeleteDealerMenu", "{\"menuID\":" + topId + ",\"userId\":1,\"WebsiteId\":" + website + "}"));
@@ -132,7 +125,7 @@ namespace RenreBex.Tests
             Assert.Equal("Thanks & bye", read.CMSinformation.Form.Message);
             Assert.Equal("<form></form>", read.CMSinformation.Form.HTML);
 
-            Assert.Equal(formId.ToString(), Result<string>(service.Admin("UpdateDealerFormIsActiveStatusByID", "{\"websiteID\":" + website + ",\"formID\":" + formId + ",\"IsActive\":false,\"userid\":1}")));
+            Assert.Equal(formId.ToString(), ServiceHostFixture.Result<string>(service.Admin("UpdateDealerFormIsActiveStatusByID", "{\"websiteID\":" + website + ",\"formID\":" + formId + ",\"IsActive\":false,\"userid\":1}")));
             Assert.False(Admin<DealerWebsite>("GetDealerFormByID", "{\"websiteID\":" + website + ",\"formID\":" + formId + ",\"userId\":1,\"filter\":\"\"}").CMSinformation.Form.IsActive);
             Assert.Equal("1", Admin<string>("DeleteDealerForm", "{\"websiteID\":" + website + ",\"formID\":" + formId + ",\"userId\":1}"));
             Assert.Null(Admin<CustomGrid>("GetAllDealerForm", "{\"objPage\":" + Page + ",\"websiteID\":" + website + ",\"userId\":1,\"filter\":\"\"}"));
@@ -152,7 +145,7 @@ namespace RenreBex.Tests
             Assert.Equal(id, Assert.Single(grid.Website).CMSinformation.ID);
             Assert.Equal("<p>Thanks</p>", Admin<DealerWebsite>("GetDealerEmailTemplateByID", "{\"templateID\":" + id + ",\"WebsiteId\":" + website + ",\"userId\":1,\"filter\":\"\"}").CMSinformation.Value);
 
-            Assert.Equal(id.ToString(), Result<string>(service.Admin("UpdateDealerEmailTemplateIsActiveStatusbyID", "{\"templateID\":" + id + ",\"WebsiteId\":" + website + ",\"IsActive\":false,\"userid\":1}")));
+            Assert.Equal(id.ToString(), ServiceHostFixture.Result<string>(service.Admin("UpdateDealerEmailTemplateIsActiveStatusbyID", "{\"templateID\":" + id + ",\"WebsiteId\":" + website + ",\"IsActive\":false,\"userid\":1}")));
             Assert.False(Admin<DealerWebsite>("GetDealerEmailTemplateByID", "{\"templateID\":" + id + ",\"WebsiteId\":" + website + ",\"userId\":1,\"filter\":\"\"}").CMSinformation.IsActive);
             Assert.Equal(1, Admin<DealerWebsite>("DeleteDealerEmailTemplate", "{\"templateID\":" + id + ",\"WebsiteId\":" + website + ",\"userId\":1}").resultId);
             Assert.Null(Admin<CustomGrid>("GetAllDealerEmailTemplate", "{\"objPage\":" + Page + ",\"userId\":1,\"filter\":\"\",\"websiteid\":" + website + "}"));
@@ -162,24 +155,24 @@ namespace RenreBex.Tests
         public void SlidersAreSavedPagedSortedChangeStatusAndAreDeleted()
         {
             string save = "{\"objwebsite\":{\"ID\":" + website + ",\"Content\":{\"ID\":0,\"Images\":\"s.png\",\"Title\":\"{0}\",\"URL\":\"/s\",\"Description\":\"Spring & summer\",\"IsActive\":true}},\"userid\":1}";
-            DealerWebsite first = Result<DealerWebsite>(service.Admin("SaveAndUpdateDealerSlider", save.Replace("{0}", "First")));
+            DealerWebsite first = ServiceHostFixture.Result<DealerWebsite>(service.Admin("SaveAndUpdateDealerSlider", save.Replace("{0}", "First")));
             Assert.Equal(1, first.Content.resultId);
             int firstId = first.Content.ID;
-            int secondId = Result<DealerWebsite>(service.Admin("SaveAndUpdateDealerSlider", save.Replace("{0}", "Second"))).Content.ID;
+            int secondId = ServiceHostFixture.Result<DealerWebsite>(service.Admin("SaveAndUpdateDealerSlider", save.Replace("{0}", "Second"))).Content.ID;
 
             string list = "{\"objPageSort\":{\"Index\":0,\"RecordPerPage\":1,\"OrderBy\":\"\",\"Direction\":true},\"objwebsite\":{\"ID\":" + website + "},\"userId\":1,\"typeId\":0,\"filter\":\"\"}";
-            CustomGrid grid = Result<CustomGrid>(service.Admin("GetAllDealerSlider", list));
+            CustomGrid grid = ServiceHostFixture.Result<CustomGrid>(service.Admin("GetAllDealerSlider", list));
             Assert.Equal(2, grid.TotalRecordCount);
             Assert.Equal(firstId, Assert.Single(grid.Website).Content.ID);
             Admin<DealerWebsite>("DealerSliderSortorder", "{\"objsort\":{\"CMSContents\":[{\"ID\":" + secondId + "},{\"ID\":" + firstId + "}]}}");
-            Assert.Equal(secondId, Assert.Single(Result<CustomGrid>(service.Admin("GetAllDealerSlider", list)).Website).Content.ID);
+            Assert.Equal(secondId, Assert.Single(ServiceHostFixture.Result<CustomGrid>(service.Admin("GetAllDealerSlider", list)).Website).Content.ID);
 
             Assert.Equal("Spring & summer", Admin<DealerWebsite>("GetDealerSliderByID", "{\"objwebsite\":{\"ID\":" + website + ",\"Content\":{\"ID\":" + firstId + "}},\"userId\":1,\"filter\":\"\"}").Content.Description);
-            Assert.Equal(firstId.ToString(), Result<string>(service.Admin("UpdateDealerSliderIsActiveStatusbyID",
+            Assert.Equal(firstId.ToString(), ServiceHostFixture.Result<string>(service.Admin("UpdateDealerSliderIsActiveStatusbyID",
                 "{\"objwebsite\":{\"ID\":" + website + ",\"Content\":{\"SliderId\":" + firstId + ",\"IsActive\":false}},\"userid\":1}")));
             Assert.False(Admin<DealerWebsite>("GetDealerSliderByID", "{\"objwebsite\":{\"ID\":" + website + ",\"Content\":{\"ID\":" + firstId + "}},\"userId\":1,\"filter\":\"\"}").Content.IsActive);
             Assert.Equal(1, Admin<DealerWebsite>("DeleteDealerSlider", "{\"objwebsite\":{\"ID\":" + website + ",\"Content\":{\"SliderId\":" + firstId + "}},\"userId\":1}").Content.resultId);
-            Assert.Equal(1, Result<CustomGrid>(service.Admin("GetAllDealerSlider", list)).TotalRecordCount);
+            Assert.Equal(1, ServiceHostFixture.Result<CustomGrid>(service.Admin("GetAllDealerSlider", list)).TotalRecordCount);
         }
     }
 }

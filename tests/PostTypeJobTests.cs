@@ -23,13 +23,6 @@ namespace RenreBex.Tests
             this.service = service;
         }
 
-        /// <summary>The reply of a Wrapped operation: {"OperationResult": value}.</summary>
-        private static T Result<T>(string reply)
-        {
-            int start = reply.IndexOf(':') + 1;
-            return ServiceHostFixture.Read<T>(reply.Substring(start, reply.Length - start - 1));
-        }
-
         private static PostType SaveType(ServiceHostFixture service, int id, string name)
         {
             return ServiceHostFixture.Read<PostType>(service.Admin("SaveAndUpdatePostType", "{\"objPostType\":{\"ID\":" + id + ",\"Name\":\"" + name
@@ -72,9 +65,9 @@ namespace RenreBex.Tests
             Assert.Equal(type.ID, Assert.Single(grid.PostType).ID);
             Assert.Equal(1, grid.TotalRecordCount);
 
-            Assert.Contains(Result<PostType[]>(service.Admin("GetAllPostTypeForDDL", "{}")), t => t.ID == type.ID);
-            Assert.Equal(type.ID, Result<PostType>(service.Admin("PostTypeIsActiveStatus", "{\"PostId\":" + type.ID + ",\"userId\":1,\"IsActive\":false}")).ID);
-            Assert.DoesNotContain(Result<PostType[]>(service.Admin("GetAllPostTypeForDDL", "{}")) ?? new PostType[0], t => t.ID == type.ID);
+            Assert.Contains(ServiceHostFixture.Result<PostType[]>(service.Admin("GetAllPostTypeForDDL", "{}")), t => t.ID == type.ID);
+            Assert.Equal(type.ID, ServiceHostFixture.Result<PostType>(service.Admin("PostTypeIsActiveStatus", "{\"PostId\":" + type.ID + ",\"userId\":1,\"IsActive\":false}")).ID);
+            Assert.DoesNotContain(ServiceHostFixture.Result<PostType[]>(service.Admin("GetAllPostTypeForDDL", "{}")) ?? new PostType[0], t => t.ID == type.ID);
 
             Assert.Equal(type.ID, ServiceHostFixture.Read<PostType>(service.Admin("DeletePostType", "{\"PostID\":" + type.ID + "}")).ID);
             Assert.Equal(0, ServiceHostFixture.Read<PostType>(service.Admin("DeletePostType", "{\"PostID\":" + type.ID + "}")).ID);
@@ -101,7 +94,7 @@ namespace RenreBex.Tests
             ServiceHostFixture.Read<Post>(service.Admin("PostSortorder", "{\"objsort\":{\"Post\":[{\"ID\":" + second + "},{\"ID\":" + first.ID + "}]}}"));
             Assert.Equal(new[] { second, first.ID }, posts().Post.Select(p => p.ID));
 
-            Assert.Equal(second, Result<Post>(service.Admin("PostIsActiveStatus", "{\"PostId\":" + second + ",\"userId\":1,\"IsActive\":false}")).ID);
+            Assert.Equal(second, ServiceHostFixture.Result<Post>(service.Admin("PostIsActiveStatus", "{\"PostId\":" + second + ",\"userId\":1,\"IsActive\":false}")).ID);
             Assert.False(posts().Post.First().IsActive);
             Assert.Equal(second, ServiceHostFixture.Read<Post>(service.Admin("DeletePost", "{\"PostID\":" + second + "}")).ID);
             Assert.Equal(first.ID, Assert.Single(posts().Post).ID);

@@ -57,6 +57,13 @@ namespace RenreBex.Tests
             return (T)new DataContractJsonSerializer(typeof(T)).ReadObject(new MemoryStream(Encoding.UTF8.GetBytes(reply)));
         }
 
+        /// <summary>Reads the value of a Wrapped operation's reply, {"OperationResult": value}.</summary>
+        public static T Result<T>(string reply)
+        {
+            int start = reply.IndexOf(':') + 1;
+            return Read<T>(reply.Substring(start, reply.Length - start - 1));
+        }
+
         private string Post(string path, string json)
         {
             using (WebClient client = new WebClient())

@@ -21,16 +21,9 @@ namespace RenreBex.Tests
             this.service = service;
         }
 
-        /// <summary>The reply of a Wrapped operation: {"OperationResult": value}.</summary>
-        private static T Result<T>(string reply)
-        {
-            int start = reply.IndexOf(':') + 1;
-            return ServiceHostFixture.Read<T>(reply.Substring(start, reply.Length - start - 1));
-        }
-
         private DealerWebsite Save(int id, string name, string groups = "[{\"ID\":1}]")
         {
-            return Result<DealerWebsite>(service.Admin("SaveAndUpdateWebsite",
+            return ServiceHostFixture.Result<DealerWebsite>(service.Admin("SaveAndUpdateWebsite",
                 "{\"websitebo\":{\"ID\":" + id + ",\"Name\":\"" + name + "\",\"Description\":\"Parts & more\",\"IsActive\":true,\"Group\":" + groups + "},\"userid\":1}"));
         }
 
@@ -81,7 +74,7 @@ namespace RenreBex.Tests
         {
             string name = "Site " + Guid.NewGuid().ToString("N");
             int id = Save(0, name).ID;
-            Assert.Equal(id, Result<DealerWebsite>(service.Admin("WebsiteIsActiveStatus", "{\"websiteId\":" + id + ",\"userId\":1,\"isActive\":false}")).ID);
+            Assert.Equal(id, ServiceHostFixture.Result<DealerWebsite>(service.Admin("WebsiteIsActiveStatus", "{\"websiteId\":" + id + ",\"userId\":1,\"isActive\":false}")).ID);
 
             Assert.DoesNotContain(ServiceHostFixture.Read<DealerWebsite[]>(service.Admin("GetAllWebsiteForSettings", "{\"websiteid\":0,\"userid\":1}")), w => w.ID == id);
             Assert.Null(Grid(name, false));
@@ -109,7 +102,7 @@ namespace RenreBex.Tests
             CustomGrid grid = ServiceHostFixture.Read<CustomGrid>(service.Admin("GetAllCountryforWebSiteSettings", countries));
             Country country = Assert.Single(grid.Countries);
             Assert.True(grid.TotalRecordCount >= 2);
-            Assert.Equal("Country deactivated", Result<string>(service.Admin("UpdateCountryIsActivebyIDandWebsiteID",
+            Assert.Equal("Country deactivated", ServiceHostFixture.Result<string>(service.Admin("UpdateCountryIsActivebyIDandWebsiteID",
                 "{\"countryID\":" + country.ID + ",\"IsActive\":false,\"WebsiteId\":" + id + ",\"typeId\":1,\"UserID\":1}")));
             Assert.False(Assert.Single(ServiceHostFixture.Read<CustomGrid>(service.Admin("GetAllCountryforWebSiteSettings", countries)).Countries).IsActive);
         }
