@@ -172,9 +172,10 @@ namespace RenreBex.Tests
             int id = SaveCustomer(service, email, 0).ID;
             int product = NewProduct("J14-" + Guid.NewGuid().ToString("N").Substring(0, 12));
             service.User("AddToShopperWishList", Json(new { objWishList = new { Name = "J14 list", ShopperID = id, ProductID = product, Price = 10, Qty = 3 } }));
-            WishList list = ServiceHostFixture.Read<WishList[]>(service.Admin("GetAllShoppingList", Json(new { customerID = id }))).Single();
-            Assert.Equal("J14 list", list.Name);
+            WishList list = ServiceHostFixture.Read<WishList[]>(service.Admin("GetAllShoppingList", Json(new { customerID = id }))).Single(l => l.Name == "J14 list");
             CustomGrid products = ServiceHostFixture.Read<CustomGrid>(service.Admin("GetProductDetailsByShoppingId", Json(new { shoppingid = list.ID, objPage = Paging, userId = 1, filter = "" })));
+            // The storefront's shoppers (core.users) share eseller.wishlists.ShopperID: the list goes, so no shopper of this number sees it.
+            StorefrontRows.Insert("DELETE FROM eseller.wishlistproducts WHERE WishListID = " + list.ID + "; DELETE FROM eseller.wishlists WHERE ID = " + list.ID);
             Assert.Equal(product, products.Products.Single().ID);
         }
     }
