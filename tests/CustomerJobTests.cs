@@ -1,12 +1,10 @@
 using System;
-using System.Data;
 using System.Diagnostics;
 using System.Linq;
 using System.Net.Sockets;
 using System.Threading;
 using Newtonsoft.Json;
 using RenreBex.BO;
-using RenreBex.DL;
 using Xunit;
 using Detail = RenreBex.BO.Customer.Detail;
 
@@ -99,9 +97,8 @@ namespace RenreBex.Tests
         /// <summary>A product of its own (products are no job of this area), returning its ID.</summary>
         internal static int NewProduct(string itemNo)
         {
-            using (DBManager manager = new DBManager())
-                return Convert.ToInt32(manager.ExecuteQuery("INSERT INTO core.product (CatalogItemNo, Description, DefaultPrice, IsActive) VALUES ('"
-                    + itemNo + "', 'J14 product', 10, 1); SELECT LAST_INSERT_ID();", CommandType.Text).Tables[0].Rows[0][0]);
+            return StorefrontRows.Insert("INSERT INTO core.product (CatalogItemNo, Description, DefaultPrice, IsActive) VALUES ('"
+                + itemNo + "', 'J14 product', 10, 1)");
         }
 
         private CustomGrid List(string filter)

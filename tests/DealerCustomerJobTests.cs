@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using Newtonsoft.Json;
-using Newtonsoft.Json.Linq;
 using RenreBex.BO;
 using Xunit;
 using Website = RenreBex.BO.DealerPortal.Website;
@@ -30,8 +29,7 @@ namespace RenreBex.Tests
         /// <summary>Reads the reply of an operation whose reply is wrapped (BodyStyle Wrapped).</summary>
         internal static T ReadWrapped<T>(string reply, string operation)
         {
-            JObject root = JsonConvert.DeserializeObject<JObject>(reply, new JsonSerializerSettings { DateParseHandling = DateParseHandling.None });
-            return ServiceHostFixture.Read<T>(root[operation + "Result"].ToString(Formatting.None));
+            return ServiceHostFixture.Read<T>(JobReply.Result(reply, operation));
         }
 
         internal static string NameFilter(string column, string value)

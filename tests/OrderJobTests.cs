@@ -1,7 +1,5 @@
 using System;
 using System.Linq;
-using Newtonsoft.Json;
-using Newtonsoft.Json.Linq;
 using RenreBex.BO;
 using Xunit;
 using static RenreBex.Tests.CustomerJobTests;
@@ -28,13 +26,6 @@ namespace RenreBex.Tests
             other = NewProduct("J14-B-" + suffix);
         }
 
-        /// <summary>Reads the reply of an operation whose reply is wrapped (BodyStyle Wrapped).</summary>
-        internal static T ReadWrapped<T>(string reply, string operation)
-        {
-            JObject root = JsonConvert.DeserializeObject<JObject>(reply, new JsonSerializerSettings { DateParseHandling = DateParseHandling.None });
-            return ServiceHostFixture.Read<T>(root[operation + "Result"].ToString(Formatting.None));
-        }
-
         internal static object Line(int product)
         {
             return new { ID = product, Price = 12.5, CustomPrice = 12.5, Quantity = 2, UOM = new { UID = 0, Name = "EA" }, SubTotal = 25, GrandTotal = 25, SpecialNotes = "n" };
@@ -58,11 +49,11 @@ namespace RenreBex.Tests
         {
             string save = Json(new { quoteInfo = new { ID = 0, Total = 25, Status = new { ID = 1 }, user = new { ID = 1 }, Comments = "j14 quote" },
                 objCustomer = new[] { new { ID = customer, IsGuest = false } }, objProduct = new[] { Line(product) }, userId = 1 });
-            Quote saved = ReadWrapped<Quote>(service.Admin("SaveAndUpdateQuotes", save), "SaveAndUpdateQuotes");
+            Quote saved = DealerCustomerJobTests.ReadWrapped<Quote>(service.Admin("SaveAndUpdateQuotes", save), "SaveAndUpdateQuotes");
             Assert.Equal(1, saved.ResultId);
             CustomGrid grid = ServiceHostFixture.Read<CustomGrid>(service.Admin("GetManageQuotes", Json(new { objPage = Paging, userId = 1, filter = Filter("QuoteId", saved.ID) })));
             Assert.Equal(1, grid.TotalRecordCount);
-            Quote read = ReadWrapped<Quote>(service.Admin("GetQuoteDetailsbyID", Json(new { QuoteId = saved.ID, UserId = 1, filter = "" })), "GetQuoteDetailsbyID");
+            Quote read = DealerCustomerJobTests.ReadWrapped<Quote>(service.Admin("GetQuoteDetailsbyID", Json(new { QuoteId = saved.ID, UserId = 1, filter = "" })), "GetQuoteDetailsbyID");
             Assert.Equal(customer, read.Customer.ID);
             Assert.Equal(2, read.Products.Single(p => p.ID == product).Quantity);
             Product[] found = ServiceHostFixture.Read<Product[]>(service.Admin("GetProductSearchForQuotes", Json(new { typename = "", typeValue = "", searchText = "J14-", Quoteid = saved.ID, _userId = 1, filter = "", customerid = customer })));
@@ -72,7 +63,7 @@ namespace RenreBex.Tests
             service.Admin("SaveQuotetoOrderConversion", Json(new { customerID = customer, quoteID = saved.ID, objProduct = new[] { Line(product) }, userId = 1 }));
             CustomGrid orders = ServiceHostFixture.Read<CustomGrid>(service.Admin("GetOrderDetailsByQuoteID", Json(new { quoteID = saved.ID, objPage = Paging, userID = 1, filter = "" })));
             Assert.Equal(product, orders.Order.Single().Products.Single().ID);
-            Assert.Equal("1", ReadWrapped<string>(service.Admin("DeleteQuote", Json(new { QuoteId = saved.ID, UserId = 1 })), "DeleteQuote"));
+            Assert.Equal("1", DealerCustomerJobTests.ReadWrapped<string>(service.Admin("DeleteQuote", Json(new { QuoteId = saved.ID, UserId = 1 })), "DeleteQuote"));
             Assert.Equal("null", service.Admin("GetManageQuotes", Json(new { objPage = Paging, userId = 1, filter = Filter("QuoteId", saved.ID) })));
         }
 
@@ -96,7 +87,7 @@ namespace RenreBex.Tests
             Assert.Equal("1Z" + suffix, tracking.Products.Single().ShippingTrackingNumber.TrackingNo);
             service.Admin("ChangeOrderStatus", Json(new { _objOrder = new { ID = saved.ID, StatusID = new { ID = 5 }, Customer = new { ID = customer } }, userID = 1 }));
             Assert.Equal(5, ServiceHostFixture.Read<Order>(service.Admin("GetOrderDetailsByID", Json(new { orderID = saved.ID, userID = 1 }))).StatusID.ID);
-            Assert.Equal("1", ReadWrapped<string>(service.Admin("DeleteOrder", Json(new { orderId = saved.ID, UserId = 1 })), "DeleteOrder"));
+            Assert.Equal("1", DealerCustomerJobTests.ReadWrapped<string>(service.Admin("DeleteOrder", Json(new { orderId = saved.ID, UserId = 1 })), "DeleteOrder"));
             Assert.Equal("null", service.Admin("GetManageOrder", Json(new { searchName = "", SearchType = 0, SearchNameType = 0, objPage = Paging, userId = 1, filter = Filter("orderid", saved.ID) })));
         }
 
