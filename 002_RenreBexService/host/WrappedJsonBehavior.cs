@@ -18,7 +18,7 @@ namespace RenreBex.Service.Host
     /// default, as on .NET); replies are left to the base behavior. Every
     /// contract of a service has its endpoint at the one address, so each endpoint takes only the
     /// requests whose URI matches one of its operations' UriTemplates. A request that fails before
-    /// its operation runs (an unknown member, bad JSON) is answered 500, as a failing operation is;
+    /// its operation runs (bad JSON, a member of the wrong type) is answered 500, as a failing operation is;
     /// Mono's own fault for it cannot be written and ends the process.
     /// </summary>
     public class WrappedJsonBehavior : WebHttpBehavior
