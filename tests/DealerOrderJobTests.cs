@@ -95,9 +95,15 @@ namespace RenreBex.Tests
             int productId = NewProduct("DQ-" + suffix);
             var products = new[] { new { ID = productId, Quantity = 3, Price = 12.5, SubTotal = 37.5, GrandTotal = 37.5, UOM = new { UID = 1, Name = "EA" } } };
 
-            Quote saved = DealerCustomerJobTests.ReadWrapped<Website>(service.Admin("SaveAndUpdateQuotesForDealer", Json(new { quoteInfo = new { ID = 1, Quote = new { ID = 0, Total = 37.5, Status = new { ID = 1 }, user = new { ID = 1 }, Comments = "first" } }, objCustomer = new[] { new { ID = customerId, EmailID = email } }, objProduct = products, userId = 1 })), "SaveAndUpdateQuotesForDealer").Quote;
+            Func<int, decimal, Quote> save = (id, total) => DealerCustomerJobTests.ReadWrapped<Website>(service.Admin("SaveAndUpdateQuotesForDealer", Json(new { quoteInfo = new { ID = 1, Quote = new { ID = id, Total = total, Status = new { ID = 2 }, user = new { ID = 1 }, Comments = "first" } }, objCustomer = new[] { new { ID = customerId, EmailID = email } }, objProduct = products, userId = 1 })), "SaveAndUpdateQuotesForDealer").Quote;
+            Quote saved = save(0, 310);
             int quoteId = saved.ID;
             Assert.Equal(1, saved.ResultId);
+            Assert.Equal(310, saved.Total);
+            Assert.Equal(2, saved.Status.ID);
+            saved = save(quoteId, 320);
+            Assert.Equal(quoteId, saved.ID);
+            Assert.Equal(320, saved.Total);
             Assert.Equal(-1, DealerCustomerJobTests.ReadWrapped<Website>(service.Admin("SaveAndUpdateQuotesForDealer", Json(new { quoteInfo = new { ID = 1, Quote = new { ID = 0, Status = new { ID = 1 }, user = new { ID = 1 } } }, objCustomer = new object[0], objProduct = new object[0], userId = 1 })), "SaveAndUpdateQuotesForDealer").Quote.ResultId);
 
             Website details = DealerCustomerJobTests.ReadWrapped<Website>(service.Admin("GetDealerQuoteDetailsbyID", Json(new { websiteid = 1, QuoteId = quoteId, UserId = 1, filter = "" })), "GetDealerQuoteDetailsbyID");

@@ -7,7 +7,7 @@ namespace RenreBex.Tests
 {
     /// <summary>
     /// Job Products (IProduct of AdminService): products with their attribute values, product types,
-    /// classes, groups and the allowed and restricted items of a customer.
+    /// classes, groups, shipping rates and the allowed and restricted items of a customer.
     /// </summary>
     [Collection("Service")]
     public class ProductJobTests
@@ -124,6 +124,17 @@ namespace RenreBex.Tests
             CustomGrid grid = ServiceHostFixture.Read<CustomGrid>(Call("GetProductsAssociateGroup", "{\"groupId\":" + id + ",\"objpage\":" + Page + ",\"userId\":1,\"fliter\":\"\"}"));
             Assert.Equal(1, grid.TotalRecordCount);
             Assert.Equal(product, grid.Products.Single().ID);
+        }
+
+        [Fact]
+        public void AShippingRateIsListedWithItsStates()
+        {
+            int product = SaveProduct("j11S-" + suffix);
+            Call("SaveProductShippingRate", "{\"objProduct\":{\"ID\":" + product
+                + ",\"ShippingRate\":{\"ID\":0,\"PriceType\":1,\"Rate\":4.5,\"Country\":{\"ID\":1},\"States\":[{\"ID\":1},{\"ID\":2}]}}}");
+            CustomGrid grid = ServiceHostFixture.Read<CustomGrid>(Call("GetProductShippingRateByProductID", "{\"productID\":" + product
+                + ",\"userId\":1,\"filter\":\"\",\"objPageSort\":" + Page + "}"));
+            Assert.Equal(new[] { "California", "New York" }, grid.ShippingRate.Select(r => r.State.Name).OrderBy(n => n));
         }
 
         [Fact]

@@ -19,9 +19,9 @@ namespace RenreBex.Tests
         private Shopper Register(string suffix)
         {
             return ServiceHostFixture.Read<Shopper>(service.Admin("RegistrationCompanyAndShopper",
-                "{\"objCompany\":{\"Name\":\"j10Shop" + suffix + "\",\"Address\":{\"AddressInfo\":\"2 Elm\",\"City\":{\"Name\":\"Dallas\"},"
+                "{\"objCompany\":{\"Name\":\"j10Shop" + suffix + "\",\"Address\":{\"AddressInfo\":\"1 <Main>\",\"City\":{\"Name\":\"Dallas\"},"
                 + "\"State\":{\"ID\":3},\"Country\":{\"ID\":1},\"PhoneNumber\":\"555\",\"ZipCode\":\"75001\"}},"
-                + "\"objShopper\":{\"FirstName\":\"Cy\",\"LastName\":\"j10" + suffix + "\",\"EmailID\":\"j10sh" + suffix + "@x.local\",\"Password\":\"Pass@123\"},\"userId\":1}"));
+                + "\"objShopper\":{\"FirstName\":\"Cy\",\"LastName\":\"j10" + suffix + " O'Neil & Sons\",\"EmailID\":\"j10sh" + suffix + "@x.local\",\"Password\":\"Pass@123\"},\"userId\":1}"));
         }
 
         [Fact]
@@ -40,7 +40,9 @@ namespace RenreBex.Tests
             GridModel ofCompany = ServiceHostFixture.Read<GridModel>(JobReply.Result(service.Admin("GetShoppersForCompany",
                 "{\"objCompany\":{\"ID\":" + companyID + "}}"), "GetShoppersForCompany"));
             Assert.Equal(1, ofCompany.Count);
-            Assert.Equal("j10sh" + suffix + "@x.local", ServiceHostFixture.Read<Shopper>(service.Admin("GetShopperDetailsbyID", "{\"ShopperID\":" + shopper.ID + "}")).EmailID);
+            Shopper details = ServiceHostFixture.Read<Shopper>(service.Admin("GetShopperDetailsbyID", "{\"ShopperID\":" + shopper.ID + "}"));
+            Assert.Equal("j10sh" + suffix + "@x.local", details.EmailID);
+            Assert.Equal("j10" + suffix + " O'Neil & Sons", details.LastName);
             Assert.Equal(shopper.ID, ServiceHostFixture.Read<Shopper>(JobReply.Result(service.Admin("GetShopperByID", "{\"id\":" + shopper.ID + "}"), "GetShopperByID")).ID);
 
             Assert.Equal(companyID, ServiceHostFixture.Read<Company[]>(service.Admin("SearchCompanyUserDetails",
@@ -53,6 +55,7 @@ namespace RenreBex.Tests
             Contact contact = ServiceHostFixture.Read<Contact>(service.Admin("GetContactByID",
                 "{\"contactID\":" + company.Address.ID + ",\"shopperID\":" + shopper.ID + "}"));
             Assert.Equal(companyID, contact.CompanyID);
+            Assert.Equal("1 <Main>", contact.Address);
         }
 
         [Fact]

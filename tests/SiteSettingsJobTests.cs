@@ -28,11 +28,12 @@ namespace RenreBex.Tests
             Assert.Equal("127.0.0.1", group.SiteSettings.Single(s => s.Name == "Smtp Server").Value);
 
             string name = "j10Conf" + Guid.NewGuid().ToString("N").Substring(0, 8);
-            service.Admin("SaveSiteSettings", "{\"objsite\":[{\"Name\":\"" + name + "\",\"Value\":\"a\"}]}");
-            int id = ServiceHostFixture.Read<SiteSetting[]>(JobReply.Result(service.Admin("GetSiteSettings", "{}"), "GetSiteSettings")).Single(s => s.Name == name).ID;
-            Setting saved = ServiceHostFixture.Read<Setting>(service.Admin("SaveAndUpdateSiteSetting", "{\"objInfo\":[{\"ID\":" + id + ",\"Value\":\"b\"}],\"userId\":1}"));
+            service.Admin("SaveSiteSettings", "{\"objsite\":[{\"Name\":\"" + name + "\",\"Value\":\"Tom & Jerry's\"}]}");
+            SiteSetting setting = ServiceHostFixture.Read<SiteSetting[]>(JobReply.Result(service.Admin("GetSiteSettings", "{}"), "GetSiteSettings")).Single(s => s.Name == name);
+            Assert.Equal("Tom & Jerry's", setting.Value);
+            Setting saved = ServiceHostFixture.Read<Setting>(service.Admin("SaveAndUpdateSiteSetting", "{\"objInfo\":[{\"ID\":" + setting.ID + ",\"Value\":\"<b>\"}],\"userId\":1}"));
             Assert.Equal(1, saved.resultId);
-            Assert.Equal("b", saved.Value);
+            Assert.Equal("<b>", saved.Value);
         }
 
         [Fact]
@@ -65,7 +66,7 @@ namespace RenreBex.Tests
         {
             string prefix = "j10Store" + Guid.NewGuid().ToString("N").Substring(0, 8);
             StoreFront a = SaveStore(0, prefix + "a");
-            StoreFront b = SaveStore(0, prefix + "b");
+            StoreFront b = SaveStore(0, prefix + "b Bits & Bobs");
             Assert.Equal(-1, SaveStore(0, prefix + "a").ID);
             Assert.True(a.Inventory.IsManageStock);
             Assert.Equal("9", a.Inventory.MaxQtyCart);
@@ -73,7 +74,7 @@ namespace RenreBex.Tests
             CustomGrid page = Stores(prefix, 1, 0);
             Assert.Equal(a.ID, page.StoreFront.Single().ID);
             Assert.Equal(2, page.TotalRecordCount);
-            Assert.Equal("Reno", ServiceHostFixture.Read<StoreFront>(service.Admin("GetStoreFrontDetailsById", "{\"storeId\":" + b.ID + ",\"filter\":\"\",\"userId\":1}")).City);
+            Assert.Equal(prefix + "b Bits & Bobs", ServiceHostFixture.Read<StoreFront>(service.Admin("GetStoreFrontDetailsById", "{\"storeId\":" + b.ID + ",\"filter\":\"\",\"userId\":1}")).Name);
 
             Assert.False(ServiceHostFixture.Read<StoreFront>(service.Admin("UpdateStoreIsActiveStatus", "{\"storeId\":" + b.ID + ",\"isActive\":false,\"userId\":1}")).IsActive);
             Assert.Equal(1, Stores(prefix, 10, 0).TotalRecordCount);
@@ -96,11 +97,11 @@ namespace RenreBex.Tests
         {
             string name = "j10Meta" + Guid.NewGuid().ToString("N").Substring(0, 8);
             Setting saved = ServiceHostFixture.Read<Setting>(service.Admin("SaveGlobalMetaDataSetting",
-                "{\"objsite\":[{\"ID\":0,\"Name\":\"" + name + "\",\"Value\":\"shoes\"}],\"userId\":1}"));
+                "{\"objsite\":[{\"ID\":0,\"Name\":\"" + name + "\",\"Value\":\"kids' boots & laces\"}],\"userId\":1}"));
             Assert.Equal(name, saved.Name);
             Setting[] forCategory = ServiceHostFixture.Read<Setting[]>(service.Admin("GetProductAndCategoryMetaDataSettingByID",
                 "{\"metaID\":1,\"metatype\":2,\"filter\":\"\",\"userId\":1}"));
-            Assert.Equal("shoes", forCategory.Single(s => s.Name == name).Value);
+            Assert.Equal("kids' boots & laces", forCategory.Single(s => s.Name == name).Value);
         }
     }
 }

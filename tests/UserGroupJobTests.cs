@@ -52,8 +52,8 @@ namespace RenreBex.Tests
             Assert.Equal(new[] { a, b }, page.UserGroups.Select(g => g.ID));
             Assert.Equal(3, page.TotalRecordCount);
 
-            Assert.Equal(b, SaveGroup(b, prefix + "bb"));
-            Assert.Equal(prefix + "bb", ServiceHostFixture.Read<UserGroup>(service.Admin("GetUserGroupInfo", "{\"groupID\":" + b + ",\"userId\":1}")).Name);
+            Assert.Equal(b, SaveGroup(b, prefix + "R&D"));
+            Assert.Equal(prefix + "R&D", ServiceHostFixture.Read<UserGroup>(service.Admin("GetUserGroupInfo", "{\"groupID\":" + b + ",\"userId\":1}")).Name);
 
             Assert.Equal(c.ToString(), ServiceHostFixture.Read<string>(service.Admin("UpdateUserGroupIsActiveStatus", "{\"userGroupid\":" + c + ",\"isActive\":false}")));
             Assert.Equal(2, Groups(prefix, 10, 0).TotalRecordCount);

@@ -5,7 +5,8 @@
 -- fn_GridCanView and fn_ModifiedUserGroup. A save refused for an empty or duplicate name
 -- returns -1 as its id.
 DELIMITER //
--- The text of an XML element as ExtractValue gives it, with the five entities decoded.
+-- The text of an XML element as ExtractValue gives it, with the five entities decoded (ExtractValue
+-- leaves them escaped, so procedures read the business layer's escaped XML text through this).
 CREATE OR REPLACE FUNCTION core.fn_XmlText(p_Text LONGTEXT) RETURNS LONGTEXT
 DETERMINISTIC
 BEGIN

@@ -120,11 +120,13 @@ CREATE OR REPLACE PROCEDURE dealer.UpdateDealerQuoteStatusByID(p_websiteid INT, 
 BEGIN
   CALL eseller.UpdateQuoteStatusByID(p_QuoteId, p_StatusId, p_UserId);
 END //
--- The quote row with ResultID 1, or -1 when it has no product or no customer.
+-- The quote row with ResultID 1, or -1 when it has no product or no customer. The dealer business
+-- layer wraps the quote in <Website><ID/><Quote>...</Quote></Website>; the quote part is saved as the store saves it.
 CREATE OR REPLACE PROCEDURE dealer.SaveAndUpdateDealerQuotes(p_Quote LONGTEXT, p_SelectedCustomers LONGTEXT, p_QuoteRefernceProducts LONGTEXT,
                                                            p_QuoteComments LONGTEXT, p_UserId INT)
 BEGIN
-  CALL eseller.SaveAndUpdateQuotes(p_Quote, p_SelectedCustomers, p_QuoteRefernceProducts, p_QuoteComments, p_UserId);
+  CALL eseller.SaveAndUpdateQuotes(CONCAT('<Quote>', IFNULL(core.fn_XmlInner(p_Quote, 'Quote'), ''), '</Quote>'), p_SelectedCustomers,
+                                   p_QuoteRefernceProducts, p_QuoteComments, p_UserId);
 END //
 CREATE OR REPLACE PROCEDURE dealer.SaveQuotetoOrderConversionForDealer(p_WebsiteId INT, p_CustomerID INT, p_QuoteID INT, p_QuoteProducts LONGTEXT,
                                                                      p_UserId INT)

@@ -24,16 +24,16 @@ CREATE OR REPLACE PROCEDURE eseller.SaveAndUpdateEvents(p_events LONGTEXT, p_use
 BEGIN
   -- Answers the event's ID, then resultId 1 (added), 2 (updated) or 0 (no title, or not the user's event).
   DECLARE v_id INT DEFAULT IFNULL(CAST(NULLIF(ExtractValue(p_events, '/Events/ID'), '') AS INT), 0);
-  DECLARE v_title VARCHAR(200) DEFAULT TRIM(ExtractValue(p_events, '/Events/Title'));
+  DECLARE v_title VARCHAR(200) DEFAULT TRIM(core.fn_XmlText(ExtractValue(p_events, '/Events/Title')));
   DECLARE v_result INT DEFAULT 0;
   IF v_title <> '' AND v_id = 0 THEN
     INSERT INTO eseller.events (UserID, Title, Place, Description, StartDateTime, EndDateTime)
-    VALUES (p_userId, v_title, ExtractValue(p_events, '/Events/Place'), ExtractValue(p_events, '/Events/Description'),
+    VALUES (p_userId, v_title, core.fn_XmlText(ExtractValue(p_events, '/Events/Place')), core.fn_XmlText(ExtractValue(p_events, '/Events/Description')),
             core.fn_ParseDate(ExtractValue(p_events, '/Events/StartDateTime')), core.fn_ParseDate(ExtractValue(p_events, '/Events/EndDateTime')));
     SET v_id = LAST_INSERT_ID(), v_result = 1;
   ELSEIF v_title <> '' AND EXISTS (SELECT 1 FROM eseller.events e WHERE e.ID = v_id AND e.UserID = p_userId AND e.IsDeleted = 0) THEN
-    UPDATE eseller.events e SET e.Title = v_title, e.Place = ExtractValue(p_events, '/Events/Place'),
-           e.Description = ExtractValue(p_events, '/Events/Description'),
+    UPDATE eseller.events e SET e.Title = v_title, e.Place = core.fn_XmlText(ExtractValue(p_events, '/Events/Place')),
+           e.Description = core.fn_XmlText(ExtractValue(p_events, '/Events/Description')),
            e.StartDateTime = core.fn_ParseDate(ExtractValue(p_events, '/Events/StartDateTime')),
            e.EndDateTime = core.fn_ParseDate(ExtractValue(p_events, '/Events/EndDateTime')), e.ModifiedOn = NOW()
     WHERE e.ID = v_id;
@@ -44,8 +44,8 @@ END //
 CREATE OR REPLACE PROCEDURE eseller.UpdateEvents(p_events LONGTEXT, p_userId INT)
 BEGIN
   DECLARE v_id INT DEFAULT IFNULL(CAST(NULLIF(ExtractValue(p_events, '/Events/ID'), '') AS INT), 0);
-  UPDATE eseller.events e SET e.Title = ExtractValue(p_events, '/Events/Title'), e.Place = ExtractValue(p_events, '/Events/Place'),
-         e.Description = ExtractValue(p_events, '/Events/Description'),
+  UPDATE eseller.events e SET e.Title = core.fn_XmlText(ExtractValue(p_events, '/Events/Title')), e.Place = core.fn_XmlText(ExtractValue(p_events, '/Events/Place')),
+         e.Description = core.fn_XmlText(ExtractValue(p_events, '/Events/Description')),
          e.StartDateTime = core.fn_ParseDate(ExtractValue(p_events, '/Events/StartDateTime')),
          e.EndDateTime = core.fn_ParseDate(ExtractValue(p_events, '/Events/EndDateTime')), e.ModifiedOn = NOW()
   WHERE e.ID = v_id AND e.UserID = p_userId AND e.IsDeleted = 0;

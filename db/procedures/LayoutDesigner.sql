@@ -40,7 +40,7 @@ CREATE OR REPLACE PROCEDURE core.SaveAndUpdateLayouts(p_XML LONGTEXT, p_UserID I
 BEGIN
   -- Answers the layout, or ID -1 when the name is empty or another layout of that kind has it.
   DECLARE v_id INT DEFAULT IFNULL(CAST(NULLIF(ExtractValue(p_XML, '/TableLayout/ID'), '') AS INT), 0);
-  DECLARE v_name VARCHAR(200) DEFAULT TRIM(ExtractValue(p_XML, '/TableLayout/Name'));
+  DECLARE v_name VARCHAR(200) DEFAULT TRIM(core.fn_XmlText(ExtractValue(p_XML, '/TableLayout/Name')));
   DECLARE v_category TINYINT(1) DEFAULT ExtractValue(p_XML, '/TableLayout/IsCategory') IN ('True', '1');
   DECLARE v_style INT DEFAULT NULLIF(CAST(NULLIF(ExtractValue(p_XML, '/TableLayout/StyleID'), '') AS INT), 0);
   DECLARE v_result INT DEFAULT 1;
@@ -67,7 +67,7 @@ CREATE OR REPLACE PROCEDURE core.SaveSuperColumn(p_XML LONGTEXT, p_UserId INT)
 BEGIN
   DECLARE v_id INT DEFAULT IFNULL(CAST(NULLIF(ExtractValue(p_XML, '/SuperColumn/id'), '') AS INT), 0);
   DECLARE v_layout INT DEFAULT CAST(NULLIF(ExtractValue(p_XML, '/SuperColumn/LayoutID'), '') AS INT);
-  DECLARE v_name VARCHAR(200) DEFAULT TRIM(ExtractValue(p_XML, '/SuperColumn/Name'));
+  DECLARE v_name VARCHAR(200) DEFAULT TRIM(core.fn_XmlText(ExtractValue(p_XML, '/SuperColumn/Name')));
   IF v_name = '' OR NOT EXISTS (SELECT 1 FROM core.tablelayouts tl WHERE tl.ID = v_layout AND tl.IsDeleted = 0) THEN
     SET v_id = 0;
   ELSEIF v_id = 0 THEN
@@ -88,7 +88,7 @@ CREATE OR REPLACE PROCEDURE core.SaveMergeColumn(p_XML LONGTEXT, p_UserId INT)
 BEGIN
   DECLARE v_id INT DEFAULT IFNULL(CAST(NULLIF(ExtractValue(p_XML, '/MergeColumn/id'), '') AS INT), 0);
   DECLARE v_layout INT DEFAULT CAST(NULLIF(ExtractValue(p_XML, '/MergeColumn/LayoutID'), '') AS INT);
-  DECLARE v_name VARCHAR(200) DEFAULT TRIM(ExtractValue(p_XML, '/MergeColumn/Name'));
+  DECLARE v_name VARCHAR(200) DEFAULT TRIM(core.fn_XmlText(ExtractValue(p_XML, '/MergeColumn/Name')));
   IF v_name = '' OR NOT EXISTS (SELECT 1 FROM core.tablelayouts tl WHERE tl.ID = v_layout AND tl.IsDeleted = 0) THEN
     SET v_id = 0;
   ELSEIF v_id = 0 THEN

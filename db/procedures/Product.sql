@@ -883,17 +883,17 @@ BEGIN
          p.IsActive AS IsActive, p.DefaultPrice AS Price
   FROM core.product p WHERE p.IsDeleted = 0 ORDER BY p.CatalogItemNo;
 END //
--- A product's shipping rates (with their country and states), one page, then the total count.
+-- A product's shipping rates with their country, one row per state of a rate (ShippingRate reads
+-- one State a row), one page, then the total count.
 CREATE OR REPLACE PROCEDURE core.GetProductShippingRateByProductID(p_productid INT, p_PageIndex INT, p_RecordPerPage INT, p_OrderByCol VARCHAR(100),
                                                                    p_IsAsc TINYINT(1), p_UserID INT, p_Filter LONGTEXT)
 BEGIN
   SET @g_Filter = p_Filter, @g_Key = p_productid;
   CALL core.GridPage(
     'SELECT r.ID AS psrID, r.PriceType AS psrPriceType, r.Rate AS psrRate, r.ProductID AS productID,
-            r.CountryID AS ContryID, c.Name AS CountryName, c.Name AS ContryName,
-            (SELECT GROUP_CONCAT(s.Name ORDER BY s.Name SEPARATOR '', '') FROM core.productshippingratestate rs
-             JOIN masters.state s ON s.ID = rs.StateID WHERE rs.RateID = r.ID) AS StateName
+            r.CountryID AS ContryID, c.Name AS CountryName, c.Name AS ContryName, rs.StateID AS StateID, s.Name AS StateName
      FROM core.productshippingrate r LEFT JOIN masters.country c ON c.ID = r.CountryID
+          LEFT JOIN core.productshippingratestate rs ON rs.RateID = r.ID LEFT JOIN masters.state s ON s.ID = rs.StateID
      WHERE r.ProductID = @g_Key AND core.fn_GridFilter(@g_Filter, ''CountryName'', c.Name)',
     'psrID,CountryName,psrPriceType,psrRate', p_OrderByCol, p_IsAsc, p_PageIndex, p_RecordPerPage);
 END //

@@ -57,22 +57,25 @@ BEGIN
     IF IFNULL(v_id, 0) = 0 THEN
       INSERT INTO core.contacts (CompanyID, Name, Address, Address2, City, StateID, CountryID, PhoneNumber, Fax, ZipCode, CompanyWebsite,
                                  IsDefault, IsBilling, IsShipping, CreatedBy, CreatedOn)
-      VALUES (p_CompanyID, NULLIF(ExtractValue(p_xml, CONCAT('/Company/', p_path, '/CompanyNames')), ''),
-              ExtractValue(p_xml, CONCAT('/Company/', p_path, '/Address')), NULLIF(ExtractValue(p_xml, CONCAT('/Company/', p_path, '/Address2')), ''),
-              ExtractValue(p_xml, CONCAT('/Company/', p_path, '/City')),
+      VALUES (p_CompanyID, NULLIF(core.fn_XmlText(ExtractValue(p_xml, CONCAT('/Company/', p_path, '/CompanyNames'))), ''),
+              core.fn_XmlText(ExtractValue(p_xml, CONCAT('/Company/', p_path, '/Address'))),
+              NULLIF(core.fn_XmlText(ExtractValue(p_xml, CONCAT('/Company/', p_path, '/Address2'))), ''),
+              core.fn_XmlText(ExtractValue(p_xml, CONCAT('/Company/', p_path, '/City'))),
               CAST(NULLIF(ExtractValue(p_xml, CONCAT('/Company/', p_path, '/State')), '') AS INT),
               CAST(NULLIF(ExtractValue(p_xml, CONCAT('/Company/', p_path, '/Country')), '') AS INT),
-              ExtractValue(p_xml, CONCAT('/Company/', p_path, '/PhoneNumber')), ExtractValue(p_xml, CONCAT('/Company/', p_path, '/FaxNumber')),
-              ExtractValue(p_xml, CONCAT('/Company/', p_path, '/ZipCode')), NULLIF(ExtractValue(p_xml, CONCAT('/Company/', p_path, '/CompanyWebsite')), ''),
+              core.fn_XmlText(ExtractValue(p_xml, CONCAT('/Company/', p_path, '/PhoneNumber'))),
+              core.fn_XmlText(ExtractValue(p_xml, CONCAT('/Company/', p_path, '/FaxNumber'))),
+              core.fn_XmlText(ExtractValue(p_xml, CONCAT('/Company/', p_path, '/ZipCode'))),
+              NULLIF(core.fn_XmlText(ExtractValue(p_xml, CONCAT('/Company/', p_path, '/CompanyWebsite'))), ''),
               p_IsDefault, p_IsBilling, p_IsShipping, p_UserId, NOW());
     ELSE
-      UPDATE core.contacts c SET c.Address = ExtractValue(p_xml, CONCAT('/Company/', p_path, '/Address')),
-             c.City = ExtractValue(p_xml, CONCAT('/Company/', p_path, '/City')),
+      UPDATE core.contacts c SET c.Address = core.fn_XmlText(ExtractValue(p_xml, CONCAT('/Company/', p_path, '/Address'))),
+             c.City = core.fn_XmlText(ExtractValue(p_xml, CONCAT('/Company/', p_path, '/City'))),
              c.StateID = CAST(NULLIF(ExtractValue(p_xml, CONCAT('/Company/', p_path, '/State')), '') AS INT),
              c.CountryID = CAST(NULLIF(ExtractValue(p_xml, CONCAT('/Company/', p_path, '/Country')), '') AS INT),
-             c.PhoneNumber = ExtractValue(p_xml, CONCAT('/Company/', p_path, '/PhoneNumber')),
-             c.Fax = ExtractValue(p_xml, CONCAT('/Company/', p_path, '/FaxNumber')),
-             c.ZipCode = ExtractValue(p_xml, CONCAT('/Company/', p_path, '/ZipCode')),
+             c.PhoneNumber = core.fn_XmlText(ExtractValue(p_xml, CONCAT('/Company/', p_path, '/PhoneNumber'))),
+             c.Fax = core.fn_XmlText(ExtractValue(p_xml, CONCAT('/Company/', p_path, '/FaxNumber'))),
+             c.ZipCode = core.fn_XmlText(ExtractValue(p_xml, CONCAT('/Company/', p_path, '/ZipCode'))),
              c.IsBilling = p_IsBilling, c.IsShipping = p_IsShipping, c.ModifiedBy = p_UserId, c.ModifiedOn = NOW()
       WHERE c.ID = v_id AND c.CompanyID = p_CompanyID;
     END IF;
@@ -89,13 +92,13 @@ BEGIN
     SET v_company = CAST(NULLIF(ExtractValue(p_CompanyDetail, '/Company/ID'), '') AS INT);
     IF IFNULL(v_company, 0) = 0 THEN
       INSERT INTO core.companies (Name, Code, Website, IsApproved, IsActive, CreatedBy, CreatedOn)
-      VALUES (ExtractValue(p_CompanyDetail, '/Company/Name'), ExtractValue(p_CompanyDetail, '/Company/Code'),
-              NULLIF(ExtractValue(p_CompanyDetail, '/Company/Contact/CompanyWebsite'), ''),
+      VALUES (core.fn_XmlText(ExtractValue(p_CompanyDetail, '/Company/Name')), core.fn_XmlText(ExtractValue(p_CompanyDetail, '/Company/Code')),
+              NULLIF(core.fn_XmlText(ExtractValue(p_CompanyDetail, '/Company/Contact/CompanyWebsite')), ''),
               ExtractValue(p_CompanyDetail, '/Company/IsApproved') IN ('True', '1'), 1, p_UserId, NOW());
       SET v_company = LAST_INSERT_ID();
     ELSE
-      UPDATE core.companies c SET c.Name = ExtractValue(p_CompanyDetail, '/Company/Name'),
-             c.Website = NULLIF(ExtractValue(p_CompanyDetail, '/Company/Contact/CompanyWebsite'), ''),
+      UPDATE core.companies c SET c.Name = core.fn_XmlText(ExtractValue(p_CompanyDetail, '/Company/Name')),
+             c.Website = NULLIF(core.fn_XmlText(ExtractValue(p_CompanyDetail, '/Company/Contact/CompanyWebsite')), ''),
              c.IsApproved = ExtractValue(p_CompanyDetail, '/Company/IsApproved') IN ('True', '1'),
              c.ModifiedBy = p_UserId, c.ModifiedOn = NOW()
       WHERE c.ID = v_company;
@@ -108,13 +111,13 @@ BEGIN
     CALL core.SaveShopperContact(p_CompanyDetail, 'Shipping', v_company, p_UserId, 0, 0, 1);
   END IF;
   IF p_ShopperDetail IS NOT NULL THEN
-    SET v_email = TRIM(ExtractValue(p_ShopperDetail, '/Shopper/EmailID'));
+    SET v_email = TRIM(core.fn_XmlText(ExtractValue(p_ShopperDetail, '/Shopper/EmailID')));
     IF v_email = '' OR EXISTS (SELECT 1 FROM core.users u WHERE u.EmailID = v_email AND u.IsDeleted = 0) THEN
       SET v_shopper = -1;
     ELSE
       INSERT INTO core.users (Name, FirstName, LastName, EmailID, Password, GroupID, CompanyID, IsApproved, CreatedBy, CreatedOn)
-      VALUES (NULLIF(ExtractValue(p_ShopperDetail, '/Shopper/Name'), ''), ExtractValue(p_ShopperDetail, '/Shopper/FirstName'),
-              ExtractValue(p_ShopperDetail, '/Shopper/LastName'), v_email, ExtractValue(p_ShopperDetail, '/Shopper/Password'),
+      VALUES (NULLIF(core.fn_XmlText(ExtractValue(p_ShopperDetail, '/Shopper/Name')), ''), core.fn_XmlText(ExtractValue(p_ShopperDetail, '/Shopper/FirstName')),
+              core.fn_XmlText(ExtractValue(p_ShopperDetail, '/Shopper/LastName')), v_email, core.fn_XmlText(ExtractValue(p_ShopperDetail, '/Shopper/Password')),
               3, v_company, 0, p_UserId, NOW());
       SET v_shopper = LAST_INSERT_ID();
       UPDATE core.contacts c SET c.ShopperID = v_shopper WHERE c.CompanyID = v_company AND c.ShopperID IS NULL;
@@ -127,26 +130,29 @@ CREATE OR REPLACE PROCEDURE core.RegisterShopper(p_ShopperDetail LONGTEXT, p_Use
 BEGIN
   -- Adds (ShopperID 0) or updates a shopper; answers the ID, or -1 when the email is empty or taken.
   DECLARE v_id INT DEFAULT IFNULL(CAST(NULLIF(ExtractValue(p_ShopperDetail, '/Shopper/ShopperID'), '') AS INT), 0);
-  DECLARE v_email VARCHAR(200) DEFAULT TRIM(ExtractValue(p_ShopperDetail, '/Shopper/EmailID'));
-  DECLARE v_company INT DEFAULT (SELECT MIN(c.ID) FROM core.companies c WHERE c.Code = ExtractValue(p_ShopperDetail, '/Shopper/Company/Code') AND c.Code <> '');
+  DECLARE v_email VARCHAR(200) DEFAULT TRIM(core.fn_XmlText(ExtractValue(p_ShopperDetail, '/Shopper/EmailID')));
+  DECLARE v_company INT DEFAULT (SELECT MIN(c.ID) FROM core.companies c
+                                 WHERE c.Code = core.fn_XmlText(ExtractValue(p_ShopperDetail, '/Shopper/Company/Code')) AND c.Code <> '');
   IF v_email = '' OR EXISTS (SELECT 1 FROM core.users u WHERE u.EmailID = v_email AND u.IsDeleted = 0 AND u.ID <> v_id) THEN
     SET v_id = -1;
   ELSEIF v_id = 0 THEN
     INSERT INTO core.users (Name, FirstName, LastName, EmailID, Password, GroupID, CompanyID, ShipMethod, IsApproved, DefaultURL, CreatedBy, CreatedOn)
-    VALUES (ExtractValue(p_ShopperDetail, '/Shopper/Name'), ExtractValue(p_ShopperDetail, '/Shopper/FirstName'),
-            ExtractValue(p_ShopperDetail, '/Shopper/LastName'), v_email, ExtractValue(p_ShopperDetail, '/Shopper/Password'), 3, v_company,
+    VALUES (core.fn_XmlText(ExtractValue(p_ShopperDetail, '/Shopper/Name')), core.fn_XmlText(ExtractValue(p_ShopperDetail, '/Shopper/FirstName')),
+            core.fn_XmlText(ExtractValue(p_ShopperDetail, '/Shopper/LastName')), v_email,
+            core.fn_XmlText(ExtractValue(p_ShopperDetail, '/Shopper/Password')), 3, v_company,
             CAST(NULLIF(ExtractValue(p_ShopperDetail, '/Shopper/ShipMethod'), '') AS INT),
             ExtractValue(p_ShopperDetail, '/Shopper/IsApproved') IN ('True', '1'),
-            NULLIF(ExtractValue(p_ShopperDetail, '/Shopper/DefaultURL'), ''), p_UserId, NOW());
+            NULLIF(core.fn_XmlText(ExtractValue(p_ShopperDetail, '/Shopper/DefaultURL')), ''), p_UserId, NOW());
     SET v_id = LAST_INSERT_ID();
   ELSE
-    UPDATE core.users u SET u.Name = ExtractValue(p_ShopperDetail, '/Shopper/Name'),
-           u.FirstName = ExtractValue(p_ShopperDetail, '/Shopper/FirstName'), u.LastName = ExtractValue(p_ShopperDetail, '/Shopper/LastName'),
-           u.EmailID = v_email, u.Password = IFNULL(NULLIF(ExtractValue(p_ShopperDetail, '/Shopper/Password'), ''), u.Password),
+    UPDATE core.users u SET u.Name = core.fn_XmlText(ExtractValue(p_ShopperDetail, '/Shopper/Name')),
+           u.FirstName = core.fn_XmlText(ExtractValue(p_ShopperDetail, '/Shopper/FirstName')),
+           u.LastName = core.fn_XmlText(ExtractValue(p_ShopperDetail, '/Shopper/LastName')),
+           u.EmailID = v_email, u.Password = IFNULL(NULLIF(core.fn_XmlText(ExtractValue(p_ShopperDetail, '/Shopper/Password')), ''), u.Password),
            u.CompanyID = IFNULL(v_company, u.CompanyID),
            u.ShipMethod = IFNULL(CAST(NULLIF(ExtractValue(p_ShopperDetail, '/Shopper/ShipMethod'), '') AS INT), u.ShipMethod),
            u.IsApproved = ExtractValue(p_ShopperDetail, '/Shopper/IsApproved') IN ('True', '1'),
-           u.DefaultURL = NULLIF(ExtractValue(p_ShopperDetail, '/Shopper/DefaultURL'), ''), u.ModifiedBy = p_UserId, u.ModifiedOn = NOW()
+           u.DefaultURL = NULLIF(core.fn_XmlText(ExtractValue(p_ShopperDetail, '/Shopper/DefaultURL')), ''), u.ModifiedBy = p_UserId, u.ModifiedOn = NOW()
     WHERE u.ID = v_id;
   END IF;
   SELECT v_id AS shopperid;

@@ -24,8 +24,8 @@ BEGIN
   DECLARE v_value TEXT;
   WHILE v_i <= v_n DO
     SET v_id = IFNULL(CAST(NULLIF(ExtractValue(p_siteDetails, CONCAT('/SiteSettings/Setting[', v_i, ']/ID')), '') AS INT), 0);
-    SET v_name = ExtractValue(p_siteDetails, CONCAT('/SiteSettings/Setting[', v_i, ']/Name'));
-    SET v_value = ExtractValue(p_siteDetails, CONCAT('/SiteSettings/Setting[', v_i, ']/Value'));
+    SET v_name = core.fn_XmlText(ExtractValue(p_siteDetails, CONCAT('/SiteSettings/Setting[', v_i, ']/Name')));
+    SET v_value = core.fn_XmlText(ExtractValue(p_siteDetails, CONCAT('/SiteSettings/Setting[', v_i, ']/Value')));
     IF v_id <> 0 AND EXISTS (SELECT 1 FROM eseller.sitesettingentity s WHERE s.ID = v_id) THEN
       UPDATE eseller.sitesettingentity s SET s.Value = v_value, s.Name = IFNULL(NULLIF(v_name, ''), s.Name), s.ModifiedOn = NOW() WHERE s.ID = v_id;
     ELSEIF v_name <> '' THEN
@@ -63,7 +63,7 @@ BEGIN
   WHILE v_i <= v_n DO
     SET v_id = IFNULL(NULLIF(CAST(NULLIF(ExtractValue(p_SiteInfo, CONCAT('/SiteInfo[', v_i, ']/ID')), '') AS INT), 0),
                       CAST(NULLIF(ExtractValue(p_SiteInfo, CONCAT('/SiteInfo[', v_i, ']/ConfigID')), '') AS INT));
-    UPDATE eseller.sitesettingentity s SET s.Value = ExtractValue(p_SiteInfo, CONCAT('/SiteInfo[', v_i, ']/Value')),
+    UPDATE eseller.sitesettingentity s SET s.Value = core.fn_XmlText(ExtractValue(p_SiteInfo, CONCAT('/SiteInfo[', v_i, ']/Value'))),
            s.ModifiedBy = p_UserId, s.ModifiedOn = NOW()
     WHERE s.ID = v_id AND s.IsDeleted = 0;
     IF EXISTS (SELECT 1 FROM eseller.sitesettingentity s WHERE s.ID = v_id AND s.IsDeleted = 0) THEN
@@ -115,7 +115,8 @@ BEGIN
 END //
 CREATE OR REPLACE PROCEDURE eseller.SaveMetaDataGlobalSetting(p_xmlMetaData LONGTEXT, p_userId INT)
 BEGIN
-  -- Rootless <MetaData><ID/><Name/><Value/></MetaData>...: the global meta data (MetaType 0).
+  -- Rootless <MetaData><ID/><Name/><Value/></MetaData>...: the global meta data (MetaType 0). The
+  -- business layer HTML-encodes Value (&#39; and the like): eseller.fn_CmsXmlText decodes that too.
   -- Answers the first one with resultId (the number saved).
   DECLARE v_n INT DEFAULT IFNULL(ExtractValue(p_xmlMetaData, 'count(/MetaData)'), 0);
   DECLARE v_i INT DEFAULT 1;
@@ -124,14 +125,14 @@ BEGIN
   DECLARE v_name VARCHAR(200);
   WHILE v_i <= v_n DO
     SET v_id = IFNULL(CAST(NULLIF(ExtractValue(p_xmlMetaData, CONCAT('/MetaData[', v_i, ']/ID')), '') AS INT), 0);
-    SET v_name = TRIM(ExtractValue(p_xmlMetaData, CONCAT('/MetaData[', v_i, ']/Name')));
+    SET v_name = TRIM(core.fn_XmlText(ExtractValue(p_xmlMetaData, CONCAT('/MetaData[', v_i, ']/Name'))));
     IF v_id <> 0 AND EXISTS (SELECT 1 FROM eseller.metadatasettings m WHERE m.ID = v_id AND m.MetaType = 0) THEN
       UPDATE eseller.metadatasettings m SET m.Name = IF(v_name = '', m.Name, v_name),
-             m.Value = ExtractValue(p_xmlMetaData, CONCAT('/MetaData[', v_i, ']/Value')), m.ModifiedBy = p_userId, m.ModifiedOn = NOW()
+             m.Value = eseller.fn_CmsXmlText(p_xmlMetaData, CONCAT('/MetaData[', v_i, ']/Value')), m.ModifiedBy = p_userId, m.ModifiedOn = NOW()
       WHERE m.ID = v_id;
     ELSEIF v_name <> '' THEN
       INSERT INTO eseller.metadatasettings (MetaType, MetaID, Name, Value, CreatedBy, CreatedOn)
-      VALUES (0, 0, v_name, ExtractValue(p_xmlMetaData, CONCAT('/MetaData[', v_i, ']/Value')), p_userId, NOW());
+      VALUES (0, 0, v_name, eseller.fn_CmsXmlText(p_xmlMetaData, CONCAT('/MetaData[', v_i, ']/Value')), p_userId, NOW());
       SET v_id = LAST_INSERT_ID();
     ELSE
       SET v_id = NULL;
@@ -225,7 +226,7 @@ BEGIN
   -- Adds (ID 0) or updates a store front, its inventory rules and product quantities; answers the
   -- store front, or Storeid -1 when the name is empty or another store front has it.
   DECLARE v_id INT DEFAULT IFNULL(CAST(NULLIF(ExtractValue(p_StoreFrontDetail, '/StoreFront/ID'), '') AS INT), 0);
-  DECLARE v_name VARCHAR(200) DEFAULT TRIM(ExtractValue(IFNULL(p_StoreFrontDetail, ''), '/StoreFront/Name'));
+  DECLARE v_name VARCHAR(200) DEFAULT TRIM(core.fn_XmlText(ExtractValue(IFNULL(p_StoreFrontDetail, ''), '/StoreFront/Name')));
   IF v_name = '' OR EXISTS (SELECT 1 FROM eseller.storefronts sf WHERE sf.Name = v_name AND sf.IsDeleted = 0 AND sf.ID <> v_id) THEN
     SELECT -1 AS Storeid;
   ELSE
@@ -234,13 +235,16 @@ BEGIN
       SET v_id = LAST_INSERT_ID();
     END IF;
     UPDATE eseller.storefronts sf SET sf.Name = v_name,
-           sf.ContactName = ExtractValue(p_StoreFrontDetail, '/StoreFront/ContactName'), sf.Email = ExtractValue(p_StoreFrontDetail, '/StoreFront/Email'),
-           sf.Website = ExtractValue(p_StoreFrontDetail, '/StoreFront/Website'), sf.Address = ExtractValue(p_StoreFrontDetail, '/StoreFront/Address'),
-           sf.City = ExtractValue(p_StoreFrontDetail, '/StoreFront/City'),
+           sf.ContactName = core.fn_XmlText(ExtractValue(p_StoreFrontDetail, '/StoreFront/ContactName')),
+           sf.Email = core.fn_XmlText(ExtractValue(p_StoreFrontDetail, '/StoreFront/Email')),
+           sf.Website = core.fn_XmlText(ExtractValue(p_StoreFrontDetail, '/StoreFront/Website')),
+           sf.Address = core.fn_XmlText(ExtractValue(p_StoreFrontDetail, '/StoreFront/Address')),
+           sf.City = core.fn_XmlText(ExtractValue(p_StoreFrontDetail, '/StoreFront/City')),
            sf.StateID = NULLIF(CAST(NULLIF(ExtractValue(p_StoreFrontDetail, '/StoreFront/State'), '') AS INT), 0),
            sf.CountryID = NULLIF(CAST(NULLIF(ExtractValue(p_StoreFrontDetail, '/StoreFront/Country'), '') AS INT), 0),
-           sf.ZipCode = ExtractValue(p_StoreFrontDetail, '/StoreFront/ZipCode'), sf.Phone = ExtractValue(p_StoreFrontDetail, '/StoreFront/Phone'),
-           sf.Fax = ExtractValue(p_StoreFrontDetail, '/StoreFront/Fax'),
+           sf.ZipCode = core.fn_XmlText(ExtractValue(p_StoreFrontDetail, '/StoreFront/ZipCode')),
+           sf.Phone = core.fn_XmlText(ExtractValue(p_StoreFrontDetail, '/StoreFront/Phone')),
+           sf.Fax = core.fn_XmlText(ExtractValue(p_StoreFrontDetail, '/StoreFront/Fax')),
            sf.IsActive = ExtractValue(p_StoreFrontDetail, '/StoreFront/IsActive') IN ('True', '1'),
            sf.ModifiedBy = p_UserId, sf.ModifiedOn = NOW()
     WHERE sf.ID = v_id;
@@ -252,16 +256,16 @@ BEGIN
         inv.IsSellable = ExtractValue(p_StoreInventory, '/StoreInventory/IsSellable') IN ('True', '1'),
         inv.IsStockable = ExtractValue(p_StoreInventory, '/StoreInventory/IsStockable') IN ('True', '1'),
         inv.IsNP = ExtractValue(p_StoreInventory, '/StoreInventory/IsNP') IN ('True', '1'),
-        inv.NpMessage = ExtractValue(p_StoreInventory, '/StoreInventory/NpMessage'),
+        inv.NpMessage = core.fn_XmlText(ExtractValue(p_StoreInventory, '/StoreInventory/NpMessage')),
         inv.IsCP = ExtractValue(p_StoreInventory, '/StoreInventory/IsCP') IN ('True', '1'),
-        inv.CpMessage = ExtractValue(p_StoreInventory, '/StoreInventory/CpMessage'),
+        inv.CpMessage = core.fn_XmlText(ExtractValue(p_StoreInventory, '/StoreInventory/CpMessage')),
         inv.IsPickUp = ExtractValue(p_StoreInventory, '/StoreInventory/IsPickUp') IN ('True', '1'),
         inv.IsDiscontinued = ExtractValue(p_StoreInventory, '/StoreInventory/IsDiscontinued') IN ('True', '1'),
         inv.IsHazmat = ExtractValue(p_StoreInventory, '/StoreInventory/IsHazmat') IN ('True', '1'),
         inv.MinQtyInCart = ExtractValue(p_StoreInventory, '/StoreInventory/MinQtyInCart'),
         inv.MaxQtyInCart = ExtractValue(p_StoreInventory, '/StoreInventory/MaxQtyInCart'),
         inv.ItemQtyOutofStock = ExtractValue(p_StoreInventory, '/StoreInventory/ItemQtyOutofStock'),
-        inv.OutofStockMessage = ExtractValue(p_StoreInventory, '/StoreInventory/OutofStockMessage'),
+        inv.OutofStockMessage = core.fn_XmlText(ExtractValue(p_StoreInventory, '/StoreInventory/OutofStockMessage')),
         inv.IsDisplayOutofStock = ExtractValue(p_StoreInventory, '/StoreInventory/IsDisplayOutofStock') IN ('True', '1')
       WHERE inv.StoreFrontID = v_id;
     END IF;

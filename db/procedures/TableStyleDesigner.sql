@@ -25,17 +25,17 @@ END //
 CREATE OR REPLACE PROCEDURE core.SaveAndUpdateTableStyles(p_StyleXML LONGTEXT, p_UserID INT)
 BEGIN
   DECLARE v_id INT DEFAULT IFNULL(CAST(NULLIF(ExtractValue(p_StyleXML, '/TableStyle/ID'), '') AS INT), 0);
-  DECLARE v_name VARCHAR(200) DEFAULT TRIM(ExtractValue(p_StyleXML, '/TableStyle/Name'));
+  DECLARE v_name VARCHAR(200) DEFAULT TRIM(core.fn_XmlText(ExtractValue(p_StyleXML, '/TableStyle/Name')));
   DECLARE v_result INT DEFAULT 1;
   IF v_name = '' OR EXISTS (SELECT 1 FROM core.tablestyles ts WHERE ts.Name = v_name AND ts.IsDeleted = 0 AND ts.ID <> v_id) THEN
     SELECT -1 AS TableId, -1 AS resultID;
   ELSE
     IF v_id = 0 THEN
       INSERT INTO core.tablestyles (Name, Style, IsActive, CreatedBy, CreatedOn)
-      VALUES (v_name, ExtractValue(p_StyleXML, '/TableStyle/Style'), ExtractValue(p_StyleXML, '/TableStyle/IsActive') IN ('True', '1'), p_UserID, NOW());
+      VALUES (v_name, core.fn_XmlText(ExtractValue(p_StyleXML, '/TableStyle/Style')), ExtractValue(p_StyleXML, '/TableStyle/IsActive') IN ('True', '1'), p_UserID, NOW());
       SET v_id = LAST_INSERT_ID();
     ELSE
-      UPDATE core.tablestyles ts SET ts.Name = v_name, ts.Style = ExtractValue(p_StyleXML, '/TableStyle/Style'),
+      UPDATE core.tablestyles ts SET ts.Name = v_name, ts.Style = core.fn_XmlText(ExtractValue(p_StyleXML, '/TableStyle/Style')),
              ts.IsActive = ExtractValue(p_StyleXML, '/TableStyle/IsActive') IN ('True', '1'), ts.ModifiedBy = p_UserID, ts.ModifiedOn = NOW()
       WHERE ts.ID = v_id AND ts.IsDeleted = 0;
       SET v_result = 2;

@@ -26,7 +26,7 @@ END //
 CREATE OR REPLACE PROCEDURE core.SaveUserGroupDetails(p_UserGroupDetails LONGTEXT, p_ID INT, p_UserID INT)
 BEGIN
   DECLARE v_id INT DEFAULT IFNULL(NULLIF(p_ID, 0), IFNULL(CAST(NULLIF(ExtractValue(p_UserGroupDetails, '/UserGroup/ID'), '') AS INT), 0));
-  DECLARE v_name VARCHAR(100) DEFAULT TRIM(ExtractValue(p_UserGroupDetails, '/UserGroup/Name'));
+  DECLARE v_name VARCHAR(100) DEFAULT TRIM(core.fn_XmlText(ExtractValue(p_UserGroupDetails, '/UserGroup/Name')));
   DECLARE v_active TINYINT(1) DEFAULT ExtractValue(p_UserGroupDetails, '/UserGroup/IsActive') IN ('1', 'True');
   IF v_name = '' OR EXISTS (SELECT 1 FROM core.usergroups ug WHERE ug.Name = v_name AND ug.IsDeleted = 0 AND ug.ID <> v_id) THEN
     SET v_id = -1;
@@ -114,8 +114,8 @@ END //
 CREATE OR REPLACE PROCEDURE core.SaveUserDetails(p_UserGroupDetails LONGTEXT, p_UserID INT)
 BEGIN
   DECLARE v_id INT DEFAULT IFNULL(CAST(NULLIF(ExtractValue(p_UserGroupDetails, '/User/ID'), '') AS INT), 0);
-  DECLARE v_email VARCHAR(200) DEFAULT TRIM(ExtractValue(p_UserGroupDetails, '/User/EmailID'));
-  DECLARE v_name VARCHAR(200) DEFAULT TRIM(ExtractValue(p_UserGroupDetails, '/User/Name'));
+  DECLARE v_email VARCHAR(200) DEFAULT TRIM(core.fn_XmlText(ExtractValue(p_UserGroupDetails, '/User/EmailID')));
+  DECLARE v_name VARCHAR(200) DEFAULT TRIM(core.fn_XmlText(ExtractValue(p_UserGroupDetails, '/User/Name')));
   IF v_email = '' OR v_name = '' OR EXISTS (SELECT 1 FROM core.users u WHERE u.EmailID = v_email AND u.IsDeleted = 0 AND u.ID <> v_id) THEN
     SELECT -1 AS userid;
   ELSE
