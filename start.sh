@@ -17,7 +17,7 @@ if [ -f "$here/stubs/solr/solr.py" ] && ! listening 8983; then
 fi
 listening 587 || (/usr/bin/python3 -m aiosmtpd -n -l 127.0.0.1:587 > "$logs/smtp.log" 2>&1 &)
 
-# moto's server (DynamoDB table Import_log, S3) on 5000; it imports flask_cors: Debian's, on PYTHONPATH alone.
+# moto's server (DynamoDB table Import_log, S3 bucket renrebex-reports) on 5000; it imports flask_cors: Debian's, on PYTHONPATH alone.
 if python3 -c "import moto" 2> /dev/null && ! listening 5000; then
   mkdir -p "$logs/pylib" && ln -sfn /usr/lib/python3/dist-packages/flask_cors "$logs/pylib/flask_cors"
   (PYTHONPATH="$logs/pylib" python3 -m moto.server -H 127.0.0.1 -p 5000 > "$logs/moto.log" 2>&1 &)
@@ -25,6 +25,8 @@ if python3 -c "import moto" 2> /dev/null && ! listening 5000; then
   curl -s -o /dev/null -H "X-Amz-Target: DynamoDB_20120810.CreateTable" -H "Content-Type: application/x-amz-json-1.0" \
     -H "Authorization: AWS4-HMAC-SHA256 Credential=local/20200101/us-east-1/dynamodb/aws4_request, SignedHeaders=host, Signature=0" \
     -d '{"TableName":"Import_log","BillingMode":"PAY_PER_REQUEST","KeySchema":[{"AttributeName":"ProcessID","KeyType":"HASH"},{"AttributeName":"UID","KeyType":"RANGE"}],"AttributeDefinitions":[{"AttributeName":"ProcessID","AttributeType":"S"},{"AttributeName":"UID","AttributeType":"S"}]}' http://127.0.0.1:5000/
+  # The report module's bucket (output.configuration AWSBUCKET in db/seed.sql).
+  curl -s -o /dev/null -X PUT http://127.0.0.1:5000/renrebex-reports
 fi
 for stub in P21:8081 Mops:8082; do
   name=${stub%%:*}; port=${stub##*:}

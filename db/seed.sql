@@ -121,3 +121,14 @@ WHERE NOT EXISTS (SELECT 1 FROM eseller.cmsemailtemplates t WHERE t.Name = v.Nam
 INSERT IGNORE INTO eseller.sitesettingentity (GroupID, Name, Value, SortOrder, CreatedBy)
 SELECT 3, CONCAT(t.Name, ' Template'), t.ID, 8, 1 FROM eseller.cmsemailtemplates t
 WHERE t.Name IN ('Account Activated', 'Account Deactivated') AND t.IsDeleted = 0;
+-- The report module's settings (output.configuration, read by name by BLL Output's
+-- LoadOutputConfig): files go to the S3 bucket renrebex-reports on the local S3 server (moto,
+-- which start.sh starts and gives the bucket), under Reports/Input, Reports/Input/ProductGrouping
+-- and Reports/Output. FOP's folders name where Apache FOP would be; this machine has none.
+INSERT IGNORE INTO output.configuration (Name, Value, IsActive) VALUES
+  ('FOPCMDWORKINGDIRECTORY', 'C:\\fop', 1), ('FOPPATH', 'C:\\fop', 1),
+  ('AWSACCESSKEY', 'local', 1), ('AWSSECRETKEY', 'local', 1), ('AWSREGIONNAME', 'us-east-1', 1),
+  ('AWSURL', 'http://127.0.0.1:5000/renrebex-reports/', 1), ('AWSBUCKET', 'renrebex-reports', 1), ('AWSDELIMITER', '/', 1),
+  ('AWSREPORTSFOLDER', 'Reports', 1), ('AWSINPUTFOLDER', 'Input', 1), ('AWSOUTPUTFOLDER', 'Output', 1),
+  ('AWSPRODUCTGROUPINGFOLDER', 'ProductGrouping', 1), ('PDFPAGEWIDTH', '8.5in', 1), ('PDFPAGEHEIGHT', '11in', 1),
+  ('PDFIMAGEWIDTH', '1.5in', 1), ('PDFIMAGEHEIGHT', '1.5in', 1);

@@ -14,7 +14,7 @@ if ! mariadb-admin ping > /dev/null 2>&1; then
   for i in $(seq 1 60); do mariadb-admin ping > /dev/null 2>&1 && break; sleep 1; done
 fi
 db="mariadb --default-character-set=utf8mb4"
-for schema in core eseller dealer masters logs help web retail solr raa; do
+for schema in core eseller dealer masters logs help web retail solr raa output; do
   $db -e "CREATE DATABASE IF NOT EXISTS $schema CHARACTER SET utf8mb4"
 done
 $db -e "CREATE USER IF NOT EXISTS 'renrebex'@'localhost' IDENTIFIED BY 'renrebex'; GRANT ALL ON *.* TO 'renrebex'@'localhost'; FLUSH PRIVILEGES;"

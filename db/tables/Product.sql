@@ -28,6 +28,8 @@ CREATE TABLE IF NOT EXISTS core.productcategory (
   SortOrder INT NOT NULL DEFAULT 0,
   PRIMARY KEY (ProductID, CategoryID)
 );
+-- The report module (OutputEntity's ProductCategory) reads only active links; a link is active unless set otherwise.
+ALTER TABLE core.productcategory ADD COLUMN IF NOT EXISTS IsActive TINYINT(1) NOT NULL DEFAULT 1;
 CREATE TABLE IF NOT EXISTS core.productattributesvalues (
   ProductID INT NOT NULL,
   AttributeID INT NOT NULL,

@@ -883,7 +883,8 @@ namespace RenreBex.BLL.Output
 
                         }
 
-                        DataView dv = dtNumbers.AsDataView();
+                        // new DataView rather than AsDataView, which Mono's DataSetExtensions do not support.
+                        DataView dv = new DataView(dtNumbers);
                         // An empty sort string leaves the order as added.
                         dv.Sort = strSort;
 

@@ -106,9 +106,9 @@ namespace RenreBex.BO.Output
         public List<CustomFilter> ListCustomFilter { get; set; }        
         /// <summary>
         /// HtmlString is a System.Web type, so every client of this contract must reference
-        /// System.Web to deserialize it.
+        /// System.Web to deserialize it. Not a data member: HtmlString has no data contract (no
+        /// parameterless constructor), so serializing it fails every reply; nothing sets it.
         /// </summary>
-        [DataMember]
         public System.Web.HtmlString CategoryTree { get; set; }
         [DataMember]
         public List<CategoryTree> ListCategoryTree { get; set; }
