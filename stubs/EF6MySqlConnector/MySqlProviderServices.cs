@@ -13,6 +13,9 @@ namespace EF6MySqlConnector
     using System.Data.Entity.Core.Common;
     using System.Data.Entity.Core.Common.CommandTrees;
     using System.Data.Entity.Core.Metadata.Edm;
+    using System.Data.Entity.Infrastructure;
+    using System.Threading;
+    using System.Threading.Tasks;
     using System.Xml;
     using MySqlConnector;
 
@@ -39,6 +42,26 @@ namespace EF6MySqlConnector
                 command.Parameters.Add(new MySqlParameter { ParameterName = p.Key, DbType = DbTypeOf(p.Value) });
             }
             return CreateCommandDefinition(command);
+        }
+
+        /// <summary>
+        /// MariaDB runs one command at a time on a connection (no MARS), and the module reads one set while another
+        /// is open (joins of AsEnumerable() sets, lazy loading): an execution strategy that says it retries makes
+        /// EF read each result whole before the next command. It runs each operation once.
+        /// </summary>
+        public override object GetService(Type type, object key)
+        {
+            if (type == typeof(Func<IDbExecutionStrategy>)) return (Func<IDbExecutionStrategy>)(() => new BufferingExecutionStrategy());
+            return base.GetService(type, key);
+        }
+
+        private sealed class BufferingExecutionStrategy : IDbExecutionStrategy
+        {
+            public bool RetriesOnFailure { get { return true; } }
+            public void Execute(Action operation) { operation(); }
+            public TResult Execute<TResult>(Func<TResult> operation) { return operation(); }
+            public Task ExecuteAsync(Func<Task> operation, CancellationToken cancellationToken) { return operation(); }
+            public Task<TResult> ExecuteAsync<TResult>(Func<Task<TResult>> operation, CancellationToken cancellationToken) { return operation(); }
         }
 
         protected override bool DbDatabaseExists(DbConnection connection, int? commandTimeout, StoreItemCollection storeItemCollection)

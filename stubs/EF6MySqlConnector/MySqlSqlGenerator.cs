@@ -1,10 +1,10 @@
 // Stand-in EF6 provider for MariaDB over MySqlConnector: no EF6 provider for MariaDB or MySQL is served here.
 // This writes MariaDB SQL for the command trees of the report module's (005 Output) queries, saves and procedure
-// calls. Each relational node becomes one SELECT over its input as a derived table (a table scan is the table
-// itself), with its columns named C1..Cn and a nested row's columns kept by their path ("Var.Prop"). A sort's
-// keys ride along as extra columns (_k1..) through the projections, filters and limits above it, so the
-// outermost SELECT orders the rows as EF expects (a derived table's ORDER BY alone does not). Constants other
-// than integers and booleans go in as parameters. MariaDB has no APPLY/LATERAL: a tree holding one is refused.
+// calls. Relational nodes are added to one SELECT (FROM, WHERE, GROUP BY, ORDER BY, LIMIT) where SQL allows, so a
+// correlated subquery stays one level deep (MariaDB sees no outer alias inside a derived table); otherwise the
+// input becomes a derived table with columns C1..Cn, a nested row's columns kept by their path ("Var.Prop"), and
+// its sort keys carried as columns _k1.. so that the outermost SELECT orders the rows as EF expects. Constants
+// other than integers and booleans go in as parameters. MariaDB has no APPLY/LATERAL: a tree holding one is refused.
 namespace EF6MySqlConnector
 {
     using System;
@@ -17,25 +17,22 @@ namespace EF6MySqlConnector
 
     internal sealed class MySqlSqlGenerator
     {
-        /// <summary>A SELECT (or a table): its visible columns by path and the sort key columns it carries.</summary>
-        private sealed class Frag
+        /// <summary>
+        /// One SELECT being built: FROM, WHERE, GROUP BY, ORDER BY, LIMIT and its columns by path, each an
+        /// expression over the FROM's aliases. A node adds to its input's SELECT where SQL allows it, else
+        /// the input becomes a derived table (Wrap), whose sort keys come along as columns _k1...
+        /// </summary>
+        private sealed class Select
         {
-            public string Sql;
-            public bool IsTable;
+            public string From, Where, GroupBy, Limit;
+            public bool Distinct, IsTable;
             public List<KeyValuePair<string, string>> Cols = new List<KeyValuePair<string, string>>();
             public List<KeyValuePair<string, bool>> Order = new List<KeyValuePair<string, bool>>();
-            public string Source { get { return IsTable ? Sql : "(" + Sql + ")"; } }
-            public string Statement { get { return IsTable ? "SELECT * FROM " + Sql : Sql; } }
-        }
-
-        private sealed class Binding
-        {
-            public string Alias;
-            public List<KeyValuePair<string, string>> Cols;
+            public bool IsBare { get { return Where == null && GroupBy == null && Limit == null && !Distinct && Order.Count == 0; } }
         }
 
         private readonly MySqlCommand _command;
-        private readonly Dictionary<string, Binding> _scope = new Dictionary<string, Binding>();
+        private readonly Dictionary<string, List<KeyValuePair<string, string>>> _scope = new Dictionary<string, List<KeyValuePair<string, string>>>();
         private int _alias, _key, _constant;
 
         public MySqlSqlGenerator(MySqlCommand command)
@@ -45,7 +42,7 @@ namespace EF6MySqlConnector
 
         public string Generate(DbCommandTree tree)
         {
-            if (tree is DbQueryCommandTree query) return Query(query.Query);
+            if (tree is DbQueryCommandTree query) return Render(Rel(query.Query), false);
             if (tree is DbInsertCommandTree insert) return Insert(insert);
             if (tree is DbUpdateCommandTree update) return Update(update);
             if (tree is DbDeleteCommandTree delete) return Delete(delete);
@@ -53,86 +50,113 @@ namespace EF6MySqlConnector
             throw new NotSupportedException("EF6MySqlConnector: " + tree.CommandTreeKind);
         }
 
-        private string Query(DbExpression expression)
+        /// <summary>The SELECT statement; as a derived table (keys) its sort keys are columns too.</summary>
+        private string Render(Select s, bool keys)
         {
-            var frag = Rel(expression);
-            if (!frag.IsTable && frag.Order.Count == 0) return frag.Sql;
+            var select = new List<string>();
+            for (int i = 0; i < s.Cols.Count; i++) select.Add(s.Cols[i].Value + " AS " + Q("C" + (i + 1)));
+            var order = new List<string>();
+            foreach (var o in s.Order)
+            {
+                string expr = o.Key;
+                if (keys)
+                {
+                    string name = "_k" + (++_key);
+                    select.Add(expr + " AS " + Q(name));
+                    expr = Q(name);
+                }
+                order.Add(expr + (o.Value ? " ASC" : " DESC"));
+            }
+            return "SELECT " + (s.Distinct ? "DISTINCT " : "") + string.Join(", ", select)
+                + (s.From != null ? " FROM " + s.From : "")
+                + (s.Where != null ? " WHERE " + s.Where : "")
+                + (!string.IsNullOrEmpty(s.GroupBy) ? " GROUP BY " + s.GroupBy : "")
+                + (order.Count > 0 ? " ORDER BY " + string.Join(", ", order) : "")
+                + (s.Limit ?? "");
+        }
+
+        /// <summary>The SELECT as a derived table: a new SELECT over it, keeping its columns and order.</summary>
+        private Select Wrap(Select s)
+        {
+            int firstKey = _key + 1;
+            string sql = Render(s, true);
             string alias = NewAlias();
-            return "SELECT " + string.Join(", ", frag.Cols.Select(c => alias + "." + Q(c.Value))) + " FROM " + frag.Source + " AS " + alias + OrderBy(alias, frag.Order);
+            var w = new Select { From = "(" + sql + ") AS " + alias };
+            for (int i = 0; i < s.Cols.Count; i++) w.Cols.Add(new KeyValuePair<string, string>(s.Cols[i].Key, alias + "." + Q("C" + (i + 1))));
+            for (int i = 0; i < s.Order.Count; i++) w.Order.Add(new KeyValuePair<string, bool>(alias + "." + Q("_k" + (firstKey + i)), s.Order[i].Value));
+            return w;
         }
 
         // ---- relational nodes ----
 
-        private Frag Rel(DbExpression e)
+        private Select Rel(DbExpression e)
         {
             switch (e.ExpressionKind)
             {
                 case DbExpressionKind.Scan:
                     {
                         var set = ((DbScanExpression)e).Target;
-                        var frag = new Frag { IsTable = true, Sql = Table(set) };
-                        frag.Cols = Columns(set);
-                        return frag;
+                        string alias = NewAlias();
+                        return new Select { IsTable = true, From = Table(set) + " AS " + alias, Cols = Columns(set, alias) };
                     }
                 case DbExpressionKind.Filter:
                     {
                         var f = (DbFilterExpression)e;
-                        var input = Rel(f.Input.Expression);
-                        string alias = NewAlias();
-                        using (Bind(f.Input.VariableName, alias, input.Cols))
+                        var s = Rel(f.Input.Expression);
+                        if (s.GroupBy != null || s.Limit != null || s.Distinct) s = Wrap(s);
+                        using (Bind(f.Input.VariableName, s.Cols))
                         {
-                            return PassThrough(input, alias, "", " WHERE " + Scalar(f.Predicate), true);
+                            string predicate = Scalar(f.Predicate);
+                            s.Where = s.Where == null ? predicate : "(" + s.Where + " AND " + predicate + ")";
                         }
+                        s.IsTable = false;
+                        return s;
                     }
                 case DbExpressionKind.Project:
                     {
                         var p = (DbProjectExpression)e;
-                        var input = Rel(p.Input.Expression);
-                        string alias = NewAlias();
-                        var frag = new Frag { Order = input.Order };
-                        var select = new List<string>();
-                        using (Bind(p.Input.VariableName, alias, input.Cols))
+                        var s = Rel(p.Input.Expression);
+                        if (s.Limit != null || s.Distinct) s = Wrap(s);
+                        using (Bind(p.Input.VariableName, s.Cols))
                         {
-                            foreach (var c in Flat(p.Projection)) select.Add(Column(frag, c.Key, c.Value));
+                            s.Cols = Flat(p.Projection);
                         }
-                        select.AddRange(input.Order.Select(o => alias + "." + Q(o.Key)));
-                        frag.Sql = "SELECT " + string.Join(", ", select) + " FROM " + input.Source + " AS " + alias + OrderBy(alias, input.Order);
-                        return frag;
+                        s.IsTable = false;
+                        return s;
                     }
                 case DbExpressionKind.Sort:
                     {
-                        var s = (DbSortExpression)e;
-                        var input = Rel(s.Input.Expression);
-                        string alias = NewAlias();
-                        using (Bind(s.Input.VariableName, alias, input.Cols))
-                        {
-                            return Sorted(input, alias, s.SortOrder, "");
-                        }
+                        var o = (DbSortExpression)e;
+                        return Sorted(Rel(o.Input.Expression), o.Input.VariableName, o.SortOrder, null);
                     }
                 case DbExpressionKind.Skip:
                     {
-                        var s = (DbSkipExpression)e;
-                        var input = Rel(s.Input.Expression);
-                        string alias = NewAlias();
-                        using (Bind(s.Input.VariableName, alias, input.Cols))
-                        {
-                            return Sorted(input, alias, s.SortOrder, " LIMIT 18446744073709551615 OFFSET " + Scalar(s.Count));
-                        }
+                        var k = (DbSkipExpression)e;
+                        return Sorted(Rel(k.Input.Expression), k.Input.VariableName, k.SortOrder, k.Count);
                     }
                 case DbExpressionKind.Limit:
                     {
                         var l = (DbLimitExpression)e;
-                        var input = Rel(l.Argument);
-                        return PassThrough(input, NewAlias(), "", " LIMIT " + Scalar(l.Limit), true);
+                        var s = Rel(l.Argument);
+                        if (s.Limit != null) s = Wrap(s);
+                        s.Limit = " LIMIT " + Scalar(l.Limit);
+                        s.IsTable = false;
+                        return s;
                     }
                 case DbExpressionKind.Distinct:
-                    return PassThrough(Rel(((DbDistinctExpression)e).Argument), NewAlias(), "DISTINCT ", "", false);
+                    {
+                        var s = Rel(((DbDistinctExpression)e).Argument);
+                        if (s.Limit != null || s.Distinct) s = Wrap(s);
+                        s.Distinct = true;
+                        s.Order.Clear();
+                        s.IsTable = false;
+                        return s;
+                    }
                 case DbExpressionKind.InnerJoin:
                 case DbExpressionKind.LeftOuterJoin:
                     {
                         var j = (DbJoinExpression)e;
-                        var inputs = new[] { j.Left, j.Right };
-                        return Join(inputs, e.ExpressionKind == DbExpressionKind.InnerJoin ? " INNER JOIN " : " LEFT OUTER JOIN ", j.JoinCondition);
+                        return Join(new[] { j.Left, j.Right }, e.ExpressionKind == DbExpressionKind.InnerJoin ? " INNER JOIN " : " LEFT OUTER JOIN ", j.JoinCondition);
                     }
                 case DbExpressionKind.CrossJoin:
                     return Join(((DbCrossJoinExpression)e).Inputs, " CROSS JOIN ", null);
@@ -147,129 +171,94 @@ namespace EF6MySqlConnector
                 case DbExpressionKind.NewInstance:
                     {
                         // A collection of rows written out (EF's single-row table): one SELECT per element.
-                        var rows = new List<string>();
-                        Frag frag = null;
-                        foreach (var element in ((DbNewInstanceExpression)e).Arguments)
-                        {
-                            var f = new Frag();
-                            var select = Flat(element).Select(c => Column(f, c.Key, c.Value)).ToList();
-                            rows.Add("SELECT " + string.Join(", ", select));
-                            frag = frag ?? f;
-                        }
-                        frag.Sql = string.Join(" UNION ALL ", rows);
-                        return frag;
+                        var rows = ((DbNewInstanceExpression)e).Arguments.Select(a => Render(new Select { Cols = Flat(a) }, false)).ToList();
+                        string alias = NewAlias();
+                        var s = new Select { From = "(" + string.Join(" UNION ALL ", rows) + ") AS " + alias };
+                        var first = Flat(((DbNewInstanceExpression)e).Arguments[0]);
+                        for (int i = 0; i < first.Count; i++) s.Cols.Add(new KeyValuePair<string, string>(first[i].Key, alias + "." + Q("C" + (i + 1))));
+                        return s;
                     }
                 default:
                     throw new NotSupportedException("EF6MySqlConnector: MariaDB has no SQL here for a " + e.ExpressionKind + " node");
             }
         }
 
-        /// <summary>SELECT [DISTINCT] the input's columns (and its sort keys if kept) FROM input AS alias ...</summary>
-        private Frag PassThrough(Frag input, string alias, string distinct, string tail, bool keepOrder)
+        private Select Sorted(Select s, string variable, IList<DbSortClause> keys, DbExpression skip)
         {
-            var frag = new Frag { Cols = input.Cols, Order = keepOrder ? input.Order : new List<KeyValuePair<string, bool>>() };
-            var select = input.Cols.Select(c => alias + "." + Q(c.Value)).Concat(frag.Order.Select(o => alias + "." + Q(o.Key)));
-            string where = tail.StartsWith(" WHERE") ? tail : "";
-            string limit = where.Length == 0 ? tail : "";
-            frag.Sql = "SELECT " + distinct + string.Join(", ", select) + " FROM " + input.Source + " AS " + alias + where + OrderBy(alias, frag.Order) + limit;
-            return frag;
-        }
-
-        private Frag Sorted(Frag input, string alias, IList<DbSortClause> keys, string limit)
-        {
-            var frag = new Frag { Cols = input.Cols };
-            var select = input.Cols.Select(c => alias + "." + Q(c.Value)).ToList();
-            foreach (var key in keys)
+            if (s.GroupBy != null || s.Limit != null || s.Distinct) s = Wrap(s);
+            using (Bind(variable, s.Cols))
             {
-                string name = "_k" + (++_key);
-                select.Add(Scalar(key.Expression) + " AS " + Q(name));
-                frag.Order.Add(new KeyValuePair<string, bool>(name, key.Ascending));
+                s.Order = keys.Select(k => new KeyValuePair<string, bool>(Scalar(k.Expression), k.Ascending)).ToList();
             }
-            frag.Sql = "SELECT " + string.Join(", ", select) + " FROM " + input.Source + " AS " + alias
-                + " ORDER BY " + string.Join(", ", frag.Order.Select(o => Q(o.Key) + (o.Value ? " ASC" : " DESC"))) + limit;
-            return frag;
+            if (skip != null) s.Limit = " LIMIT 18446744073709551615 OFFSET " + Scalar(skip);
+            s.IsTable = false;
+            return s;
         }
 
-        private Frag Join(IList<DbExpressionBinding> inputs, string joinKind, DbExpression condition)
+        /// <summary>A join's inputs go into one FROM; an input with its own WHERE, grouping, order or limit
+        /// (or, on a LEFT JOIN's right, anything but a table) becomes a derived table first.</summary>
+        private Select Join(IList<DbExpressionBinding> inputs, string joinKind, DbExpression condition)
         {
-            var frag = new Frag();
-            var select = new List<string>();
+            var s = new Select();
             var from = new List<string>();
             var scopes = new List<IDisposable>();
-            foreach (var binding in inputs)
+            for (int i = 0; i < inputs.Count; i++)
             {
-                var input = Rel(binding.Expression);
-                string alias = NewAlias();
-                scopes.Add(Bind(binding.VariableName, alias, input.Cols));
-                from.Add(input.Source + " AS " + alias);
-                foreach (var c in input.Cols) select.Add(Column(frag, Path(binding.VariableName, c.Key), alias + "." + Q(c.Value)));
+                var input = Rel(inputs[i].Expression);
+                if (!input.IsBare || (i > 0 && joinKind == " LEFT OUTER JOIN " && !input.IsTable)) input = Wrap(input);
+                scopes.Add(Bind(inputs[i].VariableName, input.Cols));
+                from.Add(i > 0 && input.From.Contains(" JOIN ") ? "(" + input.From + ")" : input.From);
+                foreach (var c in input.Cols) s.Cols.Add(new KeyValuePair<string, string>(Path(inputs[i].VariableName, c.Key), c.Value));
             }
-            frag.Sql = "SELECT " + string.Join(", ", select) + " FROM " + string.Join(joinKind, from) + (condition == null ? "" : " ON " + Scalar(condition));
-            scopes.ForEach(s => s.Dispose());
-            return frag;
+            s.From = string.Join(joinKind, from) + (condition == null ? "" : " ON " + Scalar(condition));
+            scopes.ForEach(x => x.Dispose());
+            return s;
         }
 
-        private Frag GroupBy(DbGroupByExpression g)
+        private Select GroupBy(DbGroupByExpression g)
         {
-            var input = Rel(g.Input.Expression);
-            string alias = NewAlias();
-            var frag = new Frag();
-            var select = new List<string>();
-            var keys = new List<string>();
+            var s = Rel(g.Input.Expression);
+            if (s.GroupBy != null || s.Limit != null || s.Distinct) s = Wrap(s);
             var row = (RowType)((CollectionType)g.ResultType.EdmType).TypeUsage.EdmType;
-            int i = 0;
-            using (Bind(g.Input.VariableName, alias, input.Cols))
-            using (Bind(g.Input.GroupVariableName, alias, input.Cols))
+            var cols = new List<KeyValuePair<string, string>>();
+            var keys = new List<string>();
+            using (Bind(g.Input.VariableName, s.Cols))
+            using (Bind(g.Input.GroupVariableName, s.Cols))
             {
                 foreach (var key in g.Keys)
                 {
                     string sql = Scalar(key);
                     keys.Add(sql);
-                    select.Add(Column(frag, row.Properties[i++].Name, sql));
+                    cols.Add(new KeyValuePair<string, string>(row.Properties[cols.Count].Name, sql));
                 }
                 foreach (var aggregate in g.Aggregates)
                 {
                     var fa = aggregate as DbFunctionAggregate;
-                    if (fa == null) throw new NotSupportedException("EF6MySqlConnector: group aggregate");
-                    string name = fa.Function.Name.ToUpperInvariant();
+                    string name = fa == null ? null : fa.Function.Name.ToUpperInvariant();
                     if (name == "BIGCOUNT") name = "COUNT";
-                    if (name == "STDEV" || name == "VAR") throw new NotSupportedException("EF6MySqlConnector: " + name);
+                    if (name != "COUNT" && name != "MAX" && name != "MIN" && name != "SUM" && name != "AVG") throw new NotSupportedException("EF6MySqlConnector: aggregate " + name);
                     string arg = string.Join(", ", fa.Arguments.Select(Scalar));
-                    select.Add(Column(frag, row.Properties[i++].Name, name + "(" + (fa.Distinct ? "DISTINCT " : "") + arg + ")"));
+                    cols.Add(new KeyValuePair<string, string>(row.Properties[cols.Count].Name, name + "(" + (fa.Distinct ? "DISTINCT " : "") + arg + ")"));
                 }
             }
-            frag.Sql = "SELECT " + string.Join(", ", select) + " FROM " + input.Source + " AS " + alias + (keys.Count > 0 ? " GROUP BY " + string.Join(", ", keys) : "");
-            return frag;
+            s.Cols = cols;
+            s.GroupBy = string.Join(", ", keys); // "" for an aggregate over all rows
+            s.Order.Clear();
+            s.IsTable = false;
+            return s;
         }
 
-        private Frag SetOp(DbBinaryExpression e, string op)
+        private Select SetOp(DbBinaryExpression e, string op)
         {
             var left = Rel(e.Left);
             var right = Rel(e.Right);
-            string la = NewAlias(), ra = NewAlias();
-            var frag = new Frag();
-            var ls = new List<string>();
-            var rs = new List<string>();
-            foreach (var c in left.Cols)
-            {
-                ls.Add(Column(frag, c.Key, la + "." + Q(c.Value)));
-                rs.Add(ra + "." + Q(right.Cols.First(r => r.Key == c.Key).Value));
-            }
-            frag.Sql = "SELECT " + string.Join(", ", ls) + " FROM " + left.Source + " AS " + la + op
-                + "SELECT " + string.Join(", ", rs) + " FROM " + right.Source + " AS " + ra;
-            return frag;
-        }
-
-        private string Column(Frag frag, string path, string sql)
-        {
-            string name = "C" + (frag.Cols.Count + 1);
-            frag.Cols.Add(new KeyValuePair<string, string>(path, name));
-            return sql + " AS " + Q(name);
-        }
-
-        private static string OrderBy(string alias, List<KeyValuePair<string, bool>> order)
-        {
-            return order.Count == 0 ? "" : " ORDER BY " + string.Join(", ", order.Select(o => alias + "." + Q(o.Key) + (o.Value ? " ASC" : " DESC")));
+            right.Cols = left.Cols.Select(c => right.Cols.First(r => r.Key == c.Key)).ToList();
+            left.Order.Clear();
+            right.Order.Clear();
+            string alias = NewAlias();
+            var s = new Select { From = "(" + Render(left, false) + op + Render(right, false) + ") AS " + alias };
+            for (int i = 0; i < left.Cols.Count; i++) s.Cols.Add(new KeyValuePair<string, string>(left.Cols[i].Key, alias + "." + Q("C" + (i + 1))));
+            return s;
         }
 
         // ---- values: a structured value flattens to its columns by path; a scalar is the one column "" ----
@@ -280,10 +269,10 @@ namespace EF6MySqlConnector
             {
                 case DbExpressionKind.VariableReference:
                     {
-                        Binding b;
+                        List<KeyValuePair<string, string>> cols;
                         string name = ((DbVariableReferenceExpression)e).VariableName;
-                        if (!_scope.TryGetValue(name, out b)) throw new InvalidOperationException("EF6MySqlConnector: unbound variable " + name);
-                        return b.Cols.Select(c => new KeyValuePair<string, string>(c.Key, b.Alias + "." + Q(c.Value))).ToList();
+                        if (!_scope.TryGetValue(name, out cols)) throw new InvalidOperationException("EF6MySqlConnector: unbound variable " + name);
+                        return cols;
                     }
                 case DbExpressionKind.Property:
                     {
@@ -368,12 +357,12 @@ namespace EF6MySqlConnector
                         return i.List.Count == 0 ? "(1 = 0)" : "(" + Scalar(i.Item) + " IN (" + string.Join(", ", i.List.Select(Scalar)) + "))";
                     }
                 case DbExpressionKind.IsEmpty:
-                    return "(NOT EXISTS (" + Rel(((DbIsEmptyExpression)e).Argument).Statement + "))";
+                    return "(NOT EXISTS (" + Render(Rel(((DbIsEmptyExpression)e).Argument), false) + "))";
                 case DbExpressionKind.Element:
                     {
-                        var input = Rel(((DbElementExpression)e).Argument);
-                        string alias = NewAlias();
-                        return "(SELECT " + alias + "." + Q(input.Cols[0].Value) + " FROM " + input.Source + " AS " + alias + " LIMIT 1)";
+                        var s = Rel(((DbElementExpression)e).Argument);
+                        s.Cols = s.Cols.Take(1).ToList();
+                        return "(" + Render(s, false) + ")";
                     }
                 case DbExpressionKind.Function:
                     return Function((DbFunctionExpression)e);
@@ -473,7 +462,7 @@ namespace EF6MySqlConnector
             if (tree.Returning == null) return sql;
             // The store-generated key is the one LAST_INSERT_ID() gives; the other keys are the values inserted.
             var where = set.ElementType.KeyMembers.Select(k => Q(k.Name) + " = " + (values.ContainsKey(k.Name) ? values[k.Name] : "LAST_INSERT_ID()"));
-            using (Bind(tree.Target.VariableName, table, Columns(set)))
+            using (Bind(tree.Target.VariableName, Columns(set, table)))
             {
                 return sql + ";\nSELECT " + string.Join(", ", Flat(tree.Returning).Select(c => c.Value)) + " FROM " + table + " WHERE " + string.Join(" AND ", where);
             }
@@ -483,7 +472,7 @@ namespace EF6MySqlConnector
         {
             var set = ((DbScanExpression)tree.Target.Expression).Target;
             string table = Table(set);
-            using (Bind(tree.Target.VariableName, table, Columns(set)))
+            using (Bind(tree.Target.VariableName, Columns(set, table)))
             {
                 var assignments = tree.SetClauses.Cast<DbSetClause>().Select(c => Q(((DbPropertyExpression)c.Property).Property.Name) + " = " + Scalar(c.Value)).ToList();
                 if (assignments.Count == 0)
@@ -502,7 +491,7 @@ namespace EF6MySqlConnector
         {
             var set = ((DbScanExpression)tree.Target.Expression).Target;
             string table = Table(set);
-            using (Bind(tree.Target.VariableName, table, Columns(set)))
+            using (Bind(tree.Target.VariableName, Columns(set, table)))
             {
                 return "DELETE FROM " + table + " WHERE " + Scalar(tree.Predicate);
             }
@@ -518,9 +507,9 @@ namespace EF6MySqlConnector
 
         // ---- names ----
 
-        private static List<KeyValuePair<string, string>> Columns(EntitySetBase set)
+        private static List<KeyValuePair<string, string>> Columns(EntitySetBase set, string alias)
         {
-            return set.ElementType.Members.Select(m => new KeyValuePair<string, string>(m.Name, m.Name)).ToList();
+            return set.ElementType.Members.Select(m => new KeyValuePair<string, string>(m.Name, alias + "." + Q(m.Name))).ToList();
         }
 
         private static string Table(EntitySetBase set)
@@ -544,11 +533,11 @@ namespace EF6MySqlConnector
             return "`" + name.Replace("`", "``") + "`";
         }
 
-        private IDisposable Bind(string variable, string alias, List<KeyValuePair<string, string>> cols)
+        private IDisposable Bind(string variable, List<KeyValuePair<string, string>> cols)
         {
-            Binding previous;
+            List<KeyValuePair<string, string>> previous;
             _scope.TryGetValue(variable, out previous);
-            _scope[variable] = new Binding { Alias = alias, Cols = cols };
+            _scope[variable] = cols;
             return new Unbind(() => { if (previous == null) _scope.Remove(variable); else _scope[variable] = previous; });
         }
 
