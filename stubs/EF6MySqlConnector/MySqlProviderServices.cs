@@ -64,11 +64,6 @@ namespace EF6MySqlConnector
             public Task<TResult> ExecuteAsync<TResult>(Func<Task<TResult>> operation, CancellationToken cancellationToken) { return operation(); }
         }
 
-        protected override bool DbDatabaseExists(DbConnection connection, int? commandTimeout, StoreItemCollection storeItemCollection)
-        {
-            return true;
-        }
-
         internal static DbType DbTypeOf(TypeUsage type)
         {
             switch (((PrimitiveType)type.EdmType).PrimitiveTypeKind)

@@ -256,7 +256,7 @@ namespace EF6MySqlConnector
             left.Order.Clear();
             right.Order.Clear();
             string alias = NewAlias();
-            var s = new Select { From = "(" + Render(left, false) + op + Render(right, false) + ") AS " + alias };
+            var s = new Select { From = "((" + Render(left, false) + ")" + op + "(" + Render(right, false) + ")) AS " + alias };
             for (int i = 0; i < left.Cols.Count; i++) s.Cols.Add(new KeyValuePair<string, string>(left.Cols[i].Key, alias + "." + Q("C" + (i + 1))));
             return s;
         }
