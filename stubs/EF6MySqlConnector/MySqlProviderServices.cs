@@ -144,6 +144,12 @@ namespace EF6MySqlConnector
             }
         }
 
+        /// <summary>A list's Contains becomes IN (...), not a chain of ORs.</summary>
+        public override bool SupportsInExpression()
+        {
+            return true;
+        }
+
         private TypeUsage Store(string name)
         {
             return TypeUsage.CreateDefaultTypeUsage(StoreTypeNameToStorePrimitiveType[name]);

@@ -4,7 +4,8 @@
 // correlated subquery stays one level deep (MariaDB sees no outer alias inside a derived table); otherwise the
 // input becomes a derived table with columns C1..Cn, a nested row's columns kept by their path ("Var.Prop"), and
 // its sort keys carried as columns _k1.. so that the outermost SELECT orders the rows as EF expects. Constants
-// other than integers and booleans go in as parameters. MariaDB has no APPLY/LATERAL: a tree holding one is refused.
+// other than integers and booleans go in as parameters. Only the nodes and functions the module's queries produce are
+// written; another (an APPLY, which MariaDB lacks, among them) is refused with NotSupportedException.
 namespace EF6MySqlConnector
 {
     using System;
@@ -127,12 +128,14 @@ namespace EF6MySqlConnector
                 case DbExpressionKind.Sort:
                     {
                         var o = (DbSortExpression)e;
-                        return Sorted(Rel(o.Input.Expression), o.Input.VariableName, o.SortOrder, null);
-                    }
-                case DbExpressionKind.Skip:
-                    {
-                        var k = (DbSkipExpression)e;
-                        return Sorted(Rel(k.Input.Expression), k.Input.VariableName, k.SortOrder, k.Count);
+                        var s = Rel(o.Input.Expression);
+                        if (s.GroupBy != null || s.Limit != null || s.Distinct) s = Wrap(s);
+                        using (Bind(o.Input.VariableName, s.Cols))
+                        {
+                            s.Order = o.SortOrder.Select(k => new KeyValuePair<string, bool>(Scalar(k.Expression), k.Ascending)).ToList();
+                        }
+                        s.IsTable = false;
+                        return s;
                     }
                 case DbExpressionKind.Limit:
                     {
@@ -158,16 +161,8 @@ namespace EF6MySqlConnector
                         var j = (DbJoinExpression)e;
                         return Join(new[] { j.Left, j.Right }, e.ExpressionKind == DbExpressionKind.InnerJoin ? " INNER JOIN " : " LEFT OUTER JOIN ", j.JoinCondition);
                     }
-                case DbExpressionKind.CrossJoin:
-                    return Join(((DbCrossJoinExpression)e).Inputs, " CROSS JOIN ", null);
                 case DbExpressionKind.GroupBy:
                     return GroupBy((DbGroupByExpression)e);
-                case DbExpressionKind.UnionAll:
-                    return SetOp((DbBinaryExpression)e, " UNION ALL ");
-                case DbExpressionKind.Intersect:
-                    return SetOp((DbBinaryExpression)e, " INTERSECT ");
-                case DbExpressionKind.Except:
-                    return SetOp((DbBinaryExpression)e, " EXCEPT ");
                 case DbExpressionKind.NewInstance:
                     {
                         // A collection of rows written out (EF's single-row table): one SELECT per element.
@@ -181,18 +176,6 @@ namespace EF6MySqlConnector
                 default:
                     throw new NotSupportedException("EF6MySqlConnector: MariaDB has no SQL here for a " + e.ExpressionKind + " node");
             }
-        }
-
-        private Select Sorted(Select s, string variable, IList<DbSortClause> keys, DbExpression skip)
-        {
-            if (s.GroupBy != null || s.Limit != null || s.Distinct) s = Wrap(s);
-            using (Bind(variable, s.Cols))
-            {
-                s.Order = keys.Select(k => new KeyValuePair<string, bool>(Scalar(k.Expression), k.Ascending)).ToList();
-            }
-            if (skip != null) s.Limit = " LIMIT 18446744073709551615 OFFSET " + Scalar(skip);
-            s.IsTable = false;
-            return s;
         }
 
         /// <summary>A join's inputs go into one FROM; an input with its own WHERE, grouping, order or limit
@@ -210,7 +193,7 @@ namespace EF6MySqlConnector
                 from.Add(i > 0 && input.From.Contains(" JOIN ") ? "(" + input.From + ")" : input.From);
                 foreach (var c in input.Cols) s.Cols.Add(new KeyValuePair<string, string>(Path(inputs[i].VariableName, c.Key), c.Value));
             }
-            s.From = string.Join(joinKind, from) + (condition == null ? "" : " ON " + Scalar(condition));
+            s.From = string.Join(joinKind, from) + " ON " + Scalar(condition);
             scopes.ForEach(x => x.Dispose());
             return s;
         }
@@ -235,8 +218,7 @@ namespace EF6MySqlConnector
                 {
                     var fa = aggregate as DbFunctionAggregate;
                     string name = fa == null ? null : fa.Function.Name.ToUpperInvariant();
-                    if (name == "BIGCOUNT") name = "COUNT";
-                    if (name != "COUNT" && name != "MAX" && name != "MIN" && name != "SUM" && name != "AVG") throw new NotSupportedException("EF6MySqlConnector: aggregate " + name);
+                    if (name != "COUNT" && name != "MAX") throw new NotSupportedException("EF6MySqlConnector: aggregate " + name);
                     string arg = string.Join(", ", fa.Arguments.Select(Scalar));
                     cols.Add(new KeyValuePair<string, string>(row.Properties[cols.Count].Name, name + "(" + (fa.Distinct ? "DISTINCT " : "") + arg + ")"));
                 }
@@ -245,19 +227,6 @@ namespace EF6MySqlConnector
             s.GroupBy = string.Join(", ", keys); // "" for an aggregate over all rows
             s.Order.Clear();
             s.IsTable = false;
-            return s;
-        }
-
-        private Select SetOp(DbBinaryExpression e, string op)
-        {
-            var left = Rel(e.Left);
-            var right = Rel(e.Right);
-            right.Cols = left.Cols.Select(c => right.Cols.First(r => r.Key == c.Key)).ToList();
-            left.Order.Clear();
-            right.Order.Clear();
-            string alias = NewAlias();
-            var s = new Select { From = "((" + Render(left, false) + ")" + op + "(" + Render(right, false) + ")) AS " + alias };
-            for (int i = 0; i < left.Cols.Count; i++) s.Cols.Add(new KeyValuePair<string, string>(left.Cols[i].Key, alias + "." + Q("C" + (i + 1))));
             return s;
         }
 
@@ -330,13 +299,6 @@ namespace EF6MySqlConnector
                         var cols = Flat(((DbIsNullExpression)e).Argument);
                         return "(" + string.Join(" AND ", cols.Select(c => c.Value + " IS NULL")) + ")";
                     }
-                case DbExpressionKind.Plus: return Arithmetic(e, " + ");
-                case DbExpressionKind.Minus: return Arithmetic(e, " - ");
-                case DbExpressionKind.Multiply: return Arithmetic(e, " * ");
-                case DbExpressionKind.Divide:
-                    return Arithmetic(e, IsInteger(e.ResultType) ? " DIV " : " / ");
-                case DbExpressionKind.Modulo: return Arithmetic(e, " % ");
-                case DbExpressionKind.UnaryMinus: return "(-" + Scalar(((DbArithmeticExpression)e).Arguments[0]) + ")";
                 case DbExpressionKind.Case:
                     {
                         var c = (DbCaseExpression)e;
@@ -346,18 +308,11 @@ namespace EF6MySqlConnector
                     }
                 case DbExpressionKind.Cast:
                     return "CAST(" + Scalar(((DbCastExpression)e).Argument) + " AS " + CastType(e.ResultType) + ")";
-                case DbExpressionKind.Like:
-                    {
-                        var l = (DbLikeExpression)e;
-                        return "(" + Scalar(l.Argument) + " LIKE " + Scalar(l.Pattern) + (l.Escape.ExpressionKind == DbExpressionKind.Null ? "" : " ESCAPE " + Scalar(l.Escape)) + ")";
-                    }
                 case DbExpressionKind.In:
                     {
                         var i = (DbInExpression)e;
                         return i.List.Count == 0 ? "(1 = 0)" : "(" + Scalar(i.Item) + " IN (" + string.Join(", ", i.List.Select(Scalar)) + "))";
                     }
-                case DbExpressionKind.IsEmpty:
-                    return "(NOT EXISTS (" + Render(Rel(((DbIsEmptyExpression)e).Argument), false) + "))";
                 case DbExpressionKind.Element:
                     {
                         var s = Rel(((DbElementExpression)e).Argument);
@@ -365,7 +320,12 @@ namespace EF6MySqlConnector
                         return "(" + Render(s, false) + ")";
                     }
                 case DbExpressionKind.Function:
-                    return Function((DbFunctionExpression)e);
+                    {
+                        // The one canonical function the module's queries call (DbFunctions.TruncateTime).
+                        var f = (DbFunctionExpression)e;
+                        if (f.Function.NamespaceName == "Edm" && f.Function.Name == "TruncateTime") return "CAST(DATE(" + Scalar(f.Arguments[0]) + ") AS DATETIME)";
+                        throw new NotSupportedException("EF6MySqlConnector: no SQL here for the function " + f.Function.FullName);
+                    }
             }
             throw new NotSupportedException("EF6MySqlConnector: no SQL here for a " + e.ExpressionKind + " expression");
         }
@@ -374,47 +334,6 @@ namespace EF6MySqlConnector
         {
             var b = (DbBinaryExpression)e;
             return "(" + Scalar(b.Left) + op + Scalar(b.Right) + ")";
-        }
-
-        private string Arithmetic(DbExpression e, string op)
-        {
-            var a = ((DbArithmeticExpression)e).Arguments;
-            return "(" + Scalar(a[0]) + op + Scalar(a[1]) + ")";
-        }
-
-        /// <summary>The EDM canonical functions the report module's queries produce, in MariaDB's names.</summary>
-        private string Function(DbFunctionExpression f)
-        {
-            var args = f.Arguments.Select(Scalar).ToList();
-            if (f.Function.NamespaceName != "Edm")
-            {
-                return Q(f.Function.StoreFunctionNameAttribute ?? f.Function.Name) + "(" + string.Join(", ", args) + ")";
-            }
-            switch (f.Function.Name)
-            {
-                case "TruncateTime": return "CAST(DATE(" + args[0] + ") AS DATETIME)";
-                case "CurrentDateTime": return "NOW()";
-                case "CurrentUtcDateTime": return "UTC_TIMESTAMP()";
-                case "Year": case "Month": case "Day": case "Hour": case "Minute": case "Second":
-                case "Abs": case "Floor": case "Round": case "Left": case "Right": case "Replace": case "Reverse": case "Concat":
-                case "Substring": case "Trim": case "LTrim": case "RTrim":
-                    return f.Function.Name.ToUpperInvariant() + "(" + string.Join(", ", args) + ")";
-                case "Ceiling": return "CEILING(" + args[0] + ")";
-                case "ToLower": return "LOWER(" + args[0] + ")";
-                case "ToUpper": return "UPPER(" + args[0] + ")";
-                case "Length": return "CHAR_LENGTH(" + args[0] + ")";
-                case "IndexOf": return "LOCATE(" + args[0] + ", " + args[1] + ")";
-                case "Contains": return "(LOCATE(" + args[1] + ", " + args[0] + ") > 0)";
-                case "StartsWith": return "(LEFT(" + args[0] + ", CHAR_LENGTH(" + args[1] + ")) = " + args[1] + ")";
-                case "EndsWith": return "(RIGHT(" + args[0] + ", CHAR_LENGTH(" + args[1] + ")) = " + args[1] + ")";
-            }
-            throw new NotSupportedException("EF6MySqlConnector: no SQL here for the function Edm." + f.Function.Name);
-        }
-
-        private static bool IsInteger(TypeUsage type)
-        {
-            var kind = ((PrimitiveType)type.EdmType).PrimitiveTypeKind;
-            return kind == PrimitiveTypeKind.Byte || kind == PrimitiveTypeKind.Int16 || kind == PrimitiveTypeKind.Int32 || kind == PrimitiveTypeKind.Int64;
         }
 
         private static string CastType(TypeUsage type)
@@ -474,16 +393,8 @@ namespace EF6MySqlConnector
             string table = Table(set);
             using (Bind(tree.Target.VariableName, Columns(set, table)))
             {
-                var assignments = tree.SetClauses.Cast<DbSetClause>().Select(c => Q(((DbPropertyExpression)c.Property).Property.Name) + " = " + Scalar(c.Value)).ToList();
-                if (assignments.Count == 0)
-                {
-                    string key = Q(set.ElementType.KeyMembers[0].Name);
-                    assignments.Add(key + " = " + key);
-                }
-                string where = Scalar(tree.Predicate);
-                string sql = "UPDATE " + table + " SET " + string.Join(", ", assignments) + " WHERE " + where;
-                if (tree.Returning == null) return sql;
-                return sql + ";\nSELECT " + string.Join(", ", Flat(tree.Returning).Select(c => c.Value)) + " FROM " + table + " WHERE " + where + " AND ROW_COUNT() > 0";
+                var assignments = tree.SetClauses.Cast<DbSetClause>().Select(c => Q(((DbPropertyExpression)c.Property).Property.Name) + " = " + Scalar(c.Value));
+                return "UPDATE " + table + " SET " + string.Join(", ", assignments) + " WHERE " + Scalar(tree.Predicate);
             }
         }
 
@@ -500,7 +411,6 @@ namespace EF6MySqlConnector
         private string Call(DbFunctionCommandTree tree)
         {
             var f = tree.EdmFunction;
-            if (f.CommandTextAttribute != null) return f.CommandTextAttribute;
             string name = (f.Schema != null ? Q(f.Schema) + "." : "") + Q(f.StoreFunctionNameAttribute ?? f.Name);
             return "CALL " + name + "(" + string.Join(", ", f.Parameters.Select(p => "@" + p.Name)) + ")";
         }
