@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.ServiceModel;
+using System.ServiceModel.Channels;
 using System.Threading;
 using System.Xml;
 
@@ -30,7 +31,7 @@ namespace RenreBex.Service.Host
         public static ServiceHost Open(Type serviceType, string address)
         {
             ServiceHost host = new ServiceHost(serviceType, new Uri(address));
-            WebHttpBinding binding = new WebHttpBinding { MaxReceivedMessageSize = int.MaxValue, ReaderQuotas = XmlDictionaryReaderQuotas.Max };
+            Binding binding = HostBinding.Create(new WebHttpBinding { MaxReceivedMessageSize = int.MaxValue, ReaderQuotas = XmlDictionaryReaderQuotas.Max });
             foreach (Type contract in serviceType.GetInterfaces().Where(i => i.IsDefined(typeof(ServiceContractAttribute), false)))
                 foreach (string relative in new[] { "", contract.Name })
                     host.AddServiceEndpoint(contract, binding, relative).Behaviors.Add(new WrappedJsonBehavior());

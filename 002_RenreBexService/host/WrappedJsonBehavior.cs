@@ -91,6 +91,9 @@ namespace RenreBex.Service.Host
 
             public override bool Match(Message message)
             {
+                object failure;
+                if (message.Properties.TryGetValue(HostBinding.ReadFailure, out failure))
+                    throw (Exception)failure;
                 return templates.Any(t => t.Match(baseAddress, message.Headers.To) != null);
             }
 

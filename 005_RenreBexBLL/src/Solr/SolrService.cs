@@ -429,11 +429,13 @@ namespace RenreBex.BLL.Solr
                 newStream.Close();
 
                 // The response is read fully but not used; an HTTP error status surfaces as a
-                // WebException from GetResponse. The response and reader are never disposed.
-                WebResponse response = req.GetResponse();
-                var dataStream = response.GetResponseStream();
-                var reader = new StreamReader(dataStream);
-                var res = reader.ReadToEnd();
+                // WebException from GetResponse. Disposing the response frees its connection.
+                using (WebResponse response = req.GetResponse())
+                {
+                    var dataStream = response.GetResponseStream();
+                    var reader = new StreamReader(dataStream);
+                    var res = reader.ReadToEnd();
+                }
             }
             catch (Exception ex)
             {
