@@ -9,20 +9,25 @@ using System.Reflection;
 using System.Threading;
 using Newtonsoft.Json.Linq;
 using RenreBex.BO;
+using SolrNet;
+using SolrNet.Impl;
 using Xunit;
 
 namespace RenreBex.Tests
 {
     /// <summary>
     /// The servers of the import log for the tests of one class, each on a free 127.0.0.1 port: stubs/solr
-    /// (appSetting solrUrlImportLog) and moto's server with the DynamoDB table Import_log (appSetting
-    /// AWSServiceURL). moto's server imports flask_cors: Debian's package, on PYTHONPATH alone.
+    /// (appSetting solrUrlImportLog, and solrUrl on the same server, as start.sh gives them) and moto's server
+    /// with the DynamoDB table Import_log (appSetting AWSServiceURL). moto's server imports flask_cors:
+    /// Debian's package, on PYTHONPATH alone.
     /// </summary>
     public class ImportLogServersFixture : IDisposable
     {
         private readonly SolrServerFixture solr = new SolrServerFixture();
         private readonly Process moto;
         private readonly string motoUrl, lib;
+        private readonly Configuration config;
+        public readonly string SolrUrl;
 
         public ImportLogServersFixture()
         {
@@ -59,9 +64,20 @@ namespace RenreBex.Tests
             // again: the two settings that App.config holds empty are set in the configuration Mono keeps.
             ConfigurationManager.AppSettings.Get("AWSServiceURL");
             object system = typeof(ConfigurationManager).GetField("configSystem", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
-            Configuration config = (Configuration)system.GetType().GetField("cfg", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(system);
+            config = (Configuration)system.GetType().GetField("cfg", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(system);
             config.AppSettings.Settings["AWSServiceURL"].Value = motoUrl;
-            config.AppSettings.Settings["solrUrlImportLog"].Value = "http://127.0.0.1:" + solr.Port + "/solr/ImportLog";
+            SolrUrl = "http://127.0.0.1:" + solr.Port + "/solr/";
+            config.AppSettings.Settings["solrUrlImportLog"].Value = SolrUrl + "ImportLog";
+            Set("solrUrl", SolrUrl);
+        }
+
+        /// <summary>Sets an appSetting in the configuration Mono keeps.</summary>
+        public void Set(string key, string value)
+        {
+            if (config.AppSettings.Settings[key] == null)
+                config.AppSettings.Settings.Add(key, value);
+            else
+                config.AppSettings.Settings[key].Value = value;
         }
 
         /// <summary>Calls a DynamoDB action of moto's server; its JSON reply.</summary>
@@ -171,6 +187,52 @@ namespace RenreBex.Tests
             Assert.True(Process("j13-" + suffix + "-1.xlsx").IsRollBack);
             Assert.Equal("Product added", ServiceHostFixture.Read<ImportLog[]>(Import(suffix, "j13-" + suffix + "-4", attributeID, "Matte"))
                 .Single(e => e.AttributeTypeID == 1 && e.AttributeID == 0).Message);
+        }
+
+        /// <summary>
+        /// Three re-indexes of a category with two products (SolrEnable on) leave the Solr server's connections
+        /// free: the import log's Solr calls and the storefront search, on the same server, answer at once.
+        /// </summary>
+        [Fact]
+        public void ReindexingLeavesTheSolrServerFreeForTheImportLogAndTheStorefront()
+        {
+            string name = "j21 " + Guid.NewGuid().ToString("N");
+            int hierarchy = new Random().Next(100000000, 2000000000);
+            int category = ServiceHostFixture.Read<Category>(service.Admin("SaveCategory", "{\"objCat\":{\"ID\":0,\"Name\":\"" + name + "\",\"IsActive\":true,\"CategoryAttribute\":{},"
+                + "\"categories\":[],\"hierarchies\":[{\"ID\":" + hierarchy + "}]},\"userID\":1,\"hierarchyId\":" + hierarchy + "}")).ID;
+            string products = string.Join(",", Enumerable.Range(1, 2).Select(i => ServiceHostFixture.Result<Product>(service.Admin("SaveProduct",
+                "{\"objProduct\":{\"ID\":0,\"ItemNo\":\"" + name + " " + i + "\",\"TypeID\":1,\"Categories\":[]}}")).ID));
+            service.Admin("SaveCategoryProductsbyId", "{\"catid\":" + category + ",\"selectedProductIds\":\"" + products + "\",\"userIds\":1}");
+
+            // The host registers the re-index connection at its first call with SolrEnable on, so it is the default
+            // connection; here the import log's may have been registered before it.
+            Startup.Container.Replace(typeof(ISolrConnection), new SolrConnection(servers.SolrUrl));
+            servers.Set("SolrEnable", "true");
+            try
+            {
+                for (int i = 0; i < 3; i++)
+                    service.Admin("UpdateCategoryActiveStatusbyID", "{\"CatId\":" + category + ",\"IsActive\":true,\"UserID\":1}");
+                // The re-indexes run on tasks of their own; both products are searchable once they are done.
+                Stopwatch watch = Stopwatch.StartNew();
+                using (WebClient client = new WebClient())
+                    while (JObject.Parse(client.DownloadString(servers.SolrUrl + "select?wt=json&q=CategoryId:" + category))["response"].Value<int>("numFound") < 2)
+                    {
+                        Assert.True(watch.Elapsed < TimeSpan.FromSeconds(20), "the re-indexes did not end");
+                        Thread.Sleep(200);
+                    }
+            }
+            finally
+            {
+                servers.Set("SolrEnable", "false");
+            }
+
+            Stopwatch calls = Stopwatch.StartNew();
+            int total;
+            SolrLog("j21-none", 0, 10, out total);
+            Assert.Equal(0, total);
+            Assert.Equal(0, ServiceHostFixture.Read<CategoriesAndProducts>(service.User("SearchSolrProductAttributeValues", "{\"productName\":\"" + name
+                + "\",\"ShopperId\":7,\"IsPaging\":false,\"objPageSort\":{\"Index\":0,\"RecordPerPage\":1}}")).TotalProductCount);
+            Assert.True(calls.Elapsed < TimeSpan.FromSeconds(10));
         }
 
         [Fact]

@@ -1,3 +1,4 @@
+using System.Net;
 using RenreBex.BO;
 using Xunit;
 
@@ -25,6 +26,18 @@ namespace RenreBex.Tests
             CustomGrid grid = ServiceHostFixture.Read<CustomGrid>(reply);
             Assert.Single(grid.Countries);
             Assert.Equal(2, grid.TotalRecordCount);
+        }
+
+        /// <summary>
+        /// Mono's web encoder fails on a body it cannot read (here an empty one) in the listener loop, which
+        /// ended the process; the host answers it 500, as a failing operation, and serves the next call.
+        /// </summary>
+        [Fact]
+        public void AnEmptyBodyIsAnswered500AndTheNextCallIsServed()
+        {
+            WebException error = Assert.Throws<WebException>(() => service.Admin("GetCountryList", ""));
+            Assert.Equal(HttpStatusCode.InternalServerError, ((HttpWebResponse)error.Response).StatusCode);
+            Assert.NotEmpty(ServiceHostFixture.Read<Country[]>(service.Admin("GetCountryList", "{}")));
         }
 
         [Fact]

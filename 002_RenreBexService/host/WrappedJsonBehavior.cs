@@ -64,7 +64,8 @@ namespace RenreBex.Service.Host
         /// contracts at one address give one UriTemplate to two operations, the operation named as
         /// the template takes it; where neither is, the dealer portal's repeat of an admin route
         /// (ApplyCouponForDealer at /AddCoupon) leaves it to the admin operation. The other stays
-        /// reachable at its contract's own address.
+        /// reachable at its contract's own address. A request whose body could not be read
+        /// (HostBinding.ReadFailure) throws its failure here, before any operation, and is answered 500.
         /// </summary>
         class UriTemplatesFilter : MessageFilter
         {
