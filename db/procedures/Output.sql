@@ -2,6 +2,13 @@
 -- over the core tables the other jobs write. EF passes the parameters in the order declared here
 -- (the SSDL's); the columns are named and typed as the *_Result classes read them (INT where the
 -- class has int, so counts go through a table of INT columns).
+-- Views over the core tables: output.categoryhierarchy is where each category sits (core.categoryrelation)
+-- with its category's flags, output.users each user with its group (0 for none).
+CREATE OR REPLACE VIEW output.categoryhierarchy AS
+  SELECT r.ID, r.CategoryID, r.Level AS CategoryLevel, c.IsActive, c.IsDeleted
+  FROM core.categoryrelation r JOIN core.category c ON c.ID = r.CategoryID;
+CREATE OR REPLACE VIEW output.users AS
+  SELECT u.ID, u.Name, IFNULL(u.GroupID, 0) AS GroupID FROM core.users u;
 DELIMITER //
 -- Active categories placed under a parent (0 or NULL: at the top) in a hierarchy (0 or NULL: any),
 -- each once, with how many active categories are placed under it.

@@ -2,8 +2,8 @@
 -- settings by name (FOP, AWS, PDF sizes), report types, templates, report settings with their
 -- schedules, e-mails, filters, custom attributes and sortings, the generated reports, and the
 -- report attributes, with the columns the DAL.Output entities name. Users, products, categories
--- and attributes are the core tables the other jobs write; output.categoryhierarchy is where each
--- category sits (core.categoryrelation) with its category's flags, output.users each user with its group (0 for none).
+-- and attributes are the core tables the other jobs write; the views over them are in
+-- db/procedures/Output.sql, loaded after every table.
 CREATE TABLE IF NOT EXISTS output.configuration (
   ID INT AUTO_INCREMENT PRIMARY KEY,
   Name VARCHAR(100) NOT NULL,
@@ -147,8 +147,3 @@ CREATE TABLE IF NOT EXISTS output.reportattribute (
   CreatedBy INT NOT NULL, CreatedOn DATETIME NOT NULL,
   ModifiedBy INT, ModifiedOn DATETIME
 );
-CREATE OR REPLACE VIEW output.categoryhierarchy AS
-  SELECT r.ID, r.CategoryID, r.Level AS CategoryLevel, c.IsActive, c.IsDeleted
-  FROM core.categoryrelation r JOIN core.category c ON c.ID = r.CategoryID;
-CREATE OR REPLACE VIEW output.users AS
-  SELECT u.ID, u.Name, IFNULL(u.GroupID, 0) AS GroupID FROM core.users u;
