@@ -1,7 +1,11 @@
 -- The rows a first start needs.
-INSERT IGNORE INTO masters.country (ID, Name, Alias, IsDefault) VALUES (1, 'United States', 'US', 1), (2, 'Canada', 'CA', 0);
+-- United States is country 234, the country 005's Customer and DealerPortal Customers write for every customer
+-- address; a database seeded before with it as country 1 has it and its states moved to 234.
+UPDATE masters.state s JOIN masters.country c ON c.ID = s.CountryID AND c.ID = 1 AND c.Alias = 'US' SET s.CountryID = 234;
+UPDATE masters.country SET ID = 234 WHERE ID = 1 AND Alias = 'US';
+INSERT IGNORE INTO masters.country (ID, Name, Alias, IsDefault) VALUES (234, 'United States', 'US', 1), (2, 'Canada', 'CA', 0);
 INSERT IGNORE INTO masters.state (ID, CountryID, Name) VALUES
-  (1, 1, 'California'), (2, 1, 'New York'), (3, 1, 'Texas'), (4, 2, 'Ontario'), (5, 2, 'Quebec');
+  (1, 234, 'California'), (2, 234, 'New York'), (3, 234, 'Texas'), (4, 2, 'Ontario'), (5, 2, 'Quebec');
 -- Users, groups, roles, modules and permissions the login reads (DAL Shopper, Role, Permission,
 -- UserGroup). Administrator login: admin@renrebex.local / Admin@123. The stored password is
 -- P21_EncryptDecrypt.EncryptString("Admin@123") under appSetting P21EncryptionKey

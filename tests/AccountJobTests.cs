@@ -42,7 +42,7 @@ namespace RenreBex.Tests
             string suffix = Guid.NewGuid().ToString("N").Substring(0, 8);
             Shopper shopper = ServiceHostFixture.Read<Shopper>(service.Admin("RegistrationCompanyAndShopper",
                 "{\"objCompany\":{\"Name\":\"j10Co" + suffix + "\",\"Address\":{\"AddressInfo\":\"1 Main\",\"City\":{\"Name\":\"Austin\"},"
-                + "\"State\":{\"ID\":3},\"Country\":{\"ID\":1},\"PhoneNumber\":\"555\",\"ZipCode\":\"73301\"}},"
+                + "\"State\":{\"ID\":3},\"Country\":{\"ID\":234},\"PhoneNumber\":\"555\",\"ZipCode\":\"73301\"}},"
                 + "\"objShopper\":{\"FirstName\":\"Bo\",\"LastName\":\"Ray\",\"EmailID\":\"j10co" + suffix + "@x.local\",\"Password\":\"Pass@123\"},\"userId\":1}"));
             Assert.True(shopper.ID > 0);
             Assert.True(shopper.Company.ID > 0);

@@ -115,6 +115,8 @@ namespace RenreBex.Tests
             Detail read = ServiceHostFixture.Read<Detail>(service.Admin("GetCustomerByID", Json(new { customerID = saved.ID, userID = 1, AddresstypeID = 0 })));
             Assert.Equal(email, read.EmailID);
             Assert.Equal("Pass@123", read.Password);
+            Assert.Equal("United States", read.Company.Address.Country.Name);
+            Assert.Equal("Texas", read.Company.Address.State.Name);
             Assert.Equal("Lee", read.Entity.Single(e => e.EntityTypeID == 4).Value);
             Assert.Contains(ServiceHostFixture.Read<RenreBex.BO.Customer.Entity[]>(service.Admin("GetAllCustomerEntity", "{}")), e => e.EntityTypeID == 3);
             CustomGrid grid = List(Filter("customeremailid", email));

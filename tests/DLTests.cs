@@ -87,11 +87,11 @@ namespace RenreBex.Tests
         {
             using (DBManager manager = new DBManager(Application.Web))
             {
-                Hashtable prms = new Hashtable { { "@CountryID ", 1 }, { "@NotDeclared", 9 } };
+                Hashtable prms = new Hashtable { { "@CountryID ", 234 }, { "@NotDeclared", 9 } };
                 DataSet ds = manager.ExecuteQuery("[masters].[GetStateByCountry]", prms);
                 Assert.True(Utility.ValidateDataSet(ds));
                 Assert.Equal("California", ds.Tables[0].Rows[0]["StateName"]);
-                Assert.Equal("United States", Utility.ToString(manager.ExecuteScalar("masters.GetCountryByID", new Hashtable { { "@countryid", 1 } })));
+                Assert.Equal("United States", Utility.ToString(manager.ExecuteScalar("masters.GetCountryByID", new Hashtable { { "@countryid", 234 } })));
                 manager.Dispose();
             }
         }

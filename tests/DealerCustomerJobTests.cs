@@ -39,7 +39,7 @@ namespace RenreBex.Tests
 
         internal static object Company(string name)
         {
-            return new { ID = 1, Company = new { ID = 0, Name = name, IsActive = true, Address = new { AddressInfo = "1 Main", City = new { Name = "Austin" }, State = new { ID = 1 }, Country = new { ID = 1 }, ZipCode = "78701", PhoneNumber = "555" } } };
+            return new { ID = 1, Company = new { ID = 0, Name = name, IsActive = true, Address = new { AddressInfo = "1 Main", City = new { Name = "Austin" }, State = new { ID = 1 }, Country = new { ID = 234 }, ZipCode = "78701", PhoneNumber = "555" } } };
         }
 
         internal static object Customer(string email, int companyId, int groupId)
@@ -115,8 +115,10 @@ namespace RenreBex.Tests
             Website customer = ServiceHostFixture.Read<Website>(service.Admin("GetDealerCustomerByID", Json(new { websiteId = 1, customerID = id, userId = 1, addresstypeID = 0 })));
             Assert.Equal("dc-" + suffix + "@dealer.test", customer.CustomerDetail.EmailID);
             Assert.Equal("Pw@12345", customer.CustomerDetail.Password);
+            Assert.Equal("United States", customer.CustomerDetail.Company.Address.Country.Name);
+            Assert.Equal("California", customer.CustomerDetail.Company.Address.State.Name);
 
-            var contact = new { ID = id, Company = new { Address = new { companyName = "DC", AddressInfo = "2 Side", City = new { Name = "Dallas" }, State = new { ID = 1 }, Country = new { ID = 1 }, ZipCode = "75001", PhoneNumber = "1", FirstName = "Bo", IsBilling = true, IsShipping = true, IsActive = true } } };
+            var contact = new { ID = id, Company = new { Address = new { companyName = "DC", AddressInfo = "2 Side", City = new { Name = "Dallas" }, State = new { ID = 1 }, Country = new { ID = 234 }, ZipCode = "75001", PhoneNumber = "1", FirstName = "Bo", IsBilling = true, IsShipping = true, IsActive = true } } };
             int addressId = ServiceHostFixture.Read<Website>(service.Admin("SaveAndUpdateDealerCustomerContact", Json(new { objWebsite = new { ID = 1, CustomerDetail = contact }, userId = 1, AddressId = 0 }))).CustomerDetail.ResultID;
             Assert.True(addressId > 0);
             CustomGrid addresses = ServiceHostFixture.Read<CustomGrid>(service.Admin("GetDealerAddressByCustomerID", Json(new { objPageSort = new { Index = 0, RecordPerPage = 10 }, websiteID = 1, customerid = id, userId = 1, filter = "" })));

@@ -41,7 +41,7 @@ namespace RenreBex.Tests
 
         private static object Order(int customerId, string email, int productId)
         {
-            var address = new { ID = 0, FirstName = "Ann", LastName = "Lee", AddressInfo = "1 Main", CityName = "Austin", State = new { ID = 1 }, Country = new { ID = 1 }, ZipCode = "78701", PhoneNumber = "555", IsBilling = true, IsShipping = true };
+            var address = new { ID = 0, FirstName = "Ann", LastName = "Lee", AddressInfo = "1 Main", CityName = "Austin", State = new { ID = 1 }, Country = new { ID = 234 }, ZipCode = "78701", PhoneNumber = "555", IsBilling = true, IsShipping = true };
             return new { ID = 0, Customer = new { ID = customerId, EmailID = email }, Address = address, ShippingAddress = address, SubTotal = 25, Total = 25, StatusID = new { ID = 1 },
                 ShippingMethod = new { ID = 1, Name = "Ground" }, Payment = new { ID = 0, PONumber = "PO-1", Type = new { ID = 1 } }, IsActive = true,
                 Products = new[] { new { ID = productId, Quantity = 2, Price = 12.5, SubTotal = 25, GrandTotal = 25, UOM = new { UID = 1, Name = "EA" } } } };

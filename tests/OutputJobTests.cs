@@ -71,7 +71,7 @@ namespace RenreBex.Tests
                 "{\"objProduct\":{\"ID\":0,\"ItemNo\":\"" + name + "-" + i + "\",\"TypeID\":1,\"Categories\":[]}}")).ID).ToArray();
             service.Admin("SaveCategoryProductsbyId", "{\"catid\":" + category + ",\"selectedProductIds\":\"" + string.Join(",", products) + "\",\"userIds\":1}");
             int supplier = Admin<Supplier>("UpdateSupplierDetails", "{\"objSupplier\":{\"ID\":0,\"Name\":\"" + name + "\",\"DisplayName\":\"s\",\"IsActive\":true,"
-                + "\"Comment\":\"c\",\"Address\":{\"AddressInfo\":\"1 Main St\",\"Country\":{\"ID\":1},\"State\":{\"ID\":1},\"City\":{\"Name\":\"Fresno\"},\"ZipCode\":\"93650\"}},\"userID\":1}").ID;
+                + "\"Comment\":\"c\",\"Address\":{\"AddressInfo\":\"1 Main St\",\"Country\":{\"ID\":234},\"State\":{\"ID\":1},\"City\":{\"Name\":\"Fresno\"},\"ZipCode\":\"93650\"}},\"userID\":1}").ID;
 
             Assert.Equal(hierarchy, Assert.Single(Admin<CompanyDetails[]>("LoadHierarchy", "{\"catalogId\":" + catalog + ",\"userId\":1,\"filter\":\"777\"}")).ID);
             Assert.Equal(category, Assert.Single(Admin<CategoryTree[]>("GetActiveCategoryTree", "{\"ModuleID\":2,\"hierarchyId\":" + hierarchy

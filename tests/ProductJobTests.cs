@@ -131,7 +131,7 @@ namespace RenreBex.Tests
         {
             int product = SaveProduct("j11S-" + suffix);
             Call("SaveProductShippingRate", "{\"objProduct\":{\"ID\":" + product
-                + ",\"ShippingRate\":{\"ID\":0,\"PriceType\":1,\"Rate\":4.5,\"Country\":{\"ID\":1},\"States\":[{\"ID\":1},{\"ID\":2}]}}}");
+                + ",\"ShippingRate\":{\"ID\":0,\"PriceType\":1,\"Rate\":4.5,\"Country\":{\"ID\":234},\"States\":[{\"ID\":1},{\"ID\":2}]}}}");
             CustomGrid grid = ServiceHostFixture.Read<CustomGrid>(Call("GetProductShippingRateByProductID", "{\"productID\":" + product
                 + ",\"userId\":1,\"filter\":\"\",\"objPageSort\":" + Page + "}"));
             Assert.Equal(new[] { "California", "New York" }, grid.ShippingRate.Select(r => r.State.Name).OrderBy(n => n));

@@ -20,7 +20,7 @@ namespace RenreBex.Tests
         {
             return ServiceHostFixture.Read<Shopper>(service.Admin("RegistrationCompanyAndShopper",
                 "{\"objCompany\":{\"Name\":\"j10Shop" + suffix + "\",\"Address\":{\"AddressInfo\":\"1 <Main>\",\"City\":{\"Name\":\"Dallas\"},"
-                + "\"State\":{\"ID\":3},\"Country\":{\"ID\":1},\"PhoneNumber\":\"555\",\"ZipCode\":\"75001\"}},"
+                + "\"State\":{\"ID\":3},\"Country\":{\"ID\":234},\"PhoneNumber\":\"555\",\"ZipCode\":\"75001\"}},"
                 + "\"objShopper\":{\"FirstName\":\"Cy\",\"LastName\":\"j10" + suffix + " O'Neil & Sons\",\"EmailID\":\"j10sh" + suffix + "@x.local\",\"Password\":\"Pass@123\"},\"userId\":1}"));
         }
 
@@ -76,9 +76,9 @@ namespace RenreBex.Tests
         [Fact]
         public void LookupsAnswerFromTheSeed()
         {
-            Assert.Equal("United States", ServiceHostFixture.Read<string>(service.Admin("GetCountryNameByID", "{\"countryID\":1}")));
+            Assert.Equal("United States", ServiceHostFixture.Read<string>(service.Admin("GetCountryNameByID", "{\"countryID\":234}")));
             Assert.Equal("Ontario", ServiceHostFixture.Read<string>(service.Admin("GetStateNameByID", "{\"stateID\":4}")));
-            Assert.Equal(3, ServiceHostFixture.Read<State[]>(service.Admin("GetStateByCountryID", "{\"stateID\":1}")).Length);
+            Assert.Equal(3, ServiceHostFixture.Read<State[]>(service.Admin("GetStateByCountryID", "{\"stateID\":234}")).Length);
             Assert.Contains(ServiceHostFixture.Read<Country[]>(service.Admin("GetCountryList", "{}")), c => c.Name == "Canada");
             Assert.Contains(ServiceHostFixture.Read<ShippingMethod[]>(service.Admin("GetShippingMethod", "{}")), m => m.Value == "GROUND");
             Assert.Contains(ServiceHostFixture.Read<PaymentMethods[]>(service.Admin("GetPaymentMethods", "{}")), m => m.Name == "Purchase Order");

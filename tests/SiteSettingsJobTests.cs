@@ -42,15 +42,15 @@ namespace RenreBex.Tests
             CustomGrid grid = ServiceHostFixture.Read<CustomGrid>(service.Admin("GetAllCountryforSiteSettings",
                 "{\"objPage\":{\"Index\":0,\"RecordPerPage\":10,\"OrderBy\":\"ContryName\",\"Direction\":false},\"userId\":1,\"filter\":\"\"}"));
             Assert.Equal("United States", grid.Countries[0].Name);
-            Assert.Equal("1", (string)JobReply.Wrapped(service.Admin("UpdateCountryIsDefaultStatusbyId", "{\"countryID\":1,\"IsDefault\":true,\"UserID\":1}"), "UpdateCountryIsDefaultStatusbyId"));
+            Assert.Equal("234", (string)JobReply.Wrapped(service.Admin("UpdateCountryIsDefaultStatusbyId", "{\"countryID\":234,\"IsDefault\":true,\"UserID\":1}"), "UpdateCountryIsDefaultStatusbyId"));
             Assert.Equal("2", (string)JobReply.Wrapped(service.Admin("UpdateCountryIsActiveStatusbyId", "{\"countryID\":2,\"IsActive\":true,\"UserID\":1}"), "UpdateCountryIsActiveStatusbyId"));
-            Assert.True(ServiceHostFixture.Read<Country[]>(service.Admin("GetCountryList", "{}")).Single(c => c.ID == 1).IsDefault);
+            Assert.True(ServiceHostFixture.Read<Country[]>(service.Admin("GetCountryList", "{}")).Single(c => c.ID == 234).IsDefault);
         }
 
         private StoreFront SaveStore(int id, string name)
         {
             return ServiceHostFixture.Read<StoreFront>(service.Admin("SaveStoreFrontDetails", "{\"objStoreFront\":{\"ID\":" + id + ",\"Name\":\"" + name
-                + "\",\"City\":\"Reno\",\"State\":{\"ID\":2},\"Country\":{\"ID\":1},\"IsActive\":true,\"Inventory\":{\"IsManageStock\":true,\"MaxQtyCart\":\"9\"},"
+                + "\",\"City\":\"Reno\",\"State\":{\"ID\":2},\"Country\":{\"ID\":234},\"IsActive\":true,\"Inventory\":{\"IsManageStock\":true,\"MaxQtyCart\":\"9\"},"
                 + "\"Products\":[{\"ID\":1,\"Quantity\":4}]},\"userId\":1}"));
         }
 

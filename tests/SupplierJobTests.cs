@@ -21,7 +21,7 @@ namespace RenreBex.Tests
         {
             return ServiceHostFixture.Read<Supplier>(service.Admin("UpdateSupplierDetails", "{\"objSupplier\":{\"ID\":0,\"Name\":\"" + name
                 + "\",\"DisplayName\":\"Shown " + name + "\",\"IsActive\":true,\"Comment\":\"c\",\"Address\":{\"AddressInfo\":\"1 Main St\","
-                + "\"Country\":{\"ID\":1},\"State\":{\"ID\":1},\"City\":{\"Name\":\"Fresno\"},\"ZipCode\":\"93650\"}},\"userID\":1}"));
+                + "\"Country\":{\"ID\":234},\"State\":{\"ID\":1},\"City\":{\"Name\":\"Fresno\"},\"ZipCode\":\"93650\"}},\"userID\":1}"));
         }
 
         private CustomGrid Grid(string filter, int page, int rows)

@@ -31,7 +31,7 @@ namespace RenreBex.Tests
 
             Shopper saved = ServiceHostFixture.Read<Shopper>(service.User("SaveShopperDetails", "{\"objShopper\":{\"ID\":" + shopper + ",\"Contact\":{\"ShopperID\":" + shopper
                 + ",\"Name\":\"j18 contact\",\"CompanyName\":\"j18co" + suffix + "\",\"Address\":\"1 Main & Sons\",\"City\":{\"Name\":\"Dallas\"},\"State\":{\"ID\":1},"
-                + "\"Country\":{\"ID\":1},\"IsBilling\":true,\"PhoneNumber\":555,\"ZipCode\":75001}}}"));
+                + "\"Country\":{\"ID\":234},\"IsBilling\":true,\"PhoneNumber\":555,\"ZipCode\":75001}}}"));
             Assert.True(saved.Contact.ID > 0);
 
             CustomGrid grid = Grid(shopper, 1, "");
