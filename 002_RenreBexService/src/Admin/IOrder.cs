@@ -235,9 +235,9 @@ namespace RenreBex.Service.Admin
         BO.Order ChangeOrderStatus(BO.Order _objOrder, int userID);
 
         /// <summary>
-        /// The Method value is written "Post", unlike the "POST" used elsewhere.
+        /// The Method value is written "POST", as used elsewhere.
         /// </summary>
-        [WebInvoke(UriTemplate = "/GetAllTrackingByOrderId", Method = "Post", BodyStyle = WebMessageBodyStyle.WrappedRequest, ResponseFormat = WebMessageFormat.Json)]
+        [WebInvoke(UriTemplate = "/GetAllTrackingByOrderId", Method = "POST", BodyStyle = WebMessageBodyStyle.WrappedRequest, ResponseFormat = WebMessageFormat.Json)]
         [OperationContract]
         BO.CustomGrid GetAllTrackingByOrderId(int _orderId, BO.PageingSorting objPage, int _userId, string filter);
         #endregion
