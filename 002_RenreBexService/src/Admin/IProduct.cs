@@ -1599,6 +1599,7 @@ namespace RenreBex.Service.Admin
         [WebInvoke(UriTemplate = "/AllowedRestrictedbtmCheck", Method = "POST",
         BodyStyle = WebMessageBodyStyle.WrappedRequest,
         ResponseFormat = WebMessageFormat.Json)]
+        [OperationContract]
         string AllowedRestrictedbtmCheck(int typeId, int IsAllowed, int IsRestricted, int userId, int customerid, int custGrpId, int companyId);
 
 
