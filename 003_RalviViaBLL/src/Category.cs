@@ -102,8 +102,8 @@ namespace RalviVia.BLL
                 RenreBex.BO.Product[] Products = new RenreBex.BO.Product[iCnt];
                 catData = new RenreBex.BO.Category(catRow);
 
-                // If the SOAP call or the JSON parse throws, the catch leaves attr_data as a fresh
-                // RootObject, so no ERP prices are applied.
+                // If the SOAP call or the JSON parse throws, the catch logs it and leaves attr_data
+                // as a fresh RootObject, so no ERP prices are applied.
                 RootObject attr_data = new RootObject();
                 using (ServiceSoapClient client = new ServiceSoapClient("ServiceSoap"))
                 {
@@ -116,7 +116,7 @@ namespace RalviVia.BLL
                     }
                     catch (Exception ex)
                     {
-
+                        Log.Instance.Write(ex);
                     }
                 }
 
@@ -168,6 +168,7 @@ namespace RalviVia.BLL
                 // ERP rows are matched to products by comparing the ERP inv_mast_uid with the
                 // product's ERPReferenceId converted to int. ERP rows with no matching product are
                 // skipped.
+                if (attr_data != null && attr_data.Response != null)
                 foreach (var item1 in attr_data.Response)
                 {
                     RenreBex.BO.Product objChk = Result.Products.Where(x => Utility.ToInt(x.ERPReferenceId) == item1.inv_mast_uid).FirstOrDefault();
@@ -180,7 +181,7 @@ namespace RalviVia.BLL
                         {
                             if (objChk.IsPercentage)
                             {
-                                _price = (Utility.ToDecimal(item1.price) + ((Utility.ToDecimal(objChk.RateValue))) / 100);
+                                _price = (Utility.ToDecimal(item1.price) + (Utility.ToDecimal(item1.price) * (Utility.ToDecimal(objChk.RateValue))) / 100);
                             }
                             else
                             {
@@ -193,7 +194,7 @@ namespace RalviVia.BLL
                         {
                             if (objChk.IsPercentage)
                             {
-                                _price = Utility.ToDecimal(item1.price) - ((Utility.ToDecimal(objChk.RateValue))) / 100;
+                                _price = Utility.ToDecimal(item1.price) - (Utility.ToDecimal(item1.price) * (Utility.ToDecimal(objChk.RateValue))) / 100;
                             }
                             else
                             {
