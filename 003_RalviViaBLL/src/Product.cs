@@ -84,8 +84,8 @@ namespace RalviVia.BLL
                 if (objRoot != null)
                 {
                     // A nonzero PriceAttributeId means the price is derived. Percentage rates are
-                    // divided by 100 and added or subtracted as a fraction. For example, with
-                    // unit_price 10 and RateValue 15, a percentage markup gives 10.15 and a flat
+                    // applied as a percentage of unit_price and added or subtracted. For example, with
+                    // unit_price 10 and RateValue 15, a percentage markup gives 11.5 and a flat
                     // markup gives 25.
                     if (product.PriceAttributeId != 0)
                     {
@@ -93,7 +93,7 @@ namespace RalviVia.BLL
                         {
                             if (product.IsPercentage)
                             {
-                                price = Utility.ToDecimal(objRoot.unit_price) + Utility.ToDecimal(product.RateValue) / 100;
+                                price = Utility.ToDecimal(objRoot.unit_price) + Utility.ToDecimal(objRoot.unit_price) * Utility.ToDecimal(product.RateValue) / 100;
                             }
                             else
                             {
@@ -104,7 +104,7 @@ namespace RalviVia.BLL
                         {
                             if (product.IsPercentage)
                             {
-                                price = Utility.ToDecimal(objRoot.unit_price) - Utility.ToDecimal(product.RateValue) / 100;
+                                price = Utility.ToDecimal(objRoot.unit_price) - Utility.ToDecimal(objRoot.unit_price) * Utility.ToDecimal(product.RateValue) / 100;
                             }
                             else
                             {
@@ -301,11 +301,11 @@ namespace RalviVia.BLL
                     // collect the brand facet list. rows is set to numFound so that all matches
                     // take part, not just the current page. It runs only when the first page
                     // returned documents, so ProductBrand stays unset on an empty result.
-                    url = string.Format("ProductAttributeValue/select?q=collector%3A*{0}*&wt=json&indent=true&start={1}&rows={2}&group=true&group.field=productbrand", Uri.EscapeDataString(urlParameter.Trim()), 1, numFound);
+                    url = string.Format("ProductAttributeValue/select?q=collector%3A*{0}*&wt=json&indent=true&start={1}&rows={2}&group=true&group.field=productbrand", Uri.EscapeDataString(urlParameter.Trim()), 0, numFound);
                 }
                 else
                 {
-                    url = string.Format("ProductAttributeValue/select?q=productbrand%3A*{0}*&wt=json&indent=true&start={1}&rows={2}&group=true&group.field=productbrand", Uri.EscapeDataString(urlParameter.Trim()), 1, numFound);
+                    url = string.Format("ProductAttributeValue/select?q=productbrand%3A*{0}*&wt=json&indent=true&start={1}&rows={2}&group=true&group.field=productbrand", Uri.EscapeDataString(urlParameter.Trim()), 0, numFound);
                 }
                 SolrWebRequest requestBrand = new SolrWebRequest(url, "GET");
                 string responseBrand = requestBrand.GetResponse();
@@ -457,11 +457,11 @@ namespace RalviVia.BLL
                             }
                             obj.Id = Utility.ToInt(typeSplit[0]);
                             // A value with exactly two '-' fields passes this check but has no
-                            // index 2, so reading typeSplit[2] throws.
+                            // index 2, so its data type falls back to Text.
                             if (typeSplit.Count() > 1)
                             {
                                 obj.AttributeTypeID = Utility.ToInt(typeSplit[1]);//Coming From Database                       
-                                obj.DataType = typeSplit[2];
+                                obj.DataType = typeSplit.Count() > 2 ? typeSplit[2] : "Text";
                             }
                             else
                             {
