@@ -458,8 +458,9 @@ namespace RenreBex.BLL
 
                
                 // Keeps the unsubstituted formula so it can be put back after each product. The
-                // field is static, so every instance of this class shares it.
+                // static field is still set, but the restore uses a local copy for this call.
                 RegEx = objpro.RegEx;
+                string regExTemplate = objpro.RegEx;
                 // Splitting on '[' leaves pieces like "12]*2+"; only pieces containing ']' hold an
                 // attribute id, which is the text before the ']'. For "[12]*[7]" the ids are 12
                 // and 7.
@@ -467,7 +468,7 @@ namespace RenreBex.BLL
                
                 // Each product row from table 1 is evaluated independently: placeholders are
                 // substituted into objpro.RegEx, the result is evaluated, and the template is
-                // restored from the static RegEx field at the end of the pass.
+                // restored from the local copy at the end of the pass.
                 for (int i = 0; i < xcount; i++)
                 {
                     cDataRow = new CDataRow(dt.Rows[i]);
@@ -484,8 +485,8 @@ namespace RenreBex.BLL
                             if (lst.Contains(']'))
                             {
                                 // Convert.ToInt32 throws on a non-numeric id between the brackets.
-                                // The exception ends the whole recalculation in the catch below,
-                                // and no values are saved.
+                                // The exception ends the whole recalculation and reaches the
+                                // caller through the catch below; no values are saved.
                                 int AttId = Convert.ToInt32(lst.Split(']').FirstOrDefault());
                                 // Looks up the product in the grouped list from table 2, which
                                 // holds every attribute value of each product.
@@ -531,7 +532,7 @@ namespace RenreBex.BLL
                               prodLst[i].ProductAttribute.NumericValues = "0.00";
                         // Restores the template so the next product starts from the original
                         // placeholders instead of this product's substituted numbers.
-                        objpro.RegEx = RegEx;
+                        objpro.RegEx = regExTemplate;
                     }
 
                     StringBuilder objData = new StringBuilder();
@@ -557,11 +558,11 @@ namespace RenreBex.BLL
                 }
                 catch (Exception)
                 {
+                    throw;
                 }
             }
             // Read after the recalculation. Column 0 is the attribute id and column 1 is Resultid.
-            // The recalculation's own outcome, including a swallowed failure, does not change this
-            // result.
+            // A failed recalculation throws to the caller before this result is built.
             if (Utility.ValidateDataSet(ds))
             {
                 result = new ProductAttribute();
