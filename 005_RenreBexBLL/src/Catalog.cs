@@ -286,9 +286,8 @@ namespace RenreBex.BLL
                 catalog.Status= new Status(odr);
                 
             }
-            // Table 1 is read even when validation above failed, so a null data set throws here,
-            // and hierarchies on a null catalog throw as well.
-            if (Utility.ValidateDataTable(objSet.Tables[1]))
+            // Table 1 is read only when a catalog was built from the validated set above.
+            if (catalog != null && Utility.ValidateDataTable(objSet.Tables[1]))
             {
                 DataTable objTable = objSet.Tables[1];
                 int size = objTable.Rows.Count;
