@@ -344,13 +344,13 @@ namespace RenreBex.BLL
             StringBuilder objSB = new StringBuilder();
             objSB.AppendFormat("<Category>");
             objSB.AppendFormat("<ID>{0}</ID>", objCategory.ID);
-            objSB.AppendFormat("<Name>{0}</Name>", objCategory.Name);
+            objSB.AppendFormat("<Name>{0}</Name>", System.Security.SecurityElement.Escape(objCategory.Name));
             objSB.AppendFormat("<IsActive>{0}</IsActive>", objCategory.IsActive);
             objSB.AppendFormat("<Image>{0}</Image>", objCategory.CategoryAttribute.Image);
-            objSB.AppendFormat("<MetaName>{0}</MetaName>", objCategory.MetaName);
-            objSB.AppendFormat("<Metakeywords>{0}</Metakeywords>", objCategory.MetaKeywords);
-            objSB.AppendFormat("<MetaDesc>{0}</MetaDesc>", objCategory.MetaDescription);
-            objSB.AppendFormat("<Pagetitle>{0}</Pagetitle>", objCategory.PageTitle);
+            objSB.AppendFormat("<MetaName>{0}</MetaName>", System.Security.SecurityElement.Escape(objCategory.MetaName));
+            objSB.AppendFormat("<Metakeywords>{0}</Metakeywords>", System.Security.SecurityElement.Escape(objCategory.MetaKeywords));
+            objSB.AppendFormat("<MetaDesc>{0}</MetaDesc>", System.Security.SecurityElement.Escape(objCategory.MetaDescription));
+            objSB.AppendFormat("<Pagetitle>{0}</Pagetitle>", System.Security.SecurityElement.Escape(objCategory.PageTitle));
             objSB.AppendFormat("</Category>");
             return objSB.ToString();
         }
@@ -549,7 +549,7 @@ namespace RenreBex.BLL
             // The AttrName element carries the attribute's Id, not its name.
             objSB.AppendFormat("<AttrName>{0}</AttrName>", objCategory.CategoryAttribute.Id);
             objSB.AppendFormat("<ID>{0}</ID>", objCategory.ID);
-            objSB.AppendFormat("<value>{0}</value>", objCategory.CategoryAttribute.StringValue);
+            objSB.AppendFormat("<value>{0}</value>", System.Security.SecurityElement.Escape(objCategory.CategoryAttribute.StringValue));
             objSB.AppendFormat("<IsMultiline>{0}</IsMultiline>", objCategory.CategoryAttribute.IsMultiLine);
             objSB.AppendFormat("</CategoryAttr>");
             return objSB.ToString();
@@ -744,7 +744,7 @@ namespace RenreBex.BLL
                     objSB.AppendFormat("<ProductAttr>");
                     objSB.AppendFormat("<ProductID>{0}</ProductID>", productIds[j]);
                     objSB.AppendFormat("<AttributeID>{0}</AttributeID>", attributeId[i]);
-                    objSB.AppendFormat("<AttributeValue>{0}</AttributeValue>", attributevalues[i]);
+                    objSB.AppendFormat("<AttributeValue>{0}</AttributeValue>", System.Security.SecurityElement.Escape(attributevalues[i]));
                     objSB.AppendFormat("<IsMultiLine>{0}</IsMultiLine>", isMultiline[i]);
                     objSB.AppendFormat("</ProductAttr>");
                     i++;
