@@ -123,7 +123,7 @@ namespace RenreBex.BLL
                             {
                                 EmailModel.Name = Order.Customer.Entity.Where(a => a.EntityTypeID == 2).FirstOrDefault().Value;
                             }
-                            else if (!string.IsNullOrEmpty(Order.Customer.Entity.Where(a => a.EntityTypeID == 3).FirstOrDefault().Value))
+                            else if (!string.IsNullOrEmpty(Order.Customer.Entity.Where(a => a.EntityTypeID == 3).Select(a => a.Value).FirstOrDefault()))
                             {
                                 EmailModel.Name = Order.Customer.Entity.Where(a => a.EntityTypeID == 3).FirstOrDefault().Value;
                             }
@@ -541,10 +541,10 @@ namespace RenreBex.BLL
                     SmtpClient smtp;
                     smtp = new SmtpClient(smtpstring);
                     smtp.UseDefaultCredentials = false;
-                    // The port and SSL flag are fixed here rather than read from settings; only
-                    // host, user name and password come from settings.
+                    // The port is fixed here; SSL is used only when the "Smtp Enable Ssl" setting
+                    // is True. Host, user name and password come from settings.
                     smtp.Port = 587;
-                    smtp.EnableSsl = false;
+                    smtp.EnableSsl = Utility.ToBool(getsitesettings.Where(a => a.Name == "Smtp Enable Ssl").Select(a => a.Value).FirstOrDefault());
                     smtp.Credentials = new System.Net.NetworkCredential(getsitesettings.Where(a => a.Name == "Smtp Username").FirstOrDefault().Value, getsitesettings.Where(a => a.Name == "Smtp Password").FirstOrDefault().Value);
                     smtp.Send(mm);
                 }
