@@ -354,7 +354,7 @@ namespace RenreBex.BLL
             sbXMLdata.AppendFormat("<DefaultLocation>{0}</DefaultLocation>", primayLocation);
             sbXMLdata.AppendFormat("<BackupLocation>{0}</BackupLocation>", backupLocation);
             sbXMLdata.AppendFormat("<Entities>");
-            for (int i = 0; i < objCustomer.Entity.Length; i++)
+            for (int i = 0; objCustomer.Entity != null && i < objCustomer.Entity.Length; i++)
             {
                 sbXMLdata.AppendFormat("<Entity>");
                 sbXMLdata.AppendFormat("<EntityTypeID>{0}</EntityTypeID>", objCustomer.Entity[i].EntityTypeID);
@@ -394,7 +394,7 @@ namespace RenreBex.BLL
             {
                 var fname = customerDetail.Entity.Where(a => a.EntityTypeID == 2).FirstOrDefault();
                 var lname = customerDetail.Entity.Where(a => a.EntityTypeID == 2).FirstOrDefault();
-                if (fname.EntityTypeID != 0)
+                if (fname != null && fname.EntityTypeID != 0)
                 {
                     emailModel.Name = lname.Value;
                     emailModel.UserName = customerDetail.EmailID;
@@ -582,7 +582,7 @@ namespace RenreBex.BLL
                     {
                         UseDefaultCredentials = false,
                         Port = 587,
-                        EnableSsl = false,
+                        EnableSsl = Utility.ToBool(appSettings.Where(a => a.Name == "Smtp Enable Ssl").Select(a => a.Value).FirstOrDefault()),
                         Credentials = new NetworkCredential(appSettings.Where(a => a.Name == "Smtp Username").FirstOrDefault().Value, appSettings.Where(a => a.Name == "Smtp Password").FirstOrDefault().Value)
                     };
 
