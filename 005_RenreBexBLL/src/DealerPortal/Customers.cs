@@ -209,7 +209,7 @@ namespace RenreBex.BLL.DealerPortal
             CustomerXmlString.AppendFormat("<DefaultLocation>{0}</DefaultLocation>", primayLocation);
             CustomerXmlString.AppendFormat("<BackupLocation>{0}</BackupLocation>", backupLocation);
             CustomerXmlString.AppendFormat("<Entities>");
-            for (int i = 0; i < objCustomer.Entity.Length; i++)
+            for (int i = 0; objCustomer.Entity != null && i < objCustomer.Entity.Length; i++)
             {
                 CustomerXmlString.AppendFormat("<Entity>");
                 CustomerXmlString.AppendFormat("<EntityTypeID>{0}</EntityTypeID>", objCustomer.Entity[i].EntityTypeID);
