@@ -785,7 +785,7 @@ namespace RenreBex.BLL.DealerPortal
         {
             StringBuilder sb = new StringBuilder();
             sb.AppendFormat(@"<Customer>");
-            sb.AppendFormat(@"<ID>{0}</ID>", objwebsite.ID);
+            sb.AppendFormat(@"<ID>{0}</ID>", objwebsite.Order.Customer.ID);
             sb.AppendFormat(@"<EmailID>{0}</EmailID>", EscapeXml(objwebsite.Order.Customer.EmailID));
             sb.AppendFormat(@"</Customer>");
             return sb.ToString();
@@ -937,6 +937,7 @@ namespace RenreBex.BLL.DealerPortal
                        // A quantity of 0 is treated as 1 so that a newly added line always has a
                        // nonzero subtotal.
                        obj.Quantity =  (obj.Quantity != 0) ? (obj.Quantity) : 1;
+                       price = 0.00M;
                        if (product.ProductAttributes.Where(x=>x.Name.ToLower()=="price").Count() !=0)
                         {
                          price =  Utility.ToDecimal(product.ProductAttributes.Where(x=>x.Name.ToLower()=="price").FirstOrDefault().NumericValues) != 0.00M?  Utility.ToDecimal(product.ProductAttributes.Where(x=>x.Name.ToLower()=="price").FirstOrDefault().NumericValues ):0.00M;
@@ -1432,6 +1433,7 @@ namespace RenreBex.BLL.DealerPortal
                 DataTable dt = ds.Tables[0];
                 CDataRow drrow = new CDataRow(dt.Rows[0]);
                 objResult = new BO.DealerPortal.Website(drrow);
+                objResult.Order = objTempResult.Order;
                 if (objTempResult.Order != null)
                 {
                     objTempResult.Order.OrderProductTrackingCount = false;
@@ -1836,6 +1838,7 @@ namespace RenreBex.BLL.DealerPortal
                             obj.ProductAttributes = product.ProductAttributes;
 
                             obj.Quantity = (obj.Quantity != 0) ? (obj.Quantity) : 1;
+                            price = 0.00M;
                             if (product.ProductAttributes.Where(x => x.Name.ToLower() == "price").Count() != 0)
                             {
                                 price = Utility.ToDecimal(product.ProductAttributes.Where(x => x.Name.ToLower() == "price").FirstOrDefault().NumericValues) != 0.00M ? Utility.ToDecimal(product.ProductAttributes.Where(x => x.Name.ToLower() == "price").FirstOrDefault().NumericValues) : 0.00M;
@@ -2102,8 +2105,8 @@ namespace RenreBex.BLL.DealerPortal
                 CDataRow row = null;
                 row = new CDataRow(dt.Rows[0]);
                 result = new BO.DealerPortal.Website(row);
-                result.Quote = new Quote(row);
                 result = new BO.DealerPortal.Website(row);
+                result.Quote = new Quote(row);
                 CDataRow rows1 = null;
                 objprod = new BO.Product[count];
                 for (int j = 0; j < count; j++)
@@ -2555,7 +2558,7 @@ namespace RenreBex.BLL.DealerPortal
                     promotion = GetCouponDetailsByCouponCode(key.Value, Obj.Item2.Order.Customer.ID, userId);
                     Obj.Item2.Order.lstCoupon.Add(promotion);
                 }
-                Obj.Item2.Coupon = Obj.Item2.Order.lstCoupon.ToArray();
+                Obj.Item2.Order.Coupon = Obj.Item2.Order.lstCoupon.ToArray();
                 result = ApplyPromotions.ApplyCoupon(Obj.Item2.Order, userId);
                 retKey = "invalid CouponCode";
             }
@@ -2601,6 +2604,8 @@ namespace RenreBex.BLL.DealerPortal
             // IsEnableLandavexFunctinality setting must exist or .Value throws.
             isNabcofunctionality = Utility.ToBool(configSettings.Where(x => x.Name == "IsEnableLandavexFunctinality").FirstOrDefault().Value);
             obj = GetAddOrderProductDetailsByID(_objwebsite, userID);
+            obj.Order.AppliedCoupons = _objwebsite.Order.AppliedCoupons;
+            obj.Order.Coupon = _objwebsite.Order.Coupon;
             obj.Order.IsNabcofunctinality = isNabcofunctionality;
             // Resetting discounts and applying the catalogue discount happen only when the coupon
             // dictionary already exists. On a first call the dictionary is just created and no
