@@ -177,6 +177,7 @@ namespace RenreBex.BLL.DealerPortal
             }
             // For the item-number and part-number searches, every grouped product is returned. For
             // any other typename, products left with no matching attribute are dropped.
+            Result = Result ?? new RenreBex.BO.Product[0];
             if (typename == "Catalog ItemNo" || typename == "Supplier PartNo")
             {
                 Result = Result.ToArray();
@@ -657,6 +658,7 @@ namespace RenreBex.BLL.DealerPortal
             }
             // Item-number and part-number searches keep all products. Other searches drop products
             // with no matching attribute.
+            Result = Result ?? new RenreBex.BO.Product[0];
             if (typename == "Catalog ItemNo" || typename == "Supplier PartNo")
             {
                 Result = Result.ToArray();
