@@ -88,7 +88,7 @@ namespace RenreBex.BLL.DealerPortal
 
         /// <summary>
         /// Table 0 is the website row and table 1 lists its user groups. If table 0 fails
-        /// validation, objWebsite stays null, and an assignment at the Group line would then throw.
+        /// validation, objWebsite stays null and the user groups are not read.
         /// </summary>
         public BO.DealerPortal.Website GetWebsiteDetailsByID(Int32 websiteId)
         {
@@ -102,7 +102,7 @@ namespace RenreBex.BLL.DealerPortal
 
             // User groups are read only when table 1 has rows. Otherwise Group keeps whatever the
             // Website constructor set.
-            if (Utility.ValidateDataTable(ds.Tables[1]))
+            if (objWebsite != null && Utility.ValidateDataTable(ds.Tables[1]))
             {
                 Int32 UserGroupRowCount = ds.Tables[1].Rows.Count;
                 BO.UserGroup[] objUserGroup = new BO.UserGroup[UserGroupRowCount];
