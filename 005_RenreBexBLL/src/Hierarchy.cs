@@ -90,7 +90,7 @@ namespace RenreBex.BLL
 
         /// <summary>
         /// Table 1 holds the linked catalogs. If table 0 fails validation, objHierarchyResult is
-        /// null and the Catalogs assignment would throw.
+        /// null and the catalogs are skipped.
         /// </summary>
         public BO.Hierarchy GetHierarchyInformationbyId(Int32 id, int userId)
         {
@@ -103,7 +103,7 @@ namespace RenreBex.BLL
                 objHierarchyResult = new BO.Hierarchy(objRow1);
             }
 
-            if(Utility.ValidateDataTable(dsResult.Tables[1]))
+            if(objHierarchyResult != null && Utility.ValidateDataTable(dsResult.Tables[1]))
             {
                 DataTable dtCatalogs = dsResult.Tables[1];
 
