@@ -57,6 +57,8 @@ namespace RenreBex.BLL.OrderHelper
             // GetResponse throws WebException for error HTTP statuses, so the else branch below
             // only ever sees non-error codes other than 200 and 202.
             HttpWebResponse response = (HttpWebResponse)h.GetResponse();
+            using (response)
+            {
             if (h.HaveResponse)
             {
                 if (response.StatusCode == HttpStatusCode.OK ||
@@ -77,6 +79,7 @@ namespace RenreBex.BLL.OrderHelper
             {
                 // No content in response
                 return null;
+            }
             }
         }
 
@@ -239,11 +242,10 @@ namespace RenreBex.BLL.OrderHelper
             XmlElement customerChargeRq = doc.CreateElement("CustomerCreditCardChargeRq");
             chargeRq.AppendChild(customerChargeRq);
             DateTime theTime = DateTime.Now;
-            // Parts are not zero padded, so different times can give the same string, e.g.
-            // 1/11/2024 1:02:03 and 11/1/2024 1:02:03 both give 1112024123. Two charges for one
-            // customer in the same second also collide.
-            string myRqID = theTime.Month.ToString() + theTime.Day.ToString() + theTime.Year.ToString() +
-            theTime.Hour.ToString() + theTime.Minute.ToString() + theTime.Second.ToString();
+            // Parts are zero padded to a fixed width, so different times give different strings.
+            // Two charges for one customer in the same second still collide.
+            string myRqID = theTime.ToString("MM") + theTime.ToString("dd") + theTime.ToString("yyyy") +
+            theTime.ToString("HH") + theTime.ToString("mm") + theTime.ToString("ss");
             // The customer ID is prefixed so request IDs from different customers at the same
             // moment differ.
             string myTransNum = objOrder.Customer.ID.ToString().Trim() + myRqID; // base for transaction ID
