@@ -54,9 +54,12 @@ namespace RenreBex.BLL.OrderHelper
 
             request.ContentLength = bytes.Length;
 
-            Stream stream = request.GetRequestStream();
-            stream.Write(bytes, 0, bytes.Length);
-            stream.Close();
+            using (Stream stream = request.GetRequestStream())
+            {
+                stream.Write(bytes, 0, bytes.Length);
+                stream.Close();
+            }
+            request.GetResponse().Close();
 
         }
 
