@@ -101,7 +101,7 @@ namespace RenreBex.BLL.OrderHelper
                                         "&METHOD=DoDirectPayment" +
                                         "&CREDITCARDTYPE=" + HttpUtility.UrlEncode(credCardType) +
                                         "&ACCT=" + HttpUtility.UrlEncode(cardNumber) +
-                                        "&EXPDATE=" + expMonth + expYear +
+                                        "&EXPDATE=" + expMonth.ToString("00") + expYear +
                                         "&CVV2=" + HttpUtility.UrlEncode(cVV) +
                                         "&AMT=" + objOrder.Total +
                                         "&FIRSTNAME=" + HttpUtility.UrlEncode(firstName) +
@@ -278,11 +278,12 @@ namespace RenreBex.BLL.OrderHelper
                         objOrder.Payment.PaymentCardType.OnlineOrderPayments.IsError = true;
                         objOrder.Payment.PaymentCardType.OnlineOrderPayments.IsSuccess = false;
 
-                        // In the catch, the message is chosen from field lengths alone. A card
+                        objOrder.Payment.PaymentCardType.OnlineOrderPayments.Error = ex.Message;
+                        // The shown message is chosen from field lengths alone. A card
                         // number other than 16 characters gives "Invalid Credit Card", then a CVC
                         // other than 3 characters gives "Invalid CVV", and anything else gives the
                         // date message.
-                        int LengthCardNo = objOrder.Payment.PaymentCardType.CardNumber.Length;
+                        int LengthCardNo = cardNumber.Length;
                         int LengthCardCVV = objOrder.Payment.PaymentCardType.CVC.Length;
                         if (LengthCardNo != 16)
                         {
@@ -523,14 +524,14 @@ namespace RenreBex.BLL.OrderHelper
                     else
                     {
                         objOrder.Payment.PaymentCardType.OnlineOrderPayments.IsSuccess = true;
-                        objOrder.Payment.PaymentCardType.OnlineOrderPayments.IsError = true;
+                        objOrder.Payment.PaymentCardType.OnlineOrderPayments.IsError = false;
                     }
 
                     // orderID and resp-code are found by content rather than by position. If no
                     // element contains "orderID=", FirstOrDefault returns null and the call on it
                     // throws.
                     objOrder.Payment.PaymentCardType.OnlineOrderPayments.TransactionID = Utility.ToString(resPlugnpay.FirstOrDefault(a => a.Contains("orderID=")).ToString().Split('=').GetValue(1));
-                    if (resPlugnpay.FirstOrDefault(p => p.Contains("resp-code=")).ToString() != null)
+                    if (resPlugnpay.FirstOrDefault(p => p.Contains("resp-code=")) != null)
                     {
                         objOrder.Payment.PaymentCardType.OnlineOrderPayments.PaymentDetails.ResponseCodeOrResultCode = Utility.ToString(resPlugnpay.FirstOrDefault(a => a.Contains("resp-code=")).ToString().Split('=').GetValue(1));
                         objOrder.Payment.PaymentCardType.OnlineOrderPayments.PaymentDetails.ResponseMsgOrResultOrBankResOrAckMsg = Utility.ToString(resPlugnpay[0].Split('=').GetValue(1));
@@ -618,9 +619,12 @@ namespace RenreBex.BLL.OrderHelper
                     }
                     catch (Exception ex)
                     {
-                        // Any exception from the CyberSource call makes this method return null
-                        // instead of the order, so callers must handle null.
-                        return null;
+                        // Any exception from the CyberSource call is recorded on the order as an
+                        // error, and the order is returned.
+                        objOrder.Payment.PaymentCardType.OnlineOrderPayments.IsError = true;
+                        objOrder.Payment.PaymentCardType.OnlineOrderPayments.Error = ex.Message;
+                        objOrder.Payment.PaymentCardType.OnlineOrderPayments.ErrorMessage = ex.Message;
+                        return objOrder;
                     }
                 }
                 //Intuit
