@@ -12,7 +12,7 @@ namespace RenreBex.BLL
     {
         private Location[] GetStoreLocations(List<Location> locQuantities)
         {
-            Location[] _Locations = null;
+            Location[] _Locations = new Location[0];
             DataSet dsLocations = objManager.GetStoreLocations();
 
             if (Utility.ValidateDataSet(dsLocations))
@@ -260,6 +260,10 @@ namespace RenreBex.BLL
             // Callers can read this flag to tell whether the addresses came from the ERP web
             // service or from the local address book.
             _Order.IsNabcofunctinality = EnableLandavex;
+            if (objP21ER1ServiceClient.State == System.ServiceModel.CommunicationState.Faulted)
+                objP21ER1ServiceClient.Abort();
+            else
+                objP21ER1ServiceClient.Close();
             return _Order;
         }
     }
