@@ -294,7 +294,7 @@ namespace RenreBex.BLL
                                             // reassigned for every product, so it never carries a
                                             // value from one product to the next.
                                             Price = productDetail.resultobj.FirstOrDefault().price;
-                                            product.Price = Price;
+                                            item2.Price = Price;
                                         }
                                         List<UOM> uomList = new List<UOM>();
                                         for (int i = 0; i < productDetail.resultobj.FirstOrDefault().UOM.Count(); i++)
