@@ -97,7 +97,7 @@ namespace RenreBex.BLL
                     {
                         i.ItemNo = filterobj.ItemNo;
                         i.ProductAttributes = filterobj.ProductAttributes;
-                        if (isP21PriceEnable)
+                        if (isP21PriceEnable && customer != null)
                         {
                             // customer is only set when the dataset has a default-location row,
                             // and this call reads its DefaultLocation and AccountNo.
