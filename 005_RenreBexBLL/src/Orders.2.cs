@@ -197,9 +197,9 @@ namespace RenreBex.BLL
                                 if (IsrealtimePriceEnable)//Changed in 6.1
                                 {
                                     ListPrices = result.resultobj.FirstOrDefault().price;//changed in 6.1
-                                    // The live price is written to the location entry, not to the
-                                    // product in objQuote.Products.
-                                    item.Price = ListPrices;
+                                    // The live price is written to the product in
+                                    // objQuote.Products.
+                                    p.Price = ListPrices;
                                 }
 
                                 #region  get uom
