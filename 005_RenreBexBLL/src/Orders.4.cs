@@ -91,12 +91,12 @@ namespace RenreBex.BLL
 
                         item.ItemNo = ERPProduct.ItemNo;
                         item.ProductAttributes = ERPProduct.ProductAttributes;
-                        if (IsP21PriceEnable)
+                        if (IsP21PriceEnable && objCustomer != null)
                         {
                             // When ERP pricing is on, this makes one service call per product, so
                             // the response time grows with the number of results. objCustomer is
-                            // only set when the third table has a row; without that row this
-                            // dereference throws.
+                            // only set when the third table has a row; without that row the
+                            // call is skipped.
                             P21ERPService.ResultOfArrayOfProductNGhTJ_P8K p21result = apiP21.Get_Product_Detail(item.ItemNo, "", objCustomer.DefaultLocation, objCustomer.AccountNo, apiUserName, "", "1", "PUQ", null, null);
                             // Price, UOM and stock are read only from the first result object. An
                             // error reply leaves the item's Price at its default of zero.
