@@ -81,6 +81,7 @@ namespace RenreBex.BLL
                     BO.Product _object = lstproduct.Where(x => x.ID == item.ID).FirstOrDefault();
                     if (_object != null)
                     {
+                        Price = 0.00m;
                         item.ItemNo = _object.ItemNo;
                         item.ProductAttributes = _object.ProductAttributes;
                         if (isCallC21PriceAPI)
@@ -94,8 +95,7 @@ namespace RenreBex.BLL
                                 if (IsP21Enable)
                                 {
                                     // Only the first result entry is read for the price. When the
-                                    // call reports an error, Price keeps the value from the
-                                    // previous product in the loop, or 0 for the first one.
+                                    // call reports an error, Price stays 0.
                                     Price = Result.resultobj.FirstOrDefault().price;
                                     item.Price = Price;
                                 }
@@ -238,7 +238,7 @@ namespace RenreBex.BLL
                             item.Quantity = item.Quantity != 0 ? item.Quantity : 1;
                             // In catalogue mode the price comes from the "price" attribute,
                             // matched without regard to case. When that attribute is missing,
-                            // Price carries over from the previous product. Here, too, a custom
+                            // Price is 0. Here, too, a custom
                             // price of 0 falls back to this price.
                             if (_object.ProductAttributes.Where(x => x.Name.ToLower() == "price").Count() != 0)
                             {
@@ -252,6 +252,8 @@ namespace RenreBex.BLL
                 }
                 // The quote is only filled in when the products table is non-empty. Table 1 holds
                 // the customer and table 0 holds the products.
+                if (objQuote == null)
+                    objQuote = new Quote();
                 objQuote.IsNabcofunctinality = IsNabcofunctinality;
                 objQuote.Products = objProduct;
             }
