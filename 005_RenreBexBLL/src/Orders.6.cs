@@ -82,7 +82,7 @@ namespace RenreBex.BLL
                         // location's entry, not the product total, and price is always written
                         // with two decimals, for example 12.5 becomes "12.50".
                         orderLinesData = orderLinesData + "1" + "\t" + ProductLoop + "\t" + productDetail.ItemNo + "\t" +
-                            product.LocationQuatities.Where(x => x.ID == locationid).FirstOrDefault().Quantity + "\t" + productDetail.UOM + "\t" +
+                            product.LocationQuatities.Where(x => x.ID == locationid).FirstOrDefault().Quantity + "\t" + productDetail.UOM?.Name + "\t" +
                             productDetail.Price.ToString("0.00") + "\t\t\t\t\t\t\t\t\t\t\tN\t\t\t\t\t\t\t\t\t\t\t\t\t\t\t\t\t\t\r\n";
                         createFile = true;
                     }
