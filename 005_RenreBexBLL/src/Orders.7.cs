@@ -37,9 +37,8 @@ namespace RenreBex.BLL
             int custGroupID = _objOrder.Customer.Groups.ID;
             // AppliedCoupons maps coupon ID to code. When nothing matches, FirstOrDefault returns
             // a default KeyValuePair whose Value is null, so a non-null Value means this code is
-            // already on the order. Stored codes are lower-cased before comparing, but
-            // ApplyCoupon.CouponCode is compared as it stands.
-            var existingCoupon = _objOrder.AppliedCoupons.Where(x => x.Value.ToLower() == _objOrder.ApplyCoupon.CouponCode).FirstOrDefault();
+            // already on the order. Codes are compared ignoring case.
+            var existingCoupon = _objOrder.AppliedCoupons.Where(x => string.Equals(x.Value, _objOrder.ApplyCoupon.CouponCode, StringComparison.OrdinalIgnoreCase)).FirstOrDefault();
             if (existingCoupon.Value != null)
             {
                 errmsg = "Coupon already applied";
@@ -394,18 +393,18 @@ namespace RenreBex.BLL
                 case "Shipping State":
                     string[] ConditionState = RuleConditionsItem.Values.Split(',');
                     _objOrder.lstState.ToArray();
-                    // shipState must match a Name in lstState exactly, since FirstOrDefault().ID
-                    // is read directly. The condition then compares state IDs, not names.
-                    int stateId = _objOrder.lstState.Where(x => x.Name == shipState).FirstOrDefault().ID;
+                    // shipState is matched against a Name in lstState exactly; no match gives
+                    // ID 0. The condition then compares state IDs, not names.
+                    int stateId = _objOrder.lstState.Where(x => x.Name == shipState).Select(x => x.ID).FirstOrDefault();
                     ConditionStatus = CheckConditionStateAndCountry(RuleConditionsItem.ConditionType.Code, ConditionState, stateId);
                     break;
 
                 case "Shipping Country":
                     string[] ConditionCountry = RuleConditionsItem.Values.Split(',');
                     _objOrder.lstCountry.ToArray();
-                    // Same requirement as for the state: shipCountry must match a Name in
+                    // Same lookup as for the state: shipCountry is matched against a Name in
                     // lstCountry exactly.
-                    int countryId = _objOrder.lstCountry.Where(a => a.Name == shipCountry).FirstOrDefault().ID;
+                    int countryId = _objOrder.lstCountry.Where(a => a.Name == shipCountry).Select(a => a.ID).FirstOrDefault();
                     ConditionStatus = CheckConditionStateAndCountry(RuleConditionsItem.ConditionType.Code, ConditionCountry, countryId);
                     break;
 
