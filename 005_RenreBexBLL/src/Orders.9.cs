@@ -73,6 +73,7 @@ namespace RenreBex.BLL
 
                 foreach (var item1 in _objOrder.Products)
                 {
+                    p21Price = 0.00m;
                     var obj = newList.Where(m => m.ID == item1.ID).FirstOrDefault();
                     if (obj != null)
                     {
@@ -181,7 +182,7 @@ namespace RenreBex.BLL
                                 var lstLocations2 = lstLocations.Where(y => y.ID == _objOrder.Customer.NDTransferLocation).FirstOrDefault();
                                 if (lstLocations2 != null)
                                 {
-                                    item1.MaxQuantity = item1.MaxQuantity + lstLocations2.AvailableQty;
+                                    item1.MaxQuantity = (lstLocations1 != null ? item1.MaxQuantity : 0) + lstLocations2.AvailableQty;
                                 }
 
                                 item1.LocationQuatities = GetStoreLocations(lstLocations);
@@ -199,9 +200,8 @@ namespace RenreBex.BLL
                             }
 
                             // This overwrites the price set above with p21Price even when the
-                            // service reported an error. p21Price is declared outside the loop, so
-                            // a failed call leaves the previous line's price, or zero for the
-                            // first line.
+                            // service reported an error. p21Price is reset for each line, so
+                            // a failed call leaves zero.
                             item1.Price = p21Price;
                             // A nonzero custom price already on the line wins over the fetched
                             // price, and a zero quantity is treated as one. For example, quantity
@@ -223,7 +223,7 @@ namespace RenreBex.BLL
                             {
                                 // Lines not priced by the ERP take their price from the "price"
                                 // attribute, matched without regard to case. Without that
-                                // attribute, p21Price still holds the previous line's value.
+                                // attribute, p21Price stays zero.
                                 p21Price = Utility.ToDecimal(obj.ProductAttributes.Where(x => x.Name.ToLower() == "price").FirstOrDefault().NumericValues) != 0.00m ? Utility.ToDecimal(obj.ProductAttributes.Where(x => x.Name.ToLower() == "price").FirstOrDefault().NumericValues) : 0.00m;
                             }
                             item1.Price = p21Price;
