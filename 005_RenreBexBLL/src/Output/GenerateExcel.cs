@@ -48,7 +48,7 @@ namespace RenreBex.BLL.Output
                 {
                     string strCurrencySymbol = Helper.GetCurrencySymbol(userId, _entities);
 
-                    // The row cursor is static and shared by every instance, so it is reset here
+                    // The row cursor is static and kept per thread, so it is reset here
                     // before each export begins writing from the first row.
                     iXLSPos = 0;
 
@@ -207,11 +207,11 @@ namespace RenreBex.BLL.Output
                 {
                     loopflag = true;
                     var idListToApplySkip = lstProd.Select(p => p).Take(1000).ToList();
-                    // The filter uses the whole remaining lstProd, not the slice. Rows from later
-                    // passes overlap earlier ones, and finalProdCategoryList can hold duplicates.
+                    // The filter uses only the current slice, so each pass loads rows for
+                    // products not loaded by earlier passes.
                     var skippedProdCategory =
                         _entities.ProductCategories.Include("Product.ProductAttributesValues.Attribute").Where(
-                            pc => pc.IsActive == true && lstProd.Contains(pc.ProductID) && lstCat.Contains(pc.CategoryID)).ToList();
+                            pc => pc.IsActive == true && idListToApplySkip.Contains(pc.ProductID) && lstCat.Contains(pc.CategoryID)).ToList();
                     finalProdCategoryList = finalProdCategoryList.Concat(skippedProdCategory).ToList();
                     lstProd = lstProd.Except(idListToApplySkip).ToList();
                 }
@@ -236,7 +236,7 @@ namespace RenreBex.BLL.Output
         private ExcelDocument DataTableToExcel(DataTable dtProducts, ExcelDocument xlWorkSheet,
             List<string> lstPriceAttr, string strCurrencySymbol, string ProdImagePath)
         {
-            if (Utility.IsNotNullObject(dtProducts) && dtProducts.Rows.Count > 0)
+            if (Utility.IsNotNullObject(dtProducts) && dtProducts.Rows.Count > 0 && Utility.IsNotNullObject(lstPriceAttr))
             {
                 // The serial-number column is dropped so it is neither printed nor counted in the
                 // column indexes.
@@ -263,8 +263,7 @@ namespace RenreBex.BLL.Output
                     for (int j = 0; j < dtProducts.Columns.Count; j++)
                     {
                         // Price columns are found by their lower-cased, space-restored name.
-                        // lstPriceAttr must therefore hold lower-case names, and a null list
-                        // throws here.
+                        // lstPriceAttr must therefore hold lower-case names.
                         if (lstPriceAttr.Contains(Utility.ToString(dtProducts.Columns[j]).Replace("%&%", " ").ToLower()))
                         {
                             // The currency symbol is stripped before rounding and then re-added by
@@ -316,6 +315,7 @@ namespace RenreBex.BLL.Output
             }
 
         }
+        [ThreadStatic]
         private static int iXLSPos = 0;
         private static Dictionary<string, string> ReplacementDictionary = new Dictionary<string, string>
             {
