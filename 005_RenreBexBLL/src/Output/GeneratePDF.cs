@@ -15,7 +15,7 @@ namespace RenreBex.BLL.Output
     {
         /// <summary>
         /// Returns the PDF path, or an empty string when a path leaves its folder, the stylesheet
-        /// is not available, or the FOP process fails to start.
+        /// is not available, or the FOP process fails to start or to write the PDF.
         /// </summary>
         public string Generate(string template, string xmlFile, string opFileName, AwsCloud objAWSCloud)
         {
@@ -49,6 +49,7 @@ namespace RenreBex.BLL.Output
                     {
                         // FOP is started through cmd.exe so that the batch launcher can be run
                         // after changing into the FOP directory.
+                        int exitCode;
                         using (System.Diagnostics.Process Process = new System.Diagnostics.Process())
                         {
                             Process.StartInfo.UseShellExecute = false;
@@ -61,6 +62,10 @@ namespace RenreBex.BLL.Output
                             Process.StartInfo.CreateNoWindow = true;
                             Process.StartInfo.WindowStyle = ProcessWindowStyle.Hidden;
 
+                            if (File.Exists(pdfFilePath))
+                            {
+                                File.Delete(pdfFilePath);
+                            }
                             Process.Start();
                             // Both redirected streams are drained asynchronously. Otherwise a full
                             // output buffer could block FOP and WaitForExit would never return.
@@ -71,18 +76,18 @@ namespace RenreBex.BLL.Output
                             // signs and line breaks. This keeps a value from ending the quoted
                             // argument, expanding variables, or starting a new command.
                             Process.StandardInput.WriteLine("fop -c \"" + SanitizeCommandValue(fOPConfigFile) + "\" -xml \"" + SanitizeCommandValue(xmlFile) + "\" -xsl \"" + SanitizeCommandValue(styleSheetFile) + "\" -pdf \"" + SanitizeCommandValue(pdfFilePath) + "\"");
-                            Process.StandardInput.WriteLine("exit");
+                            Process.StandardInput.WriteLine("exit %ERRORLEVEL%");
                             Process.WaitForExit();
+                            exitCode = Process.ExitCode;
                         }
 
 
-                        // The path is returned once the process exits, whatever FOP's result was.
-                        // The caller cannot tell from this value whether the PDF was written.
-                        outputFile = pdfFilePath;
+                        // The path is returned only when FOP exited successfully and the PDF exists.
+                        outputFile = (exitCode == 0 && File.Exists(pdfFilePath)) ? pdfFilePath : "";
                         try
                         {
                             // The downloaded stylesheet is removed after use. A failed delete is
-                            // ignored because the PDF is already produced.
+                            // ignored.
                             File.Delete(styleSheetFile);
                         }
                         catch(Exception)
