@@ -91,7 +91,7 @@ namespace RenreBex.BLL.Output
             {
                 if (Utility.IsNotNullString(ReportData.Attributes) || Utility.IsNotNullObject(ReportData.CustomAttribute))
                 {
-                    List<string> lstCustomAttribute = null;
+                    List<string> lstCustomAttribute = new List<string>();
                     int iTempAttr = 0;
                     dtb = new DataTable();
                     dtSearch = new DataTable();
@@ -788,7 +788,7 @@ namespace RenreBex.BLL.Output
                                     && strColumn.ToLower() == arrCol[0].ToLower())
                                 {
                                     isAttr = true;
-                                    strColumn = arrCol[0].Replace(" ", "%&%");
+                                    strColumn = arrCol[0];
                                     break;
                                 }
 
@@ -798,7 +798,7 @@ namespace RenreBex.BLL.Output
                             if (isAttr)
                             {
 
-                                strColumn = Utility.ToString(dtb.Columns[strColumn]);
+                                strColumn = "[" + Utility.ToString(dtb.Columns[strColumn]) + "]";
 
                                 strSort = strSort + (strSort.Length > 0 ? ", " : "");
                                 // Direction "a" in any case means ascending; every other value
