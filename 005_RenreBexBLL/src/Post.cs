@@ -106,9 +106,9 @@ namespace RenreBex.BLL
                 oRow = new BO.CDataRow(dtPost.Rows[0]);
                 postEntity = new BO.CMS.Post(oRow);
             }
-            // Table 1 is checked on its own even when table 0 failed. In that case postEntity is
-            // still null, and assigning to its control types throws.
-            if (Utility.ValidateDataTable(ds.Tables[1]))
+            // Table 1 is read only when table 0 produced a post, so postEntity is never null
+            // when its control types are assigned.
+            if (postEntity != null && Utility.ValidateDataTable(ds.Tables[1]))
             {
                 DataTable dtpostControl = ds.Tables[1];
                 var rows = dtpostControl.Rows;
