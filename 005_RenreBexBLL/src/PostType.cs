@@ -68,8 +68,8 @@ namespace RenreBex.BLL
                 postEntity.PostControlType = objPostControlType;
             }
             // Table 1 holds the templates, built as BO.Page objects. If table 0 failed validation,
-            // postEntity is null here and the assignment throws.
-            if (Utility.ValidateDataTable(ds.Tables[1]))
+            // postEntity is null here and the templates are skipped.
+            if (postEntity != null && Utility.ValidateDataTable(ds.Tables[1]))
             {
                 DataTable dtPosttemplate = ds.Tables[1];
                 var rows = dtPosttemplate.Rows;
@@ -162,7 +162,7 @@ namespace RenreBex.BLL
 
         /// <summary>
         /// The saved row comes from table 0 and its templates from table 1. The same ordering rule
-        /// and the same null risk apply as in GetPostTypeByID.
+        /// and the same null handling apply as in GetPostTypeByID.
         /// </summary>
         public BO.PostType SaveAndUpdatePostType(BO.PostType objPostType, int userId)
         {
@@ -176,7 +176,7 @@ namespace RenreBex.BLL
                 oRow = new BO.CDataRow(dt.Rows[0]);
                 objPostypeSave = new BO.PostType(oRow);
             }
-            if (Utility.ValidateDataTable(ds.Tables[1]))
+            if (objPostypeSave != null && Utility.ValidateDataTable(ds.Tables[1]))
             {
                 DataTable dt = ds.Tables[1];
                 var rows = dt.Rows;
