@@ -67,13 +67,14 @@ namespace RenreBex.BLL
         }
 
         /// <summary>
-        /// Indexes the first row without validating the data set, so an empty result throws. The
-        /// DataRow's ToString returns its type name, not a column value.
+        /// Returns the first column of the first row, or null when no rows come back.
         /// </summary>
         public string RemoveTourForShopperByGUID(string GUID)
         {
             DataSet ds = objManager.RemoveTourForShopperByGUID(GUID);
-            return ds.Tables[0].Rows[0].ToString();
+            if (!Utility.ValidateDataSet(ds))
+                return null;
+            return ds.Tables[0].Rows[0][0].ToString();
         }
     }
 }
