@@ -72,9 +72,9 @@ namespace RenreBex.BO
                 CreatedBy = cDataRow.IntValue(COMPANYCREATEDBY);
                 CreatedOn = cDataRow.DateTimeValue(COMPANYCREATEDON);
             }
-            // When both audit column pairs are present, the modified pair is read last and
-            // overwrites CreatedBy and CreatedOn.
-            if (cDataRow.Contains(COMPANYMODIFIEDBY))
+            // The modified pair fills CreatedBy and CreatedOn only when the created pair is
+            // absent.
+            else if (cDataRow.Contains(COMPANYMODIFIEDBY))
             {
                 CreatedBy = cDataRow.IntValue(COMPANYMODIFIEDBY);
                 CreatedOn = cDataRow.DateTimeValue(COMPANYMODIFIEDON);
