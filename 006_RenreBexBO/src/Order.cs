@@ -84,7 +84,10 @@ namespace RenreBex.BO
             {
                 this.StatusID = new Status(cdRow);
             }
+            IsActive = cdRow.BoolValue(ISACTIVE);
+            CreatedBy = cdRow.IntValue(CREATEDBY);
             CreatedOn = cdRow.DateTimeValue(CREATEDON);
+            ModifiedOn = cdRow.DateTimeValue(MODIFIEDON);
             ModifiedBy = cdRow.IntValue(MODIFIEDBY);
             ModifiedUserGroup = cdRow.IntValue(MODIFIEDUSERGROUP);
             IsGuest = cdRow.BoolValue(ISGUEST);
