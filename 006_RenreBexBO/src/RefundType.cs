@@ -33,9 +33,8 @@ namespace RenreBex.BO
         {
             this.ID = cdrow.IntValue(REFUNDID);
             this.TypeID = cdrow.IntValue(REFUNDTYPEID);
-            // Read through IntValue and stored in a decimal, so only whole numbers reach Value by
-            // this path.
-            this.Value = cdrow.IntValue(REFUNDVALUE);
+            // Read as a decimal, so fractional amounts reach Value by this path.
+            this.Value = cdrow.DecimalValue(REFUNDVALUE);
             this.TypeName = cdrow.StringValue(REFUNDTYPENAME);
 
             this.ExchangeOrderId = cdrow.IntValue(EXCHANGEORDERID);
