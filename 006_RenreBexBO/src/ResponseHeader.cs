@@ -8,8 +8,11 @@ namespace RenreBex.BO
     [DataContract]
     public class ResponseHeader
     {
+        [DataMember]
         public int status { get; set; }
+        [DataMember]
         public int QTime { get; set; }
+        [DataMember]
         public Params @params { get; set; }
     }
 }
