@@ -307,7 +307,7 @@ namespace RenreBex.DAL
                 int totalRows = lstRows.Count;
                 foreach (var row in lstRows)
                 {
-                    string filterRowLogicalConjection = (row.LogicalConjection == RenreBex.BO.LogicalConjection.AND ? " INTERSECT " : (row.LogicalConjection == RenreBex.BO.LogicalConjection.OR ? " INTERSECT " : "     UNION "));
+                    string filterRowLogicalConjection = (row.LogicalConjection == RenreBex.BO.LogicalConjection.AND ? " INTERSECT " : (row.LogicalConjection == RenreBex.BO.LogicalConjection.OR ? "     UNION " : "     UNION "));
 
                     if (categoryID > 0)
                     {
@@ -504,7 +504,7 @@ namespace RenreBex.DAL
 
                 foreach (var column in lstColumns)
                 {
-                    string filterColumnLogicalConjection = (column.LogicalConjection == RenreBex.BO.LogicalConjection.AND ? " INTERSECT " : (column.LogicalConjection == RenreBex.BO.LogicalConjection.OR ? " INTERSECT " : "     UNION "));
+                    string filterColumnLogicalConjection = (column.LogicalConjection == RenreBex.BO.LogicalConjection.AND ? " INTERSECT " : (column.LogicalConjection == RenreBex.BO.LogicalConjection.OR ? "     UNION " : "     UNION "));
                     string columnName = ToSqlColumn(column.ID);
 
 
@@ -655,12 +655,13 @@ namespace RenreBex.DAL
 
             if ((sqlForAttributeValuesCondition != null) && (sqlForAttributeValuesCondition.Count > 0))
             {
-                sqlForAttributeValuesCondition[sqlForAttributeValuesCondition.Count - 1] = sqlForAttributeValuesCondition[sqlForAttributeValuesCondition.Count - 1].Remove(sqlForAttributeValuesCondition[sqlForAttributeValuesCondition.Count - 1].Length - 11);
+                sqlForAttributeValuesCondition[sqlForAttributeValuesCondition.Count - 1] = sqlForAttributeValuesCondition[sqlForAttributeValuesCondition.Count - 1].TrimEnd().Remove(sqlForAttributeValuesCondition[sqlForAttributeValuesCondition.Count - 1].TrimEnd().Length - 10);
+                queryFlConFilters.Append(string.Format(" and p.Createdby in (select * from fn_GetUserGroupByPermission({0}, {1})) ", userId, gridFilters.Filter.PermissionCHMOD));
 
                 sb.AppendFormat(@"DECLARE @TempProduct TABLE ( tempid NUMERIC PRIMARY KEY IDENTITY(1, 1) ,ProductID INT ); DECLARE @TempSearchAttribute TABLE ( id INT ); DECLARE @TempPresetAttribute TABLE ( id INT ); DECLARE @GroupId int ;set @GroupId=(select GroupId from core.users where id={6}); IF '{1}' <> '' begin 	insert into @TempPresetAttribute select * from dbo.StringtoTable('{1}',','); end ELSE begin 	Insert into @TempPresetAttribute select ID from core.Attribute; END	 DECLARE @Max INTEGER = ( 1 + {2} ) * {3}; DECLARE @Count INTEGER; INSERT INTO @TempProduct {7} {0} ;SELECT P.id AS productId ,P.CatalogItemNo AS catalogItemNo ,A.id AS pattributeId ,A.name AS pattributeName ,A.DataType AS pdataType ,A.attributetypeid AS pattributeTypeId ,PAV.string_value AS pstringValue ,PAV.numeric_value AS pnumericValue ,PAV.IsMultiLine AS pattributeismultiline ,P.CreatedBy as 'CreatedByID' ,case when (us.GroupID=1 or us.GroupID=2) then 2 when (us.GroupID=@GroupId) then 1 else 4 end as 'modifiedUserGroup' "
                                     + " FROM core.Product p LEFT JOIN core.productattributesvalues PAV ON P.id = PAV.productid  and pav.AttributeID in (select ID from @TempPresetAttribute) LEFT JOIN core.attribute A ON A.id = PAV.attributeid LEFT JOIN core.users us on P.CreatedBy = us.id where p.ID in (select ProductID from @TempProduct WHERE tempid > ( @Max - {3}) AND tempid <= @Max) "
                                        + " select COUNT(*) from @TempProduct; ",
-                                   string.Join(" ", sqlForAttributeValuesCondition.ToArray()) + @" and ((P.IsDeleted = 0 ) or (p.IsDeleted is null)) " + queryFlConFilters.ToString() + @" ",
+                                   "SELECT fq.productId FROM (" + string.Join(" ", sqlForAttributeValuesCondition.ToArray()) + @" and ((P.IsDeleted = 0 ) or (p.IsDeleted is null)) ) fq WHERE fq.productId IN (SELECT p.id FROM core.product p WHERE 1 = 1 " + queryFlConFilters.ToString() + @") ",
                                     string.IsNullOrEmpty(applyPresetAttributeId) ? "" : ToSqlText(applyPresetAttributeId), objpage.Index
                                       , objpage.RecordPerPage,
                                       Utility.ToInt(objpage.Direction), objpage.OrderBy,
