@@ -116,7 +116,7 @@ namespace RenreBex.DAL
             string isEshellEssential = string.Empty;
             string condition1 = string.Empty;
 
-            condition1 = string.Format(" and p.Createdby in (select * from fn_GetUserGroupByPermission({0}, ''{1}'')) ", userId, EscapeSqlLiteral(EscapeSqlLiteral(Convert.ToString(objGridFilter.Filter.PermissionCHMOD))));
+            condition1 = string.Format(" and p.Createdby in (select * from fn_GetUserGroupByPermission({0}, ''{1}'')) ", userId, EscapeSqlLiteral(EscapeSqlLiteral(objGridFilter == null ? string.Empty : Convert.ToString(objGridFilter.Filter.PermissionCHMOD))));
 
             string SearchByField = string.Empty;
 
