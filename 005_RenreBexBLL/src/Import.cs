@@ -178,8 +178,8 @@ namespace RenreBex.BLL
             }
             if (arrImportDetailForAWSDynamoDB != null && arrImportDetailForAWSDynamoDB.Length > 0)
             {
-                objManager.SaveBatchWriteItem(arrImportDetailForAWSDynamoDB);
                 objManager.SaveSolrItem(arrImportDetailForAWSDynamoDB);
+                objManager.SaveBatchWriteItem(arrImportDetailForAWSDynamoDB);
             }
         }
 

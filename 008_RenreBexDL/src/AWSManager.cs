@@ -30,13 +30,14 @@ namespace RenreBex.DL
             batchWrite.AddPutItems(arrItems);
             try
             {
-                // Failures here are only logged, so the caller is not told if items were not
+                // Failures here are logged and rethrown, so the caller is told if items were not
                 // written.
                 batchWrite.Execute();
             }
             catch (Exception ex)
             {
                 Log.Instance.Write(ex);
+                throw;
             }
         }
 
