@@ -73,7 +73,7 @@ namespace RenreBex.Payments
             RenreBex.BO.DealerPortal.Website objStoreWebsite = null;
             RenreBex.BO.SiteSettings.SiteSetting[] objSiteSettings = null;
             // Store settings come from a second query on the same websiteId. If it returns no data
-            // objStoreWebsite stays null, and the lookup that follows throws.
+            // objStoreWebsite stays null, and an empty list is returned.
             var SiteSettings = ObjWebsite.GetAllSettingByWebsiteId(websiteId, 2);
             if (RenreBex.Common.Utility.ValidateDataSet(SiteSettings))
             {
@@ -86,6 +86,8 @@ namespace RenreBex.Payments
                 }
                 objStoreWebsite.SitesettngWebsite = objSiteSettings;
             }
+            if (objStoreWebsite == null)
+                return objAllOrderItems;
             // The store country ID is read from the "Store Country" setting and used both to get
             // the country name and to load its state list.
             var countryId = RenreBex.Common.Utility.ToInt(objStoreWebsite.SitesettngWebsite.FirstOrDefault(a => a.Name == "Store Country").Value);
