@@ -732,7 +732,7 @@ namespace RenreBex.Promotions.BLL
                         foreach (var supercolumn in arrSuperColumns)
                         {
                             int count = 0;
-                            foreach (var attr in arrAttribute.Where(x => x.Id != 0).OrderBy(x => x.SortOrder).Where(x => x.SuperColumnId == 0)) //for showing layout names based on the sort order. its for super header
+                            foreach (var attr in arrAttribute.Where(x => x.Id != 0).OrderBy(x => x.SortOrder).Where(x => x.SuperColumnId == supercolumn.ID)) //for showing layout names based on the sort order. its for super header
                             {
                                 if (attr.SuperColumnId == supercolumn.ID)
                                 {
@@ -911,7 +911,7 @@ namespace RenreBex.Promotions.BLL
                                                     }
 
                                                     strImagePath = "<img type = 'IMG' src='" + HtmlEncode(strImagePath) + "' id='CatImg' class='' style = 'position:relative;width:" + this._imgwidth + "px;height:" + this._imgheight + "px;' />";
-                                                    htmlstringLayout.AppendFormat("<div type='LABEL' txt='{0}'>{0}</div>", strImagePath);
+                                                    htmlstringLayout.AppendFormat("<div type='LABEL' txt='{0}'>{1}</div>", HtmlEncode(strImagePath), strImagePath);
                                                 }
                                                 else
                                                 {
@@ -1156,7 +1156,7 @@ namespace RenreBex.Promotions.BLL
                     {
                         foreach (var supercolumn in arrSuperColumns)
                         {
-                            foreach (var attr in arrAttribute.Where(x => x.Id != 0).OrderBy(x => x.SortOrder))
+                            foreach (var attr in arrAttribute.Where(x => x.Id != 0).OrderBy(x => x.SortOrder).Where(x => x.SuperColumnId == supercolumn.ID || (supercolumn == arrSuperColumns[0] && !arrSuperColumns.Any(s => s.ID == x.SuperColumnId))))
                             {
                                 htmlstringLayout.Append("<tr>");
                                 if (attr.HeaderTurnOnOff)
@@ -1853,7 +1853,7 @@ namespace RenreBex.Promotions.BLL
                 }
                 else if (ImageName.Contains("http://") || ImageName.Contains("https://"))
                 {
-                    var url = settings.Where(a => a.Name == "SSL URL").FirstOrDefault().Value;
+                    var url = settings.Where(a => a.Name == "SSL Url").FirstOrDefault().Value;
                     if (!url.Contains("localhost"))
                     {
                         filename = "admin/SiteSettings/getexternalimage?url=" + ImageName + "?width=" + this._imgwidth + "&height=" + this._imgheight + "" ?? "";
