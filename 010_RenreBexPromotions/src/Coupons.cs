@@ -192,9 +192,9 @@ namespace RenreBex.Promotions
 
                 foreach (RenreBex.BO.Product Item in _objOrder.Products)
                 {
-                    // When buy is less than get, only the difference per set is free. For example,
-                    // buy 1 and get 3 with Quantity 4 gives 4/1 = 4 sets times 2, so 8 units are
-                    // discounted at CustomPrice.
+                    // When buy is less than get, only the difference per set of GetQty is free. For
+                    // example, buy 1 and get 3 with Quantity 4 gives 4/3 = 1 set times 2, so 2 units
+                    // are discounted at CustomPrice.
                     if (BuyQty < GetQty)
                     {
                         int RemainingFree = GetQty - BuyQty;
@@ -211,7 +211,7 @@ namespace RenreBex.Promotions
 
                         else
                         {
-                            int freeItem = Item.Quantity / BuyQty;
+                            int freeItem = Item.Quantity / GetQty;
                             int freeProduct = RemainingFree * freeItem;
                             decimal FreeDiscount = Item.CustomPrice * freeProduct;
                             Item.Discount += FreeDiscount;
@@ -297,7 +297,7 @@ namespace RenreBex.Promotions
 
                         else
                         {
-                            int freeItem = Item.Quantity / BuyQty;
+                            int freeItem = Item.Quantity / GetQty;
                             int freeProduct = RemainingFree * freeItem;
                             decimal FreeDiscount = Item.CustomPrice * freeProduct;
                             Item.Discount += FreeDiscount;
@@ -911,9 +911,9 @@ namespace RenreBex.Promotions
         }
         private bool CheckItemNoConditon(string compareCondition, string[] ConditionProductIds, int CartProductId)
         {
-            // Every entry must parse as an int, so an empty entry, as from a trailing comma, makes
-            // int.Parse throw here. The category version at 915 drops empty entries first.
-            List<int> _ConditionProductIds = Array.ConvertAll(ConditionProductIds, s => int.Parse(s)).ToList();
+            // Empty entries, as from a trailing comma, are dropped before parsing, as in the
+            // category version at 915. Any other text that is not a number throws.
+            List<int> _ConditionProductIds = Array.ConvertAll(ConditionProductIds.Where(x => x != "").ToArray(), s => int.Parse(s)).ToList();
             List<int> PID = _ConditionProductIds.Where(x => x == CartProductId).ToList();
             // "{}" means the cart item's ID is in the list, and "!{}" means it is not. Any other
             // operator is false.
@@ -1000,17 +1000,18 @@ namespace RenreBex.Promotions
                     string[] _ConditionState = RuleConditionsItem.Values.Split(',');
 
                     _objOrder.lstState.ToArray();
-                    // The state name must match an entry in lstState exactly, including case. If
-                    // it does not, FirstOrDefault returns null and reading ID throws.
-                    int stateId = _objOrder.lstState.Where(x => x.Name == shipState).FirstOrDefault().ID;
+                    // The state name is matched against lstState ignoring case. If no entry
+                    // matches, stateId is 0.
+                    var shipStateItem = _objOrder.lstState.Where(x => string.Equals(x.Name, shipState, StringComparison.OrdinalIgnoreCase)).FirstOrDefault();
+                    int stateId = shipStateItem != null ? shipStateItem.ID : 0;
                     valid = CheckConditionStateAndCountry(RuleConditionsItem.ConditionType.Code, _ConditionState, stateId);
                     break;
                 case "Shipping Country":
 
                     string[] _ConditionCountries = RuleConditionsItem.Values.Split(',');
                     _objOrder.lstCountry.ToArray();
-                    // The country lookup follows the same rule as the state lookup: the name must
-                    // match exactly or reading ID throws.
+                    // Unlike the state lookup, the country name must match exactly or reading ID
+                    // throws.
                     int CountryId = _objOrder.lstCountry.Where(a => a.Name == shipCountry).FirstOrDefault().ID;
                     valid = CheckConditionStateAndCountry(RuleConditionsItem.ConditionType.Code, _ConditionCountries, CountryId);
                     break;
@@ -1091,7 +1092,7 @@ namespace RenreBex.Promotions
         }
         private bool CheckItemNoConditon(string compareCondition, string[] ConditionProductIds, List<Product> ProductIds)
         {
-            List<int> _ConditionProductIds = Array.ConvertAll(ConditionProductIds, s => int.Parse(s)).ToList();
+            List<int> _ConditionProductIds = Array.ConvertAll(ConditionProductIds.Where(x => x != "").ToArray(), s => int.Parse(s)).ToList();
             var PID = ProductIds.Join(_ConditionProductIds,
             CP => CP.ID,
             CID => CID,
