@@ -36,7 +36,8 @@ namespace DealerPortal.Core.SOLR.Repository
 
         protected internal List<ISolrQuery> BuildDefaultFilters(int WebsiteId, ISiteSettingsEntityRepository SiteSettingsEntityRepository)
         {
-            var checkDisplayOutOfStockProduct = SiteSettingsEntityRepository.GetMany(x => x.Name.ToLower() == "display out of stock products" && x.WebsiteID == WebsiteId).FirstOrDefault().Value;
+            var outOfStockSetting = SiteSettingsEntityRepository.GetMany(x => x.Name.ToLower() == "display out of stock products" && x.WebsiteID == WebsiteId).FirstOrDefault();
+            var checkDisplayOutOfStockProduct = outOfStockSetting != null ? outOfStockSetting.Value : "";
 
             bool displaystock = checkDisplayOutOfStockProduct.ToLower() == "yes" ? true : false;
 
