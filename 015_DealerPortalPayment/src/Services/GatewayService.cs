@@ -55,7 +55,7 @@ namespace DealerPortal.Payment.Services
             }
             else
             {
-                transaction.TransactionAmount = payment.GrandTotal.ToString();
+                transaction.TransactionAmount = payment.GrandTotal.ToString(System.Globalization.CultureInfo.InvariantCulture);
             }
             transaction.RuntimeLicense = "YOUR_RUNTIME_LICENSE";
             try
