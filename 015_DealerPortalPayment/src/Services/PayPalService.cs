@@ -174,8 +174,8 @@ namespace DealerPortal.Payment.Services
 
         /// <summary>
         /// Step two of express checkout. It uses payment.PaypalToken from step one and charges only
-        /// if the details lookup succeeds. Here TaxTotal is shipping plus handling without
-        /// SumOfTax, unlike step one.
+        /// if the details lookup succeeds. Here TaxTotal is shipping plus handling plus
+        /// SumOfTax, as in step one.
         /// </summary>
         public PaymentResult CompletePaypalPayment(Checkout payment, List<PaymentConfiguration> Configuration)
         {
@@ -190,7 +190,7 @@ namespace DealerPortal.Payment.Services
                 Password = Configuration.Where(x => x.Name == "MerchantPassword").FirstOrDefault() == null ? "" : Configuration.Where(x => x.Name == "MerchantPassword").FirstOrDefault().Value,
                 Signature = Configuration.Where(x => x.Name == "Signature").FirstOrDefault() == null ? "" : Configuration.Where(x => x.Name == "Signature").FirstOrDefault().Value,
                 OrderTotal = payment.GrandTotal.ToString(),
-                TaxTotal = totalShipping.ToString(),
+                TaxTotal = (totalShipping + payment.SumOfTax).ToString(),
                 OrderDescription = payment.BillToAddress.Email
             };
 
