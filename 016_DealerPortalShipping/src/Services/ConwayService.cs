@@ -16,11 +16,11 @@ namespace DealerPortal.Shipping.Services
     {
         public ShippingMethod GetConwayCharge(List<ShoppingCart> cart, ShippingMethod shippingMethod, AddressModel shippingAddress, AddressModel storeAddress, bool isSMA)
         {   
-            Uri uri = new Uri(shippingMethod.Configuraiton.Where(x => x.Name == "URL") == null ? "" : shippingMethod.Configuraiton.Where(x => x.Name == "URL").FirstOrDefault().Value);
-            string Login = shippingMethod.Configuraiton.Where(x => x.Name == "UserId") == null ? "" : shippingMethod.Configuraiton.Where(x => x.Name == "UserId").FirstOrDefault().Value;
-            string Password = shippingMethod.Configuraiton.Where(x => x.Name == "Password") == null ? "" : shippingMethod.Configuraiton.Where(x => x.Name == "Password").FirstOrDefault().Value;
-            string customerNmbr = shippingMethod.Configuraiton.Where(x => x.Name == "Customer Number") == null ? "" : shippingMethod.Configuraiton.Where(x => x.Name == "Customer Number").FirstOrDefault().Value;
-            string zip = shippingMethod.Configuraiton.Where(x => x.Name.ToLower() == "zip") == null ? "" : shippingMethod.Configuraiton.Where(x => x.Name.ToLower() == "zip").FirstOrDefault().Value;
+            Uri uri = new Uri(shippingMethod.Configuraiton.Where(x => x.Name == "URL").Count() == 0 ? "" : shippingMethod.Configuraiton.Where(x => x.Name == "URL").FirstOrDefault().Value);
+            string Login = shippingMethod.Configuraiton.Where(x => x.Name == "UserId").Count() == 0 ? "" : shippingMethod.Configuraiton.Where(x => x.Name == "UserId").FirstOrDefault().Value;
+            string Password = shippingMethod.Configuraiton.Where(x => x.Name == "Password").Count() == 0 ? "" : shippingMethod.Configuraiton.Where(x => x.Name == "Password").FirstOrDefault().Value;
+            string customerNmbr = shippingMethod.Configuraiton.Where(x => x.Name == "Customer Number").Count() == 0 ? "" : shippingMethod.Configuraiton.Where(x => x.Name == "Customer Number").FirstOrDefault().Value;
+            string zip = shippingMethod.Configuraiton.Where(x => x.Name.ToLower() == "zip").Count() == 0 ? "" : shippingMethod.Configuraiton.Where(x => x.Name.ToLower() == "zip").FirstOrDefault().Value;
 
             var date = DateTime.Today.Month.ToString() + "/" + DateTime.Today.Day.ToString() + "/" + DateTime.Today.Year.ToString().Remove(0, 2);
 
@@ -97,7 +97,7 @@ namespace DealerPortal.Shipping.Services
             {
                 shippingMethod.ShippingAmounts.FirstOrDefault().ShippingAmount = decimal.Parse(fixedAmount);
             }
-            int freeShipAmount = shippingMethod.Configuraiton.Where(x => x.Name == "FreeShipAmount") == null ? 0 : Convert.ToInt32(shippingMethod.Configuraiton.Where(x => x.Name == "FreeShipAmount").FirstOrDefault().Value);
+            int freeShipAmount = shippingMethod.Configuraiton.Where(x => x.Name == "FreeShipAmount").Count() == 0 ? 0 : Convert.ToInt32(shippingMethod.Configuraiton.Where(x => x.Name == "FreeShipAmount").FirstOrDefault().Value);
             if (cart.Sum(x => x.Price * x.Quantity) >= freeShipAmount && freeShipAmount > 0)
             {
                 shippingMethod.ShippingAmounts.FirstOrDefault().ShippingAmount = 0;
