@@ -60,7 +60,7 @@ namespace DealerPortal.Shipping.Services
                 shippingMethod.ShippingAmounts = new List<ShippingAmounts>();
                 if (Fedexfreightship.Services.Count > 0)
                 {
-                    var handling = shippingMethod.Configuraiton.Where(y => y.Name == "HandlingCharge") == null ? 0 : Convert.ToDecimal(shippingMethod.Configuraiton.Where(y => y.Name == "HandlingCharge").FirstOrDefault().Value);
+                    var handling = shippingMethod.Configuraiton.FirstOrDefault(y => y.Name == "HandlingCharge") == null ? 0 : Convert.ToDecimal(shippingMethod.Configuraiton.FirstOrDefault(y => y.Name == "HandlingCharge").Value);
                     for (int i = 0; i < Fedexfreightship.Services.Count; i++)
                     {
                         var name = Fedexfreightship.Services[i].ServiceTypeDescription;
