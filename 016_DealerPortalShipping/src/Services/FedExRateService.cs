@@ -166,7 +166,7 @@ namespace DealerPortal.Shipping.Services
                 {
                     // One handling fee from configuration is attached to every offered service. It
                     // is kept apart from the carrier charge.
-                    decimal handlingFee = shippingMethod.Configuraiton.Where(y => y.Name == "HandlingCharge") == null ? 0 : Convert.ToDecimal(shippingMethod.Configuraiton.Where(y => y.Name == "HandlingCharge").FirstOrDefault().Value);
+                    decimal handlingFee = shippingMethod.Configuraiton.Where(y => y.Name == "HandlingCharge").FirstOrDefault() == null ? 0 : Convert.ToDecimal(shippingMethod.Configuraiton.Where(y => y.Name == "HandlingCharge").FirstOrDefault().Value);
                     for (int i = 0; i < Fedexrateship.Services.Count; i++)
                     {
                         string name = Fedexrateship.Services[i].ServiceTypeDescription;
@@ -254,8 +254,8 @@ namespace DealerPortal.Shipping.Services
                     }
                     else
                     {
-                        // Get the total weight of all packages and then round up since the decimal point has to be removed to get the number
-                        int numPackages = Convert.ToInt32(Math.Ceiling((weight * quantity) / singleItemPackageWeight));
+                        // Divide the quantity by the whole items that fit in one package and then round up since the decimal point has to be removed to get the number
+                        int numPackages = Convert.ToInt32(Math.Ceiling(quantity / Math.Truncate(singleItemPackageWeight / weight)));
 
                         // Go through the number of packages that are required to get the value
                         for (int i = 0; i < numPackages; i++)
@@ -339,6 +339,7 @@ namespace DealerPortal.Shipping.Services
                             {
                                 packageWeight = packageWeight + nols[i];
                                 nols.Remove(nols[i]);
+                                i--;
                                 if (packageWeight == multipleItemPackageWeight || nols.Count == 0)
                                 {
                                     break;
