@@ -46,14 +46,14 @@ namespace DealerPortal.Shipping.Services
             var packageWeight = cart.Where(p => p.FreeShip == false).Sum(p => p.NetWeight);
             #endregion
             // The weight is treated as ounces and split into pounds and leftover ounces.
-            // Convert.ToInt32 rounds to even, so 40 gives 2 lbs and 8 oz, and 56 gives 4 lbs and
-            // -8 oz.
-            var allPackageWeight = Convert.ToInt32(packageWeight / 16);
+            // The pounds are rounded down, so 40 gives 2 lbs and 8 oz, and 56 gives 3 lbs and
+            // 8 oz.
+            var allPackageWeight = Convert.ToInt32(Math.Floor(packageWeight / 16));
             var allPackageOzWeight = Convert.ToInt32(packageWeight - (allPackageWeight * (decimal)16.0));
 
             List<PackageDetail> packageDetial = new List<PackageDetail>();
-            // maxPackageWeight is compared with whole pounds here, but the package count below
-            // divides the raw ounce weight by it.
+            // maxPackageWeight is compared with whole pounds here, and the package count below
+            // divides the raw ounce weight by it in ounces.
             if (maxPackageWeight >= allPackageWeight)
             {
                 packageDetial.Add(new PackageDetail()
@@ -64,12 +64,14 @@ namespace DealerPortal.Shipping.Services
             }
             else
             {
-                var noOfPackage = Convert.ToInt32(Math.Ceiling(packageWeight / maxPackageWeight));
+                var noOfPackage = Convert.ToInt32(Math.Ceiling(packageWeight / (maxPackageWeight * 16)));
+                var totalOzWeight = allPackageWeight * 16 + allPackageOzWeight;
                 for (int i = 0; i < noOfPackage; i++)
                 {
+                    var packageOzWeight = totalOzWeight / noOfPackage + (i < totalOzWeight % noOfPackage ? 1 : 0);
                     packageDetial.Add(new PackageDetail()
                     {
-                        Weight = allPackageWeight / noOfPackage + " lbs " + allPackageOzWeight / noOfPackage + " oz",
+                        Weight = packageOzWeight / 16 + " lbs " + packageOzWeight % 16 + " oz",
                         Size = TPackages.psNoPackage
                     });
                 }
@@ -116,13 +118,13 @@ namespace DealerPortal.Shipping.Services
                 {
                     // With a limit of 50 and 7 units at 12 (total 84), nop is 2 and iq is 4, which
                     // gives packages of 48 and 36.
-                    var nop = Convert.ToInt32(Math.Ceiling(total / singleItemPackageWeight)); ;
+                    var nop = Convert.ToInt32(Math.Ceiling(qty / Math.Floor(singleItemPackageWeight / nw))); ;
                     for (int i = 0; i < nop; i++)
                     {
-                        // Convert.ToInt32 rounds to the nearest value, so iq can be one more than
-                        // will fit. For example, 50 / 12.5 = 4 gives 4, but 50 / 11 = 4.545 gives
-                        // 5.
-                        int iq = Convert.ToInt32(singleItemPackageWeight / nw);
+                        // The quotient is rounded down, so iq never exceeds what will fit. For
+                        // example, 50 / 12.5 = 4 gives 4, and 50 / 11 = 4.545 gives
+                        // 4.
+                        int iq = Convert.ToInt32(Math.Floor(singleItemPackageWeight / nw));
                         if (qty > iq)
                         {
                             decimal w = iq * nw;
@@ -133,6 +135,7 @@ namespace DealerPortal.Shipping.Services
                         {
                             decimal w = qty * nw;
                             packageDetail.Add(CreatePackageItem(w));
+                            qty = 0;
                         }
                     }
 
