@@ -652,6 +652,7 @@ internal sealed class TransactionSearchCaller : ApiCallBase {
   public override void ResetState() {
     results.Clear();
     request.ResetAll();
+    request.SetAccountNumber("");
     iH("https://api-3t.paypal.com/nvp");
     base.ResetState();
   }
