@@ -266,6 +266,7 @@ namespace App.Certificates
                 string fundingTypeName = ResolveIndexedName("fundingConstraint.allowedFundingType.fundingTypeInfo(%i).fundingType", index++);
                 if (TextLength(fundingTypeName) == 0)
                     break;
+                fundingTypes.AddItem(fundingTypeName);
             }
 
             // Balance alone gives 3. Credit card without eCheck gives 2. eCheck without credit
