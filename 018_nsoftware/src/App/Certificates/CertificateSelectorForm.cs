@@ -1099,10 +1099,12 @@ namespace App.Certificates {
 				if ( value != null ) {
 					switch ( value.J() ) {
 						case 0:
+							UserStoreCombo.SelectedItem = UrlEncoder.pd(value.P());
 							SelectItemInCollection(this.UserCertList, value);
 							break;
 
 						case 1:
+							SystemStoreCombo.SelectedItem = UrlEncoder.pd(value.P());
 							SelectItemInCollection(this.SystemCertList, value);
 							break;
 
@@ -1404,6 +1406,7 @@ namespace App.Certificates {
 					}
 				}
 				catch(System.Exception ex) {
+					PublicKeyDataBox.Modified = false;
 					System.Windows.Forms.MessageBox.Show(this, ex.Message, "Error Parsing Public Key Data", 
 						System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
 				}
