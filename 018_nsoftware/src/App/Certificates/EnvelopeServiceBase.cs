@@ -57,7 +57,7 @@ namespace App.Certificates {
 			Secret.v();
 			Endpoint.v();
 			Timestamp.v();
-			SetBaseUrl("https://svcs.paypal.com/");
+			SetBaseUrl("https://svcs.paypal.com");
 		}
 		/// <summary>
 		/// Appends one "name: value\r\n" line.
