@@ -245,7 +245,7 @@ internal sealed class ExpressCheckoutRequest
         "ADDRESSSTATUS");
     hasValue = y(value) > 0;
     if (hasValue) {
-      payerDetails.LookupSlot14(
+      payerDetails.LookupSlot02(
         value);
     }
     value = GetResponseValue(
