@@ -853,7 +853,7 @@ namespace App.Certificates
 				}
 				string name = UrlEncoder.E(line, 0, colon).Trim();
 				string value = UrlEncoder.e(line, colon + 1).Trim();
-				if (! UrlEncoder.o(name, "Host")) {
+				if (! UrlEncoder.o(name, "Host") && ! UrlEncoder.o(name, "Connection")) {
 					headers.Add(name);
 					headers.Add(value);
 				}
@@ -1563,7 +1563,7 @@ namespace App.Certificates
 					}
 					ObjectList headers = this.BuildHttp2Headers(method);
 					// When there is no body, the header frame also ends the stream.
-					http2.I(headers, uploadSize == 0L);
+					http2.I(headers, uploadSize <= 0L && (!useChunkedEncoding || base.SourceStream == null));
 					if (!(uploadSize <= 0L && (!useChunkedEncoding || base.SourceStream == null)))
 					{
 						LogDebug("Upload Size: " + uploadSize, "Info");
@@ -3236,7 +3236,15 @@ namespace App.Certificates
 			// "/a/b" plus "c" becomes "/a/c".
 			if (!(index >= 0 || !isRedirect))
 			{
-				if (address[0] == '/')
+				if (address.Length == 0)
+				{
+					int queryStart = path[0].IndexOf("?");
+					if (queryStart >= 0)
+					{
+						path[0] = UrlEncoder.E(path[0], 0, queryStart);
+					}
+				}
+				else if (address[0] == '/')
 				{
 					path[0] = address;
 				}
