@@ -408,7 +408,7 @@ namespace App.Certificates {
                 digits.I(",", "");
                 // This check runs after thousands separators are removed, so "1,000.00" is summed
                 // as 100000.
-                if (digits.h() < 2) {
+                if (source.h() - point - 1 != 2) {
                     throw new ApiException(2202, "Amounts must be specified with two decimal places.");
                 }
                 if (this.GetLineItemQuantity(index) > 0) {
@@ -422,10 +422,9 @@ namespace App.Certificates {
             // With a zero total the item amount stays as it was after being emptied, and ITEMAMT
             // is then not sent.
             if (total > 0) {
-                source.o(total);
-                this.itemAmount.o(total);
-                // This formatting assumes at least three digits; a total below 100 would be
-                // shorter than that.
+                source.R(total.ToString("000"));
+                this.itemAmount.R(source.R());
+                // The total is padded to at least three digits before this formatting.
                 this.itemAmount.U(0, source.h() - 2);
                 this.itemAmount.M(".");
                 this.itemAmount.M(source.Q(source.h() - 2));
