@@ -872,7 +872,7 @@ namespace App.Certificates {
         }
 
         public void Connect() {
-            ConnectWithReuse(false);
+            ConnectWithReuse(true);
         }
 
         /// <summary>
@@ -1116,9 +1116,9 @@ namespace App.Certificates {
                             DetectSystemProxy();
                         }
                     }
-                    // proxySettings is dereferenced here without a null check, even though it can
-                    // be null after SetProxySettings(null).
-                    if (ProxyBypassRules.I(GetProxyExceptionsList(), remoteHost, remotePort, (string)null)) {
+                    // proxySettings can be null after SetProxySettings(null), so it is checked
+                    // before use.
+                    if (proxySettings != null && ProxyBypassRules.I(GetProxyExceptionsList(), remoteHost, remotePort, (string)null)) {
                         proxySettings.J(0);
                     }
                     // With a proxy, the TCP connection goes to the proxy endpoint. The target host
@@ -1579,11 +1579,11 @@ namespace App.Certificates {
             } else if (lineComplete && (data.Length == 0 || data[0] == 13)) {
                 try {
                     // Index 9 of "HTTP/1.x NNN" is the first digit of the status code. 50 is '2'
-                    // (success) and 52 is '4' (client error). A shorter line throws
+                    // (success) and any other digit is an error. A shorter line throws
                     // IndexOutOfRange, which the catch turns into the same firewall error.
                     if (proxyStatusLine[9] == 50) {
                         OnTunnelEstablished();
-                    } else if (proxyStatusLine[9] == 52) {
+                    } else {
                         // This throw is also caught by the handler below and rethrown as an
                         // equivalent error.
                         throw new ApiException(118, "Firewall error. " + UrlEncoder.G(proxyStatusLine, textEncoding) + ".");
