@@ -535,8 +535,9 @@ namespace App.Certificates {
 						break;
 
 					case MODE_QUERY:
-						SetUrl(GetUrl() + "?" + BuildFormData());
-						Perform(1);
+						string baseUrl=GetUrl();
+						SetUrl(baseUrl + (baseUrl.IndexOf('?')>-1 ? "&" : "?") + BuildFormData());
+						try { Perform(1); } finally { SetUrl(baseUrl); }
 						break;
 				}
 			}
