@@ -193,7 +193,7 @@ public sealed class RefundResponseList : System.ICloneable, IList<RefundResponse
 	public object Clone() {
 		ObjectList result = new ObjectList();
 		for (int i = 0; i < Count; i++) {
-			result.Add(this[i].Clone());
+			result.Add(UnwrapHelper(this[i].Clone()));
 		}
 		return new RefundResponseList(result, readOnly);
 	}
