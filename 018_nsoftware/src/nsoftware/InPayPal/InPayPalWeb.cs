@@ -583,7 +583,7 @@ namespace nsoftware.InPayPal {
       App.Certificates.ObjectList coll = new App.Certificates.ObjectList();
       for (int i=0; i < this.Count; i++)
       {
-        coll.Add(this[i].Clone());
+        coll.Add(UnwrapHelper(this[i].Clone()));
       }
       return new DirectPaymentPayerList(coll, readOnly);
     }
