@@ -70,6 +70,6 @@ namespace nsoftware.InPayPal {
     /// <summary>
     /// The copy has independent clones of every item and the same read-only flag.
     /// </summary>
-    public object Clone() { App.Certificates.ObjectList list = new App.Certificates.ObjectList(); for (int i = 0; i < Count; i++) { list.Add(this[i].Clone()); } return new InvoiceInfoList(list, readOnly); } 
+    public object Clone() { App.Certificates.ObjectList list = new App.Certificates.ObjectList(); for (int i = 0; i < Count; i++) { list.Add(UnwrapHelper(this[i].Clone())); } return new InvoiceInfoList(list, readOnly); } 
   }
 }
