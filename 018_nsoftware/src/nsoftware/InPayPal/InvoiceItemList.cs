@@ -46,10 +46,9 @@ namespace nsoftware.InPayPal {
 
 		public bool Remove(InvoiceItem value) {
 			if (readOnly) throw new NotSupportedException("Operation prohibited: list is read-only.");
-			// This checks Contains on the raw value before it is unwrapped, while Remove uses the
-			// unwrapped record. The result can therefore disagree with whether anything was
-			// actually removed.
-			bool found = this.m_List.Contains(value);
+			// This checks Contains on the unwrapped record, the same value that Remove uses. The
+			// result therefore matches whether anything was actually removed.
+			bool found = this.m_List.Contains(UnwrapHelper(value));
 			this.m_List.Remove(UnwrapHelper(value));
 			return found;
 		}
