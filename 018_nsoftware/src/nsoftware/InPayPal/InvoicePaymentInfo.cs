@@ -209,9 +209,9 @@ namespace nsoftware.InPayPal {
 
 		public bool Remove(InvoicePaymentInfo value) {
 			if (readOnly) throw new NotSupportedException("Operation prohibited: list is read-only.");
-			// Contains is checked against the wrapper instead of the unwrapped record, so the
-			// returned flag can differ from what Remove actually did.
-			bool found = this.m_List.Contains(value);
+			// Contains is checked against the unwrapped record, so the returned flag matches
+			// what Remove actually did.
+			bool found = this.m_List.Contains(UnwrapHelper(value));
 			this.m_List.Remove(UnwrapHelper(value));
 			return found;
 		}
