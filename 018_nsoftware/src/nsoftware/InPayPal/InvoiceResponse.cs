@@ -155,9 +155,9 @@ namespace nsoftware.InPayPal {
 
 		public bool Remove(InvoiceResponse value) {
 			if (readOnly) throw new NotSupportedException("Operation prohibited: list is read-only.");
-			// Contains is tested with the wrapper rather than the unwrapped record, so the
-			// returned flag can disagree with the actual removal.
-			bool found = this.m_List.Contains(value);
+			// Contains is tested with the unwrapped record, so the returned flag matches
+			// the actual removal.
+			bool found = this.m_List.Contains(UnwrapHelper(value));
 			this.m_List.Remove(UnwrapHelper(value));
 			return found;
 		}
@@ -305,7 +305,7 @@ namespace nsoftware.InPayPal {
 		public object Clone() {
 			// The clone keeps the source's read-only flag and holds copied records.
 			ObjectList newList = new ObjectList();
-			for (int i=0; i< Count; i++) {newList.Add(this[i].Clone());}
+			for (int i=0; i< Count; i++) {newList.Add(UnwrapHelper(this[i].Clone()));}
 			return new InvoiceResponseList(newList, readOnly);
 		}
 		#endregion
