@@ -142,7 +142,7 @@ namespace nsoftware.InPayPal {
 		public object Clone() {
 			ObjectList list = new ObjectList();
 			for(int i = 0; i < this.Count; i++) {
-				list.Add(((Proxy) this[i]).Clone());
+				list.Add(UnwrapHelper(((Proxy) this[i]).Clone()));
 			}
 			return new ProxyList(list, this.readOnly);
 		}
