@@ -181,7 +181,7 @@ public sealed class SearchCriteriaList : System.ICloneable, IList<SearchCriteria
   public object Clone() {
     ObjectList realClone = new ObjectList();
     for (int i = 0; i < Count; i++) {
-      realClone.Add(this[i].Clone());
+      realClone.Add(UnwrapHelper(this[i].Clone()));
     }
     return new SearchCriteriaList(realClone, readOnly);
   }
