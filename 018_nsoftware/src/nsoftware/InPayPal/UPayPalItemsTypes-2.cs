@@ -355,7 +355,7 @@ public sealed class InvoiceCancellationInfoList : IList<InvoiceCancellationInfo>
     {
         ObjectList l = new ObjectList();
         for (int i = 0; i < Count; i++) {
-            l.Add(this[i].Clone());
+            l.Add(UnwrapHelper(this[i].Clone()));
         }
         return new InvoiceCancellationInfoList( l, readOnly );
     }
