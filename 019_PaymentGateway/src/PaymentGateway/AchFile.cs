@@ -1626,6 +1626,7 @@ namespace PaymentGateway {
 
             XmlValueWriter.WriteIntElement(xml, "AddendaCount", GetAddendaCount());
             XmlRecordWriter.WriteElement(xml, "TraceNumber", GetTraceNumber());
+            xml.Append("</DetailRecord>");
             return xml.GetText();
         }
 
