@@ -329,6 +329,7 @@ namespace PaymentGateway {
 			// loop; every bundle always gets a header and a control record, even when it holds no
 			// checks.
 			OpenFile();
+			try {
 			BuildFileHeaderRecord();
 			BuildCashLetterHeaderRecord();
 			for (int bundle = 0; bundle < bundles.P(); bundle++) {
@@ -391,7 +392,9 @@ namespace PaymentGateway {
 			}
 			BuildCashLetterControlRecord();
 			BuildFileControlRecord();
-			CloseFile();
+			} finally {
+				CloseFile();
+			}
 			return 0;
 		}
 
@@ -557,7 +560,7 @@ namespace PaymentGateway {
 			AppendField(record, check.tK(), 20, ' ', 2);
 			AppendField(record, check.x(), 10, '0', 2);
 			AppendField(record, check.tE(), 15, ' ', 1);
-			record.j(GetConversionIndicator());
+			AppendField(record, GetConversionIndicator(), 1, ' ', 1);
 			record.B(' ');
 			record.B('3');
 			record.B(' ');
