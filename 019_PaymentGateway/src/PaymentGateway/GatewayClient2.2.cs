@@ -219,7 +219,7 @@ internal sealed class GatewayClient2 : PaymentGatewayProfile {
         proxy.Post(urlBuilder.GetText());
         // The result is taken from the response's Location header, not from the body.
         resultBuilder.Append(HeaderReader.GetHeader(proxy.GetResponseHeaders(), "Location"));
-        resultBuilder.Append(urlBuilder.GetText(), "");
+        resultBuilder.Replace(urlBuilder.GetText(), "");
         return resultBuilder.GetText();
       }
       else return "";
