@@ -204,9 +204,11 @@ namespace PaymentGateway {
                         throw new GatewayException(508, "Invalid Expiration Date Format specified.");
                     }
                     ok = !(format.CharAt(pos + 1) == 'M');
-                    if (!ok)
+                    if (!ok) {
                         result.Append(GetMonthName(ParseInt(GetFieldValue(2))));
-                    else
+                        while (pos + 1 < format.Length() && format.CharAt(pos + 1) == 'M')
+                            pos++;
+                    } else
                         result.Append(GetFieldValue(2));
                     // When the year has its own request field, stop after the month so this value
                     // holds the month alone; otherwise keep going and write the year into the same
