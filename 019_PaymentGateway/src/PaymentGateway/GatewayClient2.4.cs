@@ -236,11 +236,10 @@ namespace PaymentGateway
 				{
 					request.P("<bankAccount>\n");
 					// Account type 0 with account class 1 overrides field 16 with a literal value.
-					// Note that this builder writes "business checking", while the profile builder
-					// writes "businessChecking".
+					// This builder writes "businessChecking", the same value as the profile builder.
 					if (this.bankAccount.GetAccountType() == 0 && this.bankAccount.GetAccountClass() == 1)
 					{
-						this.d.r(request, GetRequestFieldName(16), "business checking");
+						this.d.r(request, GetRequestFieldName(16), "businessChecking");
 					}
 					else
 					{
