@@ -1030,7 +1030,7 @@ private int BuildTransactionCatalog()
 				continue;
 			}
 			
-			if(H(GetRequestFieldName(i), "NULL") == 0 && H(GetRequestFieldName(i), "FILLER") == 0)
+			if(H(GetRequestFieldName(i), "NULL") == 0 || H(GetRequestFieldName(i), "FILLER") == 0)
 				continue;
 			
 			this.d.y(ao, GetRequestFieldName(i), GetFieldValue(i), false);
