@@ -20,15 +20,15 @@ namespace PaymentGateway
 				}
 
 				/// <summary>
-				/// Clears earlier results so each parse starts empty. Text collection stays off
-				/// until the first script end tag turns it back on.
+				/// Clears earlier results so each parse starts empty. Text collection starts on
+				/// until a script start tag turns it off.
 				/// </summary>
 				public override void QE ()
 				{
 						this.names.A ();
 						values.A ();
 						text.j ();
-						this.collectText = false;
+						this.collectText = true;
 						// A GatewayException from the parse is swallowed, so callers get whatever
 						// names, values and text were read before the failure.
 						try
