@@ -714,10 +714,18 @@ namespace PaymentGateway
 					flag = !reader.Matches("GlobalPayrollCreateToken");
 					if (!flag)
 					{
-						// This action has no finally, so EmvEnabled stays true after the
-						// transaction, whether it succeeds or throws. It also runs on a query.
-						EmvEnabled = true;
-						ProcessTransaction();
+						// EmvEnabled is put back to its previous value in the finally, whether the
+						// transaction succeeds or throws. It also runs on a query.
+						bool emvWasEnabled = IsEmvEnabled();
+						try
+						{
+							EmvEnabled = true;
+							ProcessTransaction();
+						}
+						finally
+						{
+							EmvEnabled = emvWasEnabled;
+						}
 						return "";
 					}
 					flag = !reader.Matches("GlobalPayrollToken");
