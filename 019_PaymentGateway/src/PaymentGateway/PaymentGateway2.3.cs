@@ -207,7 +207,7 @@ namespace PaymentGateway {
             // An index outside the Active list is rejected only when the gateway is not 6 without
             // a forced sale and allowAnyType is false. Gateway 6 with no forced sale, or
             // allowAnyType set to true, skips this range check.
-            if (!(((i >= 0) && (i < base.Active.P())) || (!(((BufferBase)this).L() == 6 && isForcedSale == false) || allowAnyType == true)))
+            if (!(((i >= 0) && (i < base.Active.P())) || ((((BufferBase)this).L() == 6 && isForcedSale == false) || allowAnyType == true)))
                 throw new GatewayException(593, NotSupportedError.G());
             // A type whose mapped name is "NULL" is not supported by this gateway, even when its
             // index is in range.
