@@ -20,7 +20,7 @@ namespace PaymentGateway
               TextBuilder fieldname = new TextBuilder();
               fieldname.Assign(base.Active.GetName(GetTransactionType()));
               fieldname.Append("_commerceIndicator");
-              AddProperty(fieldname.GetText(), (isCardPresent) ? "retail" : GetFieldName(47));
+              AddProperty(fieldname.GetText(), (isCardPresent) ? "retail" : GetFieldValue(47));
             }
             continue;
           }
@@ -451,7 +451,7 @@ namespace PaymentGateway
       // Build Request String
       attr_value.Clear();
       attr_value.Assign(base.GetUrl());
-      if (attr_value.EndsWith("/") || attr_value.EndsWith("prod") || attr_value.EndsWith("test") || attr_value.EndsWith("orderdirect.asp") || attr_value.EndsWith("maintenancedirect.asp"))
+      if ((attr_value.EndsWith("/") || attr_value.EndsWith("prod") || attr_value.EndsWith("test")) && !(attr_value.EndsWith("orderdirect.asp") || attr_value.EndsWith("maintenancedirect.asp")))
       {
         if (!IsCvvEnabled() && (GetTransactionType() == 0 || GetTransactionType() == 1 || GetTransactionType() == 4))
           attr_value.Append("orderdirect.asp");
