@@ -11,8 +11,8 @@ namespace Shipping.Tracking
 		public override int Next()
 		{
 			NextBytes(this.buffer);
-			// All four bytes are random, so the result may be negative.
-			return BitConverter.ToInt32(this.buffer, 0);
+			// All four bytes are random; the sign bit is masked off so the result is never negative.
+			return BitConverter.ToInt32(this.buffer, 0) & Int32.MaxValue;
 		}
 		public override int Next(int maxValue)
 		{
