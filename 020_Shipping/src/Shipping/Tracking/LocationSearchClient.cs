@@ -314,7 +314,7 @@ namespace Shipping.Tracking
 			unset = (attributes & 4096) == 0;
 			if (!unset)
 			{
-				writer.v("RequiredLocationAttributes", "OBSERVES_DAY_LIGHT_SAVINGS_TIMES");
+				writer.v("RequiredLocationAttributes", "OBSERVES_DAY_LIGHT_SAVING_TIMES");
 			}
 			unset = (attributes & 8192) == 0;
 			if (!unset)
@@ -328,11 +328,11 @@ namespace Shipping.Tracking
 			{
 				writer.v("RequiredLocationAttributes", "PACK_AND_SHIP");
 			}
-			// When bit 16384 is set, this writes the element with an empty value.
+			// When bit 16384 is set, this writes PACKAGING_SUPPLIES.
 			unset = (attributes & 16384) == 0;
 			if (!unset)
 			{
-				writer.v("RequiredLocationAttributes", "");
+				writer.v("RequiredLocationAttributes", "PACKAGING_SUPPLIES");
 			}
 			unset = (attributes & 65536) == 0;
 			if (!unset)
@@ -572,7 +572,7 @@ namespace Shipping.Tracking
 																		location.SetFlagBit13();
 																	else
 																	{
-																		// The string-to-bit mapping here differs from
+																		// The string-to-bit mapping here matches
 																		// WriteRequiredAttributes, where bit 15 (32768) is
 																		// written for PACK_AND_SHIP. This maps
 																		// PACKAGING_SUPPLIES to bit 14 and PACK_AND_SHIP to
@@ -1100,13 +1100,13 @@ namespace Shipping.Tracking
 					carrierPath.D(carrierItem);
 					carrierPath.c("]/");
 					
-					// The three drop-off counts are stored before SelectCarrier and are read back
-					// as loop bounds below. They also go in before the carrier slot is chosen.
+					// The three drop-off counts are stored after SelectCarrier and are read back
+					// as loop bounds below. They go in once the carrier slot is chosen.
+					location.SelectCarrier(itemIndex);
 					location.SetCarrierThirdValue(this.p(carrierPath.i(), "NormalLatestDropOffDetails"));
 					location.SetCarrierSecondValue(this.p(carrierPath.i(), "ExceptionalLatestDropOffDetails"));
 					location.SetCarrierFirstValue(this.p(carrierPath.i(), "EffectiveLatestDropOffDetails"));
 					
-					location.SelectCarrier(itemIndex);
 					location.SetCarrierFlag(this.F(this.GetLocationDetailValue("CarrierDetails", matchIndex, itemIndex, "Carrier")));
 					location.SetCarrierText7(this.GetCarrierName(location.GetCarrierFlag()));
 					int dropOffIndex = 0;
