@@ -198,6 +198,10 @@ namespace Shipping.Tracking
                     text.D(position + 1);
                     text.c("]/link[@rel='detail']");
 
+                    href.O();
+                    mediaType.O();
+                    body.O();
+
                     if (FaultDetector.Yg(text.i()))
                     {
                         FaultDetector.YE(text.i());
