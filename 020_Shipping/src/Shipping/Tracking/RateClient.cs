@@ -57,7 +57,7 @@ namespace Shipping.Tracking
 			PackageItem o;
 			int ae;
 			// Only these service codes pass; any other nonzero ReplyMode raises error 528.
-			bool ah = !(ReplyMode != 17 && ReplyMode != 18 && ReplyMode != 19 && ReplyMode != 28 && ReplyMode != 30 && ReplyMode != 31 && ReplyMode != 24) || ReplyMode == 23;
+			bool ah = !(ReplyMode != 17 && ReplyMode != 18 && ReplyMode != 19 && ReplyMode != 28 && ReplyMode != 30 && ReplyMode != 31 && ReplyMode != 24) || ReplyMode == 23 || ReplyMode == 0;
 			if (!ah)
 				throw new ServiceException(528, "FedEx Freight service type is invalid.");
 			// Codes 24 and 23 are rejected when payor and recipient compare equal.
