@@ -956,7 +956,7 @@ namespace Shipping.Tracking
 
 			poxml.c("<Services");
 
-			if ((specialServices & (1024)) != 0) {
+			if ((specialServices & (1)) != 0) {
 				poxml.c(" CertifiedMail=\"ON\"");
 			}
 			else {
@@ -1486,7 +1486,7 @@ namespace Shipping.Tracking
 		{
 			TextBuffer mailClass = new TextBuffer();
 			mailClass.Y(ae);
-			if (mailClass.w("Priority Mail")) {
+			if (mailClass.w("Priority Mail") && !mailClass.w("Express") && !mailClass.w("International")) {
 				return 72;
 			}
 			else if (mailClass.w("First-Class Mail")) {
@@ -1501,7 +1501,7 @@ namespace Shipping.Tracking
 			else if (mailClass.w("Library Mail")) {
 				return 76;
 			}
-			else if (mailClass.w("Express Mail") || mailClass.w("Priority Mail Express")) {
+			else if ((mailClass.w("Express Mail") || mailClass.w("Priority Mail Express")) && !mailClass.w("International")) {
 				return 70;
 			}
 			else if (mailClass.g("Express Mail International") ||
