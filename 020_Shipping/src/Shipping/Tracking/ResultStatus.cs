@@ -57,7 +57,10 @@ namespace Shipping.Tracking
 
         public object Clone()
         {
-            return MemberwiseClone();
+            ResultStatus copy = (ResultStatus)MemberwiseClone();
+            copy.text = new TextBuffer();
+            copy.text.Y(text.i());
+            return copy;
         }
         #endregion
     }
