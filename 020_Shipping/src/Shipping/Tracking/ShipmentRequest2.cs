@@ -1234,6 +1234,7 @@ namespace Shipping.Tracking {
 			ae.X("AccountCountryCode", bms.Y(), true);
 			ae.c("</Account>\r\n");
 			ae.c("</Shipper>\r\n");
+			EnsurePickupDate();
 			ae.c("<PickupDateInfo>\r\n");
 			ae.X("CloseTime", CloseTime.i(), true);
 			ae.X("ReadyTime", ReadyTime.i(), true);
