@@ -453,26 +453,26 @@ namespace Shipping.Tracking {
                 // In SOAP the candidate lists sit under CandidateResponse, and they are only read
                 // when that element exists. The plain format has TransitToList and TransitFromList
                 // directly under the response.
-                int candidateCount = this.CountElements("/TimeInTransitResponse", "CandidateResponse");
+                int candidateCount = this.CountElements("/Envelope/Body/TimeInTransitResponse", "CandidateResponse");
                 if (candidateCount > 0) {
-                    int shipToCount = this.CountElements("/TimeInTransitResponse/CandidateResponse/ShipToList", "Candidate");
+                    int shipToCount = this.CountElements("/Envelope/Body/TimeInTransitResponse/CandidateResponse/ShipToList", "Candidate");
                     if (shipToCount > 0) {
                         // The shared candidates buffer is emptied before each list so that ship-to
                         // entries do not leak into the ship-from value. If collection fails,
                         // whatever was gathered before the exception is still stored.
                         candidates.SetValue("");
                         try {
-                            this.CollectCandidates("/TimeInTransitResponse/CandidateResponse/ShipToList/", candidates);
+                            this.CollectCandidates("/Envelope/Body/TimeInTransitResponse/CandidateResponse/ShipToList/", candidates);
                         }
                         catch (ServiceException) {
                         }
                         this.shipToCandidates.SetValue(candidates.GetValue());
                     }
-                    int shipFromCount = this.CountElements("/TimeInTransitResponse/CandidateResponse/ShipFromList", "Candidate");
+                    int shipFromCount = this.CountElements("/Envelope/Body/TimeInTransitResponse/CandidateResponse/ShipFromList", "Candidate");
                     if (shipFromCount > 0) {
                         candidates.SetValue("");
                         try {
-                            this.CollectCandidates("/TimeInTransitResponse/CandidateResponse/ShipFromList/", candidates);
+                            this.CollectCandidates("/Envelope/Body/TimeInTransitResponse/CandidateResponse/ShipFromList/", candidates);
                         }
                         catch (ServiceException) {
                         }
