@@ -1128,7 +1128,7 @@ using System.Globalization;
 			if(privateKeyMode && !pbHasPrivateKey)
 				return;
 
-            certificates.Add(new CertificateData(storeController.b(), storeController.J(), storeController.S(), pcIssuer));
+            certificates.Add(new CertificateData(storeController.b(), storeController.J(), storeController.S(), pcSubject));
 		}
 
 		void ICertificateReceiver.M(string pcCACertsPath, int piCertStoreType, string pcCertStorePassword,
