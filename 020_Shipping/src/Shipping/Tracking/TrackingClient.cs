@@ -207,9 +207,9 @@ namespace Shipping.Tracking
             statusDescriptions.A(detailCount);
             packageWeights.A(detailCount);
             otherIdentifiers.A(detailCount);
-            // The loop reads only the currently selected package's OtherIdentifiers
-            // (CountOtherIdentifiers and ReadOtherIdentifier use GetPackageIndex, not index).
-            // Every slot therefore gets the same identifier text.
+            // CountOtherIdentifiers and ReadOtherIdentifier use GetPackageIndex, so the package
+            // index is pointed at each package in turn while its OtherIdentifiers are read, and
+            // restored afterwards.
             for (int index = 0; index < detailCount; index++) {
                 TextBuffer timestamp = new TextBuffer();
                 position = q(reply, "TrackDetails", index + 1) - 1;
@@ -225,6 +225,8 @@ namespace Shipping.Tracking
                 statusDescriptions.p(index, D(reply, position, "/StatusDescription"));
                 packageWeights.p(index, D(reply, position, "/PackageWeight/Value"));
                 TextBuffer identifiers = new TextBuffer();
+                int savedIndex = packageIndex;
+                packageIndex = index;
                 // The count is recomputed on every pass. The separator test uses the same count,
                 // so "; " goes only between entries and never after the last one.
                 for (int item = 0; item < CountOtherIdentifiers(); item++) {
@@ -235,6 +237,7 @@ namespace Shipping.Tracking
                         identifiers.c("; ");
                     }
                 }
+                packageIndex = savedIndex;
                 // Stored as "Type: Value" pairs joined by "; ". For example, two identifiers give
                 // "A: 1; B: 2", and none gives the empty text.
                 otherIdentifiers.p(index, identifiers.i());
@@ -667,6 +670,7 @@ namespace Shipping.Tracking
             }
             request.c("<IncludeDetailedScans>true</IncludeDetailedScans>\r\n");
             i(request, "TrackRequest");
+            results.Clear();
             DE(request.i());
             skip = !FaultDetector.Yg("/soapenv:Fault/");
             if (!skip) {
