@@ -153,5 +153,13 @@ namespace RenreBex.Tests
             Call("DeleteAllRestrictedItems", "{\"typeId\":1,\"Resid\":0," + owner + "}");
             Assert.Equal("null", Call("GetAllowedAndRestrictedItems", list));
         }
+
+        [Fact]
+        public void ACustomersAllowedOrRestrictedChoiceIsSavedPerType()
+        {
+            string owner = "\"userId\":1,\"customerid\":" + (900000 + new Random().Next(99999)) + ",\"custGrpId\":0,\"companyId\":0";
+            Assert.Equal("1", ServiceHostFixture.Read<string>(Call("AllowedRestrictedbtmCheck", "{\"typeId\":1,\"IsAllowed\":1,\"IsRestricted\":0," + owner + "}")));
+            Assert.Equal("2", ServiceHostFixture.Read<string>(Call("AllowedRestrictedbtmCheck", "{\"typeId\":1,\"IsAllowed\":0,\"IsRestricted\":1," + owner + "}")));
+        }
     }
 }
