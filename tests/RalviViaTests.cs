@@ -25,7 +25,7 @@ namespace RenreBex.Tests
         public RalviCategoryFixture()
         {
             Sql("DELETE FROM core.pricesettingproduct WHERE ProductID IN (9201, 9202, 9203);" +
-                "DELETE FROM core.pricesetting WHERE ID = 9301;" +
+                "DELETE FROM core.pricesetting WHERE ID IN (9301, 9302);" +
                 "DELETE FROM core.productattributesvalues WHERE ProductID IN (9201, 9202, 9203);" +
                 "DELETE FROM core.attribute WHERE ID IN (9401, 9402);" +
                 "DELETE FROM core.productcategory WHERE CategoryID = 9101;" +
@@ -38,8 +38,8 @@ namespace RenreBex.Tests
                 "INSERT INTO core.attribute (ID, Name, SortOrder) VALUES (9401, 'Finish', 1), (9402, 'Size', 2);" +
                 "INSERT INTO core.productattributesvalues (ProductID, AttributeID, String_Value) VALUES " +
                 "(9201, 9401, 'Brass'), (9201, 9402, '3 in'), (9202, 9401, 'Steel');" +
-                "INSERT INTO core.pricesetting (ID, Value, IsPercentage, IsMarkedDown) VALUES (9301, 3, 0, 0);" +
-                "INSERT INTO core.pricesettingproduct (PriceSettingID, ProductID) VALUES (9301, 9201);");
+                "INSERT INTO core.pricesetting (ID, Value, IsPercentage, IsMarkedDown) VALUES (9301, 3, 0, 0), (9302, 25, 1, 0);" +
+                "INSERT INTO core.pricesettingproduct (PriceSettingID, ProductID) VALUES (9301, 9201), (9302, 9202);");
 
             dataFile = Path.Combine(Path.GetTempPath(), "ralvi-mops-" + Guid.NewGuid().ToString("N") + ".json");
             File.WriteAllText(dataFile, "{\"categories\":[{\"category_id\":\"RV-DOOR\",\"items\":[" +
@@ -96,6 +96,16 @@ namespace RenreBex.Tests
             // The ERP price 20.00 with the flat markup 3 of the hinge's price rule.
             Assert.Equal(23m, hinge.Price);
             Assert.Equal("Steel", Assert.Single(result.Products[1].ProductAttributes).StringValue);
+        }
+
+        [Fact]
+        public void APercentageMarkupIsThatPercentOfTheErpPrice()
+        {
+            CategoriesAndProducts result = category.GetCategoryProducts(RalviCategoryFixture.CategoryId, 0,
+                new PageingSorting { Index = 0, RecordPerPage = 10, OrderBy = "CatalogItemNo", Direction = true });
+
+            // The latch's ERP price 8.00 with its 25 percent markup.
+            Assert.Equal(10m, result.Products.Single(p => p.ID == 9202).Price);
         }
 
         [Fact]
