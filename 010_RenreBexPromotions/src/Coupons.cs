@@ -1010,9 +1010,8 @@ namespace RenreBex.Promotions
 
                     string[] _ConditionCountries = RuleConditionsItem.Values.Split(',');
                     _objOrder.lstCountry.ToArray();
-                    // Unlike the state lookup, the country name must match exactly or reading ID
-                    // throws.
-                    int CountryId = _objOrder.lstCountry.Where(a => a.Name == shipCountry).FirstOrDefault().ID;
+                    // Matched like the state: ignoring case, and 0 when no entry matches.
+                    int CountryId = _objOrder.lstCountry.Where(a => string.Equals(a.Name, shipCountry, StringComparison.OrdinalIgnoreCase)).Select(a => a.ID).FirstOrDefault();
                     valid = CheckConditionStateAndCountry(RuleConditionsItem.ConditionType.Code, _ConditionCountries, CountryId);
                     break;
                 case "Attributes":
