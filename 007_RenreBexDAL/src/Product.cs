@@ -672,12 +672,12 @@ namespace RenreBex.DAL
             {
                 if (categoryID > 0)
                 {
-                    queryFlConFilters.Append(string.Format(" and p.Createdby in (select * from fn_GetUserGroupByPermission({0}, {1})) ", userId, gridFilters.Filter.PermissionCHMOD));
+                    queryFlConFilters.Append(string.Format(" and p.Createdby in (select * from fn_GetUserGroupByPermission({0}, {1})) ", userId, gridFilters?.Filter.PermissionCHMOD ?? "NULL"));
                     queryFlConFilters.Append(string.Format(" and p.id in (select productid from core.productcategory where categoryid = {0}) ", categoryID));
                 }
                 else
                 {
-                    queryFlConFilters.Append(string.Format(" and p.Createdby in (select * from fn_GetUserGroupByPermission({0}, {1})) ", userId, gridFilters.Filter.PermissionCHMOD));
+                    queryFlConFilters.Append(string.Format(" and p.Createdby in (select * from fn_GetUserGroupByPermission({0}, {1})) ", userId, gridFilters?.Filter.PermissionCHMOD ?? "NULL"));
                 }
 
                 sb.AppendFormat(@"DECLARE @TempProduct TABLE ( tempid NUMERIC PRIMARY KEY IDENTITY(1, 1) ,ProductID INT ); DECLARE @TempSearchAttribute TABLE ( id INT ); DECLARE @TempPresetAttribute TABLE ( id INT ); DECLARE @GroupId int ;set @GroupId=(select GroupId from core.users where id={6}); IF '{1}' <> '' begin 	insert into @TempPresetAttribute select * from dbo.StringtoTable('{1}',','); end ELSE begin 	Insert into @TempPresetAttribute select ID from core.Attribute; END	 DECLARE @Max INTEGER = ( 1 + {2} ) * {3}; DECLARE @Count INTEGER; INSERT INTO @TempProduct SELECT DISTINCT(P.ID) AS productId from core.product p left join core.productattributesvalues PAV0 on p.id = pav0.productid  {7} {0} ;SELECT P.id AS productId ,P.CatalogItemNo AS catalogItemNo ,A.id AS pattributeId ,A.name AS pattributeName ,A.DataType AS pdataType ,A.attributetypeid AS pattributeTypeId ,PAV.string_value AS pstringValue ,PAV.numeric_value AS pnumericValue ,PAV.IsMultiLine AS pattributeismultiline, P.CreatedBy as 'CreatedByID' ,case when (us.GroupID=1 or us.GroupID=2) then 2 when (us.GroupID=@GroupId) then 1 else 4 end as 'modifiedUserGroup'  "
