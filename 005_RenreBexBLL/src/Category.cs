@@ -1093,10 +1093,6 @@ namespace RenreBex.BLL
         {
             BO.Category objCategory = null;
             string objCategoryXML = SerializeCategoryInfoObject(categoryInfo);
-            // Only ampersands in the category XML are escaped here, after it is built. The
-            // related-category, attribute and metadata XML are not passed through this replace;
-            // attribute and metadata values are HTML-encoded while they are serialized.
-            objCategoryXML = objCategoryXML.Replace("&", "&amp;");
             string objRelationCategoryXML = SerializeRelationCategoryInfoObject(relatedCategory, categoryInfo);
             string objCategoryAttributeXML = SerializeCategoryAttribute(categoryAttributes);
             string metaDataInfo = SerializeMetaDataInfoToXml(objmeta);
@@ -1218,12 +1214,12 @@ namespace RenreBex.BLL
             StringBuilder objSB = new StringBuilder();
             objSB.AppendFormat("<Category>");
             objSB.AppendFormat("<ID>{0}</ID>", objCategory.ID);
-            objSB.AppendFormat("<Name>{0}</Name>", objCategory.Name);
-            objSB.AppendFormat("<Image>{0}</Image>", objCategory.ImagePath);
-            objSB.AppendFormat("<MetaName>{0}</MetaName>", objCategory.MetaName);
-            objSB.AppendFormat("<MetaKeywords>{0}</MetaKeywords>", objCategory.MetaKeywords);
-            objSB.AppendFormat("<MetaDescription>{0}</MetaDescription>", objCategory.MetaDescription);
-            objSB.AppendFormat("<PageTitle>{0}</PageTitle>", objCategory.PageTitle);
+            objSB.AppendFormat("<Name>{0}</Name>", System.Security.SecurityElement.Escape(objCategory.Name));
+            objSB.AppendFormat("<Image>{0}</Image>", System.Security.SecurityElement.Escape(objCategory.ImagePath));
+            objSB.AppendFormat("<MetaName>{0}</MetaName>", System.Security.SecurityElement.Escape(objCategory.MetaName));
+            objSB.AppendFormat("<MetaKeywords>{0}</MetaKeywords>", System.Security.SecurityElement.Escape(objCategory.MetaKeywords));
+            objSB.AppendFormat("<MetaDescription>{0}</MetaDescription>", System.Security.SecurityElement.Escape(objCategory.MetaDescription));
+            objSB.AppendFormat("<PageTitle>{0}</PageTitle>", System.Security.SecurityElement.Escape(objCategory.PageTitle));
             objSB.AppendFormat("<IsActive>{0}</IsActive>", objCategory.IsActive);
             objSB.AppendFormat("<RootCategory>{0}</RootCategory>", objCategory.RootCategory);
             //Scope Group 
