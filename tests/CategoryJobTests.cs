@@ -93,6 +93,15 @@ namespace RenreBex.Tests
         }
 
         [Fact]
+        public void NamesWithMarkupCharactersAreSavedAsWritten()
+        {
+            int top = SaveTop(name + " & top");
+            SaveChild(name + " <10 mm", top);
+            Assert.Equal(name + " & top", Assert.Single(Children(0)).Name);
+            Assert.Equal(name + " <10 mm", Assert.Single(Children(top)).Name);
+        }
+
+        [Fact]
         public void TheGridPagesFiltersAndShowsInactiveCategoriesOnlyWhenAsked()
         {
             int first = SaveTop(name + " a");
