@@ -166,6 +166,23 @@ namespace RenreBex.Tests
         }
 
         [Fact]
+        public void ACustomerWithoutEntitiesOrWithoutANameIsSavedAndSwitchedOff()
+        {
+            Func<string, object, Detail> save = (mail, entity) => ServiceHostFixture.Read<Detail>(service.Admin("SaveCustomerDetails", Json(new
+            {
+                customerDetails = new
+                {
+                    ID = 0, EmailID = mail, Password = "Pass@123", IsActive = true, Role = new { ID = 2 }, Groups = new { ID = 0 }, Entity = entity,
+                    Company = new { ID = 0, Address = new { AddressInfo = "1 Main", City = new { Name = "Austin" }, State = new { ID = 3 }, PhoneNumber = "555", ZipCode = "78701" } }
+                },
+                userId = 1
+            })));
+            Assert.Equal(1, save("none-" + email, null).ResultID);
+            int id = save(email, new[] { new { EntityTypeID = 3, Value = "Ann" }, new { EntityTypeID = 4, Value = "Lee" } }).ID;
+            Assert.False(ServiceHostFixture.Read<Detail>(service.Admin("UpdateCustomerIsActiveStatus", Json(new { customerID = id, isActive = false, userID = 1 }))).IsActive);
+        }
+
+        [Fact]
         public void ShoppingListsOfACustomerAreListed()
         {
             int id = SaveCustomer(service, email, 0).ID;
