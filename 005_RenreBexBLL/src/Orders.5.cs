@@ -200,7 +200,7 @@ namespace RenreBex.BLL
 
                                     var otherlocation = address.Where(x => x.ID == 9999).FirstOrDefault();
                                     if (otherlocation != null)
-                                        item.MaxQuantity = item.MaxQuantity + otherlocation.AvailableQty;
+                                        item.MaxQuantity = (val != null ? item.MaxQuantity : 0) + otherlocation.AvailableQty;
 
                                     // This replaces the caller's location quantities with the
                                     // store list built from the ERP stock, so any location that
