@@ -1811,7 +1811,7 @@ namespace RenreBex.BLL.DealerPortal
                                 locBackUP = lstProductLoc.Where(x => x.ID == objQuote.Quote.Customer.BackupLocation).FirstOrDefault();
                                 if (locBackUP != null)
                                 {
-                                    obj.MaxQuantity = obj.MaxQuantity + locBackUP.AvailableQty;
+                                    obj.MaxQuantity = (locstore != null ? obj.MaxQuantity : 0) + locBackUP.AvailableQty;
                                 }
                                 obj.LocationQuatities = GetStoreLocations(lstProductLoc);
                                 // When neither the default nor the backup location holds stock,
