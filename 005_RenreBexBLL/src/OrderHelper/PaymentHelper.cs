@@ -321,7 +321,7 @@ namespace RenreBex.BLL.OrderHelper
                     Data.Add("x_method", "CC");
                     Data.Add("x_card_num", objOrder.Payment.PaymentCardType.CardNumber);
                     Data.Add("x_card_code", objOrder.Payment.PaymentCardType.CVC);
-                    Data.Add("x_exp_date", objOrder.Payment.PaymentCardType.ExpiryMonth + objOrder.Payment.PaymentCardType.ExpiryYear);
+                    Data.Add("x_exp_date", objOrder.Payment.PaymentCardType.ExpiryMonth.PadLeft(2, '0') + objOrder.Payment.PaymentCardType.ExpiryYear);
                     Data.Add("x_amount", Utility.ToString(objOrder.Total));
                     Data.Add("x_description", "");
                     Data.Add("x_first_name", objOrder.ShippingAddress.FirstName);
