@@ -77,7 +77,9 @@ namespace RenreBex.Tests
             Assert.Equal(2, history.TotalRecordCount);
 
             var tracked = new[] { new { ID = productId, ShippingTrackingNumber = new { ID = 1, TrackingNo = "1Z-" + suffix } } };
-            service.Admin("UpdateDealerShippingandTrackingNo", Json(new { objWebsite = new { ID = 1, Order = new { ID = orderId, Products = tracked } }, objProduct = tracked, userId = 1 }));
+            Website trackedOrder = DealerCustomerJobTests.ReadWrapped<Website>(service.Admin("UpdateDealerShippingandTrackingNo", Json(new { objWebsite = new { ID = 1, Order = new { ID = orderId, Products = tracked } }, objProduct = tracked, userId = 1 })), "UpdateDealerShippingandTrackingNo");
+            Assert.Equal("1Z-" + suffix, trackedOrder.Order.TrackingNo);
+            Assert.True(trackedOrder.Order.OrderProductTrackingCount);
             CustomGrid tracking = ServiceHostFixture.Read<CustomGrid>(service.Admin("GetAllDealerTrackingByOrderId", Json(new { websiteid = 1, _orderId = orderId, objPage = new { Index = 0, RecordPerPage = 10 }, _userId = 1, filter = "" })));
             Assert.Equal("1Z-" + suffix, tracking.Products.Single().ShippingTrackingNumber.TrackingNo);
 
