@@ -96,6 +96,13 @@ namespace RenreBex.Tests
             Assert.Contains(Admin<ReportTuple>("GetAllReportSummary", "{\"ReportType\":0,\"UserID\":1,\"Filter\":\"777\"}").ListAllReports, r => r.AllReportID == listed.AllReportID);
             Assert.True(Admin<bool>("DeleteReport", "{\"Reports\":\"" + listed.ReportID + "\",\"AllReports\":\"" + listed.AllReportID + "\",\"UserID\":1}"));
             Assert.Empty(Reports());
+
+            // A custom attribute whose name holds a space (here the item number) sorts the rows, descending.
+            file = Admin<string>("SaveAndGenerateReport", report(0).Replace("CIN'$'Item No", "CIN'$'Item No,&,Item Code'$'Item Code").Replace("\"OutputType\":1}",
+                "\"OutputType\":1,\"CustomAttribute\":[{\"Name\":\"Item Code\",\"Left\":\"CIN\"}],\"AdvanceSorting\":[{\"Column\":\"Item Code\",\"Direction\":\"d\"}]}")
+                + "\"moduleId\":2,\"userId\":1,\"filter\":\"777\"}");
+            using (ExcelPackage sheet = new ExcelPackage(new FileInfo(file)))
+                Assert.Equal(new[] { name + "-2", name + "-1" }, sheet.Workbook.Worksheets[1].Cells.Select(c => c.Text).Where(t => t.StartsWith(name + "-")).Distinct());
         }
     }
 }
