@@ -151,7 +151,7 @@ namespace RenreBex.Service.DealerPortal
         /// <returns></returns>
 
         [OperationContract]
-        [WebInvoke(Method = "Post", BodyStyle = WebMessageBodyStyle.WrappedRequest, ResponseFormat = WebMessageFormat.Json, UriTemplate = "/GetAllDealerTrackingByOrderId")]
+        [WebInvoke(Method = "POST", BodyStyle = WebMessageBodyStyle.WrappedRequest, ResponseFormat = WebMessageFormat.Json, UriTemplate = "/GetAllDealerTrackingByOrderId")]
         RenreBex.BO.CustomGrid GetAllDealerTrackingByOrderId(int websiteid, int _orderId, RenreBex.BO.PageingSorting objPage, int _userId, string filter);
 
         /// <summary>
