@@ -215,11 +215,11 @@ namespace RalviVia.BLL
                     // This second query groups every hit by productbrand to list the brands across
                     // all pages, not just the current page. rows is set to the total hit count so
                     // that no group is cut off.
-                    webRequest = string.Format("ProductAttributeValue/select?q=collector%3A*{0}*&wt=json&indent=true&start={1}&rows={2}&group=true&group.field=productbrand", searchString.Trim(), 1, showProducts);
+                    webRequest = string.Format("ProductAttributeValue/select?q=collector%3A*{0}*&wt=json&indent=true&start={1}&rows={2}&group=true&group.field=productbrand", searchString.Trim(), 0, showProducts);
                 }
                 else
                 {
-                    webRequest = string.Format("ProductAttributeValue/select?q=productbrand%3A(*{0}*)&wt=json&indent=true&start={1}&rows={2}&group=true&group.field=productbrand", searchString.Trim(), 1, showProducts);
+                    webRequest = string.Format("ProductAttributeValue/select?q=productbrand%3A(*{0}*)&wt=json&indent=true&start={1}&rows={2}&group=true&group.field=productbrand", searchString.Trim(), 0, showProducts);
                 }
                 SolrWebRequest expwebrequest = new SolrWebRequest(webRequest, "GET");
                 string webRequestData = expwebrequest.GetResponse();
