@@ -550,9 +550,9 @@ namespace RenreBex.BLL
         }
         private bool CheckItemNoConditon(string compareCondition, string[] ConditionProductIds, List<BO.Product> ProductIds)
         {
-            // Every configured item number must parse as an int, or int.Parse throws
-            // FormatException.
-            List<int> ConditionIds = Array.ConvertAll(ConditionProductIds, s => int.Parse(s)).ToList();
+            // Empty entries, as from a trailing comma, are dropped; any other item number must
+            // parse as an int, or int.Parse throws FormatException.
+            List<int> ConditionIds = Array.ConvertAll(ConditionProductIds.Where(x => x != "").ToArray(), s => int.Parse(s)).ToList();
             // The join keeps cart lines whose ID appears in the configured list. Any single
             // overlap satisfies "{}" and fails "!{}". Other operators return false.
             var result = ProductIds.Join(ConditionIds, CP => CP.ID, CID => CID, (CP, CID) => CP);
