@@ -92,8 +92,8 @@ namespace RenreBex.BLL
                     break;
                 case "Item No":
                     var isItemNoValues = RuleConditionsItem.Values.Split(',');
-                    // Split always returns at least one element, so this check always passes. An
-                    // empty Values string then makes int.Parse throw in CheckItemNoConditon.
+                    // Split always returns at least one element, so this check always passes. Empty
+                    // entries are dropped in CheckItemNoConditon.
                     if (isItemNoValues != null && isItemNoValues.Count() > 0)
                     {
                         isConditionApplies = CheckItemNoConditon(RuleConditionsItem.ConditionType.Code, isItemNoValues, CartItem.ID);
@@ -104,12 +104,12 @@ namespace RenreBex.BLL
         }
 
         /// <summary>
-        /// "{}" means the item ID is in the list, and "!{}" means it is not. Every entry must parse
-        /// as an int, so blank or spaced-out entries throw.
+        /// "{}" means the item ID is in the list, and "!{}" means it is not. Empty entries are
+        /// dropped; every other entry must parse as an int, so spaced-out entries throw.
         /// </summary>
         private bool CheckItemNoConditon(string compareCondition, string[] ConditionProductIds, int CartProductId)
         {
-            List<int> itemNoValues = Array.ConvertAll(ConditionProductIds, s => int.Parse(s)).ToList();
+            List<int> itemNoValues = Array.ConvertAll(ConditionProductIds.Where(x => x != "").ToArray(), s => int.Parse(s)).ToList();
             List<int> value = itemNoValues.Where(x => x == CartProductId).ToList();
             if (compareCondition == "{}")
             {
