@@ -84,11 +84,11 @@ namespace RenreBex.BLL
                         Price = 0.00m;
                         item.ItemNo = _object.ItemNo;
                         item.ProductAttributes = _object.ProductAttributes;
-                        if (isCallC21PriceAPI)
+                        if (isCallC21PriceAPI && objQuote != null)
                         {
                             // One ERP call is made per product, for the customer's default
-                            // location and account number. This relies on the customer table being
-                            // non-empty; when it is empty, objQuote stays null here.
+                            // location and account number. When the customer table is empty,
+                            // objQuote stays null and the call is skipped.
                             var Result = wc.Get_Product_Detail(item.ItemNo, "", objQuote.Customer.DefaultLocation, objQuote.Customer.AccountNo, dealerName, "", "1", "PUQ", null, null);
                             if (Result.errorMessage == null)
                             {
