@@ -252,6 +252,10 @@ namespace RenreBex.BLL
             // Set again because objQuote is replaced by the one built from the first product row,
             // which would otherwise lose the flag set earlier.
             objQuote.IsNabcofunctinality = IsNabcofunctinality;
+            if (itemsClient.State == System.ServiceModel.CommunicationState.Faulted)
+                itemsClient.Abort();
+            else
+                itemsClient.Close();
             return objQuote;
         }
 
