@@ -223,6 +223,10 @@ namespace RenreBex.BLL
             {
                 lstProduct = lstProduct.Where(s => s.Price != new decimal(0.00)).ToArray();
             }
+            if (proxyp21.State == System.ServiceModel.CommunicationState.Faulted)
+                proxyp21.Abort();
+            else
+                proxyp21.Close();
             // Returns null when the data set fails validation.
             return lstProduct;
         }
@@ -434,6 +438,10 @@ namespace RenreBex.BLL
                 lstProductBydl = lstProductBydl.Where(s => s.Price != new decimal(0.00)).ToArray();
             }
 
+            if (proxyp21.State == System.ServiceModel.CommunicationState.Faulted)
+                proxyp21.Abort();
+            else
+                proxyp21.Close();
             return lstProductBydl;
         }
     }
