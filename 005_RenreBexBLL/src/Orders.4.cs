@@ -200,6 +200,10 @@ namespace RenreBex.BLL
             }
 
 
+            if (apiP21.State == System.ServiceModel.CommunicationState.Faulted)
+                apiP21.Abort();
+            else
+                apiP21.Close();
             // This returns null when the data set fails validation. A non-null array can still be
             // empty after filtering.
             return objProducts;
