@@ -257,6 +257,10 @@ namespace RenreBex.BLL
                 objQuote.IsNabcofunctinality = IsNabcofunctinality;
                 objQuote.Products = objProduct;
             }
+            if (wc.State == System.ServiceModel.CommunicationState.Faulted)
+                wc.Abort();
+            else
+                wc.Close();
             return objQuote;
         }
 
