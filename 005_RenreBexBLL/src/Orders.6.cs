@@ -124,6 +124,10 @@ namespace RenreBex.BLL
                     orderLinesData = "";
                 }
             }
+            if (client.State == System.ServiceModel.CommunicationState.Faulted)
+                client.Abort();
+            else
+                client.Close();
         }
 
         private string SerializePaymenttoXML(Payment payment)
