@@ -378,6 +378,10 @@ namespace RenreBex.BLL
                     }
                 }
             }
+            if (pricing.State == System.ServiceModel.CommunicationState.Faulted)
+                pricing.Abort();
+            else
+                pricing.Close();
             return _objOrder;
         }
     }
