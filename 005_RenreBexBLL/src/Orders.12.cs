@@ -186,6 +186,10 @@ namespace RenreBex.BLL
                 // stock filter.
                 lstFinalResult = lstFinalResult.Where(s => s.Price != 0.00m).ToArray();
             }
+            if (p21priceservice.State == System.ServiceModel.CommunicationState.Faulted)
+                p21priceservice.Abort();
+            else
+                p21priceservice.Close();
             return lstFinalResult;
         }
 
@@ -333,6 +337,10 @@ namespace RenreBex.BLL
                 }
             }
             objpaymenttype = objpayment.ToArray();
+            if (p21priceservice.State == System.ServiceModel.CommunicationState.Faulted)
+                p21priceservice.Abort();
+            else
+                p21priceservice.Close();
             return objpaymenttype;
         }
 
