@@ -1854,6 +1854,10 @@ namespace RenreBex.BLL.DealerPortal
                 objQuote.Quote.IsNabcofunctinality = isNabcofunctionality;
                 objQuote.Quote.Products = objProduct;
             }
+            if (objERP.State == System.ServiceModel.CommunicationState.Faulted)
+                objERP.Abort();
+            else
+                objERP.Close();
             return objQuote;
         }
 
