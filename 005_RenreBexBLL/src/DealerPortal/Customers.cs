@@ -145,6 +145,10 @@ namespace RenreBex.BLL.DealerPortal
                 }
             }
             objWebsite.CustomerDetail = objCustomerInfo;
+            if (objService.State == System.ServiceModel.CommunicationState.Faulted)
+                objService.Abort();
+            else
+                objService.Close();
             return objWebsite;
         }
 
