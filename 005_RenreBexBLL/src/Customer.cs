@@ -263,6 +263,10 @@ namespace RenreBex.BLL
                
 
           
+            if (objPA.State == System.ServiceModel.CommunicationState.Faulted)
+                objPA.Abort();
+            else
+                objPA.Close();
             return paIDValue;
         }
 
