@@ -146,7 +146,7 @@ namespace nsoftware.InPayPal {
 		public object Clone() {
 			ObjectList list = new ObjectList();
 			for(int i = 0; i < this.Count; i++) {
-				list.Add(((Firewall) this[i]).Clone());
+				list.Add(UnwrapHelper(((Firewall) this[i]).Clone()));
 			}
 			return new FirewallList(list, this.readOnly);
 		}
