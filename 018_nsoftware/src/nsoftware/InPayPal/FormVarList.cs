@@ -222,7 +222,7 @@ public sealed class FormVarList : ICloneable, IList<FormVar>, IList
     ObjectList collClone = new ObjectList();
     for(int i = 0; i < Count; i++)
     {
-      collClone.Add(this[i].Clone());
+      collClone.Add(UnwrapHelper(this[i].Clone()));
     }
     return new FormVarList(collClone, readOnly);
   }
