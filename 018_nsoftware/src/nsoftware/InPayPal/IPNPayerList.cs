@@ -221,7 +221,7 @@ public sealed class IPNPayerList : ICloneable, IList<IPNPayer>, IList
     ObjectList collClone = new ObjectList();
     for(int i = 0; i < Count; i++)
     {
-      collClone.Add(this[i].Clone());
+      collClone.Add(UnwrapHelper(this[i].Clone()));
     }
     return new IPNPayerList(collClone, readOnly);
   }
