@@ -223,7 +223,7 @@ public sealed class IPNPaymentList : ICloneable, IList<IPNPayment>, IList
     ObjectList collClone = new ObjectList();
     for(int i = 0; i < Count; i++)
     {
-      collClone.Add(this[i].Clone());
+      collClone.Add(UnwrapHelper(this[i].Clone()));
     }
     return new IPNPaymentList(collClone, readOnly);
   }
