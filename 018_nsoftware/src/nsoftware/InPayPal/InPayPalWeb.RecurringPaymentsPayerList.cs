@@ -200,7 +200,7 @@ public sealed class RecurringPaymentsPayerList : System.ICloneable, IList<Recurr
 	public object Clone() {
 		ObjectList result = new ObjectList();
 		for (int i = 0; i < Count; i++) {
-			result.Add(this[i].Clone());
+			result.Add(UnwrapHelper(this[i].Clone()));
 		}
 		return new RecurringPaymentsPayerList(result, readOnly);
 	}
