@@ -985,7 +985,7 @@ namespace nsoftware.InPayPal {
       App.Certificates.ObjectList coll = new App.Certificates.ObjectList();
       for (int i=0; i < this.Count; i++)
       {
-        coll.Add(this[i].Clone());
+        coll.Add(UnwrapHelper(this[i].Clone()));
       }
       return new ResponseList(coll, readOnly);
     }
@@ -1561,7 +1561,7 @@ namespace nsoftware.InPayPal {
       App.Certificates.ObjectList coll = new App.Certificates.ObjectList();
       for (int i=0; i < this.Count; i++)
       {
-        coll.Add(this[i].Clone());
+        coll.Add(UnwrapHelper(this[i].Clone()));
       }
       return new ExpressCheckoutPayerList(coll, readOnly);
     }
