@@ -80,9 +80,9 @@ namespace nsoftware.InPayPal {
     System.Collections.IEnumerator IEnumerable.GetEnumerator() { return new App.Certificates.WrappingEnumerator(m_List.GetEnumerator(), new App.Certificates.WrapFunction(Wrap)); }
     /// <summary>
     /// Makes a deep copy: every item is cloned into a new inner list and the read-only flag is
-    /// kept. Items are wrapped and then cloned, and the copy stores the wrappers, which the Unwrap
-    /// and Wrap pass-through still accepts.
+    /// kept. Each item is wrapped, cloned and unwrapped again, so the copy stores inner objects,
+    /// as Contains, IndexOf and Remove expect.
     /// </summary>
-    public object Clone() { App.Certificates.ObjectList list = new App.Certificates.ObjectList(); for (int i = 0; i < Count; i++) { list.Add(this[i].Clone()); } return new InvoiceDetailsList(list, readOnly); } 
+    public object Clone() { App.Certificates.ObjectList list = new App.Certificates.ObjectList(); for (int i = 0; i < Count; i++) { list.Add(UnwrapHelper(this[i].Clone())); } return new InvoiceDetailsList(list, readOnly); } 
   }
 }
