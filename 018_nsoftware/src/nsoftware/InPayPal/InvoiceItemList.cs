@@ -206,7 +206,7 @@ namespace nsoftware.InPayPal {
 			// This is a deep copy that clones each wrapped element. The copy keeps the read-only
 			// flag, so cloning a read-only list gives a read-only list.
 			ObjectList newList = new ObjectList();
-			for (int i=0; i< Count; i++) {newList.Add(this[i].Clone());}
+			for (int i=0; i< Count; i++) {newList.Add(UnwrapHelper(this[i].Clone()));}
 			return new InvoiceItemList(newList, readOnly);
 		}
 		#endregion
