@@ -360,7 +360,7 @@ namespace nsoftware.InPayPal {
 		public object Clone() {
 			// This deep copy keeps the read-only flag of the source list.
 			ObjectList newList = new ObjectList();
-			for (int i=0; i< Count; i++) {newList.Add(this[i].Clone());}
+			for (int i=0; i< Count; i++) {newList.Add(UnwrapHelper(this[i].Clone()));}
 			return new InvoicePaymentInfoList(newList, readOnly);
 		}
 		#endregion
