@@ -300,7 +300,7 @@ namespace nsoftware.InPayPal {
 			// read-only flag.
 			ObjectList copy = new ObjectList();
 			for (int i = 0; i < Count; i++) {
-				copy.Add(this[i].Clone());
+				copy.Add(UnwrapHelper(this[i].Clone()));
 			}
 			return new InvoiceSearchCriteriaList(copy, readOnly);
 		}	
