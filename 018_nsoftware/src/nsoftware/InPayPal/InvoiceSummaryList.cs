@@ -292,7 +292,7 @@ namespace nsoftware.InPayPal {
 			// A deep copy per item that keeps the read-only flag of the original.
 			ObjectList copy = new ObjectList();
 			for (int i = 0; i < Count; i++) {
-				copy.Add(this[i].Clone());
+				copy.Add(UnwrapHelper(this[i].Clone()));
 			}
 			return new InvoiceSummaryList(copy, readOnly);
 		}	
