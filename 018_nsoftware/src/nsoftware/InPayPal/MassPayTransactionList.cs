@@ -164,7 +164,7 @@ namespace nsoftware.InPayPal {
     public object Clone () {
       App.Certificates.ObjectList list = new App.Certificates.ObjectList();
       for(int i = 0; i < Count; i++) {
-        list.Add(this[i].Clone());
+        list.Add(UnwrapHelper(this[i].Clone()));
       }
 
       return new MassPayTransactionList (list, readOnly);
