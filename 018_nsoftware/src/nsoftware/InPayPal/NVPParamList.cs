@@ -154,7 +154,7 @@ namespace nsoftware.InPayPal {
     public object Clone () {
       App.Certificates.ObjectList list = new App.Certificates.ObjectList();
       for(int i = 0; i < Count; i++) {
-        list.Add(this[i].Clone());
+        list.Add(UnwrapHelper(this[i].Clone()));
       }
 
       return new NVPParamList (list, readOnly);
