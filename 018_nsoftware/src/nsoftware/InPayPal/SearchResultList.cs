@@ -182,7 +182,7 @@ public sealed class SearchResultList : System.ICloneable, IList<SearchResult>, I
   public object Clone() {
     ObjectList realClone = new ObjectList();
     for (int i = 0; i < Count; i++) {
-      realClone.Add(this[i].Clone());
+      realClone.Add(UnwrapHelper(this[i].Clone()));
     }
     return new SearchResultList(realClone, readOnly);
   }
