@@ -145,7 +145,7 @@ namespace nsoftware.InPayPal {
 		public object Clone() {
 			ObjectList list = new ObjectList();
 			for(int i = 0; i < this.Count; i++) {
-				list.Add(((SourceCurrency) this[i]).Clone());
+				list.Add(UnwrapHelper(((SourceCurrency) this[i]).Clone()));
 			}
 			return new SourceCurrencyList(list, this.readOnly);
 		}
