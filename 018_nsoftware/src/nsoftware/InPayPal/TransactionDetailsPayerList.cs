@@ -192,7 +192,7 @@ public sealed class TransactionDetailsPayerList : System.ICloneable, IList<Trans
   public object Clone() {
     ObjectList realClone = new ObjectList();
     for (int i = 0; i < Count; i++) {
-      realClone.Add(this[i].Clone());
+      realClone.Add(UnwrapHelper(this[i].Clone()));
     }
     return new TransactionDetailsPayerList(realClone, readOnly);
   }
