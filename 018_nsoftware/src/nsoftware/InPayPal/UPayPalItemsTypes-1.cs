@@ -682,7 +682,7 @@ public sealed class ContactInfoList : IList<ContactInfo>, IList, ICloneable
     {
         ObjectList l = new ObjectList();
         for (int i = 0; i < Count; i++) {
-            l.Add(this[i].Clone());
+            l.Add(UnwrapHelper(this[i].Clone()));
         }
         return new ContactInfoList( l, readOnly );
     }
