@@ -492,7 +492,7 @@ public sealed class PaymentList : IList<Payment>, IList, ICloneable
     {
         ObjectList l = new ObjectList();
         for (int i = 0; i < Count; i++) {
-            l.Add(this[i].Clone());
+            l.Add(UnwrapHelper(this[i].Clone()));
         }
         return new PaymentList( l, readOnly );
     }
