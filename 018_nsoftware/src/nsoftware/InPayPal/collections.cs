@@ -283,7 +283,7 @@ namespace nsoftware.InPayPal {
         App.Certificates.ObjectList list = new App.Certificates.ObjectList();
         for (int i = 0; i < this.Count; ++i)
         {
-            list.Add(this[i].Clone());
+            list.Add(UnwrapHelper(this[i].Clone()));
         }
         return new ClientDetailsList(list, readOnly);
       }
@@ -822,7 +822,7 @@ namespace nsoftware.InPayPal {
         App.Certificates.ObjectList list = new App.Certificates.ObjectList();
         for (int i = 0; i < this.Count; ++i)
         {
-            list.Add(this[i].Clone());
+            list.Add(UnwrapHelper(this[i].Clone()));
         }
         return new PaymentOptionsList(list, readOnly);
       }
@@ -1354,7 +1354,7 @@ namespace nsoftware.InPayPal {
         App.Certificates.ObjectList list = new App.Certificates.ObjectList();
         for (int i = 0; i < this.Count; ++i)
         {
-            list.Add(this[i].Clone());
+            list.Add(UnwrapHelper(this[i].Clone()));
         }
         return new RecipientList(list, readOnly);
       }
