@@ -1458,6 +1458,7 @@ namespace App.Certificates {
 					}
 				}
 				catch(System.Exception ex) {
+					SshKeyDataBox.Modified = false;
 					System.Windows.Forms.MessageBox.Show(this, ex.Message, "Error Parsing SSH Public Key Data", 
 						System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
 				}
