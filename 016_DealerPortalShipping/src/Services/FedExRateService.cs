@@ -37,23 +37,23 @@ namespace DealerPortal.Shipping.Services
                 {
                     FedExAccount = new FedExAccount
                     {
-                        DeveloperKey = shippingMethod.Configuraiton.Where(x => x.Name == "DeveloperKey") == null
+                        DeveloperKey = shippingMethod.Configuraiton.Where(x => x.Name == "DeveloperKey").FirstOrDefault() == null
                             ? ""
                             : shippingMethod.Configuraiton.Where(x => x.Name == "DeveloperKey")
                                 .FirstOrDefault()
                                 .Value,
                         Password =
-                            shippingMethod.Configuraiton.Where(x => x.Name == "Password") == null
+                            shippingMethod.Configuraiton.Where(x => x.Name == "Password").FirstOrDefault() == null
                                 ? ""
                                 : shippingMethod.Configuraiton.Where(x => x.Name == "Password").FirstOrDefault().Value,
                         AccountNumber =
-                            shippingMethod.Configuraiton.Where(x => x.Name == "AccountNumber") == null
+                            shippingMethod.Configuraiton.Where(x => x.Name == "AccountNumber").FirstOrDefault() == null
                                 ? ""
                                 : shippingMethod.Configuraiton.Where(x => x.Name == "AccountNumber")
                                     .FirstOrDefault()
                                     .Value,
                         MeterNumber =
-                            shippingMethod.Configuraiton.Where(x => x.Name == "MeterNumber") == null
+                            shippingMethod.Configuraiton.Where(x => x.Name == "MeterNumber").FirstOrDefault() == null
                                 ? ""
                                 : shippingMethod.Configuraiton.Where(x => x.Name == "MeterNumber")
                                     .FirstOrDefault()
@@ -62,31 +62,31 @@ namespace DealerPortal.Shipping.Services
                 };
 
                 // Set the address of the sender of the package
-                Fedexrateship.SenderAddress.Address1 = shippingMethod.Configuraiton.Where(x => x.Name.ToLower() == "address line1") == null
+                Fedexrateship.SenderAddress.Address1 = shippingMethod.Configuraiton.Where(x => x.Name.ToLower() == "address line1").FirstOrDefault() == null
                     ? ""
                     : shippingMethod.Configuraiton.Where(x => x.Name.ToLower() == "address line1").FirstOrDefault().Value;
 
                 // Sender address settings are matched case-insensitively, while the account keys
                 // above are matched on their exact names.
-                Fedexrateship.SenderAddress.City = shippingMethod.Configuraiton.Where(x => x.Name.ToLower() == "city") == null
+                Fedexrateship.SenderAddress.City = shippingMethod.Configuraiton.Where(x => x.Name.ToLower() == "city").FirstOrDefault() == null
                     ? ""
                     : shippingMethod.Configuraiton.Where(x => x.Name.ToLower() == "city").FirstOrDefault().Value;
 
-                Fedexrateship.SenderAddress.State = shippingMethod.Configuraiton.Where(x => x.Name.ToLower() == "state") == null
+                Fedexrateship.SenderAddress.State = shippingMethod.Configuraiton.Where(x => x.Name.ToLower() == "state").FirstOrDefault() == null
                     ? ""
                     : shippingMethod.Configuraiton.Where(x => x.Name.ToLower() == "state").FirstOrDefault().Value;
 
-                Fedexrateship.SenderAddress.ZipCode = shippingMethod.Configuraiton.Where(x => x.Name.ToLower() == "zip") == null
+                Fedexrateship.SenderAddress.ZipCode = shippingMethod.Configuraiton.Where(x => x.Name.ToLower() == "zip").FirstOrDefault() == null
                     ? ""
                     : shippingMethod.Configuraiton.Where(x => x.Name.ToLower() == "zip").FirstOrDefault().Value;
 
-                Fedexrateship.SenderAddress.CountryCode = shippingMethod.Configuraiton.Where(x => x.Name.ToLower() == "country") == null
+                Fedexrateship.SenderAddress.CountryCode = shippingMethod.Configuraiton.Where(x => x.Name.ToLower() == "country").FirstOrDefault() == null
                     ? ""
                     : shippingMethod.Configuraiton.Where(x => x.Name.ToLower() == "country").FirstOrDefault().Value;
 
                 // Set the URL of the FedEx server to be used
 
-                Fedexrateship.FedExAccount.Server = shippingMethod.Configuraiton.Where(x => x.Name.ToLower() == "url") == null
+                Fedexrateship.FedExAccount.Server = shippingMethod.Configuraiton.Where(x => x.Name.ToLower() == "url").FirstOrDefault() == null
                     ? ""
                     : shippingMethod.Configuraiton.Where(x => x.Name.ToLower() == "url").FirstOrDefault().Value;
 
@@ -120,10 +120,10 @@ namespace DealerPortal.Shipping.Services
                 if (isSMA)
                 {
                     // The maximum weight of a single item package is read from the configuration.
-                    decimal SingleItemShipmentWeight = shippingMethod.Configuraiton.Where(x => x.Name.ToLower() == "single item qty") == null ? 0 : Convert.ToDecimal(shippingMethod.Configuraiton.Where(x => x.Name.ToLower() == "single item qty").FirstOrDefault().Value);
+                    decimal SingleItemShipmentWeight = shippingMethod.Configuraiton.Where(x => x.Name.ToLower() == "single item qty").FirstOrDefault() == null ? 0 : Convert.ToDecimal(shippingMethod.Configuraiton.Where(x => x.Name.ToLower() == "single item qty").FirstOrDefault().Value);
 
                     // The maximum weight of a multiple items package is read from the configuration.
-                    decimal MultipleItemsShipmentWeight = shippingMethod.Configuraiton.Where(x => x.Name.ToLower() == "multiple item qty") == null ? 0 : Convert.ToDecimal(shippingMethod.Configuraiton.Where(x => x.Name.ToLower() == "multiple item qty").FirstOrDefault().Value);
+                    decimal MultipleItemsShipmentWeight = shippingMethod.Configuraiton.Where(x => x.Name.ToLower() == "multiple item qty").FirstOrDefault() == null ? 0 : Convert.ToDecimal(shippingMethod.Configuraiton.Where(x => x.Name.ToLower() == "multiple item qty").FirstOrDefault().Value);
 
                     // Create all packages by passing the cart and the weights.
                     // The method then calculates the number of packages required and adds those packages to a list.
@@ -139,7 +139,7 @@ namespace DealerPortal.Shipping.Services
                 {
                     // The package service receives MaxPackageWeight as an integer. Convert.ToInt32
                     // throws a FormatException on text such as "12.5".
-                    ShippingPackageServices.CreatePackage(cart, Convert.ToInt32(shippingMethod.Configuraiton.Where(x => x.Name == "MaxPackageWeight") == null ? "" : shippingMethod.Configuraiton.Where(x => x.Name == "MaxPackageWeight").FirstOrDefault().Value))
+                    ShippingPackageServices.CreatePackage(cart, Convert.ToInt32(shippingMethod.Configuraiton.Where(x => x.Name == "MaxPackageWeight").FirstOrDefault() == null ? "" : shippingMethod.Configuraiton.Where(x => x.Name == "MaxPackageWeight").FirstOrDefault().Value))
                         .ForEach(x =>
                        {
                            Fedexrateship.Packages.Add(x);
