@@ -24,17 +24,17 @@ namespace DealerPortal.Shipping.Services
         {
             try
             {
-                // Where() never returns null, so the "" branches never run. If a named entry is
-                // missing, FirstOrDefault returns null and reading .Value throws.
+                // Where() never returns null, so FirstOrDefault is checked: a missing named entry
+                // gives "" here instead of throwing.
                 Upsrates upsrates = new Upsrates()
                 {
                     UPSAccount = new UPSAccount()
                     {
-                        Server = shippingMethod.Configuraiton.Where(x => x.Name == "URL")==null?"":shippingMethod.Configuraiton.Where(x => x.Name == "URL").FirstOrDefault().Value+"Rate",
-                        Password = shippingMethod.Configuraiton.Where(x => x.Name == "Password") == null ? "" : shippingMethod.Configuraiton.Where(x => x.Name == "Password").FirstOrDefault().Value,
-                        UserId = shippingMethod.Configuraiton.Where(x => x.Name == "UserId") == null ? "" : shippingMethod.Configuraiton.Where(x => x.Name == "UserId").FirstOrDefault().Value,
-                        AccessKey = shippingMethod.Configuraiton.Where(x => x.Name == "DeveloperKey") == null ? "" : shippingMethod.Configuraiton.Where(x => x.Name == "DeveloperKey").FirstOrDefault().Value,
-                        AccountNumber = shippingMethod.Configuraiton.Where(x => x.Name == "AccountNumber") == null ? "" : shippingMethod.Configuraiton.Where(x => x.Name == "AccountNumber").FirstOrDefault().Value
+                        Server = shippingMethod.Configuraiton.Where(x => x.Name == "URL").FirstOrDefault()==null?"":shippingMethod.Configuraiton.Where(x => x.Name == "URL").FirstOrDefault().Value+"Rate",
+                        Password = shippingMethod.Configuraiton.Where(x => x.Name == "Password").FirstOrDefault() == null ? "" : shippingMethod.Configuraiton.Where(x => x.Name == "Password").FirstOrDefault().Value,
+                        UserId = shippingMethod.Configuraiton.Where(x => x.Name == "UserId").FirstOrDefault() == null ? "" : shippingMethod.Configuraiton.Where(x => x.Name == "UserId").FirstOrDefault().Value,
+                        AccessKey = shippingMethod.Configuraiton.Where(x => x.Name == "DeveloperKey").FirstOrDefault() == null ? "" : shippingMethod.Configuraiton.Where(x => x.Name == "DeveloperKey").FirstOrDefault().Value,
+                        AccountNumber = shippingMethod.Configuraiton.Where(x => x.Name == "AccountNumber").FirstOrDefault() == null ? "" : shippingMethod.Configuraiton.Where(x => x.Name == "AccountNumber").FirstOrDefault().Value
                     }
                 };
                 upsrates.SenderAddress.State = storeAddress.State;
@@ -45,7 +45,7 @@ namespace DealerPortal.Shipping.Services
                 upsrates.RecipientAddress.CountryCode = shippingAddress.Country;
                 // Packages come from the obsolete CreatePackage, so quantities are not counted.
                 // MaxPackageWeight has to parse as an integer.
-                ShippingPackageServices.CreatePackage(cart, Convert.ToInt32(shippingMethod.Configuraiton.Where(x => x.Name == "MaxPackageWeight") == null ? "" : shippingMethod.Configuraiton.Where(x => x.Name == "MaxPackageWeight").FirstOrDefault().Value)).ForEach(x =>
+                ShippingPackageServices.CreatePackage(cart, Convert.ToInt32(shippingMethod.Configuraiton.Where(x => x.Name == "MaxPackageWeight").FirstOrDefault() == null ? "" : shippingMethod.Configuraiton.Where(x => x.Name == "MaxPackageWeight").FirstOrDefault().Value)).ForEach(x =>
                 {
                     upsrates.Packages.Add(x);
                 });
@@ -64,7 +64,7 @@ namespace DealerPortal.Shipping.Services
                     shippingMethod.ShippingAmounts.AddRange(upsrates.Services.Select(x => new ShippingAmounts()
                     {
                         Name=x.ServiceTypeDescription,
-                        HandlingAmount= Convert.ToInt32(shippingMethod.Configuraiton.Where(y=>y.Name=="HandlingAmount")==null? "" : shippingMethod.Configuraiton.Where(y => y.Name == "HandlingAmount").FirstOrDefault().Value),
+                        HandlingAmount= Convert.ToInt32(shippingMethod.Configuraiton.Where(y=>y.Name=="HandlingAmount").FirstOrDefault()==null? "0" : shippingMethod.Configuraiton.Where(y => y.Name == "HandlingAmount").FirstOrDefault().Value),
                         ShippingAmount= Convert.ToDecimal(x.AccountNetCharge!=""?x.AccountNetCharge:x.ListNetCharge)
                     }));
                 }
