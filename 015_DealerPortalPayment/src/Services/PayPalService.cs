@@ -41,7 +41,7 @@ namespace DealerPortal.Payment.Services
                 User = Configuration.Where(x => x.Name == "MerchantLogin").FirstOrDefault() == null ? "" : Configuration.Where(x => x.Name == "MerchantLogin").FirstOrDefault().Value,
                 Password = Configuration.Where(x => x.Name == "MerchantPassword").FirstOrDefault() == null ? "" : Configuration.Where(x => x.Name == "MerchantPassword").FirstOrDefault().Value,
                 Signature = Configuration.Where(x => x.Name == "Signature").FirstOrDefault() == null ? "" : Configuration.Where(x => x.Name == "Signature").FirstOrDefault().Value,
-                OrderTotal = payment.GrandTotal.ToString(),
+                OrderTotal = payment.GrandTotal.ToString(System.Globalization.CultureInfo.InvariantCulture),
                 OrderDescription = payment.BillToAddress.Email
             };
 
@@ -114,8 +114,8 @@ namespace DealerPortal.Payment.Services
                 User = Configuration.Where(x => x.Name == "MerchantLogin").FirstOrDefault() == null ? "" : Configuration.Where(x => x.Name == "MerchantLogin").FirstOrDefault().Value,
                 Password = Configuration.Where(x => x.Name == "MerchantPassword").FirstOrDefault() == null ? "" : Configuration.Where(x => x.Name == "MerchantPassword").FirstOrDefault().Value,
                 Signature = Configuration.Where(x => x.Name == "Signature").FirstOrDefault() == null ? "" : Configuration.Where(x => x.Name == "Signature").FirstOrDefault().Value,
-                OrderTotal = payment.GrandTotal.ToString(),
-                TaxTotal = (totalShipping + payment.SumOfTax).ToString(),
+                OrderTotal = payment.GrandTotal.ToString(System.Globalization.CultureInfo.InvariantCulture),
+                TaxTotal = (totalShipping + payment.SumOfTax).ToString(System.Globalization.CultureInfo.InvariantCulture),
                 OrderDescription = payment.BillToAddress.Email
             };
 
@@ -125,7 +125,7 @@ namespace DealerPortal.Payment.Services
                 PaymentItem item = new PaymentItem();
                 item.Name = cartItems.CatalogItemNo;
                 item.Quantity = cartItems.Quantity;
-                item.Amount = cartItems.Price.ToString();
+                item.Amount = cartItems.Price.ToString(System.Globalization.CultureInfo.InvariantCulture);
                 item.Description = cartItems.Description;
                 paypal.Items.Add(item);
             }
@@ -189,8 +189,8 @@ namespace DealerPortal.Payment.Services
                 User = Configuration.Where(x => x.Name == "MerchantLogin").FirstOrDefault() == null ? "" : Configuration.Where(x => x.Name == "MerchantLogin").FirstOrDefault().Value,
                 Password = Configuration.Where(x => x.Name == "MerchantPassword").FirstOrDefault() == null ? "" : Configuration.Where(x => x.Name == "MerchantPassword").FirstOrDefault().Value,
                 Signature = Configuration.Where(x => x.Name == "Signature").FirstOrDefault() == null ? "" : Configuration.Where(x => x.Name == "Signature").FirstOrDefault().Value,
-                OrderTotal = payment.GrandTotal.ToString(),
-                TaxTotal = (totalShipping + payment.SumOfTax).ToString(),
+                OrderTotal = payment.GrandTotal.ToString(System.Globalization.CultureInfo.InvariantCulture),
+                TaxTotal = (totalShipping + payment.SumOfTax).ToString(System.Globalization.CultureInfo.InvariantCulture),
                 OrderDescription = payment.BillToAddress.Email
             };
 
@@ -199,7 +199,7 @@ namespace DealerPortal.Payment.Services
                 PaymentItem item = new PaymentItem();
                 item.Name = cartItems.CatalogItemNo;
                 item.Quantity = cartItems.Quantity;
-                item.Amount = cartItems.Price.ToString();
+                item.Amount = cartItems.Price.ToString(System.Globalization.CultureInfo.InvariantCulture);
                 item.Description = cartItems.Description;
                 paypal.Items.Add(item);
             }
@@ -215,7 +215,7 @@ namespace DealerPortal.Payment.Services
                 // Token and OrderTotal are set again from the checkout just before the charge, so
                 // the amount sent is GrandTotal.
                 paypal.Token = payment.PaypalToken;
-                paypal.OrderTotal = payment.GrandTotal.ToString();
+                paypal.OrderTotal = payment.GrandTotal.ToString(System.Globalization.CultureInfo.InvariantCulture);
                 paypal.CheckoutPayment();
                 // From this point Ack reflects CheckoutPayment, not GetCheckoutDetails.
                 paymentResponse.Approved = paypal.Ack == "Success" ? true : false;
