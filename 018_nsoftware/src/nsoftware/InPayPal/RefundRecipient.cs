@@ -313,7 +313,7 @@ namespace nsoftware.InPayPal {
         public object Clone() {
 			ObjectList list = new ObjectList();
 			for (int i = 0; i < this.Count; ++i) {
-				list.Add(this[i].Clone());
+				list.Add(UnwrapHelper(this[i].Clone()));
 			}
         	return new RefundRecipientList(list, readOnly); 
         }
