@@ -399,7 +399,7 @@ public bool GetShouldSerialize() {
 		public object Clone() {
 			ObjectList list = new ObjectList();
 			for (int i = 0;i < this.Count;i++) {
-				list.Add(this[i].Clone());
+				list.Add(UnwrapHelper(this[i].Clone()));
 			}
 			return new PaymentItemList(list, readOnly);
 		}
