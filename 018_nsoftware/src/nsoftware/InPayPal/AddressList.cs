@@ -229,7 +229,7 @@ public sealed class AddressList : ICloneable, IList<Address>, IList
     ObjectList collClone = new ObjectList();
     for(int i = 0; i < Count; i++)
     {
-      collClone.Add(this[i].Clone());
+      collClone.Add(UnwrapHelper(this[i].Clone()));
     }
     return new AddressList(collClone, readOnly);
   }
