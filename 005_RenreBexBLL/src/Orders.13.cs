@@ -1,6 +1,0 @@
-namespace RenreBex.BLL
-{
-    public partial class Orders
-    {
-    }
-}
