@@ -1,5 +1,5 @@
 // The P21 result contracts that no proxy file of this service held: written in the generated form of the
-// contracts beside them (reference.2.cs), with the members the callers read.
+// contracts beside them (Reference.CustomerAndOrder.cs), with the members the callers read.
 namespace RenreBex.BLL.P21ERPService {
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Runtime.Serialization", "4.0.0.0")]
     [System.SerializableAttribute()]
