@@ -201,7 +201,7 @@ namespace PaymentGateway {
 			return cashLetterId.F(value);
 		}
 
-		public string GetGracefulShutdownSsl() {
+		public string GetBusinessDate() {
 			return businessDate.L();
 		}
 
@@ -488,7 +488,7 @@ namespace PaymentGateway {
 			AppendNumber(record, GetCollectionType(), 2);
 			AppendField(record, GetPreserveFileTime(), 9, ' ', 1);
 			AppendField(record, GetImmediateOrigin(), 9, ' ', 1);
-			AppendDate(record, GetGracefulShutdownSsl());
+			AppendDate(record, GetBusinessDate());
 			AppendDateField(record, cashLetterCreationDate);
 			AppendTime(record, cashLetterCreationTime);
 			switch (GetRecordType()) {
@@ -529,7 +529,7 @@ namespace PaymentGateway {
 			AppendNumber(record, GetCollectionType(), 2);
 			AppendField(record, GetPreserveFileTime(), 9, ' ', 1);
 			AppendField(record, GetImmediateOrigin(), 9, ' ', 1);
-			AppendDate(record, GetGracefulShutdownSsl());
+			AppendDate(record, GetBusinessDate());
 			AppendDateField(record, current.requestValues);
 			// The BundleId setting wins; a file with a single bundle falls back to the cash letter
 			// id, and otherwise the zero-based bundle index is written.
@@ -605,7 +605,7 @@ namespace PaymentGateway {
 			// '0' is written.
 			record.B(detailAddendumRecordNumber.v() > 0 ? detailAddendumRecordNumber.L(0) : '0');
 			AppendField(record, check.R(), 9, ' ', 1);
-			AppendDate(record, GetGracefulShutdownSsl());
+			AppendDate(record, GetBusinessDate());
 			AppendField(record, check.tE(), 15, ' ', 1);
 			AppendField(record, check.s(), 18, ' ', 2);
 			AppendField(record, check.F(), 5, ' ', 1);
@@ -694,7 +694,7 @@ namespace PaymentGateway {
 			bundleItemCount++;
 			record.F("52");
 			AppendField(record, GetImmediateOrigin(), 9, ' ', 1);
-			AppendDate(record, GetGracefulShutdownSsl());
+			AppendDate(record, GetBusinessDate());
 			AppendField(record, cycleCode, 2, ' ', 1);
 			AppendField(record, check.tE(), 15, ' ', 1);
 			record.h(16, ' ');

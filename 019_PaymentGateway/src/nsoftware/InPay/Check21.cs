@@ -538,7 +538,7 @@ namespace nsoftware.InPay {
 		public string BusinessDate {
 			get {
 				try {
-					return obj.GetGracefulShutdownSsl();
+					return obj.GetBusinessDate();
 				} catch (PaymentGateway.GatewayException e) {
 					throw new InPayCheck21Exception(e);
 				}
