@@ -205,7 +205,7 @@ namespace PaymentGateway {
 			return businessDate.L();
 		}
 
-		public string GetDisconnectDiWhenSslComplete() {
+		public string GetBundleCycleCode() {
 			try {
 				CheckCurrentBundle();
 			} catch (GatewayException) {

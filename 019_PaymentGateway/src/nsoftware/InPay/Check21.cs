@@ -647,7 +647,7 @@ namespace nsoftware.InPay {
 		public string CycleNumber {
 			get {
 				try {
-					return obj.GetDisconnectDiWhenSslComplete();
+					return obj.GetBundleCycleCode();
 				} catch (PaymentGateway.GatewayException e) {
 					throw new InPayCheck21Exception(e);
 				}
