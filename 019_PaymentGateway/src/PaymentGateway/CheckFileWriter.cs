@@ -227,7 +227,7 @@ namespace PaymentGateway {
 			return immediateDestinationName.L();
 		}
 
-		public string GetPreserveFileTime() {
+		public string GetImmediateDestination() {
 			return immediateDestination.L();
 		}
 
@@ -466,7 +466,7 @@ namespace PaymentGateway {
 			record.F("01");
 			record.j("03");
 			record.B(testFile ? 'T' : 'P');
-			AppendField(record, GetPreserveFileTime(), 9, ' ', 1);
+			AppendField(record, GetImmediateDestination(), 9, ' ', 1);
 			AppendField(record, GetImmediateOrigin(), 9, ' ', 1);
 			AppendDateField(record, fileCreationDate);
 			AppendTime(record, fileCreationTime);
@@ -486,7 +486,7 @@ namespace PaymentGateway {
 			ByteBuilder record = new ByteBuilder();
 			record.F("10");
 			AppendNumber(record, GetCollectionType(), 2);
-			AppendField(record, GetPreserveFileTime(), 9, ' ', 1);
+			AppendField(record, GetImmediateDestination(), 9, ' ', 1);
 			AppendField(record, GetImmediateOrigin(), 9, ' ', 1);
 			AppendDate(record, GetBusinessDate());
 			AppendDateField(record, cashLetterCreationDate);
@@ -527,7 +527,7 @@ namespace PaymentGateway {
 			if (current == null) throw new GatewayException(508, "Error indexing bundles when building bundle header record.");
 			record.F("20");
 			AppendNumber(record, GetCollectionType(), 2);
-			AppendField(record, GetPreserveFileTime(), 9, ' ', 1);
+			AppendField(record, GetImmediateDestination(), 9, ' ', 1);
 			AppendField(record, GetImmediateOrigin(), 9, ' ', 1);
 			AppendDate(record, GetBusinessDate());
 			AppendDateField(record, current.requestValues);

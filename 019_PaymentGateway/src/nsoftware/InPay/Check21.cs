@@ -715,7 +715,7 @@ namespace nsoftware.InPay {
 		public string DestinationRoutingNumber {
 			get {
 				try {
-					return obj.GetPreserveFileTime();
+					return obj.GetImmediateDestination();
 				} catch (PaymentGateway.GatewayException e) {
 					throw new InPayCheck21Exception(e);
 				}
