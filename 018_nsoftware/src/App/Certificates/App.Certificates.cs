@@ -1523,7 +1523,7 @@ namespace App.Certificates
             code.Set(cardCode);
         }
 
-        public string GetCardNumber()
+        public string GetSecurityCode()
         {
             return code.Get();
         }
@@ -1538,7 +1538,7 @@ namespace App.Certificates
             return expirationYear;
         }
 
-        public string GetSecurityCode()
+        public string GetCardNumber()
         {
             return number.Get();
         }

@@ -84,9 +84,9 @@ namespace App.Certificates {
 			this.q("PAYMENTACTION", this.paymentAction.R());
 			this.q("IPADDRESS", this.billingAddress.GetExtraSlot());
 			this.q("CREDITCARDTYPE", this.CardTypeName(this.card.GetCardType()));
-			// ACCT is taken from GetSecurityCode and CVV2 from GetCardNumber; this pairing decides
+			// ACCT is taken from GetCardNumber and CVV2 from GetSecurityCode; this pairing decides
 			// what is sent under each key.
-			this.q("ACCT", this.card.GetSecurityCode());
+			this.q("ACCT", this.card.GetCardNumber());
 			// EXPDATE is sent only when both month and year are positive. A "0" prefix is added
 			// for months below 10.
 			if (this.card.GetExpirationMonth() > 0 && this.card.GetExpirationYear() > 0) {
@@ -98,7 +98,7 @@ namespace App.Certificates {
 				expiration.o(this.card.GetExpirationYear());
 				this.q("EXPDATE", expiration.R());
 			}
-			string securityCode = this.card.GetCardNumber();
+			string securityCode = this.card.GetSecurityCode();
 			if (this.y(securityCode) > 0) {
 				this.q("CVV2", securityCode);
             }

@@ -714,12 +714,12 @@ namespace App.Certificates
             {
                 q("SHIPTOPHONENUM",shipToPhoneNumber.R());
             }
-            // Card fields are sent only when the value read from GetSecurityCode is non-empty.
+            // Card fields are sent only when the value read from GetCardNumber is non-empty.
             // That value is what goes out as ACCT.
-            if (y(creditCard.GetSecurityCode())>0)
+            if (y(creditCard.GetCardNumber())>0)
             {
                 q("CREDITCARDTYPE",CardTypeName(creditCard.GetCardType()));
-                q("ACCT",creditCard.GetSecurityCode());
+                q("ACCT",creditCard.GetCardNumber());
                 // EXPDATE is built as the month padded to two digits followed by the year. For
                 // example, month 3 and year 2027 give "032027". The field is skipped unless both
                 // parts are positive.
@@ -734,7 +734,7 @@ namespace App.Certificates
                     expiry.o(creditCard.GetExpirationYear());
                     q("EXPDATE",expiry.R());
                 }
-                q("CVV2",creditCard.GetCardNumber());
+                q("CVV2",creditCard.GetSecurityCode());
                 // STARTDATE is the month text followed by the year text as entered, with no
                 // padding added.
                 if (this.startMonth.h()>0 && startYear.h()>0)

@@ -65,7 +65,7 @@ public CardTypes CardType {
 public string CVV {
 			get {
 				try {
-					return obj.GetCardNumber();
+					return obj.GetSecurityCode();
 				} catch (ApiException _ex) {
 					throw new InPayPalException(_ex);
 				}
@@ -119,7 +119,7 @@ public int ExpYear {
 public string Number {
 			get {
 				try {
-					return obj.GetSecurityCode();
+					return obj.GetCardNumber();
 				} catch (ApiException _ex) {
 					throw new InPayPalException(_ex);
 				}
