@@ -1190,7 +1190,7 @@ namespace App.Certificates
             return street.Get();
         }
 
-        public string GetSignature()
+        public string GetZip()
         {
             return zip.Get();
         }

@@ -746,7 +746,7 @@ public class Addressverify : System.Web.UI.Control, IResponseErrorReporter, ICom
  public string ZipCode {
   get {
    try {  
-    return obj.GetSignature();
+    return obj.GetZip();
    } catch (ApiException ex) {
     throw new InPayPalAddressverifyException(ex);
    }
