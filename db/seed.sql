@@ -32,7 +32,7 @@ INSERT IGNORE INTO masters.shippingmethods (ID, Name, Value) VALUES (1, 'Ground'
 INSERT IGNORE INTO masters.paymentmethods (ID, Name) VALUES (1, 'Credit Card'), (2, 'Purchase Order');
 -- Site settings the business layer reads by name (DAL SiteSettings; each must exist, the readers
 -- take FirstOrDefault().Value). Mail goes to the local SMTP sink on 127.0.0.1 (the code fixes
--- port 587, no SSL).
+-- port 587; SSL only with a site setting "Smtp Enable Ssl" of True, which the seed leaves out).
 INSERT IGNORE INTO eseller.sitesettinggrouptypes (ID, Name, Description, SortOrder, CreatedBy) VALUES
   (1, 'General', 'Site addresses and switches', 1, 1), (2, 'Store', 'Store name and contacts', 2, 1), (3, 'Mail', 'Outgoing mail', 3, 1);
 INSERT IGNORE INTO eseller.sitesettingentity (GroupID, Name, Value, SortOrder, CreatedBy) VALUES
