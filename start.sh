@@ -38,7 +38,7 @@ for stub in P21:8081 Mops:8082; do
   fi
 done
 
-host=$here/002_RenreBexService/host
+host=$here/RenreBex.Service/host
 dotnet build "$host/RenreBex.Service.Host.csproj" -nologo -v q > "$logs/host.build.log" 2>&1 \
   || { grep -E "error" "$logs/host.build.log" | sort -u | head -20; echo "build failed (see $logs/host.build.log)"; exit 1; }
 cd "$host/bin/Debug/net48"
