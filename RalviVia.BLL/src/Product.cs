@@ -214,8 +214,8 @@ namespace RalviVia.BLL
                 foreach (RenreBex.BO.Doc itemS in rootObject.response.docs)
                 {
                     ProductArray[count] = new RenreBex.BO.Product();
-                    ProductArray[count].ID = Utility.ToInt(itemS.productid); //ISC-1444
-                    ProductArray[count].ItemNo = itemS.productname; //ISC-1444
+                    ProductArray[count].ID = Utility.ToInt(itemS.productid);
+                    ProductArray[count].ItemNo = itemS.productname;
                     List<string> strSearch = new List<string>();
                     if (itemS.producttitle != "")
                         strSearch.Add(itemS.producttitle);
@@ -236,7 +236,7 @@ namespace RalviVia.BLL
                     if (itemS.longdescription != "")
                         strSearch.Add(itemS.longdescription);
                     if (itemS.url != "")
-                        strSearch.Add(itemS.url);// ISC-1444
+                        strSearch.Add(itemS.url);
                     List<RenreBex.BO.ProductAttribute> at = new List<RenreBex.BO.ProductAttribute>();
                     RenreBex.BO.ProductAttribute obj = null;
 
@@ -294,7 +294,7 @@ namespace RalviVia.BLL
                 objCategoriesAndProducts.Products = ProductArray;
                 objCategoriesAndProducts.TotalProductCount = numFound;
                 objCategoriesAndProducts.PageingSorting = objPageSort;
-                //#770 For both classify by and Related Result in Searching
+                // For both classify by and Related Result in Searching
                 if (brandFilter == false)
                 {
                     // This second query repeats the same search with grouping on productbrand to
@@ -370,8 +370,8 @@ namespace RalviVia.BLL
                 foreach (RenreBex.BO.Doc itemS in rootObject.response.docs)
                 {
                     ProductArray[count] = new RenreBex.BO.Product();
-                    ProductArray[count].ID = Utility.ToInt(itemS.productid); //ISC-1444
-                    ProductArray[count].ItemNo = itemS.productname; //ISC-1444
+                    ProductArray[count].ID = Utility.ToInt(itemS.productid);
+                    ProductArray[count].ItemNo = itemS.productname;
                     // Highlighting is looked up with the document id parsed as an int. If no entry
                     // matches, FirstOrDefault yields a pair whose Value is null, and the member
                     // access on the next line throws.
@@ -415,7 +415,7 @@ namespace RalviVia.BLL
                     if (itemS.longdescription != "")
                         strSearch.Add(itemS.longdescription);
                     if (itemS.url != "")
-                        strSearch.Add(itemS.url);// ISC-1444
+                        strSearch.Add(itemS.url);
                     List<RenreBex.BO.ProductAttribute> at = new List<RenreBex.BO.ProductAttribute>();
                     RenreBex.BO.ProductAttribute obj = null;
 
@@ -524,8 +524,8 @@ namespace RalviVia.BLL
                 foreach (RenreBex.BO.Doc itemS in rootObject.response.docs)
                 {
                     ProductArray[count] = new RenreBex.BO.Product();
-                    ProductArray[count].ID = Utility.ToInt(itemS.productid); //ISC-1444
-                    ProductArray[count].ItemNo = itemS.productname; //ISC-1444
+                    ProductArray[count].ID = Utility.ToInt(itemS.productid);
+                    ProductArray[count].ItemNo = itemS.productname;
                     List<string> strSearch = new List<string>();
                     if (itemS.producttitle != "")
                         strSearch.Add(itemS.producttitle);
@@ -546,7 +546,7 @@ namespace RalviVia.BLL
                     if (itemS.longdescription != "")
                         strSearch.Add(itemS.longdescription);
                     if (itemS.url != "")
-                        strSearch.Add(itemS.url);// ISC-1444
+                        strSearch.Add(itemS.url);
                     List<RenreBex.BO.ProductAttribute> at = new List<RenreBex.BO.ProductAttribute>();
                     RenreBex.BO.ProductAttribute obj = null;
 
