@@ -187,7 +187,7 @@ namespace RalviVia.BLL
                             {
                                 // A flat markup adds RateValue to the ERP price: price 20 with
                                 // RateValue 3 gives 23.
-                                _price = ((Decimal)(objChk.RateValue) + (Utility.ToDecimal(item1.price)));
+                                _price = (objChk.RateValue + (Utility.ToDecimal(item1.price)));
                             }
                         }
                         else
@@ -200,7 +200,7 @@ namespace RalviVia.BLL
                             {
                                 // A flat markdown subtracts RateValue: price 20 with RateValue 3
                                 // gives 17.
-                                _price = (Utility.ToDecimal(item1.price)) - ((Decimal)(objChk.RateValue));
+                                _price = (Utility.ToDecimal(item1.price)) - objChk.RateValue;
                             }
 
                         }
