@@ -223,7 +223,6 @@ namespace RalviVia.BLL
                     Productsss = new RenreBex.BO.Product[Cnt];
                     for (int i = 0; i < Cnt; i++)
                     {
-                        CDataRow catRow1 = new CDataRow(productInv.Rows[i]);
                         Productsss[i] = new RenreBex.BO.Product(new CDataRow(productInv.Rows[i]));
                         Productsss[i].ProductInventory = new ProductInventory(new CDataRow(productInv.Rows[i]));
                     }
