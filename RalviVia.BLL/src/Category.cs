@@ -219,12 +219,12 @@ namespace RalviVia.BLL
                 {
                     DataTable productInv = objDS.Tables[3];
                     int Cnt = productInv.Rows.Count;
-                    RenreBex.BO.Product[] Productsss = null;
-                    Productsss = new RenreBex.BO.Product[Cnt];
+                    RenreBex.BO.Product[] inventoryProducts = null;
+                    inventoryProducts = new RenreBex.BO.Product[Cnt];
                     for (int i = 0; i < Cnt; i++)
                     {
-                        Productsss[i] = new RenreBex.BO.Product(new CDataRow(productInv.Rows[i]));
-                        Productsss[i].ProductInventory = new ProductInventory(new CDataRow(productInv.Rows[i]));
+                        inventoryProducts[i] = new RenreBex.BO.Product(new CDataRow(productInv.Rows[i]));
+                        inventoryProducts[i].ProductInventory = new ProductInventory(new CDataRow(productInv.Rows[i]));
                     }
 
                     foreach (var item1 in Result.Products)
@@ -232,7 +232,7 @@ namespace RalviVia.BLL
                         // Stock rows are joined to products by ID. The first stock row for an ID
                         // wins, and products with no stock row keep their current
                         // ProductInventory.
-                        RenreBex.BO.Product objinv = Productsss.Where(x => x.ID == item1.ID).FirstOrDefault();
+                        RenreBex.BO.Product objinv = inventoryProducts.Where(x => x.ID == item1.ID).FirstOrDefault();
                         if (objinv != null)
                         {
                             Result.Products.Where(x => x.ID == objinv.ID).FirstOrDefault().ProductInventory = objinv.ProductInventory;
