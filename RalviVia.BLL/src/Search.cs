@@ -67,14 +67,14 @@ namespace RalviVia.BLL
             SolrWebRequest searchrequest = new SolrWebRequest(searchDProduct, "GET");
 
             string searchData = searchrequest.GetResponse();
-            RootObject str = new RootObject();
+            RootObject rootObject = new RootObject();
 
-            str = JsonConvert.DeserializeObject<RootObject>(searchData);
-            int count = str.response.docs.Count();//Records length
+            rootObject = JsonConvert.DeserializeObject<RootObject>(searchData);
+            int count = rootObject.response.docs.Count();//Records length
 
             // numFound is the total number of hits for the query, while docs holds only the
             // current page. The total is what drives the pager.
-            int showProducts = str.response.numFound;
+            int showProducts = rootObject.response.numFound;
             RenreBex.BO.Product[] Products = new RenreBex.BO.Product[count];
             //Products
             CategoriesAndProducts categoriesAndProducts = new CategoriesAndProducts();
@@ -85,7 +85,7 @@ namespace RalviVia.BLL
             if (count > 0)
             {
                 int i = 0;
-                foreach (var item in str.response.docs)
+                foreach (var item in rootObject.response.docs)
                 {
 
                     Products[i] = new RenreBex.BO.Product();
@@ -223,11 +223,11 @@ namespace RalviVia.BLL
                 }
                 SolrWebRequest expwebrequest = new SolrWebRequest(webRequest, "GET");
                 string webRequestData = expwebrequest.GetResponse();
-                RootObject strGroup = new RootObject();
-                strGroup = JsonConvert.DeserializeObject<RootObject>(webRequestData);
-                List<Group> webRequestDataCount = strGroup.grouped.productbrand.groups;
+                RootObject rootObjectBrand = new RootObject();
+                rootObjectBrand = JsonConvert.DeserializeObject<RootObject>(webRequestData);
+                List<Group> brandGroups = rootObjectBrand.grouped.productbrand.groups;
                 List<string> productBrand = new List<string>();//Brands
-                foreach (var item in webRequestDataCount)
+                foreach (var item in brandGroups)
                 {
 
                     // Groups with no groupValue, meaning documents without a brand, are left out.
@@ -259,9 +259,9 @@ namespace RalviVia.BLL
             string webRequest = string.Format("ProductAttributeValue/select?q=productid%3A{0}&wt=json&indent=true", productId);
             SolrWebRequest expwebrequest = new SolrWebRequest(webRequest, "GET");
             string webRequestData = expwebrequest.GetResponse();
-            RootObject str = new RootObject();
-            str = JsonConvert.DeserializeObject<RootObject>(webRequestData);
-            var result = str.response.docs.Where(x => x.productid == Utility.ToString(productId)).FirstOrDefault();
+            RootObject rootObject = new RootObject();
+            rootObject = JsonConvert.DeserializeObject<RootObject>(webRequestData);
+            var result = rootObject.response.docs.Where(x => x.productid == Utility.ToString(productId)).FirstOrDefault();
             return result.url;
            
 
@@ -280,30 +280,30 @@ namespace RalviVia.BLL
             string webRequest = string.Format(@"ProductAttributeValue/select?q=collector%3A*{0}* OR%0Aproductname%3A*{0}* OR%0Aproducttitle%3A*{0}* OR%0Aproductbrand%3A*{0}*%0A%0A%0A&wt=json&indent=true&hl=true&hl.fl=collector%2C+productname%2Cproducttitle%2Cproductbrand&hl.simple.pre=%3Cem%3E&hl.simple.post=%3C%2Fem%3E", EscapeQueryTerm(searchString.Trim()));
             SolrWebRequest expwebrequest = new SolrWebRequest(webRequest, "GET");
             string webRequestData = expwebrequest.GetResponse();
-            RootObject str = new RootObject();
-            str = JsonConvert.DeserializeObject<RootObject>(webRequestData);
+            RootObject rootObject = new RootObject();
+            rootObject = JsonConvert.DeserializeObject<RootObject>(webRequestData);
 
-            int count = str.response.docs.Count();//Records length
+            int count = rootObject.response.docs.Count();//Records length
             RenreBex.BO.Product[] Products = new RenreBex.BO.Product[count];
             if (count > 0)
             {
                 int i = 0;
-                foreach (var item in str.response.docs)
+                foreach (var item in rootObject.response.docs)
                 {
 
                     Products[i] = new RenreBex.BO.Product();
                     Products[i].ID = Utility.ToInt(item.productid);
                     Products[i].ItemNo = item.productname;
                     //Get Highlight
-                    var coll = str.Highlighting.Where(x => x.Key == Utility.ToInt(item.id)).FirstOrDefault();
+                    var coll = rootObject.Highlighting.Where(x => x.Key == Utility.ToInt(item.id)).FirstOrDefault();
                     if (coll.Value.productbrand != null && coll.Value.productbrand.Count() == 1)
                     {
-                        string flag = coll.Value.productbrand[0].Split(new string[] { "$$" }, StringSplitOptions.None).FirstOrDefault();
+                        string productBrand = coll.Value.productbrand[0].Split(new string[] { "$$" }, StringSplitOptions.None).FirstOrDefault();
                         // The brand highlight is cut before "$$". Solr's own <em> tags are
                         // removed, and only exact, case-sensitive occurrences of the typed text
                         // are wrapped again.
-                        string ch = flag.Replace("<em>", "").Replace("</em>", "").Replace(searchString, "<em>" + searchString + "</em>");
-                        coll.Value.productbrand[0] = ch;
+                        string brandReplaced = productBrand.Replace("<em>", "").Replace("</em>", "").Replace(searchString, "<em>" + searchString + "</em>");
+                        coll.Value.productbrand[0] = brandReplaced;
 
                     }
                     // A title highlight equal to "-3-<em>Text</em>" means only the type suffix
@@ -508,12 +508,12 @@ namespace RalviVia.BLL
            
             SolrWebRequest searchrequest = new SolrWebRequest(searchDProduct, "GET");
             string searchData = searchrequest.GetResponse();
-            RootObject str = new RootObject();
+            RootObject rootObject = new RootObject();
 
-            str = JsonConvert.DeserializeObject<RootObject>(searchData);
-            int count = str.response.docs.Count();//Records length
+            rootObject = JsonConvert.DeserializeObject<RootObject>(searchData);
+            int count = rootObject.response.docs.Count();//Records length
 
-            int showProducts = str.response.numFound;
+            int showProducts = rootObject.response.numFound;
             RenreBex.BO.Product[] Products = new RenreBex.BO.Product[count];
             //Products
             CategoriesAndProducts categoriesAndProducts = new CategoriesAndProducts();
@@ -522,7 +522,7 @@ namespace RalviVia.BLL
             if (count > 0)
             {
                 int i1 = 0;
-                foreach (var item in str.response.docs)
+                foreach (var item in rootObject.response.docs)
                 {
 
                     Products[i1] = new RenreBex.BO.Product();
