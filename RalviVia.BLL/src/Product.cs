@@ -249,7 +249,7 @@ namespace RalviVia.BLL
                         // Such a value must contain a '~', or indexing [1] throws.
                         if (item.Contains('|'))
                         {
-                            var pathAtt = item.Split('~')[1].ToString().Replace('|', '+');
+                            var pathAtt = item.Split('~')[1].Replace('|', '+');
                             var arrayString = pathAtt.Split('+');
                             string stringValue = string.Empty;
                             foreach (var itemString in arrayString)
@@ -424,7 +424,7 @@ namespace RalviVia.BLL
                         obj = new RenreBex.BO.ProductAttribute();
                         if (item.Contains('|'))
                         {
-                            var pathAtt = item.Split('~')[1].ToString().Replace('|', '+');
+                            var pathAtt = item.Split('~')[1].Replace('|', '+');
                             var arrayString = pathAtt.Split('+');
                             string stringValue = string.Empty;
                             foreach (var itemString in arrayString)
@@ -555,7 +555,7 @@ namespace RalviVia.BLL
                         obj = new RenreBex.BO.ProductAttribute();
                         if (item.Contains('|'))
                         {
-                            var pathAtt = item.Split('~')[1].ToString().Replace('|', '+');
+                            var pathAtt = item.Split('~')[1].Replace('|', '+');
                             var arrayString = pathAtt.Split('+');
                             string stringValue = string.Empty;
                             foreach (var itemString in arrayString)
