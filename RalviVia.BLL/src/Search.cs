@@ -156,7 +156,7 @@ namespace RalviVia.BLL
                         // "a/b/c/".
                         if (ss.Contains('|'))
                         {
-                            string str1 = ss.Split('~')[1].ToString().Replace('|', '+');
+                            string str1 = ss.Split('~')[1].Replace('|', '+');
                             string[] strSplit = str1.Split('+');
                             string showValue = string.Empty;
                             foreach (string ss1 in strSplit)
@@ -392,7 +392,7 @@ namespace RalviVia.BLL
                         PrdAttributevalue = new ProductAttribute();
                         if (ss.Contains('|'))
                         {
-                            string str1 = ss.Split('~')[1].ToString().Replace('|', '+');
+                            string str1 = ss.Split('~')[1].Replace('|', '+');
                             string[] strSplit = str1.Split('+');
                             string showValue = string.Empty;
                             foreach (string ss1 in strSplit)
@@ -592,7 +592,7 @@ namespace RalviVia.BLL
                         // below.
                         if (ss.Contains('|') && ss.Contains('~'))
                         {
-                            string str1 = ss.Split('~')[1].ToString().Replace('|', '+');
+                            string str1 = ss.Split('~')[1].Replace('|', '+');
                             string[] strSplit = str1.Split('+');
                             string showValue = string.Empty;
                             foreach (string ss1 in strSplit)
