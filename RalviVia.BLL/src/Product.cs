@@ -54,7 +54,6 @@ namespace RalviVia.BLL
             {
                 // Only the rows are used. Every row of the first table becomes one Order in the
                 // returned array.
-                CDataRow dr = new CDataRow(set.Tables[0].Rows[0]);
                 orderArray = (from x in set.Tables[0].AsEnumerable() select new RenreBex.BO.Order(new CDataRow(x))).ToArray<RenreBex.BO.Order>();
             }
             return orderArray;
@@ -67,7 +66,6 @@ namespace RalviVia.BLL
             if (Utility.ValidateDataSet(set))
             {
                 DataTable table = set.Tables[0];
-                int count = table.Rows.Count;
                 CDataRow dr = null;
                 // Only the first row of the first table is used for the product, and its
                 // attributes come from the second table. The procedure must return these tables in
@@ -132,11 +130,9 @@ namespace RalviVia.BLL
                     RenreBex.BO.ProductInventory productInventory = new RenreBex.BO.ProductInventory(new CDataRow(set.Tables[2].Rows[0]));
                     product.ProductInventory = productInventory;
                 }
-                List<RenreBex.BO.AttributeGroupType> list = new List<RenreBex.BO.AttributeGroupType>();
                 if (Utility.ValidateDataTable(set.Tables[3]))
                 {
                     DataTable table2 = set.Tables[3];
-                    int num2 = table2.Rows.Count;
                     var source = from x in table2.AsEnumerable() select x;
                     // Rows of the fourth table are grouped by their "gtid" column. Each group
                     // becomes one AttributeGroupType, built from the group's first row, and holds
@@ -271,7 +267,6 @@ namespace RalviVia.BLL
                             string[] valueSplit = item.Split(new string[] { "$$" }, StringSplitOptions.None);
                             if (Utility.ToInt(valueSplit.Length) == 1)
                             {
-                                var typeSplit = valueSplit[0].Split('-');
                                 obj.AttributeTypeID = 3;
                                 obj.StringValue = valueSplit[0];
                                 obj.DataType = "Text";
@@ -573,7 +568,6 @@ namespace RalviVia.BLL
                             string[] valueSplit = item.Split(new string[] { "$$" }, StringSplitOptions.None);
                             if (Utility.ToInt(valueSplit.Length) == 1)
                             {
-                                var typeSplit = valueSplit[0].Split('-');
                                 obj.AttributeTypeID = 3;
                                 obj.StringValue = valueSplit[0];
                                 obj.DataType = "Text";
