@@ -181,7 +181,6 @@ namespace RalviVia.BLL
 
                             if (Utility.ToInt(strSplit.Length) == 1)
                             {
-                                string[] strSplit1 = strSplit[0].Split('-');
                                 PrdAttributevalue.AttributeTypeID = 3;
                                 PrdAttributevalue.StringValue = strSplit[0];
                                 PrdAttributevalue.DataType = "Text";
@@ -613,7 +612,6 @@ namespace RalviVia.BLL
 
                             if (Utility.ToInt(strSplit.Length) == 1)
                             {
-                                string[] strSplit1 = strSplit[0].Split('-');
                                 PrdAttributevalue.AttributeTypeID = 3;
                                 PrdAttributevalue.StringValue = strSplit[0];
                                 PrdAttributevalue.DataType = "Text";
