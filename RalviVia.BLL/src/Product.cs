@@ -137,18 +137,18 @@ namespace RalviVia.BLL
                     // Rows of the fourth table are grouped by their "gtid" column. Each group
                     // becomes one AttributeGroupType, built from the group's first row, and holds
                     // an attribute for every row in that group, in table order.
-                    var list3 = from y in source group y by y["gtid"];
-                    RenreBex.BO.AttributeGroupType[] typeArray = new RenreBex.BO.AttributeGroupType[list3.Count<IGrouping<object, DataRow>>()];
+                    var groups = from y in source group y by y["gtid"];
+                    RenreBex.BO.AttributeGroupType[] typeArray = new RenreBex.BO.AttributeGroupType[groups.Count<IGrouping<object, DataRow>>()];
                     int index = 0;
-                    foreach (IGrouping<object, DataRow> grouping in list3)
+                    foreach (IGrouping<object, DataRow> grouping in groups)
                     {
                         typeArray[index] = new RenreBex.BO.AttributeGroupType(new CDataRow(grouping.FirstOrDefault<DataRow>()));
                         typeArray[index].ProductAttributes = new RenreBex.BO.ProductAttribute[grouping.Count<DataRow>()];
-                        int num3 = 0;
+                        int attributeIndex = 0;
                         foreach (DataRow row in grouping.AsEnumerable<DataRow>())
                         {
-                            typeArray[index].ProductAttributes[num3] = new RenreBex.BO.ProductAttribute(new CDataRow(row));
-                            num3++;
+                            typeArray[index].ProductAttributes[attributeIndex] = new RenreBex.BO.ProductAttribute(new CDataRow(row));
+                            attributeIndex++;
                         }
                         index++;
                     }
