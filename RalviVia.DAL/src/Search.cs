@@ -17,9 +17,9 @@ namespace RalviVia.DAL
         #region Constants
 
          /// <summary>
-         /// Constant variable stores stored procedure name to search products
+         /// Constant variable stores stored procedure name to add search log details
          /// </summary>
-        private const string SEARCHPRODUCTSSOLR = "solr.AddSearchLogDetails";
+        private const string ADDSEARCHLOGDETAILS = "solr.AddSearchLogDetails";
 
         #endregion
 
@@ -49,7 +49,7 @@ namespace RalviVia.DAL
                 // The shopper id is logged as the person who ran the search.
                 objTable.Add("@SearchedBy", ShopperId);
                 objTable.Add("@FilterQuery", filterQuery);
-                DataSet dsSearch = objManager.ExecuteQuery(SEARCHPRODUCTSSOLR, objTable);
+                DataSet dsSearch = objManager.ExecuteQuery(ADDSEARCHLOGDETAILS, objTable);
                 return dsSearch;
                 
             }
