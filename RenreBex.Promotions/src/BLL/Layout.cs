@@ -138,7 +138,7 @@ namespace RenreBex.Promotions.BLL
             StringBuilder htmlstringLayout = new StringBuilder();
             string DisplayProductId = "CatalogItemNo";
             bool TransPoseHTML = false;
-            string options = ConfigurationGetSiteSettings().Where(x => x.Name == "Image Server Url").FirstOrDefault().Value; //get the image server url
+            string imageServerUrl = ConfigurationGetSiteSettings().Where(x => x.Name == "Image Server Url").FirstOrDefault().Value; //get the image server url
 
             if (TableLayoutId == 0)
             {
@@ -906,7 +906,7 @@ namespace RenreBex.Promotions.BLL
                                                     {
                                                         if (itPro != null && itPro.StringValue != "" && itPro.StringValue != null)
                                                         {
-                                                            strImagePath = options + itPro.StringValue;
+                                                            strImagePath = imageServerUrl + itPro.StringValue;
                                                         }
                                                     }
 
@@ -969,7 +969,7 @@ namespace RenreBex.Promotions.BLL
                                                 {
                                                     if (itPro != null && itPro.StringValue != "" && itPro.StringValue != null)
                                                     {
-                                                        strImagePath = options + itPro.StringValue;
+                                                        strImagePath = imageServerUrl + itPro.StringValue;
                                                     }
                                                 }
 
@@ -1036,7 +1036,7 @@ namespace RenreBex.Promotions.BLL
                                                 {
                                                     if (itPro != null && itPro.StringValue != "" && itPro.StringValue != null)
                                                     {
-                                                        strImagePath = options + itPro.StringValue;
+                                                        strImagePath = imageServerUrl + itPro.StringValue;
                                                     }
                                                 }
 
@@ -1236,7 +1236,7 @@ namespace RenreBex.Promotions.BLL
                                                     {
                                                         if (ProdAttr != null && ProdAttr.StringValue != "" && ProdAttr.StringValue != null)
                                                         {
-                                                            strImagePath = options + ProdAttr.StringValue;
+                                                            strImagePath = imageServerUrl + ProdAttr.StringValue;
                                                         }
                                                     }
 
@@ -1351,7 +1351,7 @@ namespace RenreBex.Promotions.BLL
                                                 {
                                                     if (ProdAttr != null && ProdAttr.StringValue != "")
                                                     {
-                                                        strImagePath = options + ProdAttr.StringValue;
+                                                        strImagePath = imageServerUrl + ProdAttr.StringValue;
                                                     }
                                                 }
 
