@@ -1438,15 +1438,15 @@ namespace RenreBex.Promotions.BLL
                             }
                             else
                             {
-                                var my = combinheader.Where(x => x.Name == dtGrid.Columns[i].ColumnName).First().CustomeizedText;
+                                var customizedText = combinheader.Where(x => x.Name == dtGrid.Columns[i].ColumnName).First().CustomeizedText;
                                 int k = combinheader.Where(x => x.Name == dtGrid.Columns[i].ColumnName).First().Id;
-                                if (string.IsNullOrEmpty(my))
+                                if (string.IsNullOrEmpty(customizedText))
                                 {
                                     htmlstringLayout.AppendFormat("<th  class='aleft dtop {7}'  type='TH' style='border-width:0px {8} 0px 0px;border-style:none {9} none none;border-color:transparent {10} transparent transparent;{2};padding:{6};'><div type='LABEL' txt='{1}'>{1}</div></th>", ttableouterrowsstyle4, HtmlEncode(dtGrid.Columns[i].ColumnName), tfirstcolrowsstyle, tbordersize2, tbordertype2, tbordercolor2, tcellpadding, tablefirstcolrowsstyleunderline, tbordersize2, tbordertype2, tbordercolor2);
                                 }
                                 else
                                 {
-                                    htmlstringLayout.AppendFormat("<th  class='aleft dtop {7}'   type='TH' style='border-width:0px {8} 0px 0px;border-style:none {9} none none;border-color:transparent {10} transparent transparent;{2};padding:{6};'><div type='LABEL' txt='{1}'>{1}</div></th>", ttableouterrowsstyle4, HtmlEncode(my), tfirstcolrowsstyle, tbordersize2, tbordertype2, tbordercolor2, tcellpadding, tablefirstcolrowsstyleunderline, tbordersize2, tbordertype2, tbordercolor2);
+                                    htmlstringLayout.AppendFormat("<th  class='aleft dtop {7}'   type='TH' style='border-width:0px {8} 0px 0px;border-style:none {9} none none;border-color:transparent {10} transparent transparent;{2};padding:{6};'><div type='LABEL' txt='{1}'>{1}</div></th>", ttableouterrowsstyle4, HtmlEncode(customizedText), tfirstcolrowsstyle, tbordersize2, tbordertype2, tbordercolor2, tcellpadding, tablefirstcolrowsstyleunderline, tbordersize2, tbordertype2, tbordercolor2);
                                 }
                             }
                         }
