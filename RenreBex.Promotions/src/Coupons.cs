@@ -18,9 +18,8 @@ namespace RenreBex.Promotions
             string couponCode = objcouponCode;
             int customerId = _objOrder.Customer.ID;
             Tuple<string, Order> tupleSale = CheckAndAddCoupon(_objOrder, couponCode, customerId, userId);
-            Order objorderbefore = null;
-            objorderbefore = CalculateDiscount(tupleSale.Item2, userId);
-            return new Tuple<string, Order>(tupleSale.Item1, objorderbefore);
+            Order discountedOrder = CalculateDiscount(tupleSale.Item2, userId);
+            return new Tuple<string, Order>(tupleSale.Item1, discountedOrder);
         }
         /// <summary>
         /// Applies the coupons already recorded in AppliedCoupons, for callers that checked the
