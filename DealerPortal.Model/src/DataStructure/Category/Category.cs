@@ -341,7 +341,7 @@ namespace DealerPortal.Model.Datastructure.Category
                 {
                     // Looks up the display name in Filters by id. This throws if Filters is null,
                     // and gives null when no filter has that id.
-                    var facetName = this.Filters.Where(q => q.Id.Equals((int)item)).Select(q => q.FacetName).FirstOrDefault();
+                    var facetName = this.Filters.Where(q => q.Id.Equals(item)).Select(q => q.FacetName).FirstOrDefault();
 
                     List<string> listRange = new List<string>();
 
