@@ -758,9 +758,7 @@ namespace RenreBex.DAL
                objTable.Add("@UserId", _userId);
                // ExecuteScalar reads only the first column of the first row. Any other output from
                // the procedure is ignored.
-               string a = Common.Utility.ToString(objManager.ExecuteScalar(DELECATEGORYATTRIBUTEBYID, objTable));
-
-               return a;
+               return Common.Utility.ToString(objManager.ExecuteScalar(DELECATEGORYATTRIBUTEBYID, objTable));
            }
        }
 
@@ -850,9 +848,7 @@ namespace RenreBex.DAL
                objTable.Add("@Productid", productid);
                objTable.Add("@Categoryid", categoryId);
                objTable.Add("@UserId", UserID);
-               string a = Common.Utility.ToString(objManager.ExecuteScalar(DELETECATEGORYPRODUCTSBYID, objTable));
-             
-               return a;
+               return Common.Utility.ToString(objManager.ExecuteScalar(DELETECATEGORYPRODUCTSBYID, objTable));
                
            }
 
