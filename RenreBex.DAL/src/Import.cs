@@ -268,9 +268,7 @@ namespace RenreBex.DAL
             SolrQueryResults<T> lstRes = null;
             // The result array comes back from Query, while lstRes carries the full result
             // metadata, which this method does not use.
-            T[] categorries = SolrManager<T>.Instances.Query(ref lstRes, solrQuery);
-
-            return categorries;
+            return SolrManager<T>.Instances.Query(ref lstRes, solrQuery);
         }
         /// <summary>
         /// Get the type of query from solr structure
@@ -283,8 +281,7 @@ namespace RenreBex.DAL
             // Takes ISolrQuery rather than SolrQuery, so combined criteria built from several
             // queries can be passed in.
             SolrQueryResults<T> lstRes = null;
-            T[] categorries = SolrManager<T>.Instances.Query(ref lstRes, solrQuery);        
-            return categorries;
+            return SolrManager<T>.Instances.Query(ref lstRes, solrQuery);
         }
 
         /// <summary>
