@@ -108,10 +108,10 @@ namespace RenreBex.ReportingAndAnalytics.BLL
                             queryFilters = objReportRunner.Report.Filter;
                             if (Utility.IsNotNullString(queryFilters))
                             {
-                                JToken jon = (JToken)JsonConvert.DeserializeObject(queryFilters);
-                                if (Utility.IsNotNullObject(jon) && jon.Type == JTokenType.Array)
+                                JToken filterToken = (JToken)JsonConvert.DeserializeObject(queryFilters);
+                                if (Utility.IsNotNullObject(filterToken) && filterToken.Type == JTokenType.Array)
                                 {
-                                    objQueryFilters = (JArray)jon;
+                                    objQueryFilters = (JArray)filterToken;
                                 }
                             }
 
