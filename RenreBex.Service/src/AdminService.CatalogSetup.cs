@@ -364,8 +364,8 @@ namespace RenreBex.Service
         {
             try
             {
-                RenreBex.BLL.Catalog category = new RenreBex.BLL.Catalog();
-                return category.GetAllCatalogAuditorial(catalogid, userId, filter, objsort);
+                RenreBex.BLL.Catalog catalog = new RenreBex.BLL.Catalog();
+                return catalog.GetAllCatalogAuditorial(catalogid, userId, filter, objsort);
             }
             catch (Exception ex)
             {
@@ -377,10 +377,10 @@ namespace RenreBex.Service
         {
             try
             {
-                RenreBex.BLL.Catalog category = new RenreBex.BLL.Catalog();
+                RenreBex.BLL.Catalog catalog = new RenreBex.BLL.Catalog();
                 // The catalog to copy is described entirely by the object passed in, with no
                 // separate user id argument.
-                return category.CopyCatalog(objcat);
+                return catalog.CopyCatalog(objcat);
             }
             catch (Exception ex)
             {
