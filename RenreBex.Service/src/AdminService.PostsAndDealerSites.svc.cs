@@ -223,10 +223,10 @@ namespace RenreBex.Service
         {
             try
             {
-                BLL.Post lvObjCustABLL = new BLL.Post();
+                BLL.Post lvObjPost = new BLL.Post();
                 // The post and its post type are passed separately, so callers must supply both
                 // objects.
-                return lvObjCustABLL.SaveandUpdatePost(objPost, objPosttype, UserID);
+                return lvObjPost.SaveandUpdatePost(objPost, objPosttype, UserID);
             }
             catch (Exception exc)
             {
