@@ -413,10 +413,10 @@ namespace RenreBex.Service
         {
             try
             {
-                BLL.DealerPortal.Website objProd = new BLL.DealerPortal.Website();
+                BLL.DealerPortal.Website objWebsite = new BLL.DealerPortal.Website();
                 // Settings are saved through the same Website business object used for the website
                 // record itself.
-                return objProd.SaveAndUpdateDealerSetting(objInfo, userId);
+                return objWebsite.SaveAndUpdateDealerSetting(objInfo, userId);
             }
             catch (Exception exc)
             {
