@@ -109,8 +109,8 @@ namespace RenreBex.Service
         {
             try
             {
-            BLL.CMS objbad = new BLL.CMS();
-            return objbad.GetMenuByTypeID(typeID, parentMenuId, objPage, userId, filter);
+            BLL.CMS objCMS = new BLL.CMS();
+            return objCMS.GetMenuByTypeID(typeID, parentMenuId, objPage, userId, filter);
             }
             catch(Exception ex)
             {
