@@ -82,7 +82,7 @@ namespace RenreBex.Service.Host
 
             private static string Template(OperationDescription o)
             {
-                return (string)o.Behaviors.Find<WebInvokeAttribute>()?.UriTemplate ?? o.Behaviors.Find<WebGetAttribute>()?.UriTemplate ?? o.Name;
+                return o.Behaviors.Find<WebInvokeAttribute>()?.UriTemplate ?? o.Behaviors.Find<WebGetAttribute>()?.UriTemplate ?? o.Name;
             }
 
             private static bool Named(OperationDescription o)
