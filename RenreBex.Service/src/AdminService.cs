@@ -87,10 +87,9 @@ namespace RenreBex.Service
             // being built. The comparison ignores case, so "True" and "TRUE" also enable Solr.
             if (System.Configuration.ConfigurationManager.AppSettings["SolrEnable"].ToLower() == "true")
             {
-                // Startup.Container must already be a ServiceLocatorImplBase, or this cast throws.
                 // An empty result means no ISolrOperations<SolrItemUpdateModel> has been
                 // registered yet.
-                var container = ((ServiceLocatorImplBase)Startup.Container).GetAllInstances(
+                var container = Startup.Container.GetAllInstances(
                                     typeof(ISolrOperations<SolrItemUpdateModel>));
                 // The service runs per call, so this constructor runs on every request. Init runs
                 // only when nothing is registered, so later instances reuse the first registration
