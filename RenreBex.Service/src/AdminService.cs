@@ -89,12 +89,12 @@ namespace RenreBex.Service
             {
                 // An empty result means no ISolrOperations<SolrItemUpdateModel> has been
                 // registered yet.
-                var container = Startup.Container.GetAllInstances(
+                var instances = Startup.Container.GetAllInstances(
                                     typeof(ISolrOperations<SolrItemUpdateModel>));
                 // The service runs per call, so this constructor runs on every request. Init runs
                 // only when nothing is registered, so later instances reuse the first registration
                 // instead of registering the Solr connection again.
-                if (container.Count() == 0)
+                if (instances.Count() == 0)
                     Startup.Init<SolrItemUpdateModel>(new SolrConnection(System.Configuration.ConfigurationManager.AppSettings["solrUrl"]));
             }
         }
