@@ -122,14 +122,14 @@ namespace RenreBex.BLL.DealerPortal
                 BO.EmailModel emailModel = new BO.EmailModel();
                 if (objWebsite.CustomerDetail.Entity != null)
                 {
-                    if (objWebsite.CustomerDetail.Entity.Where(a => a.EntityTypeID == 3).FirstOrDefault() != null)
+                    if (objWebsite.CustomerDetail.Entity.Where(a => a.EntityTypeID == (int)CustomerSettings.FirstName).FirstOrDefault() != null)
                     {
-                        fName = objWebsite.CustomerDetail.Entity.Where(a => a.EntityTypeID == 3).FirstOrDefault().Value;
+                        fName = objWebsite.CustomerDetail.Entity.Where(a => a.EntityTypeID == (int)CustomerSettings.FirstName).FirstOrDefault().Value;
                     }
 
-                    if (objWebsite.CustomerDetail.Entity.Where(a => a.EntityTypeID == 4).FirstOrDefault() != null)
+                    if (objWebsite.CustomerDetail.Entity.Where(a => a.EntityTypeID == (int)CustomerSettings.LastName).FirstOrDefault() != null)
                     {
-                        lastName = objWebsite.CustomerDetail.Entity.Where(a => a.EntityTypeID == 4).FirstOrDefault().Value;
+                        lastName = objWebsite.CustomerDetail.Entity.Where(a => a.EntityTypeID == (int)CustomerSettings.LastName).FirstOrDefault().Value;
                     }
                     emailModel.Name = fName + " " + lastName;
                 }
