@@ -168,8 +168,7 @@ public BO.Permission[] GetPermissionbyRoleID(int RoleId,int moduleID,int submodu
  /// </summary>
  public BO.Permission GetSubPermissionbyID(int roleId, int permissionId)
      {
-         BO.Permission objPermission = null;
-         return objPermission;
+         return null;
      }
 
       /// <summary>
