@@ -78,8 +78,7 @@ namespace RenreBex.BLL.DealerPortal
         /// </summary>
         public string AllowedDealerRestrictedbtmCheck(int websiteid, int typeId, int IsAllowed, int IsRestricted, int userId, int customerid, int custGrpId, int companyId)
         {
-            string x = objManager.AllowedDealerRestrictedbtmCheck(websiteid, typeId, IsAllowed, IsRestricted, userId, customerid, custGrpId, companyId);
-            return x;
+            return objManager.AllowedDealerRestrictedbtmCheck(websiteid, typeId, IsAllowed, IsRestricted, userId, customerid, custGrpId, companyId);
         }
         /// <summary>
         /// The data layer returns one row per product, attribute and supplier. The rows are grouped
