@@ -31,13 +31,13 @@ namespace RenreBex.BLL
                     }
                     Facet facetProductAttribute = null;
                     if(objBulk.What == What.Attribute)
-                        facetProductAttribute = objBulk.Facets.Where<Facet>(x => (long)x.Using == (long)Using.ProductAttribute).FirstOrDefault<Facet>();
+                        facetProductAttribute = objBulk.Facets.Where<Facet>(x => x.Using == Using.ProductAttribute).FirstOrDefault<Facet>();
                     else if (objBulk.What == What.CategoryAttribute)
-                        facetProductAttribute = objBulk.Facets.Where<Facet>(x => (long)x.Using == (long)Using.CategoryAttribute).FirstOrDefault<Facet>();
+                        facetProductAttribute = objBulk.Facets.Where<Facet>(x => x.Using == Using.CategoryAttribute).FirstOrDefault<Facet>();
                     if (facetProductAttribute != null)
                     {
                         IEnumerable<IGrouping<int, Result>> groupings = null;
-                        if ((long)facetProductAttribute.Using == (long)Using.ProductAttribute)
+                        if (facetProductAttribute.Using == Using.ProductAttribute)
                             groupings = objBulk.ResultBefore.GroupBy<Result, int>(x => x.ProductID);
                         else if (facetProductAttribute.Using == Using.CategoryAttribute)
                             groupings = objBulk.ResultBefore.GroupBy<Result, int>(x => x.CategoryID);
@@ -51,7 +51,7 @@ namespace RenreBex.BLL
                             foreach(Result attribute in product)
                             {
                                 result = attribute;
-                                if ((long)facetProductAttribute.Using == (long)Using.ProductAttribute && prevProductId != attribute.ProductID)
+                                if (facetProductAttribute.Using == Using.ProductAttribute && prevProductId != attribute.ProductID)
                                 {
                                     prevProductId = attribute.ProductID;
                                 }
@@ -64,8 +64,8 @@ namespace RenreBex.BLL
                                     Id = attribute.AttributeID,
                                     Name = attribute.AttributeName,
                                     DisplayName = attribute.AttributeDisplayName,
-                                    StringValue = (long)facetProductAttribute.Using == (long)Using.ProductAttribute ? attribute.ProductAttributeStringValue : attribute.CategoryAttributeStringValue,
-                                    NumericValues = (long)facetProductAttribute.Using == (long)Using.ProductAttribute ? attribute.ProductAttributeNumericValue : attribute.CategoryAttributeNumericValue,
+                                    StringValue = facetProductAttribute.Using == Using.ProductAttribute ? attribute.ProductAttributeStringValue : attribute.CategoryAttributeStringValue,
+                                    NumericValues = facetProductAttribute.Using == Using.ProductAttribute ? attribute.ProductAttributeNumericValue : attribute.CategoryAttributeNumericValue,
                                     AttributeTypeID = attribute.AttributeTypeID
                                 };
                                 productAttributes.Add(possibleValue);
