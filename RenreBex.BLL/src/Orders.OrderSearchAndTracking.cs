@@ -322,26 +322,26 @@ namespace RenreBex.BLL
         /// </summary>
         public RenreBex.BO.ShippingMethod[] GetAllPaymentP21ServiceMethods(int userId, string filter)
         {
-            RenreBex.BO.ShippingMethod[] objpaymenttype = null;
+            RenreBex.BO.ShippingMethod[] arrShippingMethods = null;
             P21ERPServiceClient p21priceservice = new P21ERPServiceClient();
             var result = p21priceservice.Get_shipping_Method(null, null);
-            List<RenreBex.BO.ShippingMethod> objpayment = new List<RenreBex.BO.ShippingMethod>();
+            List<RenreBex.BO.ShippingMethod> lstShippingMethods = new List<RenreBex.BO.ShippingMethod>();
             if (result.resultobj != null)
             {
                 for (int index = 0; index < result.resultobj.Count(); index++)
                 {
-                    RenreBex.BO.ShippingMethod objOrder = new ShippingMethod();
-                    objOrder.ID = result.resultobj[index].shipping_id;
-                    objOrder.Name = result.resultobj[index].shipping_name;
-                    objpayment.Add(objOrder);
+                    RenreBex.BO.ShippingMethod objShippingMethod = new ShippingMethod();
+                    objShippingMethod.ID = result.resultobj[index].shipping_id;
+                    objShippingMethod.Name = result.resultobj[index].shipping_name;
+                    lstShippingMethods.Add(objShippingMethod);
                 }
             }
-            objpaymenttype = objpayment.ToArray();
+            arrShippingMethods = lstShippingMethods.ToArray();
             if (p21priceservice.State == System.ServiceModel.CommunicationState.Faulted)
                 p21priceservice.Abort();
             else
                 p21priceservice.Close();
-            return objpaymenttype;
+            return arrShippingMethods;
         }
 
         public RenreBex.BO.Order ChangeOrderStatus(RenreBex.BO.Order _objOrder, int userID)
