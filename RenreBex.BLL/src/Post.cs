@@ -129,16 +129,16 @@ namespace RenreBex.BLL
 
         public BO.CMS.Post DeletePost(int PostID)
         {
-            BO.CMS.Post objBrandSave = null;
+            BO.CMS.Post objPostDelete = null;
             DataSet ds = objManager.DeletePost(PostID);
             if (Utility.ValidateDataSet(ds))
             {
-                objBrandSave = new BO.CMS.Post()
+                objPostDelete = new BO.CMS.Post()
                 {
                     ID = Utility.ToInt(ds.Tables[0].Rows[0][0])
                 };
             }
-            return objBrandSave;
+            return objPostDelete;
         }
          public BO.CMS.Post PostIsActiveStatus(int PostId, int userId, bool IsActive)
         {
