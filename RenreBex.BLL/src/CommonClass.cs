@@ -37,35 +37,35 @@ namespace RenreBex.BLL
 
         public Dashboard[] GetDashboardByUserID(int userId)
         {
-            Dashboard[] lstObjLandingPageTemplate = null;
+            Dashboard[] arrDashboard = null;
             DataSet dataSet = objManager.GetDashboardByUserID(userId);
             if (Utility.ValidateDataSet(dataSet))
             {
                 DataTable dataTable = dataSet.Tables[0];
-                int countCategories = dataTable.Rows.Count;
-                lstObjLandingPageTemplate = new Dashboard[countCategories];
-                for (int i = 0; i < countCategories; i++)
+                int rowCount = dataTable.Rows.Count;
+                arrDashboard = new Dashboard[rowCount];
+                for (int i = 0; i < rowCount; i++)
                 {
-                    lstObjLandingPageTemplate[i] = new Dashboard(new CDataRow(dataTable.Rows[i]));
+                    arrDashboard[i] = new Dashboard(new CDataRow(dataTable.Rows[i]));
                 }
             }
-            return lstObjLandingPageTemplate;
+            return arrDashboard;
         }
         public Dashboard[] GetDisassociatedDashBoardItemsByUserID(int userID)
         {
-            Dashboard[] lstObjLandingPageTemplate = null;
+            Dashboard[] arrDashboard = null;
             DataSet dataSet = objManager.GetDisassociatedDashBoardItemsByUserID(userID);
             if (Utility.ValidateDataSet(dataSet))
             {
                 DataTable dataTable = dataSet.Tables[0];
-                int countCategories = dataTable.Rows.Count;
-                lstObjLandingPageTemplate = new Dashboard[countCategories];
-                for (int i = 0; i < countCategories; i++)
+                int rowCount = dataTable.Rows.Count;
+                arrDashboard = new Dashboard[rowCount];
+                for (int i = 0; i < rowCount; i++)
                 {
-                    lstObjLandingPageTemplate[i] = new Dashboard(new CDataRow(dataTable.Rows[i]));
+                    arrDashboard[i] = new Dashboard(new CDataRow(dataTable.Rows[i]));
                 }
             }
-            return lstObjLandingPageTemplate;
+            return arrDashboard;
         }
         public Dashboard SaveDashBoardItems(int userID, int itemID, int position)
         {
@@ -567,16 +567,16 @@ namespace RenreBex.BLL
         /// </summary>
         private RenreBex.BO.CMS.Information GetEmailTemplatebyConfigSettings(string TemplateType, int userId)
         {
-            RenreBex.BO.CMS.Information lstObjLandingPageTemplate = null;
+            RenreBex.BO.CMS.Information objEmailTemplate = null;
             DataSet dataSet = objManager.GetEmailTemplatebyConfigSettings(TemplateType, userId);
             if (Utility.ValidateDataSet(dataSet))
             {
                 DataTable dataTable = dataSet.Tables[0];
                 CDataRow cdataRow = null;
                 cdataRow = new CDataRow(dataTable.Rows[0]);
-                lstObjLandingPageTemplate = new RenreBex.BO.CMS.Information(cdataRow);
+                objEmailTemplate = new RenreBex.BO.CMS.Information(cdataRow);
             }
-            return lstObjLandingPageTemplate;
+            return objEmailTemplate;
         }
 
 
