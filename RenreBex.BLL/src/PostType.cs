@@ -85,16 +85,16 @@ namespace RenreBex.BLL
 
         public BO.PostType DeletePostType(int PostID)
         {
-            BO.PostType objBrandSave = null;
+            BO.PostType objPostTypeDelete = null;
             DataSet ds = objManager.DeletePostType(PostID);
             if (Utility.ValidateDataSet(ds))
             {
-                objBrandSave = new BO.PostType()
+                objPostTypeDelete = new BO.PostType()
                 {
                     ID = Utility.ToInt(ds.Tables[0].Rows[0][0])
                 };
             }
-            return objBrandSave;
+            return objPostTypeDelete;
         }
         public BO.PostType PostTypeIsActiveStatus(int PostId, int userId, bool IsActive)
         {
