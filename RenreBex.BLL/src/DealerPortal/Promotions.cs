@@ -165,11 +165,11 @@ namespace RenreBex.BLL.DealerPortal
 
                 int Count = dt.Rows.Count;
                 RenreBex.BO.Groups[] objGroup = new RenreBex.BO.Groups[Count];
-                CDataRow objGroups = null;
+                CDataRow objGroupRow = null;
                 for (int i = 0; i < Count; i++)
                 {
-                    objGroups = new CDataRow(dt.Rows[i]);
-                    objGroup[i] = new RenreBex.BO.Groups(objGroups);
+                    objGroupRow = new CDataRow(dt.Rows[i]);
+                    objGroup[i] = new RenreBex.BO.Groups(objGroupRow);
                 }
                 // Promotion is not assigned here, so this line relies on the Website row
                 // constructor having set it.
