@@ -548,10 +548,7 @@ namespace RenreBex.BLL
                     smtp.Credentials = new System.Net.NetworkCredential(getsitesettings.Where(a => a.Name == "Smtp Username").FirstOrDefault().Value, getsitesettings.Where(a => a.Name == "Smtp Password").FirstOrDefault().Value);
                     smtp.Send(mm);
                 }
-                if (p21client.State == System.ServiceModel.CommunicationState.Faulted)
-                    p21client.Abort();
-                else
-                    p21client.Close();
+                p21client.CloseOrAbort();
             }
 
             catch (Exception ex)

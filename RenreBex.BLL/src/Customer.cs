@@ -263,10 +263,7 @@ namespace RenreBex.BLL
                
 
           
-            if (objPA.State == System.ServiceModel.CommunicationState.Faulted)
-                objPA.Abort();
-            else
-                objPA.Close();
+            objPA.CloseOrAbort();
             return paIDValue;
         }
 

@@ -378,10 +378,7 @@ namespace RenreBex.BLL
                     }
                 }
             }
-            if (pricing.State == System.ServiceModel.CommunicationState.Faulted)
-                pricing.Abort();
-            else
-                pricing.Close();
+            pricing.CloseOrAbort();
             return _objOrder;
         }
     }

@@ -257,10 +257,7 @@ namespace RenreBex.BLL
                 objQuote.IsNabcofunctinality = IsNabcofunctinality;
                 objQuote.Products = objProduct;
             }
-            if (wc.State == System.ServiceModel.CommunicationState.Faulted)
-                wc.Abort();
-            else
-                wc.Close();
+            wc.CloseOrAbort();
             return objQuote;
         }
 

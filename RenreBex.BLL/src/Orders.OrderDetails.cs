@@ -606,10 +606,7 @@ namespace RenreBex.BLL
             }
             // The dealer setting is exposed on the order so that callers can branch on it.
             objOrders.IsNabcofunctinality = isNabcofunctinality;
-            if (p21obj.State == System.ServiceModel.CommunicationState.Faulted)
-                p21obj.Abort();
-            else
-                p21obj.Close();
+            p21obj.CloseOrAbort();
             return objOrders;
 
         }

@@ -124,10 +124,7 @@ namespace RenreBex.BLL
                     orderLinesData = "";
                 }
             }
-            if (client.State == System.ServiceModel.CommunicationState.Faulted)
-                client.Abort();
-            else
-                client.Close();
+            client.CloseOrAbort();
         }
 
         private string SerializePaymenttoXML(Payment payment)

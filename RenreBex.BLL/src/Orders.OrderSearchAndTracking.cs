@@ -186,10 +186,7 @@ namespace RenreBex.BLL
                 // stock filter.
                 lstFinalResult = lstFinalResult.Where(s => s.Price != 0.00m).ToArray();
             }
-            if (p21priceservice.State == System.ServiceModel.CommunicationState.Faulted)
-                p21priceservice.Abort();
-            else
-                p21priceservice.Close();
+            p21priceservice.CloseOrAbort();
             return lstFinalResult;
         }
 
@@ -337,10 +334,7 @@ namespace RenreBex.BLL
                 }
             }
             arrShippingMethods = lstShippingMethods.ToArray();
-            if (p21priceservice.State == System.ServiceModel.CommunicationState.Faulted)
-                p21priceservice.Abort();
-            else
-                p21priceservice.Close();
+            p21priceservice.CloseOrAbort();
             return arrShippingMethods;
         }
 

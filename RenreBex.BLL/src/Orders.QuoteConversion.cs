@@ -200,10 +200,7 @@ namespace RenreBex.BLL
             }
 
 
-            if (apiP21.State == System.ServiceModel.CommunicationState.Faulted)
-                apiP21.Abort();
-            else
-                apiP21.Close();
+            apiP21.CloseOrAbort();
             // This returns null when the data set fails validation. A non-null array can still be
             // empty after filtering.
             return objProducts;

@@ -252,10 +252,7 @@ namespace RenreBex.BLL
             // Set again because objQuote is replaced by the one built from the first product row,
             // which would otherwise lose the flag set earlier.
             objQuote.IsNabcofunctinality = IsNabcofunctinality;
-            if (itemsClient.State == System.ServiceModel.CommunicationState.Faulted)
-                itemsClient.Abort();
-            else
-                itemsClient.Close();
+            itemsClient.CloseOrAbort();
             return objQuote;
         }
 

@@ -223,10 +223,7 @@ namespace RenreBex.BLL
             {
                 lstProduct = lstProduct.Where(s => s.Price != new decimal(0.00)).ToArray();
             }
-            if (proxyp21.State == System.ServiceModel.CommunicationState.Faulted)
-                proxyp21.Abort();
-            else
-                proxyp21.Close();
+            proxyp21.CloseOrAbort();
             // Returns null when the data set fails validation.
             return lstProduct;
         }
@@ -438,10 +435,7 @@ namespace RenreBex.BLL
                 lstProductBydl = lstProductBydl.Where(s => s.Price != new decimal(0.00)).ToArray();
             }
 
-            if (proxyp21.State == System.ServiceModel.CommunicationState.Faulted)
-                proxyp21.Abort();
-            else
-                proxyp21.Close();
+            proxyp21.CloseOrAbort();
             return lstProductBydl;
         }
     }

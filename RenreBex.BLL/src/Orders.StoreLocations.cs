@@ -260,10 +260,7 @@ namespace RenreBex.BLL
             // Callers can read this flag to tell whether the addresses came from the ERP web
             // service or from the local address book.
             _Order.IsNabcofunctinality = EnableLandavex;
-            if (objP21ER1ServiceClient.State == System.ServiceModel.CommunicationState.Faulted)
-                objP21ER1ServiceClient.Abort();
-            else
-                objP21ER1ServiceClient.Close();
+            objP21ER1ServiceClient.CloseOrAbort();
             return _Order;
         }
     }

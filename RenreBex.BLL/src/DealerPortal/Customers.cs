@@ -145,10 +145,7 @@ namespace RenreBex.BLL.DealerPortal
                 }
             }
             objWebsite.CustomerDetail = objCustomerInfo;
-            if (objService.State == System.ServiceModel.CommunicationState.Faulted)
-                objService.Abort();
-            else
-                objService.Close();
+            objService.CloseOrAbort();
             return objWebsite;
         }
 

@@ -1854,10 +1854,7 @@ namespace RenreBex.BLL.DealerPortal
                 objQuote.Quote.IsNabcofunctinality = isNabcofunctionality;
                 objQuote.Quote.Products = objProduct;
             }
-            if (objERP.State == System.ServiceModel.CommunicationState.Faulted)
-                objERP.Abort();
-            else
-                objERP.Close();
+            objERP.CloseOrAbort();
             return objQuote;
         }
 
