@@ -40,6 +40,15 @@ namespace RenreBex.Tests
         }
 
         [Fact]
+        public void APriceSettingMarksUpTheProductsOwnPrice()
+        {
+            int product = Product("j18m" + StorefrontRows.Suffix());
+            int setting = StorefrontRows.Insert("INSERT INTO core.pricesetting (Value, IsPercentage) VALUES (15, 1)");
+            StorefrontRows.Insert("INSERT INTO core.pricesettingproduct (PriceSettingID, ProductID) VALUES (" + setting + ", " + product + ")");
+            Assert.Equal(11.5m, ServiceHostFixture.Read<Product>(service.User("GetAttributesbyProductId", "{\"productId\":" + product + ",\"shopperId\":-1}")).Price);
+        }
+
+        [Fact]
         public void TheCartAddsToALinesQuantityAndTakesAnItemOffTheWishList()
         {
             string suffix = StorefrontRows.Suffix();

@@ -74,11 +74,11 @@ namespace RalviVia.BLL
                 product = new RenreBex.BO.Product(dr);
                 RenreBex.BO.ProductAttribute[] productAttribute = (from x in set.Tables[1].AsEnumerable() select new RenreBex.BO.ProductAttribute(new CDataRow(x))).ToArray<RenreBex.BO.ProductAttribute>();
                 product.ProductAttributes = productAttribute.ToList<RenreBex.BO.ProductAttribute>();
-                RenreBex.BO.RootObject objRoot = new RootObject();
+                RenreBex.BO.RootObject objRoot = new RootObject { unit_price = product.Price.ToString(System.Globalization.CultureInfo.InvariantCulture) };
                 decimal price = 0.0M;
                 // objRoot was created just above, so this condition always holds, and its
-                // unit_price is whatever the parameterless constructor leaves. The markup and
-                // markdown below are therefore applied to that value.
+                // unit_price is the product row's base price. The markup and markdown below are
+                // therefore applied to that value.
                 if (objRoot != null)
                 {
                     // A nonzero PriceAttributeId means the price is derived. Percentage rates are
