@@ -800,7 +800,7 @@ namespace PaymentGateway{
 
       xml.Append("<comments>");
       xml.Append("<comment id=\"1\">");
-      xml.Append(this.GetFieldValue(39));
+      xml.Append(System.Security.SecurityElement.Escape(this.GetFieldValue(39)));
       xml.Append("</comment>");
       xml.Append("</comments>");
 
