@@ -795,7 +795,7 @@ namespace PaymentGateway
 			}
 
 			ct.P("\">");
-			ct.P(bu);
+			ct.P(System.Security.SecurityElement.Escape(bu));
 			ct.P("</");
 			ct.P(bj);
 			ct.P(">\n");
