@@ -460,7 +460,7 @@ namespace PaymentGateway {
             base.d.r(bj, this.GetFieldName(36), this.GetFieldValue(36));
             base.d.r(bj, this.GetFieldName(42), this.GetFieldValue(42));
             base.d.r(bj, this.GetFieldName(37), this.GetFieldValue(37));
-            base.d.r(bj, GetLevel1FieldName(1), this.GetLevel2FieldValue(1));
+            base.d.r(bj, GetLevel1FieldName(0), this.GetLevel2FieldValue(0));
             if (level2Data.GetTaxExempt() == 0 || level2Data.GetTaxExempt() == 2) {
               base.d.r(bj, GetLevel1FieldName(1), this.GetLevel2FieldValue(1));
             } else {
@@ -473,7 +473,7 @@ namespace PaymentGateway {
             base.d.r(bj, this.GetFieldName(2), this.FormatExpirationDate(2));
             base.d.r(bj, this.GetFieldName(41), this.GetFieldValue(41));
             base.d.r(bj, this.GetFieldName(37), this.GetFieldValue(37));
-            base.d.r(bj, GetLevel1FieldName(1), this.GetLevel2FieldValue(1));
+            base.d.r(bj, GetLevel1FieldName(0), this.GetLevel2FieldValue(0));
             if (level2Data.GetTaxExempt() == 0 || level2Data.GetTaxExempt() == 2) {
               base.d.r(bj, GetLevel1FieldName(1), this.GetLevel2FieldValue(1));
             } else {
