@@ -3324,7 +3324,6 @@ namespace PaymentGateway{
 					HeaderSegment.Add("NULL");
 					HeaderSegment.Add("NULL");
 					HeaderSegment.Add("NULL");
-					HeaderSegment.Add("NULL");
 					HeaderSegment.Add("Amount");
 					HeaderSegment.Add("NULL");
 					HeaderSegment.Add("NULL");
