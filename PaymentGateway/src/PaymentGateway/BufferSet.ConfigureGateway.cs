@@ -3926,7 +3926,6 @@ namespace PaymentGateway{
 					HeaderSegment.Add("NULL");
 					HeaderSegment.Add("NULL");
 					HeaderSegment.Add("NULL");
-					HeaderSegment.Add("NULL");
 					HeaderSegment.Add("address1");
 					HeaderSegment.Add("address2");
 					HeaderSegment.Add("town");
