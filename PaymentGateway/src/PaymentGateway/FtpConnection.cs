@@ -1218,7 +1218,7 @@ namespace PaymentGateway
 		}
 		public virtual void SetActiveMode(bool value)
 		{
-			this.passive = value;
+			this.passive = !value;
 		}
 		public void SetTransferType(int value)
 		{
