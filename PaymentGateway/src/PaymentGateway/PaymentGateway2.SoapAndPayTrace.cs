@@ -129,7 +129,7 @@ namespace PaymentGateway {
       if(base.B(cj)==0) return base.d.r(ao,bj,bu);
       ao.P("<");
       ao.P(bj);
-      ao.P("");
+      ao.P(" xmlns=\"");
       ao.P(cj);
       ao.P("\">");
       ao.P(bu);
