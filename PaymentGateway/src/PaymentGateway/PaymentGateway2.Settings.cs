@@ -802,7 +802,7 @@ namespace PaymentGateway
 						{
 							return "" + GetHeartlandShipDay();
 						}
-						SetReaderMode(reader.GetInt());
+						SetHeartlandShipDay(reader.GetInt());
 						return "";
 					}
 					flag = !reader.Matches("HeartlandShipMonth");
