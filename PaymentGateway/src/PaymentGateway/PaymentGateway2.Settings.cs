@@ -813,7 +813,7 @@ namespace PaymentGateway
 						{
 							return "" + GetHeartlandShipMonth();
 						}
-						SetFieldCode(reader.GetInt());
+						SetHeartlandShipMonth(reader.GetInt());
 						return "";
 					}
 					flag = !reader.Matches("HeartlandSiteId");
