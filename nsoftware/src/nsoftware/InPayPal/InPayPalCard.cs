@@ -72,7 +72,7 @@ public string CVV {
 			}
 			set {
 				try {
-					obj.SetCvv(value);
+					obj.SetCode(value);
 				} catch (ApiException _ex) {
 					throw new InPayPalException(_ex);
 				}
