@@ -1,4 +1,7 @@
 using System.Net;
+using System.Reflection;
+using System.Text.RegularExpressions;
+using RenreBex.BO;
 using RenreBex.BO.Bulk;
 using Xunit;
 
@@ -28,6 +31,38 @@ namespace RenreBex.Tests
             WebException error = Assert.Throws<WebException>(() => service.Admin("GetBulkData",
                 "{\"objBulk\":{\"What\":16,\"Facets\":[],\"UserID\":1,\"PageingSorting\":{\"Index\":0,\"RecordPerPage\":10}}}"));
             Assert.Equal(HttpStatusCode.InternalServerError, ((HttpWebResponse)error.Response).StatusCode);
+        }
+
+        /// <summary>
+        /// The WHERE clause that BulkSearchQueryFactory builds for a product search of user 1 with two
+        /// facets, the first joined to the next by OR: item number A1, or category Tools.
+        /// </summary>
+        private static string ProductSearchWhere()
+        {
+            Details search = new Details
+            {
+                What = What.Product, UserID = 1, Permission = "Products",
+                PageingSorting = new PageingSorting { Index = 0, RecordPerPage = 10 },
+                Facets = new[]
+                {
+                    new Facet { Using = Using.Product, LogicalConjuction = BooleanCondition.OR, Products = new[] { new Product { ItemNo = "A1" } },
+                        ItemCondition = new[] { new ItemCondition { StringCondition = FacetStringCondition.ContainsIn } }, ItemLogicalConjuction = new[] { BooleanCondition.AND } },
+                    new Facet { Using = Using.Category, Categories = new[] { new Category { Name = "Tools" } },
+                        ItemCondition = new[] { new ItemCondition { StringCondition = FacetStringCondition.ContainsIn } }, ItemLogicalConjuction = new[] { BooleanCondition.AND } }
+                }
+            };
+            System.Type factory = typeof(RenreBex.BLL.Bulk).Assembly.GetType("RenreBex.BLL.BulkSearchQueryFactory");
+            object builder = System.Activator.CreateInstance(factory, BindingFlags.Instance | BindingFlags.NonPublic, null, new object[] { search }, null);
+            return ((Details)factory.GetMethod("BuildQuery").Invoke(builder, null)).QueryWhere.ToString();
+        }
+
+        [Fact]
+        public void AProductSearchWritesItsFacetsAndTheUserPermissionFilter()
+        {
+            string where = ProductSearchWhere();
+            Assert.Contains("p.catalogitemno LIKE '%A1%'", where);
+            Assert.Contains("c.Name LIKE '%Tools%'", where);
+            Assert.Contains("p.CreatedBy in (select * from dbo.fn_GetUserGroupbyPermission('1','Products'))", where);
         }
     }
 }

@@ -149,15 +149,14 @@ namespace RenreBex.BLL
             boBulk.SetColumn = htColumn;
             boBulk.SetGrouping = htGrouping;
 
-            // AllEnum starts as the highest Using value and is used as a bit set of joins that may
-            // still be added. Every Append method checks its bit, then subtracts it once the join
-            // is written. This only works while that highest value covers every flag bit the
-            // Append methods test.
-            boBulk.AllEnum = (int)System.Enum.GetValues(typeof(Using)).Cast<Using>().Max();
+            // AllEnum starts as Using.All, every flag bit the Append methods test, and is used as a
+            // bit set of joins that may still be added. Every Append method checks its bit, then
+            // subtracts it once the join is written.
+            boBulk.AllEnum = (int)Using.All;
             // AllWhereEnum tracks the WHERE clauses the same way as AllEnum. Each Where method
             // clears its bit after writing, so a second facet of the same kind adds no second
             // clause.
-            boBulk.AllWhereEnum = (int)System.Enum.GetValues(typeof(Using)).Cast<Using>().Max();
+            boBulk.AllWhereEnum = (int)Using.All;
             boBulk.PavEnum = (int)Using.ProductAttributeVAlue;
 
             // Keeps any columns or WHERE text the caller set before construction.
