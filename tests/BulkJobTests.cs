@@ -64,5 +64,18 @@ namespace RenreBex.Tests
             Assert.Contains("c.Name LIKE '%Tools%'", where);
             Assert.Contains("p.CreatedBy in (select * from dbo.fn_GetUserGroupbyPermission('1','Products'))", where);
         }
+
+        [Fact]
+        public void TheUserPermissionFilterHoldsForEveryFacetJoinedByOr()
+        {
+            string where = ProductSearchWhere();
+            // Every OR sits inside parentheses, so that the AND of the permission filter binds the
+            // whole clause and not only the facet after the OR.
+            foreach (Match or in Regex.Matches(where, @"\bOR\b"))
+            {
+                string before = where.Substring(0, or.Index);
+                Assert.True(before.Split('(').Length > before.Split(')').Length, where);
+            }
+        }
     }
 }

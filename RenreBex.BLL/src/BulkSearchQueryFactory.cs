@@ -2636,7 +2636,9 @@ namespace RenreBex.BLL
             if ((objBulk.AllWhereEnum & usings) == usings && (!string.IsNullOrEmpty(tableAlies)) && objBulk.UserID > 0 && !string.IsNullOrEmpty(objBulk.Permission))
             {
                 objBulk.AllWhereEnum -= usings;
-                // Always AND, so this filter cannot be joined by OR into an earlier facet.
+                // The earlier clause is closed in parentheses after "where" and this filter is
+                // ANDed onto the whole of it, so an OR between facets cannot let rows past it.
+                objBulk.QueryWhere.Insert("\n where".Length, " (").Append("\n ) ");
                 objBulk.QueryWhere.AppendFormat("\n \t AND");
                 objBulk.QueryWhere.Append("\n ( \n\t");
                 // Limits rows to creators returned by dbo.fn_GetUserGroupbyPermission for this
