@@ -1,5 +1,10 @@
 using System;
+using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading.Tasks;
 using RenreBex.BO;
 using Xunit;
 
@@ -45,6 +50,48 @@ namespace RenreBex.Tests
         {
             SiteSetting[] settings = ServiceHostFixture.Read<SiteSetting[]>(JobReply.Result(service.Admin("ConfigurationGetSiteSettings", "{}"), "ConfigurationGetSiteSettings"));
             Assert.Equal("127.0.0.1", settings.Single(s => s.Name == "Smtp Server").Value);
+        }
+
+        [Fact]
+        public void AMailKeepsTheCustomerNameEncodedInItsHtmlBody()
+        {
+            // A one-message SMTP server on the port the mail code fixes, keeping the text after DATA.
+            TcpListener listener = new TcpListener(IPAddress.Loopback, 587);
+            listener.Start();
+            string data = null;
+            Task server = Task.Run(() =>
+            {
+                using (TcpClient client = listener.AcceptTcpClient())
+                using (StreamReader reader = new StreamReader(client.GetStream()))
+                using (StreamWriter writer = new StreamWriter(client.GetStream()) { AutoFlush = true, NewLine = "\r\n" })
+                {
+                    writer.WriteLine("220 sink");
+                    for (string line; (line = reader.ReadLine()) != null && line != "QUIT"; writer.WriteLine("250 OK"))
+                    {
+                        if (line != "DATA")
+                            continue;
+                        writer.WriteLine("354 go on");
+                        StringBuilder text = new StringBuilder();
+                        for (string body; (body = reader.ReadLine()) != null && body != "."; )
+                            text.AppendLine(body);
+                        data = text.ToString();
+                    }
+                    writer.WriteLine("221 bye");
+                }
+            });
+            try
+            {
+                // The seeded "Account Activated" template greets @Model.Name, the customer's name.
+                Order order = new Order { Customer = new BO.Customer.Detail { EmailID = "ann@j10.test",
+                    Entity = new[] { new BO.Customer.Entity { EntityTypeID = 2, Value = "Lee & Sons <Austin>" } } } };
+                new RenreBex.BLL.CommonClass().SendMail("Account Activated Template", "ann@j10.test", order, "", 1);
+                server.Wait(10000);
+            }
+            finally
+            {
+                listener.Stop();
+            }
+            Assert.Contains("<p>Hello Lee &amp; Sons &lt;Austin&gt;, your account", data);
         }
     }
 }

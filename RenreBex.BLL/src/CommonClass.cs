@@ -522,13 +522,15 @@ namespace RenreBex.BLL
                 CustomGridObj = CMSBusiness.GetAllEmailTemplate(pagingsort, userId, "<Filter><PermissionCHMOD>777</PermissionCHMOD><ModuleID>1</ModuleID><IncludeInActive>0</IncludeInActive></Filter>");
                 RenreBex.BO.CMS.Information EmailTemplate = CustomGridObj.CMSInformations.Where(a => a.ID == Utility.ToInt(getSetting)).FirstOrDefault();
 
-                // The subject and body are Razor templates rendered against EmailModel. The body
-                // is HTML-decoded after rendering, so encoded markup kept in the template becomes
-                // live HTML.
+                // The subject and body are Razor templates rendered against EmailModel, and Razor
+                // encodes each model value. The body is HTML-decoded after rendering, so that the
+                // order HTML built above renders; the customer values in it, and the name, are
+                // encoded once more beforehand, so they stay encoded.
                 mm.Subject = RazorEngine.Razor.Parse(EmailTemplate.Title, EmailModel);
                 // The sender string is the store name, a space, then the address, which
                 // MailAddress parses as a display name followed by an address.
                 mm.From = new MailAddress(EmailModel.StoreName+ " " + GetFromEmailID(TemplateType));
+                EmailModel.Name = HtmlText(EmailModel.Name);
                 mm.Body = Utility.WebHtmlDecode(RazorEngine.Razor.Parse(EmailTemplate.Value, EmailModel));
 
                 SiteSetting getSmtpconfigurationvalue = getsitesettings.Where(a => a.Name == "Smtp Server").FirstOrDefault();
