@@ -1,10 +1,6 @@
 using System;
-using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
-using System.Text;
-using System.Threading.Tasks;
+using System.Threading;
 using RenreBex.BO;
 using Xunit;
 
@@ -12,13 +8,15 @@ namespace RenreBex.Tests
 {
     /// <summary>Job Common (ICommon of AdminService): a user's dashboard tiles and the configuration settings.</summary>
     [Collection("Service")]
-    public class CommonJobTests
+    public class CommonJobTests : IClassFixture<SmtpSink>
     {
         private readonly ServiceHostFixture service;
+        private readonly SmtpSink sink;
 
-        public CommonJobTests(ServiceHostFixture service)
+        public CommonJobTests(ServiceHostFixture service, SmtpSink sink)
         {
             this.service = service;
+            this.sink = sink;
         }
 
         private Dashboard[] Tiles(string operation, int user)
@@ -55,43 +53,13 @@ namespace RenreBex.Tests
         [Fact]
         public void AMailKeepsTheCustomerNameEncodedInItsHtmlBody()
         {
-            // A one-message SMTP server on the port the mail code fixes, keeping the text after DATA.
-            TcpListener listener = new TcpListener(IPAddress.Loopback, 587);
-            listener.Start();
-            string data = null;
-            Task server = Task.Run(() =>
-            {
-                using (TcpClient client = listener.AcceptTcpClient())
-                using (StreamReader reader = new StreamReader(client.GetStream()))
-                using (StreamWriter writer = new StreamWriter(client.GetStream()) { AutoFlush = true, NewLine = "\r\n" })
-                {
-                    writer.WriteLine("220 sink");
-                    for (string line; (line = reader.ReadLine()) != null && line != "QUIT"; writer.WriteLine("250 OK"))
-                    {
-                        if (line != "DATA")
-                            continue;
-                        writer.WriteLine("354 go on");
-                        StringBuilder text = new StringBuilder();
-                        for (string body; (body = reader.ReadLine()) != null && body != "."; )
-                            text.AppendLine(body);
-                        data = text.ToString();
-                    }
-                    writer.WriteLine("221 bye");
-                }
-            });
-            try
-            {
-                // The seeded "Account Activated" template greets @Model.Name, the customer's name.
-                Order order = new Order { Customer = new BO.Customer.Detail { EmailID = "ann@j10.test",
-                    Entity = new[] { new BO.Customer.Entity { EntityTypeID = 2, Value = "Lee & Sons <Austin>" } } } };
-                new RenreBex.BLL.CommonClass().SendMail("Account Activated Template", "ann@j10.test", order, "", 1);
-                server.Wait(10000);
-            }
-            finally
-            {
-                listener.Stop();
-            }
-            Assert.Contains("<p>Hello Lee &amp; Sons &lt;Austin&gt;, your account", data);
+            // The seeded "Account Activated" template greets @Model.Name, the customer's name.
+            Order order = new Order { Customer = new BO.Customer.Detail { EmailID = "ann@j10.test",
+                Entity = new[] { new BO.Customer.Entity { EntityTypeID = 2, Value = "Lee & Sons <Austin>" } } } };
+            new RenreBex.BLL.CommonClass().SendMail("Account Activated Template", "ann@j10.test", order, "", 1);
+            for (int i = 0; i < 50 && !sink.Received.Contains("Lee &"); i++)
+                Thread.Sleep(100);
+            Assert.Contains("<p>Hello Lee &amp; Sons &lt;Austin&gt;, your account", sink.Received);
         }
     }
 }

@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics;
 using System.Linq;
 using System.Net.Sockets;
+using System.Text;
 using System.Threading;
 using Newtonsoft.Json;
 using RenreBex.BO;
@@ -12,18 +13,25 @@ namespace RenreBex.Tests
 {
     /// <summary>
     /// The local SMTP sink on 127.0.0.1:587 (the port the business layer's mail code fixes): Debian's
-    /// python3-aiosmtpd, started here when nothing listens there yet, and stopped again.
+    /// python3-aiosmtpd, started here when nothing listens there yet, and stopped again. Received holds
+    /// what it printed: each message it took, headers and body.
     /// </summary>
     public class SmtpSink : IDisposable
     {
         private readonly Process sink;
+        private readonly StringBuilder received = new StringBuilder();
+
+        public string Received
+        {
+            get { lock (received) return received.ToString(); }
+        }
 
         public SmtpSink()
         {
             if (Listening())
                 return;
-            sink = Process.Start(new ProcessStartInfo("/usr/bin/python3", "-m aiosmtpd -n -l 127.0.0.1:587") { UseShellExecute = false, RedirectStandardOutput = true });
-            sink.OutputDataReceived += (s, e) => { };
+            sink = Process.Start(new ProcessStartInfo("/usr/bin/python3", "-u -m aiosmtpd -n -l 127.0.0.1:587") { UseShellExecute = false, RedirectStandardOutput = true });
+            sink.OutputDataReceived += (s, e) => { lock (received) received.AppendLine(e.Data); };
             sink.BeginOutputReadLine();
             for (int i = 0; i < 100 && !Listening(); i++)
                 Thread.Sleep(100);
