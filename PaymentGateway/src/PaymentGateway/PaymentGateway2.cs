@@ -1408,6 +1408,7 @@ internal partial class PaymentGateway2 : PaymentGateway.BufferSet
     AllowRetry = true;
     scratchBuffer.j(); 
     shipToAddress.j(); 
+    shipToCity.j(); 
     shipToState.j(); 
     shipToZip.j(); 
     shipToCountry.j(); 
