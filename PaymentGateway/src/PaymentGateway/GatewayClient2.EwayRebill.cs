@@ -501,15 +501,15 @@ namespace PaymentGateway
 			_ek.j();
 
 
-			d.r(_dk , GetRequestFieldName(36)				, GetFieldValue(36));
-			d.r(_dk , GetRequestFieldName(38)				, GetFieldValue(38));
-			d.r(_dk , GetRequestFieldName(39)				, GetFieldValue(39));
-			d.r(_dk , GetRequestFieldName(40)				, GetFieldValue(40));
-			d.r(_dk , GetRequestFieldName(41)				, GetFieldValue(41));
-			d.r(_dk , GetRequestFieldName(42)				, GetFieldValue(42));
-			d.r(_dk , GetRequestFieldName(43)				, GetFieldValue(43));
-			d.r(_dk , GetRequestFieldName(45)				, GetFieldValue(45));
-			d.r(_dk , GetRequestFieldName(44)				, GetFieldValue(44));
+			d.r(_ek , GetRequestFieldName(36)				, GetFieldValue(36));
+			d.r(_ek , GetRequestFieldName(38)				, GetFieldValue(38));
+			d.r(_ek , GetRequestFieldName(39)				, GetFieldValue(39));
+			d.r(_ek , GetRequestFieldName(40)				, GetFieldValue(40));
+			d.r(_ek , GetRequestFieldName(41)				, GetFieldValue(41));
+			d.r(_ek , GetRequestFieldName(42)				, GetFieldValue(42));
+			d.r(_ek , GetRequestFieldName(43)				, GetFieldValue(43));
+			d.r(_ek , GetRequestFieldName(45)				, GetFieldValue(45));
+			d.r(_ek , GetRequestFieldName(44)				, GetFieldValue(44));
 
 
 
