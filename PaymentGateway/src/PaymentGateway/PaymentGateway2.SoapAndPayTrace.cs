@@ -382,7 +382,6 @@ namespace PaymentGateway {
       this.WriteParam(bj,this.GetFieldValue(0));
       this.WriteParam(bj,this.GetFieldValue(1));
       int cj;
-      int cn;
       if(this.ay()==1 || this.ay()==0) {
         this.WriteParam(bj,this.GetFieldValue(38));
         this.WriteParam(bj,this.c("ip"));
@@ -398,7 +397,6 @@ namespace PaymentGateway {
         if(base.B(this.GetOrderNumber())>0) {
           this.lineItems.hc(this.GetOrderNumber());
           for(cj=0;cj<this.lineItems.M();cj++) {
-            for(cn=0;cn<base.Pending.P();cn++) {
               if(bu.r()>0)
                 bu.P(";");
               bu.P("prod=");
@@ -408,7 +406,6 @@ namespace PaymentGateway {
               bu.P("x");
               bu.P(this.GetLevel3FieldValue(cj,0));
             }
-          }
         }
         this.WriteParam(bj,bu.G());
         bu.j();
