@@ -343,7 +343,7 @@ namespace PaymentGateway {
                     posStart = (posStart + field.ToInt());
                     field.SetText(fields.Next());
                     if ((field.EqualsText("FS") == true)) {
-                        posEnd = responseText.IndexOfChar('\u001C');
+                        posEnd = responseText.IndexOfChar('\u001C', posStart);
                         if ((posEnd == -1)) {
                             posEnd = responseText.Length();
                         }
