@@ -579,7 +579,7 @@ namespace PaymentGateway
 
 			int _hk = 0;
 
-			if ( _gk == -1 ) // No Port Number Speciified, use Default
+			if ( _gk < _wk ) // No Port Number Speciified, use Default
 			{
 				_hk = 1129;
 			}
@@ -593,7 +593,7 @@ namespace PaymentGateway
 				_hk = _ek.n();
 			}
 
-			_fk.T(_wk, _gk == -1 ?	_fk.r()		: _gk ); // U R L 
+			_fk.T(_wk, _gk < _wk ?	_fk.r()		: _gk ); // U R L 
 
 			amr		= 2;
 			ams		=  1;

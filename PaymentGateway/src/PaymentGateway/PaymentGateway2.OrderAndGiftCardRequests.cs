@@ -169,7 +169,7 @@ namespace PaymentGateway{
       hostStart = ((hostStart < 0) ? 0 : (hostStart + 3));
       portIndex = host.LastIndexOf(":");
       port = 0;
-      if ((portIndex == -1)) {
+      if ((portIndex < hostStart)) {
         port = 1129;
       }
 
@@ -179,7 +179,7 @@ namespace PaymentGateway{
         temp.KeepFrom((portIndex + 1));
         port = temp.ToInt();
       }
-      host.Slice(hostStart, ((portIndex == -1) ? host.Length() : portIndex));
+      host.Slice(hostStart, ((portIndex < hostStart) ? host.Length() : portIndex));
 
       this.connectMode = 2;
       this.connectFlags = 1;

@@ -2571,7 +2571,7 @@ namespace PaymentGateway
             hostStart = hostStart < 0 ? 0 : hostStart + 3;
             portIndex = server.I(":");
             int port = 0;
-            if (!(portIndex == -1))
+            if (!(portIndex < hostStart))
             {
                 value.j();
                 value.H(server.G());
@@ -2582,7 +2582,7 @@ namespace PaymentGateway
             {
                 port = 1129;
             }
-            server.T(hostStart, portIndex == -1 ? server.r() : portIndex);
+            server.T(hostStart, portIndex < hostStart ? server.r() : portIndex);
             amr = 2;
             ams = 1;
             CG(1);
