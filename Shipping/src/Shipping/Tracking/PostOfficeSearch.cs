@@ -32,11 +32,11 @@ namespace Shipping.Tracking
         }
 
         /// <summary>
-        /// Returns fetchDetails as it stands, so true means the per-office detail request is made.
+        /// Returns fetchDetails negated, so true means the per-office detail request is skipped.
         /// </summary>
         public bool GetSkipDetails()
         {
-            return fetchDetails;
+            return !fetchDetails;
         }
 
         public string GetCoordinates()
@@ -51,7 +51,7 @@ namespace Shipping.Tracking
 
         public void SetSkipDetails(bool value)
         {
-            fetchDetails = value;
+            fetchDetails = !value;
         }
 
         public void SetCoordinates(string value)
