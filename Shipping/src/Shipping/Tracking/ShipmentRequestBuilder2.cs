@@ -283,10 +283,10 @@ namespace Shipping.Tracking
       // itself is reassigned, so later calls see that object too.
       if (Y(consignee.company()) == 0 && Y(consignee.FormatFullName()) == 0 && Y(consignee.suffix()) == 0 && Y(consignee.email2()) == 0)
         consignee = ReturnAddress;
-      // An empty sold-to tax id falls back to the recipient tax id. This assigns the same buffer,
-      // so a later change to one shows in the other.
+      // An empty sold-to tax id falls back to the recipient tax id. The value is copied, so the
+      // two buffers stay separate.
       if (Y(soldToTaxId.i()) == 0)
-        soldToTaxId = recipientTaxId;
+        soldToTaxId.Y(recipientTaxId.i());
       writer.X(!bna ? "CompanyName" : "Name", consignee.company(), true);
       writer.X("AttentionName", consignee.FormatFullName(), !bna);
       J(consignee.suffix(), writer);
