@@ -913,9 +913,9 @@ namespace Shipping.Tracking
         ShipFromAddress = ShipToAddress;
       if (Y(bms.X()) == 0 && Y(bms.C()) == 0 && Y(bms.F()) == 0 && Y(bms.H()) == 0)
         bms = bmt;
-      // An empty account tax id falls back to the sender tax id by sharing the same buffer.
+      // An empty account tax id falls back to the sender tax id by copying its value.
       if (Y(accountTaxId.i()) == 0)
-        accountTaxId = senderTaxId;
+        accountTaxId.Y(senderTaxId.i());
       if (requiresSedFiling)
         WriteExportShipper(writer);
       else
