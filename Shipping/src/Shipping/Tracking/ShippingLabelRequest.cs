@@ -1458,7 +1458,7 @@ namespace Shipping.Tracking
 				if( fraction.Z('.') > -1 )
 				{
 					fraction.m(fraction.Z('.') + 1);
-					totalCents += fraction.e() == 0 ? 0 : ((ValueComparer)this).H(fraction.i());
+					totalCents += ((ValueComparer)this).H((fraction.i() + "00").Substring(0, 2));
 				}
 			}
 			
