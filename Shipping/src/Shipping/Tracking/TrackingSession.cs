@@ -447,7 +447,7 @@ namespace Shipping.Tracking {
 
 				// References are joined with ", "; e.g. values A and B give "A, B", and none give
 				// an empty string.
-				signedForNames.p(packageNumber, GetActivityValue("/ActivityLocation/SignedForByName", 0));trackingNumbers.p(packageNumber, GetPackageValue("/TrackingNumber", packageNumber));packageWeights.p(packageNumber, GetPackageValue("/PackageWeight/Weight", packageNumber));path.c("Package");int referenceCount = this.p(path.i(), "ReferenceNumber");TextBuffer references = new TextBuffer();int reference;for (reference = 0; reference < referenceCount; reference++) {
+				signedForNames.p(packageNumber, GetActivityValue("/ActivityLocation/SignedForByName", 0));trackingNumbers.p(packageNumber, GetPackageValue("/TrackingNumber", packageNumber));packageWeights.p(packageNumber, GetPackageValue("/PackageWeight/Weight", packageNumber));int referenceCount = this.p(path.i() + "Package", "ReferenceNumber");TextBuffer references = new TextBuffer();int reference;for (reference = 0; reference < referenceCount; reference++) {
 					references.c(this.GetReferenceValue("/Value", reference, packageNumber));if (reference < referenceCount - 1) {
 						references.c(", ");
 					}
