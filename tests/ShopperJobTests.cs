@@ -20,7 +20,7 @@ namespace RenreBex.Tests
         {
             return ServiceHostFixture.Read<Shopper>(service.Admin("RegistrationCompanyAndShopper",
                 "{\"objCompany\":{\"Name\":\"j10Shop" + suffix + "\",\"Address\":{\"AddressInfo\":\"1 <Main>\",\"City\":{\"Name\":\"Dallas\"},"
-                + "\"State\":{\"ID\":3},\"Country\":{\"ID\":234},\"PhoneNumber\":\"555\",\"ZipCode\":\"75001\"}},"
+                + "\"State\":{\"ID\":3},\"Country\":{\"ID\":234},\"PhoneNumber\":\"5551234567\",\"ZipCode\":\"75001\"}},"
                 + "\"objShopper\":{\"FirstName\":\"Cy\",\"LastName\":\"j10" + suffix + " O'Neil & Sons\",\"EmailID\":\"j10sh" + suffix + "@x.local\",\"Password\":\"Pass@123\"},\"userId\":1}"));
         }
 
@@ -56,6 +56,7 @@ namespace RenreBex.Tests
                 "{\"contactID\":" + company.Address.ID + ",\"shopperID\":" + shopper.ID + "}"));
             Assert.Equal(companyID, contact.CompanyID);
             Assert.Equal("1 <Main>", contact.Address);
+            Assert.Equal("5551234567", contact.PhoneNumber);
         }
 
         [Fact]

@@ -61,11 +61,9 @@ namespace RenreBex.BO
             ModifiedBy = cdRow.IntValue(MODIFIEDBY);
             ModifiedOn = cdRow.DateTimeValue(MODIFIEDON);
             CompanyID = cdRow.IntValue(COMPANYID);
-            // Phone, fax and zip are read as ints, so leading zeros and any non-digit characters
-            // cannot be kept in these fields.
-            PhoneNumber = cdRow.IntValue(PHONENUMBER);
-            Fax = cdRow.IntValue(FAX);
-            ZipCode = cdRow.IntValue(ZIPCODE);
+            PhoneNumber = cdRow.StringValue(PHONENUMBER);
+            Fax = cdRow.StringValue(FAX);
+            ZipCode = cdRow.StringValue(ZIPCODE);
             CompanyWebsite = cdRow.StringValue(COMPANYWEBSITE);
 
             if (cdRow.Contains("cityId"))
@@ -144,13 +142,13 @@ namespace RenreBex.BO
         public DateTime? ModifiedOn { get; set; }
 
         [DataMember]
-        public int PhoneNumber { get; set; }
+        public string PhoneNumber { get; set; }
 
         [DataMember]
-        public int Fax { get; set; }
+        public string Fax { get; set; }
 
         [DataMember]
-        public int ZipCode { get; set; }
+        public string ZipCode { get; set; }
 
         [DataMember]
         public string CompanyWebsite { get; set; }
