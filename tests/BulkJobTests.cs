@@ -51,9 +51,31 @@ namespace RenreBex.Tests
                         ItemCondition = new[] { new ItemCondition { StringCondition = FacetStringCondition.ContainsIn } }, ItemLogicalConjuction = new[] { BooleanCondition.AND } }
                 }
             };
+            return Build(search).QueryWhere.ToString();
+        }
+
+        /// <summary>Builds the query of a search with BulkSearchQueryFactory, as GetBulkData does.</summary>
+        private static Details Build(Details search)
+        {
             System.Type factory = typeof(RenreBex.BLL.Bulk).Assembly.GetType("RenreBex.BLL.BulkSearchQueryFactory");
             object builder = System.Activator.CreateInstance(factory, BindingFlags.Instance | BindingFlags.NonPublic, null, new object[] { search }, null);
-            return ((Details)factory.GetMethod("BuildQuery").Invoke(builder, null)).QueryWhere.ToString();
+            return (Details)factory.GetMethod("BuildQuery").Invoke(builder, null);
+        }
+
+        [Fact]
+        public void AnAttributeValueSearchOfAllCountsItsItemsInAColumnThatItsPageTableHolds()
+        {
+            foreach (What what in new[] { What.Product, What.Category })
+            {
+                Details search = new Details
+                {
+                    What = what, UserID = 1, IsAll = true, PageingSorting = new PageingSorting { Index = 0, RecordPerPage = 10 },
+                    Facets = new[] { new Facet { Using = what == What.Product ? Using.ProductAttributeVAlue : Using.CategoryAttributeValue } }
+                };
+                string query = Build(search).FinalQuery;
+                Assert.Matches(@"OVER\(\) TotalItems,\s+\w+\.\w+ID\s+AS '[cp]_001' \nFROM", query);
+                Assert.Matches(@"DECLARE @tattrval TABLE\( rno int, TotalItems int, [cp]_001 int\)", query);
+            }
         }
 
         [Fact]

@@ -1033,13 +1033,12 @@ namespace RenreBex.BLL
             switch (productOrCategoryAttribute)
             {
                 case Using.CategoryAttributeValue:
-                    objBulk.CTEForAttributeValue.Append("DECLARE @tattrval TABLE( rno int, c_001 int); ");
+                    objBulk.CTEForAttributeValue.Append(objBulk.IsAll ? "DECLARE @tattrval TABLE( rno int, TotalItems int, c_001 int); " : "DECLARE @tattrval TABLE( rno int, c_001 int); ");
                     objBulk.CTEForAttributeValue.Append("\n;WITH cteattr AS ( \nSELECT ");
                     objBulk.CTEForAttributeValue.Append("\n\tROW_NUMBER() OVER (ORDER BY cav.categoryid) rowNum,");
                     // TotalItems is added only when IsAll is set and carries the window count of
-                    // matched categories. When it is present, @tattrval's two declared columns no
-                    // longer match SELECT *.
-                    objBulk.CTEForAttributeValue.Append(objBulk.IsAll ? "\n\t count(cav.categoryid) OVER() TotalItems" : "");
+                    // matched categories. @tattrval then declares it too, so it matches SELECT *.
+                    objBulk.CTEForAttributeValue.Append(objBulk.IsAll ? "\n\t count(cav.categoryid) OVER() TotalItems," : "");
                     // GROUP BY below leaves one row per category, so paging counts categories, not
                     // attribute-value rows.
                     objBulk.CTEForAttributeValue.Append("\n\t cav.categoryID                    AS 'c_001' \nFROM "
@@ -1056,12 +1055,12 @@ namespace RenreBex.BLL
                     objBulk.QueryJoins.Append("\n\t inner  join  @tattrval tav on tav.c_001 = c.ID");
                     break;
                 case Using.ProductAttributeVAlue:
-                    objBulk.CTEForAttributeValue.Append("DECLARE @tattrval TABLE( rno int, p_001 int); ");
+                    objBulk.CTEForAttributeValue.Append(objBulk.IsAll ? "DECLARE @tattrval TABLE( rno int, TotalItems int, p_001 int); " : "DECLARE @tattrval TABLE( rno int, p_001 int); ");
                     objBulk.CTEForAttributeValue.Append("\n;WITH cteattr AS ( \nSELECT ");
                     objBulk.CTEForAttributeValue.Append("\n\tROW_NUMBER() OVER (ORDER BY pav.productid) rowNum,");
                     // Product form of the same CTE: one row per product id, grouped below.
+                    objBulk.CTEForAttributeValue.Append(objBulk.IsAll ? "\n\t count(pav.productid) OVER() TotalItems," : "");
                     objBulk.CTEForAttributeValue.Append("\n\tpav.productID                    AS 'p_001' \nFROM  ");
-                    objBulk.CTEForAttributeValue.Append(objBulk.IsAll ? "\n\t count(pav.productid) OVER() TotalItems" : "");
                     objBulk.CTEForAttributeValue.Append(objBulk.QueryJoins.ToString());
                     objBulk.CTEForAttributeValue.Append(objBulk.QueryWhere.ToString());
                     objBulk.CTEForAttributeValue.Append("\nGROUP BY pav.productid )\nINSERT INTO @tattrval ");
