@@ -513,9 +513,9 @@ namespace RenreBex.Promotions
                 shipAddress2 = "Invalid Coupon Code";
                 return new Tuple<string, Order>(shipAddress2, _objOrder);
             }
-            // Zero again means unlimited. The count compared here is the same per-customer count
-            // used at 423.
-            if (uesPerCoupon != 0 && uesPerCoupon <= _objOrder.ActualCount.ActualUsePerCustomer)
+            // Zero again means unlimited. The count compared here is the coupon's use by all
+            // customers.
+            if (uesPerCoupon != 0 && uesPerCoupon <= _objOrder.ActualCount.ActualUsePerCoupon)
             {
                 shipAddress2 = "Invalid Coupon Code";
                 return new Tuple<string, Order>(shipAddress2, _objOrder);
