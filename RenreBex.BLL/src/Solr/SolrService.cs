@@ -48,6 +48,7 @@ namespace RenreBex.BLL.Solr
                 }
                 catch (Exception)
                 {
+                    throw;
                 }
             }
         }
