@@ -1033,7 +1033,7 @@ namespace RenreBex.BLL
             switch (productOrCategoryAttribute)
             {
                 case Using.CategoryAttributeValue:
-                    objBulk.CTEForAttributeValue.Append(objBulk.IsAll ? "DECLARE @tattrval TABLE( rno int, TotalItems int, c_001 int); " : "DECLARE @tattrval TABLE( rno int, c_001 int); ");
+                    objBulk.CTEForAttributeValue.Append("DECLARE @tattrval TABLE( rno int, " + (objBulk.IsAll ? "TotalItems int, " : "") + "c_001 int); ");
                     objBulk.CTEForAttributeValue.Append("\n;WITH cteattr AS ( \nSELECT ");
                     objBulk.CTEForAttributeValue.Append("\n\tROW_NUMBER() OVER (ORDER BY cav.categoryid) rowNum,");
                     // TotalItems is added only when IsAll is set and carries the window count of
@@ -1055,7 +1055,7 @@ namespace RenreBex.BLL
                     objBulk.QueryJoins.Append("\n\t inner  join  @tattrval tav on tav.c_001 = c.ID");
                     break;
                 case Using.ProductAttributeVAlue:
-                    objBulk.CTEForAttributeValue.Append(objBulk.IsAll ? "DECLARE @tattrval TABLE( rno int, TotalItems int, p_001 int); " : "DECLARE @tattrval TABLE( rno int, p_001 int); ");
+                    objBulk.CTEForAttributeValue.Append("DECLARE @tattrval TABLE( rno int, " + (objBulk.IsAll ? "TotalItems int, " : "") + "p_001 int); ");
                     objBulk.CTEForAttributeValue.Append("\n;WITH cteattr AS ( \nSELECT ");
                     objBulk.CTEForAttributeValue.Append("\n\tROW_NUMBER() OVER (ORDER BY pav.productid) rowNum,");
                     // Product form of the same CTE: one row per product id, grouped below.
