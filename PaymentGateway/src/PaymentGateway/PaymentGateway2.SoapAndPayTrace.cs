@@ -391,7 +391,7 @@ namespace PaymentGateway {
         this.WriteParam(bj,this.FormatExpirationDate(2));
         this.WriteParam(bj,this.Gq());
         bu.H(this.GH());
-        bu.H(this.Gc());
+        bu.P(this.Gc());
         this.WriteParam(bj,bu.G());
         bu.j();
         if(base.B(this.GetOrderNumber())>0) {
