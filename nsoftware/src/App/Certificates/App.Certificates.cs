@@ -236,6 +236,9 @@ namespace App.Certificates
         {
             int result = 0;
             base.ReadResponseHeaders();
+            // The list is emptied before parsing, so payments from an earlier call never mix with
+            // this one.
+            payments.Clear();
             actionType.Set(GetResponseValue("actionType"));
             cancelUrl.Set(GetResponseValue("cancelUrl"));
             currencyCode.Set(GetResponseValue("currencyCode"));
