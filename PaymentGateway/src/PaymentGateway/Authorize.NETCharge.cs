@@ -31,8 +31,8 @@ namespace PaymentGateway {
       } else if (ay() == 6) {
         if (!bj.G("VentaForzadaXml")) cj.H("VentaForzadaXml");
       }
-      if (!bu) bj.P("/");
-      bj.P("pgs/");
+      if (!bu && cj.r() > 0) bj.P("/");
+      if (cj.r() > 0) bj.P("pgs/");
       if (cj.r() > 0) bj.P(cj.G());
       TextBuilder cn = new TextBuilder();
       cn.P("<" + "?xml version=\"1.0\" encoding=\"UTF-8\" ?" + ">");
