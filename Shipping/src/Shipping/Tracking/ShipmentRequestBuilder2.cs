@@ -279,10 +279,18 @@ namespace Shipping.Tracking
 
     private void WriteSoldToContact(XmlWriter writer)
     {
-      // If the sold-to contact is entirely blank, it falls back to the ship-to contact. The field
-      // itself is reassigned, so later calls see that object too.
+      // If the sold-to contact is entirely blank, it falls back to the ship-to contact. The values
+      // are copied, so the two contacts stay separate.
       if (Y(consignee.company()) == 0 && Y(consignee.FormatFullName()) == 0 && Y(consignee.suffix()) == 0 && Y(consignee.email2()) == 0)
-        consignee = ReturnAddress;
+      {
+        consignee.company(ReturnAddress.company());
+        consignee.email2(ReturnAddress.email2());
+        consignee.title2(ReturnAddress.title2());
+        consignee.firstName2(ReturnAddress.firstName2());
+        consignee.lastName2(ReturnAddress.lastName2());
+        consignee.middleName(ReturnAddress.middleName());
+        consignee.suffix(ReturnAddress.suffix());
+      }
       // An empty sold-to tax id falls back to the recipient tax id. The value is copied, so the
       // two buffers stay separate.
       if (Y(soldToTaxId.i()) == 0)
@@ -296,8 +304,8 @@ namespace Shipping.Tracking
 
     private void WriteSoldToAddress(XmlWriter writer)
     {
-      // An entirely blank sold-to address falls back to the ship-to address, and the field is
-      // reassigned the same way.
+      // An entirely blank sold-to address falls back to the ship-to address. The field is reassigned
+      // to that object, so later calls see it too.
       if (Y(consigneeAddress.X()) == 0 && Y(consigneeAddress.C()) == 0 && Y(consigneeAddress.F()) == 0 && Y(consigneeAddress.H()) == 0)
         consigneeAddress = base.a;
       writer.c("<Address>\r\n");
