@@ -1148,7 +1148,7 @@ internal sealed class PostageClient : IShipDetails
 		outputFile.Slice(0, outputFile.IndexOf(".xml"));
 		outputFile.Append(".out.xml");
 		request.Append(outputFile.GetText());
-		request.Append("\" SkipUnverified=\"NO\" AutoClose=\"YES\" AutoPrintCustomsForms=\"YES\">\r\n<Package ID=1>\r\n");
+		request.Append("\" SkipUnverified=\"NO\" AutoClose=\"YES\" AutoPrintCustomsForms=\"YES\">\r\n<Package ID=\"1\">\r\n");
 
 		// Service types not listed here write no MailClass element.
 		if (MailClass.Length() == 0)

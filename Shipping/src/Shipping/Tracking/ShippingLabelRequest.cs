@@ -1221,7 +1221,7 @@ namespace Shipping.Tracking
 			outputFile.c(".out.xml");
 			writer.c(outputFile.i());
 			writer.c("\" SkipUnverified=\"NO\" AutoClose=\"YES\" AutoPrintCustomsForms=\"YES\">\r\n");
-			writer.c("<Package ID=1>\r\n");
+			writer.c("<Package ID=\"1\">\r\n");
 			
 			// Always use MailClass override if possible, otherwise calculate from other input.
 			if( base.s.e( ) == 0 )
