@@ -522,7 +522,7 @@ namespace Shipping.Tracking {
 				}
 
 				if (bookmarkIndex >= 0) {
-					writer.v("<CandidateBookMark>", this.bookmarks.w(bookmarkIndex));
+					writer.v("CandidateBookmark", this.bookmarks.w(bookmarkIndex));
 				}
 
 				if (GetIdentifierType() == 2) {
@@ -574,7 +574,7 @@ namespace Shipping.Tracking {
 				}
 
 				if (bookmarkIndex >= 0) {
-					writer.v("<CandidateBookMark>", this.bookmarks.w(bookmarkIndex));
+					writer.v("CandidateBookmark", this.bookmarks.w(bookmarkIndex));
 				}
 
 				if (GetIdentifierType() == 2) {
