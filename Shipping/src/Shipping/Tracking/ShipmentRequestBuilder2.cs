@@ -565,7 +565,7 @@ namespace Shipping.Tracking
       // Free-text reason for export takes precedence over the coded reason from invoice.i().
       if (reasonForExportDescription.e() > 0)
       {
-        writer.c(reasonForExportDescription.i());
+        writer.c(System.Security.SecurityElement.Escape(reasonForExportDescription.i()));
       }
       else
       {
@@ -574,11 +574,11 @@ namespace Shipping.Tracking
       writer.c("</ReasonForExport>\r\n");
       if (Y(invoice.l()) > 0)
       {
-        writer.c("<Comments" + ns + ">" + invoice.l() + "</Comments>\r\n");
+        writer.c("<Comments" + ns + ">" + System.Security.SecurityElement.Escape(invoice.l()) + "</Comments>\r\n");
       }
       if (Y(declarationStatement.i()) > 0)
       {
-        writer.c("<DeclarationStatement" + ns + ">" + declarationStatement.i() + "</DeclarationStatement>\r\n");
+        writer.c("<DeclarationStatement" + ns + ">" + System.Security.SecurityElement.Escape(declarationStatement.i()) + "</DeclarationStatement>\r\n");
       }
       // Freight is sent only when it is non-empty and not exactly "0.00". A value such as "0.0"
       // would still be sent.
