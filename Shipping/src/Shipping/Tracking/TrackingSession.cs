@@ -74,7 +74,7 @@ namespace Shipping.Tracking {
 		/// -1 means no bookmark is sent; any other value selects a stored CandidateBookmark for the
 		/// next request.
 		/// </summary>
-		private int bookmarkIndex = 0;
+		private int bookmarkIndex = -1;
 		private int shipmentType = 0;
 	public TrackingSession(object owner,object context) : base(owner, context)
 		{
@@ -473,11 +473,11 @@ namespace Shipping.Tracking {
 
 		/// <summary>
 		/// Restores defaults: identifier type 0, request option "Activity", all indexes and counts
-		/// 0, and empty stores and events.
+		/// 0 except the bookmark index, which is -1, and empty stores and events.
 		/// </summary>
 		public override void Reset() {
 			
-			base.Reset();identifierType = 0;this.inquiryNumber.O();requestOption.Y("Activity");shipmentIndex = shipmentCount = packageIndex = packageCount = 0;packageStatuses.E();this.packageReferences.E();deliveryDates.E();deliveryTimes.E();returnAddressLines1.E();this.returnAddressLines2.E();returnAddressLines3.E();returnCities.E();this.returnCountryCodes.E();returnStates.E();returnPostalCodes.E();signedForNames.E();signatureImages.E();signatureFiles.E();this.podImages.E();this.podFileNames.E();trackingNumbers.E();packageWeights.E();serviceDescription.O();scheduledDeliveryDate.O();scheduledDeliveryTime.O();pickupDate.O();pickupRangeEnd.O();pickupRangeBegin.O();this.bookmarks.E();referenceNumber.O();shipperNumber.O();this.activities.Clear();shipmentWeight.O();shipmentType = 0;
+			base.Reset();identifierType = 0;this.inquiryNumber.O();requestOption.Y("Activity");shipmentIndex = shipmentCount = packageIndex = packageCount = 0;bookmarkIndex = -1;packageStatuses.E();this.packageReferences.E();deliveryDates.E();deliveryTimes.E();returnAddressLines1.E();this.returnAddressLines2.E();returnAddressLines3.E();returnCities.E();this.returnCountryCodes.E();returnStates.E();returnPostalCodes.E();signedForNames.E();signatureImages.E();signatureFiles.E();this.podImages.E();this.podFileNames.E();trackingNumbers.E();packageWeights.E();serviceDescription.O();scheduledDeliveryDate.O();scheduledDeliveryTime.O();pickupDate.O();pickupRangeEnd.O();pickupRangeBegin.O();this.bookmarks.E();referenceNumber.O();shipperNumber.O();this.activities.Clear();shipmentWeight.O();shipmentType = 0;
 		}
 
 		public void BuildTrackRequest(string identifier) {
