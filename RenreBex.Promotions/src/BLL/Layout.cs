@@ -276,7 +276,7 @@ namespace RenreBex.Promotions.BLL
                     objGrid.TotalRecordCount = Utility.ToInt(dsTableStyleSettings.Tables[1].Rows[0][0]);
                 }
 
-                var gettablestyle = objGrid.TableStyleSettings.Where(x => x.ID == tableStyleId).FirstOrDefault();
+                var gettablestyle = objGrid?.TableStyleSettings.Where(x => x.ID == tableStyleId).FirstOrDefault();
 
                 //FROM HERE- start for getting the table style from table style settings:
                 string tbordersize = "";
