@@ -109,5 +109,17 @@ namespace RenreBex.Tests
             SaveCondition(0, rule, 15, 4, "100");
             Assert.Equal("Invalid Coupon Code", (string)JObject.Parse(service.Admin("AddCoupon", Json(new { objOrder = OrderJobTests.Order(0, customer, product), couponcode = coupon, userId = 1 })))["m_Item1"]);
         }
+
+        [Fact]
+        public void PostcodeCouponIsRefusedForAnOrderWithoutAZip()
+        {
+            string coupon = "j14z" + suffix;
+            SaveCondition(0, SaveRule(2, coupon, 6, 5), 17, 7, "78701,10001");
+            int customer = SaveCustomer(service, "zip-" + suffix + "@j14.test", group).ID;
+            JObject order = JObject.FromObject(OrderJobTests.Order(0, customer, NewProduct("J14-Z-" + suffix)));
+            Assert.Equal("Coupon Applied", (string)JObject.Parse(service.Admin("AddCoupon", Json(new { objOrder = order, couponcode = coupon, userId = 1 })))["m_Item1"]);
+            order["ShippingAddress"]["ZipCode"] = "";
+            Assert.Equal("Invalid Coupon Code", (string)JObject.Parse(service.Admin("AddCoupon", Json(new { objOrder = order, couponcode = coupon, userId = 1 })))["m_Item1"]);
+        }
     }
 }

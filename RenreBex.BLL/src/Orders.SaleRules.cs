@@ -510,12 +510,13 @@ namespace RenreBex.BLL
                 case "{}":
                     // "{}" checks whether the configured text contains the shipping zip, ignoring
                     // case. A list such as "10001,10002" therefore matches "10001", and so does a
-                    // fragment like "100".
-                    if (ConditionPostCode.ToLower().Contains(shipZip.ToLower())) { return true; }
+                    // fragment like "100". An empty zip, as on an order without a shipping
+                    // address, matches nothing.
+                    if (shipZip != "" && ConditionPostCode.ToLower().Contains(shipZip.ToLower())) { return true; }
                     break;
                 case "!{}":
                     // "!{}" is the exact inverse of the "{}" containment test above.
-                    if (ConditionPostCode.ToLower().Contains(shipZip.ToLower())) { return false; }
+                    if (shipZip != "" && ConditionPostCode.ToLower().Contains(shipZip.ToLower())) { return false; }
                     else return true;
                 default: return false;
             }

@@ -1266,7 +1266,7 @@ namespace RenreBex.Promotions
                         return false;
                     }
                 case "{}":
-                    if (ConditionPostCode.ToLower().Contains(shipZip.ToLower()))
+                    if (shipZip != "" && ConditionPostCode.ToLower().Contains(shipZip.ToLower()))
                     {
                         return true;
                     }
@@ -1275,7 +1275,7 @@ namespace RenreBex.Promotions
                         return false;
                     }
                 case "!{}":
-                    if (!(ConditionPostCode.ToLower().Contains(shipZip.ToLower())))
+                    if (!(shipZip != "" && ConditionPostCode.ToLower().Contains(shipZip.ToLower())))
                     {
                         return true;
                     }
