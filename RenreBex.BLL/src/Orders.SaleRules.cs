@@ -191,7 +191,7 @@ namespace RenreBex.BLL
             RenreBex.BO.Promotion.Information objTempPromotionInformation;
             objTempPromotionInformation = _objOrder.ApplyCoupon;
 
-            List<RenreBex.BO.Promotion.Condition> objRuleConditions = objTempPromotionInformation.lstConditions;
+            List<RenreBex.BO.Promotion.Condition> objRuleConditions = objTempPromotionInformation.lstConditions ?? new List<RenreBex.BO.Promotion.Condition>();
             List<int> returnIds = new List<int>();
 
             foreach (RenreBex.BO.Promotion.Condition RuleConditionsItem in objRuleConditions)

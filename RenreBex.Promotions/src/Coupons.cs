@@ -719,7 +719,7 @@ namespace RenreBex.Promotions
         {
             List<int> ProductIds = new List<int>();
             Promotion.Information objSaleRule = _objOrder.Coupon.Where(x => x.ID == RuleId).FirstOrDefault();
-            List<Promotion.Condition> RuleConditions = objSaleRule.lstConditions;
+            List<Promotion.Condition> RuleConditions = objSaleRule.lstConditions ?? new List<Promotion.Condition>();
 
             foreach (Promotion.Condition RuleConditionsItem in RuleConditions)
             {
