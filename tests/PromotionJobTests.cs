@@ -28,7 +28,7 @@ namespace RenreBex.Tests
         }
 
         /// <summary>Saves a rule of the type (1 catalog, 2 shopping cart) for the customer group; returns its ID.</summary>
-        private int SaveRule(int ruleTypeId, string coupon, int actionType, decimal amount)
+        private int SaveRule(int ruleTypeId, string coupon, int actionType, decimal amount, string buy = "0")
         {
             return ServiceHostFixture.Read<Information>(service.Admin("SaveAndUpdateSalesRulePromotions", Json(new
             {
@@ -37,7 +37,7 @@ namespace RenreBex.Tests
                 {
                     ID = 0, Name = "J14 rule " + suffix, Description = "d", IsActive = true, CouponCode = coupon, UsesPerCoupon = "10", UsesPerCustomer = "2",
                     From = DateTime.UtcNow.AddDays(-1), To = DateTime.UtcNow.AddDays(30), OtherCondition = "All", OtherConditionValue = true,
-                    Action = new { ActionType = new { ID = actionType }, DiscountAmount = amount, MaximumQty = "0", DiscountQty = "0", StopRulesProcessing = false, FreeShip = false }
+                    Action = new { ActionType = new { ID = actionType }, DiscountAmount = amount, MaximumQty = "0", DiscountQty = buy, StopRulesProcessing = false, FreeShip = false }
                 },
                 Groups = new[] { new { ID = group } },
                 userId = 1
@@ -120,6 +120,17 @@ namespace RenreBex.Tests
             Assert.Equal("Coupon Applied", (string)JObject.Parse(service.Admin("AddCoupon", Json(new { objOrder = order, couponcode = coupon, userId = 1 })))["m_Item1"]);
             order["ShippingAddress"]["ZipCode"] = "";
             Assert.Equal("Invalid Coupon Code", (string)JObject.Parse(service.Admin("AddCoupon", Json(new { objOrder = order, couponcode = coupon, userId = 1 })))["m_Item1"]);
+        }
+
+        [Fact]
+        public void BuyOneGetOneCouponFreesOneUnitOfTwo()
+        {
+            string coupon = "j14x" + suffix;
+            SaveRule(2, coupon, 8, 1, "1");
+            int customer = SaveCustomer(service, "bogo-" + suffix + "@j14.test", group).ID;
+            JObject applied = JObject.Parse(service.Admin("AddCoupon", Json(new { objOrder = OrderJobTests.Order(0, customer, NewProduct("J14-X-" + suffix)), couponcode = coupon, userId = 1 })));
+            Assert.Equal("Coupon Applied", (string)applied["m_Item1"]);
+            Assert.Equal(12.5m, (decimal)applied["m_Item2"]["Products"][0]["Discount"]);
         }
     }
 }

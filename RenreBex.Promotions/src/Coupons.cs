@@ -218,15 +218,15 @@ namespace RenreBex.Promotions
                         }
                     }
 
-                    // When buy equals get, each full set of BuyQty makes GetQty units free. For
-                    // example, buy 2 and get 2 with Quantity 5 gives 5/2 = 2 sets, so 4 units are
-                    // free.
+                    // When buy equals get, each full set of BuyQty plus GetQty units makes GetQty
+                    // of them free. For example, buy 2 and get 2 with Quantity 5 gives 5/4 = 1
+                    // set, so 2 units are free.
                     if (BuyQty == GetQty)
                     {
                         int FreeItems = GetQty;
                         if (Item.Quantity >= MaximumGetQty && MaximumGetQty != 0)
                         {
-                            int MaxSet = MaximumGetQty / GetQty;
+                            int MaxSet = MaximumGetQty / (BuyQty + GetQty);
                             int free = FreeItems * MaxSet;
                             decimal FreeDiscount = Item.CustomPrice * free;
                             Item.Discount += FreeDiscount;
@@ -236,7 +236,7 @@ namespace RenreBex.Promotions
 
                         else
                         {
-                            int freeItem = Item.Quantity / BuyQty;
+                            int freeItem = Item.Quantity / (BuyQty + GetQty);
                             int freeProduct = FreeItems * freeItem;
                             decimal FreeDiscount = Item.CustomPrice * freeProduct;
                             Item.Discount += FreeDiscount;
@@ -244,9 +244,9 @@ namespace RenreBex.Promotions
                         }
 
                     }
-                    // When buy is greater than get, the formula is the same. For example, buy 3
-                    // and get 1 with Quantity 7 gives 2 sets and 2 free units. The three ifs are
-                    // mutually exclusive, so exactly one runs for each item.
+                    // When buy is greater than get, each full set of BuyQty makes GetQty units
+                    // free. For example, buy 3 and get 1 with Quantity 7 gives 2 sets and 2 free
+                    // units. The three ifs are mutually exclusive, so exactly one runs for each item.
                     if (BuyQty > GetQty)
                     {
                         int FreeItems = GetQty;
@@ -308,7 +308,7 @@ namespace RenreBex.Promotions
                         int FreeItems = GetQty;
                         if (Item.Quantity >= MaximumGetQty && MaximumGetQty != 0)
                         {
-                            int MaxSet = MaximumGetQty / GetQty;
+                            int MaxSet = MaximumGetQty / (BuyQty + GetQty);
                             int free = FreeItems * MaxSet;
                             decimal FreeDiscount = Item.CustomPrice * free;
                             Item.Discount += FreeDiscount;
@@ -318,7 +318,7 @@ namespace RenreBex.Promotions
 
                         else
                         {
-                            int freeItem = Item.Quantity / BuyQty;
+                            int freeItem = Item.Quantity / (BuyQty + GetQty);
                             int freeProduct = FreeItems * freeItem;
                             decimal FreeDiscount = Item.CustomPrice * freeProduct;
                             Item.Discount += FreeDiscount;
