@@ -3,6 +3,7 @@ using System.Configuration;
 using System.IO;
 using System.Linq;
 using System.Net;
+using MySqlConnector;
 using OfficeOpenXml;
 using RenreBex.BO;
 using RenreBex.BO.Output;
@@ -42,6 +43,27 @@ namespace RenreBex.Tests
         private AllReports[] Reports()
         {
             return Admin<AllReports[]>("GetAllReports", "{\"ReportType\":0,\"type\":0,\"UserID\":1,\"Filter\":\"777\"}").Where(r => r.ReportName == name).ToArray();
+        }
+
+        /// <summary>Stores a daily report setting of the type with one schedule (no screen writes Frequency or Directive).</summary>
+        private void DailySchedule(long type, int createdBy, bool active)
+        {
+            using (MySqlConnection connection = new MySqlConnection(ConfigurationManager.ConnectionStrings["Default"].ConnectionString))
+            {
+                connection.Open();
+                MySqlCommand command = new MySqlCommand("INSERT INTO output.reportsetting (ReportName, TypeId, Frequency, Directive, IsActive, CreatedBy, CreatedOn) VALUES (@name, @type, 'DAILY', 'PENDING', @active, @by, NOW()); "
+                    + "INSERT INTO output.scheduledreport (ReportId, IsActive, CreatedBy, CreatedOn) VALUES (LAST_INSERT_ID(), 1, @by, NOW());", connection);
+                command.Parameters.AddWithValue("@name", name);
+                command.Parameters.AddWithValue("@type", type);
+                command.Parameters.AddWithValue("@active", active);
+                command.Parameters.AddWithValue("@by", createdBy);
+                command.ExecuteNonQuery();
+            }
+        }
+
+        private int PendingReports(long type)
+        {
+            return Admin<ReportTuple>("GetAllReportSummary", "{\"ReportType\":" + type + ",\"UserID\":1,\"Filter\":\"777\"}").ReportSummary.PendingReports;
         }
 
         [Fact]
@@ -103,6 +125,13 @@ namespace RenreBex.Tests
                 + "\"moduleId\":2,\"userId\":1,\"filter\":\"777\"}");
             using (ExcelPackage sheet = new ExcelPackage(new FileInfo(file)))
                 Assert.Equal(new[] { name + "-2", name + "-1" }, sheet.Workbook.Worksheets[1].Cells.Select(c => c.Text).Where(t => t.StartsWith(name + "-")).Distinct());
+        }
+
+        [Fact]
+        public void PendingReportsOfEveryTypeAreCountedUnderTypeZero()
+        {
+            DailySchedule(Admin<long>("SaveReportType", "{\"ReportTypeId\":0,\"ReportTypeName\":\"" + name + "\",\"UserId\":1}"), 1, true);
+            Assert.True(PendingReports(0) > 0);
         }
     }
 }

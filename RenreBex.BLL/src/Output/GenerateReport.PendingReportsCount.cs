@@ -21,7 +21,7 @@ namespace RenreBex.BLL.Output
                     join sreport in _entities.ScheduledReports.AsEnumerable()
                     on report.ID equals sreport.ReportId
                     where
-                        (report.TypeId == ReportType)  &&
+                        (ReportType == 0 ? true : (report.TypeId == ReportType))  &&
                     ((report.Frequency == "DAILY") || (report.Frequency == "WEEKLY" && sreport.ScheduleDay == iDayOfWeek) ||
                         (report.Frequency == "MONTHLY" && sreport.ScheduleDay == DateTime.Now.Day) ||
                         (report.Frequency == "MONTHLY" && sreport.ScheduleDay == 0) ||
