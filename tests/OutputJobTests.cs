@@ -133,5 +133,15 @@ namespace RenreBex.Tests
             DailySchedule(Admin<long>("SaveReportType", "{\"ReportTypeId\":0,\"ReportTypeName\":\"" + name + "\",\"UserId\":1}"), 1, true);
             Assert.True(PendingReports(0) > 0);
         }
+
+        [Fact]
+        public void PendingReportsCountOnlyActiveReportsOfTheListedUsers()
+        {
+            long type = Admin<long>("SaveReportType", "{\"ReportTypeId\":0,\"ReportTypeName\":\"" + name + "\",\"UserId\":1}");
+            DailySchedule(type, 1, true);
+            DailySchedule(type, 1, false);
+            DailySchedule(type, 987654, true);
+            Assert.Equal(1, PendingReports(type));
+        }
     }
 }

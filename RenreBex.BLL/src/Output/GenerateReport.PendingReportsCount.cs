@@ -21,12 +21,14 @@ namespace RenreBex.BLL.Output
                     join sreport in _entities.ScheduledReports.AsEnumerable()
                     on report.ID equals sreport.ReportId
                     where
+                        report.IsActive && sreport.IsActive &&
                         (ReportType == 0 ? true : (report.TypeId == ReportType))  &&
                     ((report.Frequency == "DAILY") || (report.Frequency == "WEEKLY" && sreport.ScheduleDay == iDayOfWeek) ||
                         (report.Frequency == "MONTHLY" && sreport.ScheduleDay == DateTime.Now.Day) ||
                         (report.Frequency == "MONTHLY" && sreport.ScheduleDay == 0) ||
                          (report.Frequency == "QUERTERLY" && sreport.ScheduleDay == DateTime.Now.Day && iMonth)) &&
-                    (report.Directive != null && (report.Directive != "FULLFILLED" && report.Directive != "EXPIRED"))
+                    (report.Directive != null && (report.Directive != "FULLFILLED" && report.Directive != "EXPIRED")) &&
+                    (lstUsers.Contains(report.CreatedBy) && lstUsers.Contains(sreport.CreatedBy))
                     select report.ID).Count();
 
         }
