@@ -115,6 +115,12 @@ namespace RenreBex.BO
         /// </summary>
         [DataMemberAttribute]
         public string Error { get; set; }
+        /// <summary>
+        /// The PayPal Express Checkout page with the token of its reply, where the buyer
+        /// continues; not read from the row.
+        /// </summary>
+        [DataMemberAttribute]
+        public string PaypalExpressUrl { get; set; }
 
         [DataMemberAttribute]
         public OnlineOrderPaymentDetails PaymentDetails { get; set; }

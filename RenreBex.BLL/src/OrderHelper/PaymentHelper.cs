@@ -891,6 +891,11 @@ namespace RenreBex.BLL.OrderHelper
                         hash.Add(fieldValue[0], fieldValue[1]);
                     }
                     hash.Add("URL", listSiteSetting.Find(c => c.Name == "ExpressCheckoutUrl").Value);
+                    // The reply's ACK and token go back on the order, with the Express Checkout
+                    // page (the URL setting followed by the token) where the buyer continues.
+                    objOrder.Payment.PaymentCardType.OnlineOrderPayments.PaymentDetails.ResponseMsgOrResultOrBankResOrAckMsg = Convert.ToString(hash["ACK"]);
+                    objOrder.Payment.PaymentCardType.OnlineOrderPayments.PaymentDetails.RequestToken = Convert.ToString(hash["TOKEN"]);
+                    objOrder.Payment.PaymentCardType.OnlineOrderPayments.PaypalExpressUrl = hash["URL"] + objOrder.Payment.PaymentCardType.OnlineOrderPayments.PaymentDetails.RequestToken;
                 }
                 //Fidelity
                 else if (intConfigID == 10)
