@@ -54,6 +54,22 @@ namespace RenreBex.Tests
             return Build(search).QueryWhere.ToString();
         }
 
+        /// <summary>
+        /// A product search of user 1 with one facet of each kind given (supplier, part number or location), each
+        /// matching the name or part number X1, joined by AND.
+        /// </summary>
+        private static Details SupplierSearch(params Using[] kinds)
+        {
+            Supplier[] x1 = { new Supplier { Name = "X1", PartNo = "X1" } };
+            return new Details
+            {
+                What = What.Product, UserID = 1, Permission = "Products",
+                PageingSorting = new PageingSorting { Index = 0, RecordPerPage = 10 },
+                Facets = System.Array.ConvertAll(kinds, kind => new Facet { Using = kind, Suppliers = x1, SuppliersPartNos = x1, Locations = new[] { new Location { Name = "X1" } },
+                    ItemCondition = new[] { new ItemCondition { StringCondition = FacetStringCondition.ContainsIn } }, ItemLogicalConjuction = new[] { BooleanCondition.AND } })
+            };
+        }
+
         /// <summary>Builds the query of a search with BulkSearchQueryFactory, as GetBulkData does.</summary>
         private static Details Build(Details search)
         {
@@ -98,6 +114,14 @@ namespace RenreBex.Tests
                 string before = where.Substring(0, or.Index);
                 Assert.True(before.Split('(').Length > before.Split(')').Length, where);
             }
+        }
+
+        [Fact]
+        public void ASupplierFacetLeavesTheColumnsOfAPartNumberFacetAfterIt()
+        {
+            string columns = Build(SupplierSearch(Using.ProductSupplier, Using.ProductSupplierPartNo)).QueryColumns.ToString();
+            Assert.Contains("supp.name", columns);
+            Assert.Contains("psupppartno.partno", columns);
         }
     }
 }

@@ -948,8 +948,6 @@ namespace RenreBex.BLL
                     {
                         const Using useFor = (Using.ProductSupplier);
                         objBulk.AllEnum -= ProductSupplier;
-                        // AppendColumns already sets the AddedColumn bit for this group, so the +=
-                        // below adds the same bit a second time.
                         AppendColumns(useFor);
                         // Supplier and location each join core.ProductSupplierLocation under their
                         // own alias, psupp or ploc. Both can appear in one query without an alias
@@ -957,7 +955,6 @@ namespace RenreBex.BLL
                         objBulk.QueryJoins.Append("\n\t inner  join core.ProductSupplierLocation psupp on psupp.ProductID = p.ID  ");
                         objBulk.QueryJoins.Append("\n\t inner  join core.Supplier supp on supp.ID = psupp.SupplierID  ");
                         objBulk.AddedJoin += ProductSupplier;
-                        objBulk.AddedColumn += ProductSupplier;
                     }
                 }
                 else if ((int)currentFacet.Using == ProductLocation && (objBulk.AllEnum & ProductLocation) == ProductLocation)
@@ -970,7 +967,6 @@ namespace RenreBex.BLL
                         objBulk.QueryJoins.Append("\n\t inner  join core.ProductSupplierLocation ploc on ploc.ProductID = p.ID  ");
                         objBulk.QueryJoins.Append("\n\t inner  join core.Location loc on loc.ID = ploc.LocationID  ");
                         objBulk.AddedJoin += ProductLocation;
-                        objBulk.AddedColumn += ProductLocation;
                     }
                 }
                 else if ((int)currentFacet.Using == ProductPartNo && (objBulk.AllEnum & ProductPartNo) == ProductPartNo)
@@ -986,7 +982,6 @@ namespace RenreBex.BLL
                         objBulk.AddedJoin += (int)Using.ProductSupplierPartNo;
                         objBulk.QueryJoins.Append("\n\t inner  join core.ProductSupplierLocation psupppartno on psupppartno.ProductID = p.ID  ");
                         objBulk.AddedJoin += ProductPartNo;
-                        objBulk.AddedColumn += ProductPartNo;
                     }
                 }
             }
