@@ -123,5 +123,13 @@ namespace RenreBex.Tests
             Assert.Contains("supp.name", columns);
             Assert.Contains("psupppartno.partno", columns);
         }
+
+        [Fact]
+        public void APartNumberFacetLeavesTheJoinOfALocationFacetAfterIt()
+        {
+            string joins = Build(SupplierSearch(Using.ProductSupplierPartNo, Using.ProductLocation)).QueryJoins.ToString();
+            Assert.Contains("core.ProductSupplierLocation psupppartno", joins);
+            Assert.Contains("core.ProductSupplierLocation ploc", joins);
+        }
     }
 }

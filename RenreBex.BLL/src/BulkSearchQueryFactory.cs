@@ -976,10 +976,6 @@ namespace RenreBex.BLL
                         const Using useFor = Using.ProductSupplierPartNo;
                         objBulk.AllEnum -= ProductPartNo;
                         AppendColumns(useFor);
-                        // This subtracts the ProductSupplierPartNo bit a second time after the one
-                        // two lines above.
-                        objBulk.AllEnum -= (int)Using.ProductSupplierPartNo;
-                        objBulk.AddedJoin += (int)Using.ProductSupplierPartNo;
                         objBulk.QueryJoins.Append("\n\t inner  join core.ProductSupplierLocation psupppartno on psupppartno.ProductID = p.ID  ");
                         objBulk.AddedJoin += ProductPartNo;
                     }
