@@ -131,5 +131,18 @@ namespace RenreBex.Tests
             Assert.Contains("core.ProductSupplierLocation psupppartno", joins);
             Assert.Contains("core.ProductSupplierLocation ploc", joins);
         }
+
+        [Fact]
+        public void ANumericCatalogFacetOfAnIdAloneMatchesThatId()
+        {
+            Details search = new Details
+            {
+                What = What.Product, UserID = 1, Permission = "Products",
+                PageingSorting = new PageingSorting { Index = 0, RecordPerPage = 10 },
+                Facets = new[] { new Facet { Using = Using.Catalog, Catalogs = new[] { new Catalog { ID = 3 } },
+                    ItemCondition = new[] { new ItemCondition { NumericCondition = FacetNumericCondition.Equal } }, ItemLogicalConjuction = new[] { BooleanCondition.AND } } }
+            };
+            Assert.Contains("ca.ID IN (3)", Build(search).QueryWhere.ToString());
+        }
     }
 }

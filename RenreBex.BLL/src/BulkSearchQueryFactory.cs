@@ -1145,7 +1145,7 @@ namespace RenreBex.BLL
                         case 2:
                             if (catalog.ID > 0)
                             {
-                                string[] arrCatalogId = null;
+                                string[] arrCatalogId = new string[0];
                                 // For numeric conditions the Name field carries a comma-separated
                                 // list of ids. Any entry that does not parse as a number becomes
                                 // NULL in the SQL, so no raw text reaches the query.
@@ -1297,7 +1297,7 @@ namespace RenreBex.BLL
                         case 2:
                             if (hierarchy.ID > 0)
                             {
-                                string[] arrHierarchyId = null;
+                                string[] arrHierarchyId = new string[0];
                                 if (!string.IsNullOrEmpty(hierarchy.Name)) arrHierarchyId = ToSqlNumbers(hierarchy.Name.Split(splitUsing, StringSplitOptions.RemoveEmptyEntries));
                                 switch (itemCondition.NumericCondition)
                                 {
@@ -1431,7 +1431,7 @@ namespace RenreBex.BLL
                             // holds an id list.
                             if (category.ID > 0 || !string.IsNullOrEmpty(category.Name))
                             {
-                                string[] arrCategoryId = null;
+                                string[] arrCategoryId = new string[0];
                                 if (!string.IsNullOrEmpty(category.Name)) arrCategoryId = ToSqlNumbers(category.Name.Split(splitUsing, StringSplitOptions.RemoveEmptyEntries));
                                 switch (itemCondition.NumericCondition)
                                 {
@@ -1641,7 +1641,7 @@ namespace RenreBex.BLL
                     objBulk.QueryWhere.Append("\n\t ( ");
                     var product = currentFacet.Products[i];
                     var itemCondition = currentFacet.ItemCondition[i];
-                    string[] arrProductValue = null;
+                    string[] arrProductValue = new string[0];
                     switch (SelectedCondition(itemCondition))
                     {
                         case 1:
@@ -1683,7 +1683,7 @@ namespace RenreBex.BLL
                                 switch (itemCondition.NumericCondition)
                                 {
                                     case FacetNumericCondition.Equal:
-                                        // The null check lets a facet with only ID set fall back
+                                        // An empty id list lets a facet with only ID set fall back
                                         // to that single ID.
                                         objBulk.QueryWhere.AppendFormat(" p.ID IN ({0}) ", (arrProductValue != null && arrProductValue.Length > 0 ? string.Join(",", arrProductValue) : Common.Utility.ToString(product.ID)));
                                         break;
@@ -1903,7 +1903,7 @@ namespace RenreBex.BLL
                         case 2:
                             if (group.ID > 0)
                             {
-                                string[] arrGroupId = null;
+                                string[] arrGroupId = new string[0];
                                 if (!string.IsNullOrEmpty(group.Name)) arrGroupId = ToSqlNumbers(group.Name.Split(splitUsing, StringSplitOptions.RemoveEmptyEntries));
                                 switch (itemCondition.NumericCondition)
                                 {
@@ -2031,7 +2031,7 @@ namespace RenreBex.BLL
                         case 2:
                             if (discountGroup.ID > 0)
                             {
-                                string[] arrDiscountGroupId = null;
+                                string[] arrDiscountGroupId = new string[0];
                                 if (!string.IsNullOrEmpty(discountGroup.Name)) arrDiscountGroupId = ToSqlNumbers(discountGroup.Name.Split(splitUsing, StringSplitOptions.RemoveEmptyEntries));
                                 switch (itemCondition.NumericCondition)
                                 {
@@ -2158,7 +2158,7 @@ namespace RenreBex.BLL
                         case 2:
                             if (cls.ID > 0)
                             {
-                                string[] arrClassId = null;
+                                string[] arrClassId = new string[0];
                                 if (!string.IsNullOrEmpty(cls.Name)) arrClassId = ToSqlNumbers(cls.Name.Split(splitUsing, StringSplitOptions.RemoveEmptyEntries));
                                 switch (itemCondition.NumericCondition)
                                 {
@@ -2285,7 +2285,7 @@ namespace RenreBex.BLL
                         case 2:
                             if (fly.ID > 0)
                             {
-                                string[] arrFamilyId = null;
+                                string[] arrFamilyId = new string[0];
                                 if (!string.IsNullOrEmpty(fly.Name)) arrFamilyId = ToSqlNumbers(fly.Name.Split(splitUsing, StringSplitOptions.RemoveEmptyEntries));
                                 switch (itemCondition.NumericCondition)
                                 {
@@ -2412,7 +2412,7 @@ namespace RenreBex.BLL
                         case 2:
                             if (typ.ID > 0)
                             {
-                                string[] arrTypeId = null;
+                                string[] arrTypeId = new string[0];
                                 if (!string.IsNullOrEmpty(typ.Name)) arrTypeId = ToSqlNumbers(typ.Name.Split(splitUsing, StringSplitOptions.RemoveEmptyEntries));
                                 switch (itemCondition.NumericCondition)
                                 {
