@@ -7,6 +7,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
 using System.Threading;
+using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using RenreBex.BO;
 using SolrNet;
@@ -233,6 +234,51 @@ namespace RenreBex.Tests
             Assert.Equal(0, ServiceHostFixture.Read<CategoriesAndProducts>(service.User("SearchSolrProductAttributeValues", "{\"productName\":\"" + name
                 + "\",\"ShopperId\":7,\"IsPaging\":false,\"objPageSort\":{\"Index\":0,\"RecordPerPage\":1}}")).TotalProductCount);
             Assert.True(calls.Elapsed < TimeSpan.FromSeconds(10));
+        }
+
+        /// <summary>
+        /// Re-indexes (SolrEnable on) a new product in one new category of each name given, each in a hierarchy of
+        /// its own; the product's document once it is in the index.
+        /// </summary>
+        private JToken Reindexed(params string[] names)
+        {
+            Random random = new Random();
+            int[] categories = names.Select(name =>
+            {
+                int hierarchy = random.Next(100000000, 2000000000);
+                return ServiceHostFixture.Read<Category>(service.Admin("SaveCategory", "{\"objCat\":{\"ID\":0,\"Name\":" + JsonConvert.ToString(name) + ",\"IsActive\":true,\"CategoryAttribute\":{},"
+                    + "\"categories\":[],\"hierarchies\":[{\"ID\":" + hierarchy + "}]},\"userID\":1,\"hierarchyId\":" + hierarchy + "}")).ID;
+            }).ToArray();
+            int product = ServiceHostFixture.Result<Product>(service.Admin("SaveProduct", "{\"objProduct\":{\"ID\":0,\"ItemNo\":\"j51 " + categories[0] + "\",\"TypeID\":1,\"Categories\":[]}}")).ID;
+            foreach (int category in categories)
+                service.Admin("SaveCategoryProductsbyId", "{\"catid\":" + category + ",\"selectedProductIds\":\"" + product + "\",\"userIds\":1}");
+
+            Startup.Container.Replace(typeof(ISolrConnection), new SolrConnection(servers.SolrUrl));
+            servers.Set("SolrEnable", "true");
+            try
+            {
+                service.Admin("UpdateCategoryActiveStatusbyID", "{\"CatId\":" + categories[0] + ",\"IsActive\":true,\"UserID\":1}");
+                Stopwatch watch = Stopwatch.StartNew();
+                JObject found;
+                using (WebClient client = new WebClient())
+                    while ((found = JObject.Parse(client.DownloadString(servers.SolrUrl + "select?wt=json&q=ProductId:" + product)))["response"].Value<int>("numFound") < 1)
+                    {
+                        Assert.True(watch.Elapsed < TimeSpan.FromSeconds(20), "the product was not indexed");
+                        Thread.Sleep(200);
+                    }
+                return found["response"]["docs"][0];
+            }
+            finally
+            {
+                servers.Set("SolrEnable", "false");
+            }
+        }
+
+        [Fact]
+        public void AReindexWritesACategoryNameWithAQuoteAndABackslash()
+        {
+            string name = "j51 12\" \\ pipe " + Guid.NewGuid().ToString("N");
+            Assert.Equal(new[] { name }, Reindexed(name)["CategoryName"].Values<string>());
         }
 
         [Fact]

@@ -16,6 +16,7 @@ using RenreBex.BO.Solr;
 using RenreBex.DAL;
 using RenreBex.Common;
 using System.Linq;
+using Newtonsoft.Json;
 #endregion
 
 namespace RenreBex.BLL.Solr
@@ -355,9 +356,8 @@ namespace RenreBex.BLL.Solr
         /// <returns></returns>
         internal static string CreateUpdateJson(SolrItemUpdateModel _SolrItemUpdateModel)
         {
-            // The JSON is built by string concatenation. Values in string lists are not escaped at
-            // all, and scalar values are only HTML-encoded, so a backslash or control character in
-            // the data can break the payload.
+            // The JSON is built by string concatenation. Every value is written as a JSON string
+            // literal (JsonConvert.ToString); scalar values are HTML-encoded first.
             var sb = string.Format("{{ \"Id\":\"{0}\",", _SolrItemUpdateModel.Id);
 
             foreach (KeyValuePair<string, object> kvp in _SolrItemUpdateModel.OtherFields)
@@ -370,8 +370,9 @@ namespace RenreBex.BLL.Solr
                     var listvalues = "[";
                     foreach (string a in mList)
                     {
-                        listvalues += "\"" + a + "\"";
-                        // The result of Replace is discarded, so quotes are left unchanged.
+                        listvalues += JsonConvert.ToString(a);
+                        // The result of Replace is discarded, so an apostrophe stays as it is, as a
+                        // JSON string allows.
                         listvalues.Replace("'", "\\'");
                         // The comma is decided by value, so a duplicate of the last element also
                         // gets no comma. Example: ["a","b","a"] gives ["a""b""a"], which is
@@ -388,11 +389,11 @@ namespace RenreBex.BLL.Solr
                 {
                     // The field is renamed so the index field name can contain a slash, which a C#
                     // property name cannot.
-                    sb += string.Format("\"{0}\": {{\"set\":\"{1}\"}}", "Electronic/Millivolt", HttpUtility.HtmlEncode(kvp.Value.ToString()));
+                    sb += string.Format("\"{0}\": {{\"set\":{1}}}", "Electronic/Millivolt", JsonConvert.ToString(HttpUtility.HtmlEncode(kvp.Value.ToString())));
                 }
                 else
                 {
-                    sb += string.Format("\"{0}\": {{\"set\":\"{1}\"}}", kvp.Key.ToString(), HttpUtility.HtmlEncode(kvp.Value.ToString()));
+                    sb += string.Format("\"{0}\": {{\"set\":{1}}}", kvp.Key.ToString(), JsonConvert.ToString(HttpUtility.HtmlEncode(kvp.Value.ToString())));
                 }
                 // The comma check compares with the last key in the dictionary; keys are unique,
                 // so this places commas correctly. An empty OtherFields dictionary makes Last()
