@@ -282,6 +282,13 @@ namespace RenreBex.Tests
         }
 
         [Fact]
+        public void AReindexWritesTheNamesOfTwoCategoriesOfOneName()
+        {
+            string name = "j51 " + Guid.NewGuid().ToString("N");
+            Assert.Equal(new[] { name, name }, Reindexed(name, name)["CategoryName"].Values<string>());
+        }
+
+        [Fact]
         public void ARowWithoutItemNumberOrWithAnUnknownAttributeIsRefused()
         {
             ImportLog refused = ServiceHostFixture.Read<ImportLog[]>(service.Admin("FinalImport", "{\"impObjProduct\":{\"ID\":0,\"ItemNo\":\"\",\"TypeID\":1},\"userID\":1}")).Single();

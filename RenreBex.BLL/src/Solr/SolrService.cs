@@ -368,16 +368,16 @@ namespace RenreBex.BLL.Solr
                 {
                     List<string> mList = (List<string>)kvp.Value;
                     var listvalues = "[";
+                    int n = 0;
                     foreach (string a in mList)
                     {
                         listvalues += JsonConvert.ToString(a);
                         // The result of Replace is discarded, so an apostrophe stays as it is, as a
                         // JSON string allows.
                         listvalues.Replace("'", "\\'");
-                        // The comma is decided by value, so a duplicate of the last element also
-                        // gets no comma. Example: ["a","b","a"] gives ["a""b""a"], which is
-                        // invalid JSON.
-                        if (mList.Last() != a)
+                        // The comma is decided by position, so every element but the last gets
+                        // one, a duplicate of the last included.
+                        if (++n < mList.Count)
                         {
                             listvalues = listvalues + ",";
                         }
