@@ -275,16 +275,9 @@ namespace RenreBex.Tests
         }
 
         [Fact]
-        public void AReindexWritesACategoryNameWithAQuoteAndABackslash()
+        public void AReindexWritesTheNamesOfTwoCategoriesOfOneNameWithAQuoteAndABackslash()
         {
             string name = "j51 12\" \\ pipe " + Guid.NewGuid().ToString("N");
-            Assert.Equal(new[] { name }, Reindexed(name)["CategoryName"].Values<string>());
-        }
-
-        [Fact]
-        public void AReindexWritesTheNamesOfTwoCategoriesOfOneName()
-        {
-            string name = "j51 " + Guid.NewGuid().ToString("N");
             Assert.Equal(new[] { name, name }, Reindexed(name, name)["CategoryName"].Values<string>());
         }
 

@@ -3,7 +3,6 @@ using System.Configuration;
 using System.IO;
 using System.Linq;
 using System.Net;
-using MySqlConnector;
 using OfficeOpenXml;
 using RenreBex.BO;
 using RenreBex.BO.Output;
@@ -48,17 +47,8 @@ namespace RenreBex.Tests
         /// <summary>Stores a daily report setting of the type with one schedule (no screen writes Frequency or Directive).</summary>
         private void DailySchedule(long type, int createdBy, bool active)
         {
-            using (MySqlConnection connection = new MySqlConnection(ConfigurationManager.ConnectionStrings["Default"].ConnectionString))
-            {
-                connection.Open();
-                MySqlCommand command = new MySqlCommand("INSERT INTO output.reportsetting (ReportName, TypeId, Frequency, Directive, IsActive, CreatedBy, CreatedOn) VALUES (@name, @type, 'DAILY', 'PENDING', @active, @by, NOW()); "
-                    + "INSERT INTO output.scheduledreport (ReportId, IsActive, CreatedBy, CreatedOn) VALUES (LAST_INSERT_ID(), 1, @by, NOW());", connection);
-                command.Parameters.AddWithValue("@name", name);
-                command.Parameters.AddWithValue("@type", type);
-                command.Parameters.AddWithValue("@active", active);
-                command.Parameters.AddWithValue("@by", createdBy);
-                command.ExecuteNonQuery();
-            }
+            StorefrontRows.Insert("INSERT INTO output.reportsetting (ReportName, TypeId, Frequency, Directive, IsActive, CreatedBy, CreatedOn) VALUES ('" + name + "', " + type
+                + ", 'DAILY', 'PENDING', " + (active ? 1 : 0) + ", " + createdBy + ", NOW()); INSERT INTO output.scheduledreport (ReportId, IsActive, CreatedBy, CreatedOn) VALUES (LAST_INSERT_ID(), 1, " + createdBy + ", NOW())");
         }
 
         private int PendingReports(long type)
@@ -128,20 +118,14 @@ namespace RenreBex.Tests
         }
 
         [Fact]
-        public void PendingReportsOfEveryTypeAreCountedUnderTypeZero()
-        {
-            DailySchedule(Admin<long>("SaveReportType", "{\"ReportTypeId\":0,\"ReportTypeName\":\"" + name + "\",\"UserId\":1}"), 1, true);
-            Assert.True(PendingReports(0) > 0);
-        }
-
-        [Fact]
-        public void PendingReportsCountOnlyActiveReportsOfTheListedUsers()
+        public void PendingReportsCountOnlyActiveReportsOfTheListedUsersAndTypeZeroCountsEveryType()
         {
             long type = Admin<long>("SaveReportType", "{\"ReportTypeId\":0,\"ReportTypeName\":\"" + name + "\",\"UserId\":1}");
             DailySchedule(type, 1, true);
             DailySchedule(type, 1, false);
             DailySchedule(type, 987654, true);
             Assert.Equal(1, PendingReports(type));
+            Assert.True(PendingReports(0) > 0);
         }
     }
 }
