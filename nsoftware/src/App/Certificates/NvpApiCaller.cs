@@ -533,7 +533,9 @@ internal sealed class NvpApiCaller : ApiClientBase
       body.M("&scope=");
       body.M(scope.R());
       body.M("&callback=");
-      body.M(callbackUrl.R());
+      FieldStore encodedCallback = new FieldStore();
+      UrlEncodeInto(callbackUrl.R(), encodedCallback);
+      body.M(encodedCallback.R());
       http.uu(headers.R());
       http.iR(body.l());
       http.PutRequest(requestUrl.R());
