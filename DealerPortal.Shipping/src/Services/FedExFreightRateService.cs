@@ -25,11 +25,11 @@ namespace DealerPortal.Shipping.Services
                 };
                 Fedexfreightship.RuntimeLicense = "YOUR_RUNTIME_LICENSE";
                 Fedexfreightship.Config("UseSOAP=false");
-                Fedexfreightship.SenderAddress.Address1 = "PO Box 100";
-                Fedexfreightship.SenderAddress.City = "Sampletown";
-                Fedexfreightship.SenderAddress.State = "AR";
-                Fedexfreightship.SenderAddress.ZipCode = "00000";
-                Fedexfreightship.SenderAddress.CountryCode = "US";
+                Fedexfreightship.SenderAddress.Address1 = storeAddress.Address;
+                Fedexfreightship.SenderAddress.City = storeAddress.City;
+                Fedexfreightship.SenderAddress.State = storeAddress.State;
+                Fedexfreightship.SenderAddress.ZipCode = storeAddress.ZipCode;
+                Fedexfreightship.SenderAddress.CountryCode = storeAddress.Country;
 
                 Fedexfreightship.FedExAccount.Server = "https://gateway.fedex.com/xml";
                 if (shippingAddress.Address != null && shippingAddress.AlaisState != null && shippingAddress.AlaisCountry != null)
