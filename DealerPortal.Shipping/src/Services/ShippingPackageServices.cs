@@ -42,8 +42,8 @@ namespace DealerPortal.Shipping.Services
         public List<PackageDetail> CreatePackage(List<ShoppingCart> cart, decimal maxPackageWeight)
         {
             #region Code with remove PICKUP
-            // Quantity is not counted here, so each line adds its NetWeight only once.
-            var packageWeight = cart.Where(p => p.FreeShip == false).Sum(p => p.NetWeight);
+            // Quantity is counted here, so each line adds its NetWeight once per unit.
+            var packageWeight = cart.Where(p => p.FreeShip == false).Sum(p => p.NetWeight * p.Quantity);
             #endregion
             // The weight is treated as ounces and split into pounds and leftover ounces.
             // The pounds are rounded down, so 40 gives 2 lbs and 8 oz, and 56 gives 3 lbs and

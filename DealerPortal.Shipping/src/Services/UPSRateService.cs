@@ -43,7 +43,7 @@ namespace DealerPortal.Shipping.Services
                 upsrates.RecipientAddress.State = shippingAddress.State;
                 upsrates.RecipientAddress.ZipCode = shippingAddress.ZipCode;
                 upsrates.RecipientAddress.CountryCode = shippingAddress.Country;
-                // Packages come from the obsolete CreatePackage, so quantities are not counted.
+                // Packages come from the obsolete CreatePackage, which counts quantities.
                 // MaxPackageWeight has to parse as an integer.
                 ShippingPackageServices.CreatePackage(cart, Convert.ToInt32(shippingMethod.Configuraiton.Where(x => x.Name == "MaxPackageWeight").FirstOrDefault() == null ? "" : shippingMethod.Configuraiton.Where(x => x.Name == "MaxPackageWeight").FirstOrDefault().Value)).ForEach(x =>
                 {
