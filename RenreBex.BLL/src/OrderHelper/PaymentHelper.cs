@@ -726,10 +726,10 @@ namespace RenreBex.BLL.OrderHelper
                     }
                     string requestPayLoad = stringBuilder.ToString();
 
-                    // The digest is taken over the ASCII bytes of the payload, and the same string
-                    // is written to the request, so the hashed bytes and the sent bytes must stay
+                    // The digest is taken over the UTF-8 bytes of the payload, the bytes the
+                    // StreamWriter below writes, so the hashed bytes and the sent bytes stay
                     // identical. The result is lowercase hex with the dashes removed.
-                    byte[] bytes = new ASCIIEncoding().GetBytes(requestPayLoad);
+                    byte[] bytes = Encoding.UTF8.GetBytes(requestPayLoad);
 
                     SHA1CryptoServiceProvider cryptoTransformSha1 = new SHA1CryptoServiceProvider();
                     string hashValue = BitConverter.ToString(cryptoTransformSha1.ComputeHash(bytes)).Replace("-", "").ToLower();
@@ -764,10 +764,8 @@ namespace RenreBex.BLL.OrderHelper
                     webRequest.Headers.Add("x-gge4-date", datestr);
                     webRequest.Headers.Add("x-gge4-content-sha1", hashValue);
                     webRequest.Headers.Add("Authorization", "GGE4_API " + KeyId + ":" + authStringHash);
-                    // This length is the character count of the payload. It equals the byte count
-                    // only while the payload stays ASCII, the same assumption the hash above
-                    // relies on.
-                    webRequest.ContentLength = requestPayLoad.Length;
+                    // This length is the byte count of the hashed payload.
+                    webRequest.ContentLength = bytes.Length;
 
                     //Posting the Transaction Payload XML to the Web Server
                     using (StreamWriter streamWriter = new StreamWriter(webRequest.GetRequestStream()))
