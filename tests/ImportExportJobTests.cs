@@ -277,7 +277,7 @@ namespace RenreBex.Tests
         [Fact]
         public void AReindexWritesTheNamesOfTwoCategoriesOfOneNameWithAQuoteAndABackslash()
         {
-            string name = "j51 12\" \\ pipe " + Guid.NewGuid().ToString("N");
+            string name = "j51 Café 12\" \\ pipe " + Guid.NewGuid().ToString("N");
             Assert.Equal(new[] { name, name }, Reindexed(name, name)["CategoryName"].Values<string>());
         }
 

@@ -422,9 +422,8 @@ namespace RenreBex.BLL.Solr
                 req.Method = "POST";
 
 
-                // ASCII encoding turns every non-ASCII character into '?', so such values are lost
-                // unless they were HTML-encoded earlier.
-                ASCIIEncoding encoding = new ASCIIEncoding();
+                // UTF-8, the encoding Solr reads JSON in, so every character is kept as it is.
+                UTF8Encoding encoding = new UTF8Encoding();
                 byte[] data = encoding.GetBytes(Json);
                 Stream newStream = req.GetRequestStream();
                 newStream.Write(data, 0, data.Length);
