@@ -70,6 +70,12 @@ namespace RenreBex.Tests
             };
         }
 
+        /// <summary>A search of user 1 for products or categories with the given facets, first page of 10.</summary>
+        private static Details Search(What what, params Facet[] facets)
+        {
+            return new Details { What = what, UserID = 1, Permission = "Products", PageingSorting = new PageingSorting { Index = 0, RecordPerPage = 10 }, Facets = facets };
+        }
+
         /// <summary>Builds the query of a search with BulkSearchQueryFactory, as GetBulkData does.</summary>
         private static Details Build(Details search)
         {
@@ -143,6 +149,17 @@ namespace RenreBex.Tests
                     ItemCondition = new[] { new ItemCondition { NumericCondition = FacetNumericCondition.Equal } }, ItemLogicalConjuction = new[] { BooleanCondition.AND } } }
             };
             Assert.Contains("ca.ID IN (3)", Build(search).QueryWhere.ToString());
+        }
+
+        [Fact]
+        public void ADateFacetOfLessThanEqualMatchesTheDaysUpToItsDateAndOfGreaterThanEqualTheDaysFromIt()
+        {
+            string where = Build(Search(What.Product, new Facet { Using = Using.Product,
+                Products = new[] { new Product { CreatedOn = new System.DateTime(2024, 3, 5) }, new Product { CreatedOn = new System.DateTime(2024, 1, 1) } },
+                ItemCondition = new[] { new ItemCondition { DateCondition = FacetDateCondition.LessThanEqual }, new ItemCondition { DateCondition = FacetDateCondition.GreaterThanEqual } },
+                ItemLogicalConjuction = new[] { BooleanCondition.AND, BooleanCondition.AND } })).QueryWhere.ToString();
+            Assert.Contains("p.CreatedOn <= '2024-03-05 00:00:00'", where);
+            Assert.Contains("p.CreatedOn >= '2024-01-01 00:00:00'", where);
         }
     }
 }

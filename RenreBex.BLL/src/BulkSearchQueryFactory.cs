@@ -1196,10 +1196,10 @@ namespace RenreBex.BLL
                                         objBulk.QueryWhere.AppendFormat(" ca.CreateOn >= '{0}' AND ca.CreateOn <= '{1}' ", catCreateDate.ToString("yyyy-MM-dd HH:mm:ss"), catCreateDateTo.Value.ToString("yyyy-MM-dd HH:mm:ss"));
                                         break;
                                     case FacetDateCondition.LessThanEqual:
-                                        objBulk.QueryWhere.AppendFormat(" ca.CreateOn >= '{0}' ", catCreateDate.ToString("yyyy-MM-dd HH:mm:ss"));
+                                        objBulk.QueryWhere.AppendFormat(" ca.CreateOn <= '{0}' ", catCreateDate.ToString("yyyy-MM-dd HH:mm:ss"));
                                         break;
                                     case FacetDateCondition.GreaterThanEqual:
-                                        objBulk.QueryWhere.AppendFormat(" ca.CreateOn <= '{0}' ", catCreateDate.ToString("yyyy-MM-dd HH:mm:ss"));
+                                        objBulk.QueryWhere.AppendFormat(" ca.CreateOn >= '{0}' ", catCreateDate.ToString("yyyy-MM-dd HH:mm:ss"));
                                         break;
                                     case FacetDateCondition.RANGE:
                                         if (catalog.ModifiedOn != null)
@@ -1334,10 +1334,10 @@ namespace RenreBex.BLL
                                         objBulk.QueryWhere.AppendFormat(" h.CreateOn >= '{0}' AND h.CreateOn <= '{1}' ", hierarchyCreateDate.ToString("yyyy-MM-dd HH:mm:ss"), hierarchyCreateDateTo.Value.ToString("yyyy-MM-dd HH:mm:ss"));
                                         break;
                                     case FacetDateCondition.LessThanEqual:
-                                        objBulk.QueryWhere.AppendFormat(" h.CreateOn >= '{0}' ", hierarchyCreateDate.ToString("yyyy-MM-dd HH:mm:ss"));
+                                        objBulk.QueryWhere.AppendFormat(" h.CreateOn <= '{0}' ", hierarchyCreateDate.ToString("yyyy-MM-dd HH:mm:ss"));
                                         break;
                                     case FacetDateCondition.GreaterThanEqual:
-                                        objBulk.QueryWhere.AppendFormat(" h.CreateOn <= '{0}' ", hierarchyCreateDate.ToString("yyyy-MM-dd HH:mm:ss"));
+                                        objBulk.QueryWhere.AppendFormat(" h.CreateOn >= '{0}' ", hierarchyCreateDate.ToString("yyyy-MM-dd HH:mm:ss"));
                                         break;
                                     case FacetDateCondition.RANGE:
                                         if (hierarchy.ModifiedOn != null)
@@ -1468,10 +1468,10 @@ namespace RenreBex.BLL
                                         objBulk.QueryWhere.AppendFormat(" c.CreatedOn >= '{0}' AND c.CreatedOn <= '{1}' ", categoryCreateDate.ToString("yyyy-MM-dd HH:mm:ss"), categoryCreateDateTo.Value.ToString("yyyy-MM-dd HH:mm:ss"));
                                         break;
                                     case FacetDateCondition.LessThanEqual:
-                                        objBulk.QueryWhere.AppendFormat(" c.CreatedOn >= '{0}' ", categoryCreateDate.ToString("yyyy-MM-dd HH:mm:ss"));
+                                        objBulk.QueryWhere.AppendFormat(" c.CreatedOn <= '{0}' ", categoryCreateDate.ToString("yyyy-MM-dd HH:mm:ss"));
                                         break;
                                     case FacetDateCondition.GreaterThanEqual:
-                                        objBulk.QueryWhere.AppendFormat(" c.CreatedOn <= '{0}' ", categoryCreateDate.ToString("yyyy-MM-dd HH:mm:ss"));
+                                        objBulk.QueryWhere.AppendFormat(" c.CreatedOn >= '{0}' ", categoryCreateDate.ToString("yyyy-MM-dd HH:mm:ss"));
                                         break;
                                     case FacetDateCondition.RANGE:
                                         if (category.ModifiedOn != null)
@@ -1719,10 +1719,10 @@ namespace RenreBex.BLL
                                         objBulk.QueryWhere.AppendFormat(" p.CreatedOn >= '{0}' AND p.CreatedOn <= '{1}' ", prdCreateDate.ToString("yyyy-MM-dd HH:mm:ss"), prdCreateDateTo.Value.ToString("yyyy-MM-dd HH:mm:ss"));
                                         break;
                                     case FacetDateCondition.LessThanEqual:
-                                        objBulk.QueryWhere.AppendFormat(" p.CreatedOn >= '{0}' ", prdCreateDate.ToString("yyyy-MM-dd HH:mm:ss"));
+                                        objBulk.QueryWhere.AppendFormat(" p.CreatedOn <= '{0}' ", prdCreateDate.ToString("yyyy-MM-dd HH:mm:ss"));
                                         break;
                                     case FacetDateCondition.GreaterThanEqual:
-                                        objBulk.QueryWhere.AppendFormat(" p.CreatedOn <= '{0}' ", prdCreateDate.ToString("yyyy-MM-dd HH:mm:ss"));
+                                        objBulk.QueryWhere.AppendFormat(" p.CreatedOn >= '{0}' ", prdCreateDate.ToString("yyyy-MM-dd HH:mm:ss"));
                                         break;
                                     case FacetDateCondition.RANGE:
                                         if (product.ModifiedOn != null)
@@ -1940,10 +1940,10 @@ namespace RenreBex.BLL
                                         objBulk.QueryWhere.AppendFormat(" pg.CreatedOn >= '{0}' AND pg.CreatedOn <= '{1}' ", pgCreateDate.ToString("yyyy-MM-dd HH:mm:ss"), pgCreateDateTo.Value.ToString("yyyy-MM-dd HH:mm:ss"));
                                         break;
                                     case FacetDateCondition.LessThanEqual:
-                                        objBulk.QueryWhere.AppendFormat(" pg.CreatedOn >= '{0}' ", pgCreateDate.ToString("yyyy-MM-dd HH:mm:ss"));
+                                        objBulk.QueryWhere.AppendFormat(" pg.CreatedOn <= '{0}' ", pgCreateDate.ToString("yyyy-MM-dd HH:mm:ss"));
                                         break;
                                     case FacetDateCondition.GreaterThanEqual:
-                                        objBulk.QueryWhere.AppendFormat(" pg.CreatedOn <= '{0}' ", pgCreateDate.ToString("yyyy-MM-dd HH:mm:ss"));
+                                        objBulk.QueryWhere.AppendFormat(" pg.CreatedOn >= '{0}' ", pgCreateDate.ToString("yyyy-MM-dd HH:mm:ss"));
                                         break;
                                     case FacetDateCondition.RANGE:
                                         if (group.ModifiedOn != null)
@@ -2068,10 +2068,10 @@ namespace RenreBex.BLL
                                         objBulk.QueryWhere.AppendFormat(" pdg.CreatedOn >= '{0}' AND pdg.CreatedOn <= '{1}' ", pdgCreateDate.ToString("yyyy-MM-dd HH:mm:ss"), pdgCreateDateTo.Value.ToString("yyyy-MM-dd HH:mm:ss"));
                                         break;
                                     case FacetDateCondition.LessThanEqual:
-                                        objBulk.QueryWhere.AppendFormat(" pdg.CreatedOn >= '{0}' ", pdgCreateDate.ToString("yyyy-MM-dd HH:mm:ss"));
+                                        objBulk.QueryWhere.AppendFormat(" pdg.CreatedOn <= '{0}' ", pdgCreateDate.ToString("yyyy-MM-dd HH:mm:ss"));
                                         break;
                                     case FacetDateCondition.GreaterThanEqual:
-                                        objBulk.QueryWhere.AppendFormat(" pdg.CreatedOn <= '{0}' ", pdgCreateDate.ToString("yyyy-MM-dd HH:mm:ss"));
+                                        objBulk.QueryWhere.AppendFormat(" pdg.CreatedOn >= '{0}' ", pdgCreateDate.ToString("yyyy-MM-dd HH:mm:ss"));
                                         break;
                                     case FacetDateCondition.RANGE:
                                         if (discountGroup.ModifiedOn != null)
@@ -2195,10 +2195,10 @@ namespace RenreBex.BLL
                                         objBulk.QueryWhere.AppendFormat(" pcls.CreatedOn >= '{0}' AND pcls.CreatedOn <= '{1}' ", pclsCreateDate.ToString("yyyy-MM-dd HH:mm:ss"), pclsCreateDateTo.Value.ToString("yyyy-MM-dd HH:mm:ss"));
                                         break;
                                     case FacetDateCondition.LessThanEqual:
-                                        objBulk.QueryWhere.AppendFormat(" pcls.CreatedOn >= '{0}' ", pclsCreateDate.ToString("yyyy-MM-dd HH:mm:ss"));
+                                        objBulk.QueryWhere.AppendFormat(" pcls.CreatedOn <= '{0}' ", pclsCreateDate.ToString("yyyy-MM-dd HH:mm:ss"));
                                         break;
                                     case FacetDateCondition.GreaterThanEqual:
-                                        objBulk.QueryWhere.AppendFormat(" pcls.CreatedOn <= '{0}' ", pclsCreateDate.ToString("yyyy-MM-dd HH:mm:ss"));
+                                        objBulk.QueryWhere.AppendFormat(" pcls.CreatedOn >= '{0}' ", pclsCreateDate.ToString("yyyy-MM-dd HH:mm:ss"));
                                         break;
                                     case FacetDateCondition.RANGE:
                                         if (cls.ModifiedOn != null)
@@ -2322,10 +2322,10 @@ namespace RenreBex.BLL
                                         objBulk.QueryWhere.AppendFormat(" fmly.CreatedOn >= '{0}' AND fmly.CreatedOn <= '{1}' ", fmlyCreateDate.ToString("yyyy-MM-dd HH:mm:ss"), fmlyCreateDateTo.Value.ToString("yyyy-MM-dd HH:mm:ss"));
                                         break;
                                     case FacetDateCondition.LessThanEqual:
-                                        objBulk.QueryWhere.AppendFormat(" fmly.CreatedOn >= '{0}' ", fmlyCreateDate.ToString("yyyy-MM-dd HH:mm:ss"));
+                                        objBulk.QueryWhere.AppendFormat(" fmly.CreatedOn <= '{0}' ", fmlyCreateDate.ToString("yyyy-MM-dd HH:mm:ss"));
                                         break;
                                     case FacetDateCondition.GreaterThanEqual:
-                                        objBulk.QueryWhere.AppendFormat(" fmly.CreatedOn <= '{0}' ", fmlyCreateDate.ToString("yyyy-MM-dd HH:mm:ss"));
+                                        objBulk.QueryWhere.AppendFormat(" fmly.CreatedOn >= '{0}' ", fmlyCreateDate.ToString("yyyy-MM-dd HH:mm:ss"));
                                         break;
                                     case FacetDateCondition.RANGE:
                                         if (fly.ModifiedOn != null)
