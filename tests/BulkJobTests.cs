@@ -161,5 +161,15 @@ namespace RenreBex.Tests
             Assert.Contains("p.CreatedOn <= '2024-03-05 00:00:00'", where);
             Assert.Contains("p.CreatedOn >= '2024-01-01 00:00:00'", where);
         }
+
+        [Fact]
+        public void ACategoryAndAProductAttributeFacetJoinTheTablesTheirFiltersRead()
+        {
+            foreach (What what in new[] { What.Product, What.Category })
+            {
+                string joins = Build(Search(what, new Facet { Using = Using.CategoryAttributeValue }, new Facet { Using = Using.ProductAttributeVAlue })).QueryJoins.ToString();
+                Assert.Equal(1, Regex.Matches(joins, @"core\.Attribute attr ").Count);
+            }
+        }
     }
 }

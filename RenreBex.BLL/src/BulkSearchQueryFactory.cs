@@ -614,9 +614,14 @@ namespace RenreBex.BLL
                 objBulk.AllEnum -= (int)Using.CategoryAttributeValue;
                 objBulk.AddedJoin += (int)Using.CategoryAttributeValue;
                 // Joining core.Attribute here gives the attr columns their table. The same join
-                // also appears in AppendProductAttributeValue, so both must not run in one query.
+                // also appears in AppendProductAttributeValue; the Attribute bit lets only the
+                // first of the two write it.
                 objBulk.QueryJoins.Append("\n\t inner  join core.CategoryAttributeValues cav on cav.CategoryID = c.ID  ");
-                objBulk.QueryJoins.Append("\n\t inner  join core.Attribute attr on attr.ID =  cav.attributeid ");
+                if ((objBulk.AddedJoin & (int)Using.Attribute) != (int)Using.Attribute)
+                {
+                    objBulk.AddedJoin += (int)Using.Attribute;
+                    objBulk.QueryJoins.Append("\n\t inner  join core.Attribute attr on attr.ID =  cav.attributeid ");
+                }
             }
             return this;
         }
@@ -700,7 +705,11 @@ namespace RenreBex.BLL
                 // Adds attribute rows for each product. Every matching attribute value repeats the
                 // product row unless the attribute-value CTE groups them.
                 objBulk.QueryJoins.Append("\n\t inner  join core.ProductAttributesValues pav on pav.productid = p.id ");
-                objBulk.QueryJoins.Append("\n\t inner  join core.Attribute attr on attr.ID =  pav.attributeid ");
+                if ((objBulk.AddedJoin & (int)Using.Attribute) != (int)Using.Attribute)
+                {
+                    objBulk.AddedJoin += (int)Using.Attribute;
+                    objBulk.QueryJoins.Append("\n\t inner  join core.Attribute attr on attr.ID =  pav.attributeid ");
+                }
             }
             return this;
         }
