@@ -169,6 +169,7 @@ namespace RenreBex.Tests
             {
                 string joins = Build(Search(what, new Facet { Using = Using.CategoryAttributeValue }, new Facet { Using = Using.ProductAttributeVAlue })).QueryJoins.ToString();
                 Assert.Equal(1, Regex.Matches(joins, @"core\.Attribute attr ").Count);
+                Assert.Matches(@"(?i)core\.product p ", joins);
             }
         }
     }

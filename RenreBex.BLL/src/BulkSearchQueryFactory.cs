@@ -247,7 +247,7 @@ namespace RenreBex.BLL
                     }
                     if ((usings & (int)Using.ProductAttributeVAlue) == (int)Using.ProductAttributeVAlue)
                     {
-                        AppendProductAttributeValue().AppendColumns(Using.ProductAttributeVAlue).WhereProductAttributeValue();
+                        AppendCategoryRefProduct().AppendProductForCategory().AppendProductAttributeValue().AppendColumns(Using.ProductAttributeVAlue).WhereProductAttributeValue();
                     }
                 }
             }
