@@ -172,5 +172,17 @@ namespace RenreBex.Tests
                 Assert.Matches(@"(?i)core\.product p ", joins);
             }
         }
+
+        [Fact]
+        public void ANumericRangeFacetOfOneIdMatchesThatId()
+        {
+            ItemCondition[] range = { new ItemCondition { NumericCondition = FacetNumericCondition.Range } };
+            BooleanCondition[] and = { BooleanCondition.AND };
+            string where = Build(Search(What.Product,
+                new Facet { Using = Using.Catalog, Catalogs = new[] { new Catalog { ID = 3, Name = "3" } }, ItemCondition = range, ItemLogicalConjuction = and },
+                new Facet { Using = Using.ProductGroup, ProductGroups = new[] { new Groups { ID = 5, Name = "5" } }, ItemCondition = range, ItemLogicalConjuction = and })).QueryWhere.ToString();
+            Assert.Contains("ca.ID between 3 AND 3", where);
+            Assert.Contains("pg.ID between 5 AND 5", where);
+        }
     }
 }

@@ -1174,7 +1174,7 @@ namespace RenreBex.BLL
                                         objBulk.QueryWhere.AppendFormat(" ca.ID <= {0} ", catalog.ID);
                                         break;
                                     case FacetNumericCondition.Range:
-                                        if (arrCatalogId.Length > 1)
+                                        if (arrCatalogId.Length > 0)
                                             objBulk.QueryWhere.AppendFormat(" ca.ID between {0} AND {1} ", arrCatalogId[0], (arrCatalogId.Length > 1 ? arrCatalogId[1] : arrCatalogId[0]));
                                         break;
                                     case FacetNumericCondition.NotEqual:
@@ -1320,7 +1320,7 @@ namespace RenreBex.BLL
                                         objBulk.QueryWhere.AppendFormat(" h.ID <= {0} ", hierarchy.ID);
                                         break;
                                     case FacetNumericCondition.Range:
-                                        if (arrHierarchyId.Length > 1)
+                                        if (arrHierarchyId.Length > 0)
                                             objBulk.QueryWhere.AppendFormat(" h.ID between {0} AND {1} ", arrHierarchyId[0], (arrHierarchyId.Length > 1 ? arrHierarchyId[1] : arrHierarchyId[0]));
                                         break;
                                     case FacetNumericCondition.NotEqual:
@@ -1454,7 +1454,7 @@ namespace RenreBex.BLL
                                         objBulk.QueryWhere.AppendFormat(" c.ID <= {0} ", category.ID);
                                         break;
                                     case FacetNumericCondition.Range:
-                                        if (arrCategoryId.Length > 1)
+                                        if (arrCategoryId.Length > 0)
                                             objBulk.QueryWhere.AppendFormat(" c.ID between {0} AND {1} ", arrCategoryId[0], (arrCategoryId.Length > 1 ? arrCategoryId[1] : arrCategoryId[0]));
                                         break;
                                     case FacetNumericCondition.NotEqual:
@@ -1926,8 +1926,8 @@ namespace RenreBex.BLL
                                         objBulk.QueryWhere.AppendFormat(" pg.ID <= {0} ", group.ID);
                                         break;
                                     case FacetNumericCondition.Range:
-                                        if (arrGroupId.Length > 1)
-                                            objBulk.QueryWhere.AppendFormat(" pg.ID between {0} AND {1} ", arrGroupId[0], arrGroupId[1]);
+                                        if (arrGroupId.Length > 0)
+                                            objBulk.QueryWhere.AppendFormat(" pg.ID between {0} AND {1} ", arrGroupId[0], (arrGroupId.Length > 1 ? arrGroupId[1] : arrGroupId[0]));
                                         break;
                                     case FacetNumericCondition.NotEqual:
                                         objBulk.QueryWhere.AppendFormat(" pg.ID NOT IN ({0}) ", (arrGroupId.Length > 0 ? string.Join(",", arrGroupId) : Common.Utility.ToString(group.ID)));
@@ -2054,8 +2054,8 @@ namespace RenreBex.BLL
                                         objBulk.QueryWhere.AppendFormat(" pdg.ID <= {0} ", discountGroup.ID);
                                         break;
                                     case FacetNumericCondition.Range:
-                                        if (arrDiscountGroupId.Length > 1)
-                                            objBulk.QueryWhere.AppendFormat(" pdg.ID between {0} AND {1} ", arrDiscountGroupId[0], arrDiscountGroupId[1]);
+                                        if (arrDiscountGroupId.Length > 0)
+                                            objBulk.QueryWhere.AppendFormat(" pdg.ID between {0} AND {1} ", arrDiscountGroupId[0], (arrDiscountGroupId.Length > 1 ? arrDiscountGroupId[1] : arrDiscountGroupId[0]));
                                         break;
                                     case FacetNumericCondition.NotEqual:
                                         objBulk.QueryWhere.AppendFormat(" pdg.ID NOT IN ({0}) ", (arrDiscountGroupId.Length > 0 ? string.Join(",", arrDiscountGroupId) : Common.Utility.ToString(discountGroup.ID)));
@@ -2181,8 +2181,8 @@ namespace RenreBex.BLL
                                         objBulk.QueryWhere.AppendFormat(" pcls.ID <= {0} ", cls.ID);
                                         break;
                                     case FacetNumericCondition.Range:
-                                        if (arrClassId.Length > 1)
-                                            objBulk.QueryWhere.AppendFormat(" pcls.ID between {0} AND {1} ", arrClassId[0], arrClassId[1]);
+                                        if (arrClassId.Length > 0)
+                                            objBulk.QueryWhere.AppendFormat(" pcls.ID between {0} AND {1} ", arrClassId[0], (arrClassId.Length > 1 ? arrClassId[1] : arrClassId[0]));
                                         break;
                                     case FacetNumericCondition.NotEqual:
                                         objBulk.QueryWhere.AppendFormat(" pcls.ID NOT IN ({0}) ", (arrClassId.Length > 0 ? string.Join(",", arrClassId) : Common.Utility.ToString(cls.ID)));
@@ -2308,8 +2308,8 @@ namespace RenreBex.BLL
                                         objBulk.QueryWhere.AppendFormat(" fmly.ID <= {0} ", fly.ID);
                                         break;
                                     case FacetNumericCondition.Range:
-                                        if (arrFamilyId.Length > 1)
-                                            objBulk.QueryWhere.AppendFormat(" fmly.ID between {0} AND {1} ", arrFamilyId[0], arrFamilyId[1]);
+                                        if (arrFamilyId.Length > 0)
+                                            objBulk.QueryWhere.AppendFormat(" fmly.ID between {0} AND {1} ", arrFamilyId[0], (arrFamilyId.Length > 1 ? arrFamilyId[1] : arrFamilyId[0]));
                                         break;
                                     case FacetNumericCondition.NotEqual:
                                         objBulk.QueryWhere.AppendFormat(" fmly.ID NOT IN ({0}) ", (arrFamilyId.Length > 0 ? string.Join(",", arrFamilyId) : Common.Utility.ToString(fly.ID)));
@@ -2435,8 +2435,8 @@ namespace RenreBex.BLL
                                         objBulk.QueryWhere.AppendFormat(" ptyp.ID <= {0} ", typ.ID);
                                         break;
                                     case FacetNumericCondition.Range:
-                                        if (arrTypeId.Length > 1)
-                                            objBulk.QueryWhere.AppendFormat(" ptyp.ID between {0} AND {1} ", arrTypeId[0], arrTypeId[1]);
+                                        if (arrTypeId.Length > 0)
+                                            objBulk.QueryWhere.AppendFormat(" ptyp.ID between {0} AND {1} ", arrTypeId[0], (arrTypeId.Length > 1 ? arrTypeId[1] : arrTypeId[0]));
                                         break;
                                     case FacetNumericCondition.NotEqual:
                                         objBulk.QueryWhere.AppendFormat(" ptyp.ID NOT IN ({0}) ", (arrTypeId.Length > 0 ? string.Join(",", arrTypeId) : Common.Utility.ToString(typ.ID)));
@@ -2596,8 +2596,8 @@ namespace RenreBex.BLL
                                             objBulk.QueryWhere.AppendFormat(" {1}.{2} <= {0} ", individualSupplier.ID, prefix, returnField);
                                             break;
                                         case FacetNumericCondition.Range:
-                                            if (arrItemId.Length > 1)
-                                                objBulk.QueryWhere.AppendFormat(" {2}.{3} between {0} AND {1} ", arrItemId[0], arrItemId[1], prefix, returnField);
+                                            if (arrItemId.Length > 0)
+                                                objBulk.QueryWhere.AppendFormat(" {2}.{3} between {0} AND {1} ", arrItemId[0], (arrItemId.Length > 1 ? arrItemId[1] : arrItemId[0]), prefix, returnField);
                                             break;
                                         case FacetNumericCondition.NotEqual:
                                             objBulk.QueryWhere.AppendFormat(" {1}.{2} NOT IN ({0}) ", (arrItemId.Length > 0 ? string.Join(",", arrItemId) : Common.Utility.ToString(individualSupplier.ID)), prefix, returnField);
