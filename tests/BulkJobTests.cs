@@ -184,5 +184,17 @@ namespace RenreBex.Tests
             Assert.Contains("ca.ID between 3 AND 3", where);
             Assert.Contains("pg.ID between 5 AND 5", where);
         }
+
+        [Fact]
+        public void ACategoryAttributeFacetLeavesOutItsEntriesWithoutAValueAndTheirConjunction()
+        {
+            foreach (CategoryAttributes[] entries in new[] { new[] { new CategoryAttributes { Id = 7, StringValue = "red" }, new CategoryAttributes { Id = 8 } }, new[] { new CategoryAttributes { Id = 8 } } })
+            {
+                string where = Build(Search(What.Category, new Facet { Using = Using.CategoryAttributeValue, CategoryAttributes = entries,
+                    ItemCondition = System.Array.ConvertAll(entries, e => new ItemCondition { StringCondition = FacetStringCondition.IN }),
+                    ItemLogicalConjuction = System.Array.ConvertAll(entries, e => BooleanCondition.AND) })).QueryWhere.ToString();
+                Assert.DoesNotMatch(@"(?i)(\band|\bor|\()\s*\)", where);
+            }
+        }
     }
 }

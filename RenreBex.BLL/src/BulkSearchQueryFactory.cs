@@ -1526,7 +1526,7 @@ namespace RenreBex.BLL
 
             if ((objBulk.AllWhereEnum & usings) == usings && currentFacet.CategoryAttributes != null && currentFacet.ItemCondition != null && currentFacet.ItemLogicalConjuction != null
                 && currentFacet.CategoryAttributes.Length == currentFacet.ItemCondition.Length && currentFacet.ItemCondition.Length == currentFacet.ItemLogicalConjuction.Length
-                && currentFacet.CategoryAttributes.Length > 0)
+                && currentFacet.CategoryAttributes.Any(a => !string.IsNullOrEmpty(a.NumericValues) || !string.IsNullOrEmpty(a.StringValue)))
             {
                 objBulk.AllWhereEnum -= (int)Using.CategoryAttributeValue;
 
@@ -1539,7 +1539,8 @@ namespace RenreBex.BLL
                     var itemCondition = currentFacet.ItemCondition[i];
                     string[] arrCategoryAttributeValue = null;
                     // Entries with neither a numeric nor a string value are skipped completely,
-                    // including their parentheses and their conjunction.
+                    // including their parentheses and their conjunction. An entry before them is
+                    // joined to the next entry with a value, and a facet of none writes nothing.
                     if (!string.IsNullOrEmpty(categoryAttribute.NumericValues) || !string.IsNullOrEmpty(categoryAttribute.StringValue))
                     {
                         queryWhere.Append("\n\t ( ");
@@ -1618,7 +1619,7 @@ namespace RenreBex.BLL
                                 break;
                         }
                         queryWhere.Append(" ) ");
-                        if (i < (currentFacet.CategoryAttributes.Length - 1))
+                        if (currentFacet.CategoryAttributes.Skip(i + 1).Any(a => !string.IsNullOrEmpty(a.NumericValues) || !string.IsNullOrEmpty(a.StringValue)))
                         {
                             queryWhere.AppendFormat(" {0} ", (currentFacet.ItemLogicalConjuction[i] == BooleanCondition.AND ? "and" : "or"));
                         }
