@@ -174,15 +174,20 @@ namespace RenreBex.Tests
         }
 
         [Fact]
-        public void ANumericRangeFacetOfOneIdMatchesThatId()
+        public void ANumericRangeFacetOfOneIdOrOfAnIdAloneWritesTheRangeOfThatId()
         {
             ItemCondition[] range = { new ItemCondition { NumericCondition = FacetNumericCondition.Range } };
             BooleanCondition[] and = { BooleanCondition.AND };
             string where = Build(Search(What.Product,
                 new Facet { Using = Using.Catalog, Catalogs = new[] { new Catalog { ID = 3, Name = "3" } }, ItemCondition = range, ItemLogicalConjuction = and },
-                new Facet { Using = Using.ProductGroup, ProductGroups = new[] { new Groups { ID = 5, Name = "5" } }, ItemCondition = range, ItemLogicalConjuction = and })).QueryWhere.ToString();
+                new Facet { Using = Using.ProductGroup, ProductGroups = new[] { new Groups { ID = 5, Name = "5" } }, ItemCondition = range, ItemLogicalConjuction = and },
+                new Facet { Using = Using.Category, Categories = new[] { new Category { ID = 4 } }, ItemCondition = range, ItemLogicalConjuction = and },
+                new Facet { Using = Using.Product, Products = new[] { new Product { ID = 9 } }, ItemCondition = range, ItemLogicalConjuction = and })).QueryWhere.ToString();
             Assert.Contains("ca.ID between 3 AND 3", where);
             Assert.Contains("pg.ID between 5 AND 5", where);
+            // An ID alone stands for the list of that one id, as in Equal and NotEqual.
+            Assert.Contains("c.ID between 4 AND 4", where);
+            Assert.Contains("p.ID between 1 AND 9", where);
         }
 
         [Fact]

@@ -1174,8 +1174,8 @@ namespace RenreBex.BLL
                                         objBulk.QueryWhere.AppendFormat(" ca.ID <= {0} ", catalog.ID);
                                         break;
                                     case FacetNumericCondition.Range:
-                                        if (arrCatalogId.Length > 0)
-                                            objBulk.QueryWhere.AppendFormat(" ca.ID between {0} AND {1} ", arrCatalogId[0], (arrCatalogId.Length > 1 ? arrCatalogId[1] : arrCatalogId[0]));
+                                        if (arrCatalogId.Length == 0) arrCatalogId = new[] { Common.Utility.ToString(catalog.ID) };
+                                        objBulk.QueryWhere.AppendFormat(" ca.ID between {0} AND {1} ", arrCatalogId[0], (arrCatalogId.Length > 1 ? arrCatalogId[1] : arrCatalogId[0]));
                                         break;
                                     case FacetNumericCondition.NotEqual:
                                         objBulk.QueryWhere.AppendFormat(" ca.ID NOT IN ({0}) ", (arrCatalogId.Length > 1 ? string.Join(",", arrCatalogId) : Common.Utility.ToString(catalog.ID)));
@@ -1320,8 +1320,8 @@ namespace RenreBex.BLL
                                         objBulk.QueryWhere.AppendFormat(" h.ID <= {0} ", hierarchy.ID);
                                         break;
                                     case FacetNumericCondition.Range:
-                                        if (arrHierarchyId.Length > 0)
-                                            objBulk.QueryWhere.AppendFormat(" h.ID between {0} AND {1} ", arrHierarchyId[0], (arrHierarchyId.Length > 1 ? arrHierarchyId[1] : arrHierarchyId[0]));
+                                        if (arrHierarchyId.Length == 0) arrHierarchyId = new[] { Common.Utility.ToString(hierarchy.ID) };
+                                        objBulk.QueryWhere.AppendFormat(" h.ID between {0} AND {1} ", arrHierarchyId[0], (arrHierarchyId.Length > 1 ? arrHierarchyId[1] : arrHierarchyId[0]));
                                         break;
                                     case FacetNumericCondition.NotEqual:
                                         objBulk.QueryWhere.AppendFormat(" h.ID NOT IN ({0}) ", (arrHierarchyId.Length > 1 ? string.Join(",", arrHierarchyId) : Common.Utility.ToString(hierarchy.ID)));
@@ -1454,8 +1454,8 @@ namespace RenreBex.BLL
                                         objBulk.QueryWhere.AppendFormat(" c.ID <= {0} ", category.ID);
                                         break;
                                     case FacetNumericCondition.Range:
-                                        if (arrCategoryId.Length > 0)
-                                            objBulk.QueryWhere.AppendFormat(" c.ID between {0} AND {1} ", arrCategoryId[0], (arrCategoryId.Length > 1 ? arrCategoryId[1] : arrCategoryId[0]));
+                                        if (arrCategoryId.Length == 0) arrCategoryId = new[] { Common.Utility.ToString(category.ID) };
+                                        objBulk.QueryWhere.AppendFormat(" c.ID between {0} AND {1} ", arrCategoryId[0], (arrCategoryId.Length > 1 ? arrCategoryId[1] : arrCategoryId[0]));
                                         break;
                                     case FacetNumericCondition.NotEqual:
                                         objBulk.QueryWhere.AppendFormat(" c.ID NOT IN ({0}) ", (arrCategoryId.Length > 1 ? string.Join(",", arrCategoryId) : Common.Utility.ToString(category.ID)));
@@ -1704,6 +1704,7 @@ namespace RenreBex.BLL
                                         objBulk.QueryWhere.AppendFormat(" p.ID <= {0} ", product.ID);
                                         break;
                                     case FacetNumericCondition.Range:
+                                        if (arrProductValue.Length == 0) arrProductValue = new[] { Common.Utility.ToString(product.ID) };
                                         if (arrProductValue.Length > 1)
                                             objBulk.QueryWhere.AppendFormat(" p.ID between {0} AND {1} ", arrProductValue[0], arrProductValue[1]);
                                         else if (arrProductValue.Length == 1)
@@ -1927,8 +1928,8 @@ namespace RenreBex.BLL
                                         objBulk.QueryWhere.AppendFormat(" pg.ID <= {0} ", group.ID);
                                         break;
                                     case FacetNumericCondition.Range:
-                                        if (arrGroupId.Length > 0)
-                                            objBulk.QueryWhere.AppendFormat(" pg.ID between {0} AND {1} ", arrGroupId[0], (arrGroupId.Length > 1 ? arrGroupId[1] : arrGroupId[0]));
+                                        if (arrGroupId.Length == 0) arrGroupId = new[] { Common.Utility.ToString(group.ID) };
+                                        objBulk.QueryWhere.AppendFormat(" pg.ID between {0} AND {1} ", arrGroupId[0], (arrGroupId.Length > 1 ? arrGroupId[1] : arrGroupId[0]));
                                         break;
                                     case FacetNumericCondition.NotEqual:
                                         objBulk.QueryWhere.AppendFormat(" pg.ID NOT IN ({0}) ", (arrGroupId.Length > 0 ? string.Join(",", arrGroupId) : Common.Utility.ToString(group.ID)));
@@ -2055,8 +2056,8 @@ namespace RenreBex.BLL
                                         objBulk.QueryWhere.AppendFormat(" pdg.ID <= {0} ", discountGroup.ID);
                                         break;
                                     case FacetNumericCondition.Range:
-                                        if (arrDiscountGroupId.Length > 0)
-                                            objBulk.QueryWhere.AppendFormat(" pdg.ID between {0} AND {1} ", arrDiscountGroupId[0], (arrDiscountGroupId.Length > 1 ? arrDiscountGroupId[1] : arrDiscountGroupId[0]));
+                                        if (arrDiscountGroupId.Length == 0) arrDiscountGroupId = new[] { Common.Utility.ToString(discountGroup.ID) };
+                                        objBulk.QueryWhere.AppendFormat(" pdg.ID between {0} AND {1} ", arrDiscountGroupId[0], (arrDiscountGroupId.Length > 1 ? arrDiscountGroupId[1] : arrDiscountGroupId[0]));
                                         break;
                                     case FacetNumericCondition.NotEqual:
                                         objBulk.QueryWhere.AppendFormat(" pdg.ID NOT IN ({0}) ", (arrDiscountGroupId.Length > 0 ? string.Join(",", arrDiscountGroupId) : Common.Utility.ToString(discountGroup.ID)));
@@ -2182,8 +2183,8 @@ namespace RenreBex.BLL
                                         objBulk.QueryWhere.AppendFormat(" pcls.ID <= {0} ", cls.ID);
                                         break;
                                     case FacetNumericCondition.Range:
-                                        if (arrClassId.Length > 0)
-                                            objBulk.QueryWhere.AppendFormat(" pcls.ID between {0} AND {1} ", arrClassId[0], (arrClassId.Length > 1 ? arrClassId[1] : arrClassId[0]));
+                                        if (arrClassId.Length == 0) arrClassId = new[] { Common.Utility.ToString(cls.ID) };
+                                        objBulk.QueryWhere.AppendFormat(" pcls.ID between {0} AND {1} ", arrClassId[0], (arrClassId.Length > 1 ? arrClassId[1] : arrClassId[0]));
                                         break;
                                     case FacetNumericCondition.NotEqual:
                                         objBulk.QueryWhere.AppendFormat(" pcls.ID NOT IN ({0}) ", (arrClassId.Length > 0 ? string.Join(",", arrClassId) : Common.Utility.ToString(cls.ID)));
@@ -2309,8 +2310,8 @@ namespace RenreBex.BLL
                                         objBulk.QueryWhere.AppendFormat(" fmly.ID <= {0} ", fly.ID);
                                         break;
                                     case FacetNumericCondition.Range:
-                                        if (arrFamilyId.Length > 0)
-                                            objBulk.QueryWhere.AppendFormat(" fmly.ID between {0} AND {1} ", arrFamilyId[0], (arrFamilyId.Length > 1 ? arrFamilyId[1] : arrFamilyId[0]));
+                                        if (arrFamilyId.Length == 0) arrFamilyId = new[] { Common.Utility.ToString(fly.ID) };
+                                        objBulk.QueryWhere.AppendFormat(" fmly.ID between {0} AND {1} ", arrFamilyId[0], (arrFamilyId.Length > 1 ? arrFamilyId[1] : arrFamilyId[0]));
                                         break;
                                     case FacetNumericCondition.NotEqual:
                                         objBulk.QueryWhere.AppendFormat(" fmly.ID NOT IN ({0}) ", (arrFamilyId.Length > 0 ? string.Join(",", arrFamilyId) : Common.Utility.ToString(fly.ID)));
@@ -2436,8 +2437,8 @@ namespace RenreBex.BLL
                                         objBulk.QueryWhere.AppendFormat(" ptyp.ID <= {0} ", typ.ID);
                                         break;
                                     case FacetNumericCondition.Range:
-                                        if (arrTypeId.Length > 0)
-                                            objBulk.QueryWhere.AppendFormat(" ptyp.ID between {0} AND {1} ", arrTypeId[0], (arrTypeId.Length > 1 ? arrTypeId[1] : arrTypeId[0]));
+                                        if (arrTypeId.Length == 0) arrTypeId = new[] { Common.Utility.ToString(typ.ID) };
+                                        objBulk.QueryWhere.AppendFormat(" ptyp.ID between {0} AND {1} ", arrTypeId[0], (arrTypeId.Length > 1 ? arrTypeId[1] : arrTypeId[0]));
                                         break;
                                     case FacetNumericCondition.NotEqual:
                                         objBulk.QueryWhere.AppendFormat(" ptyp.ID NOT IN ({0}) ", (arrTypeId.Length > 0 ? string.Join(",", arrTypeId) : Common.Utility.ToString(typ.ID)));
