@@ -39,18 +39,11 @@ namespace RenreBex.Tests
         /// </summary>
         private static string ProductSearchWhere()
         {
-            Details search = new Details
-            {
-                What = What.Product, UserID = 1, Permission = "Products",
-                PageingSorting = new PageingSorting { Index = 0, RecordPerPage = 10 },
-                Facets = new[]
-                {
-                    new Facet { Using = Using.Product, LogicalConjuction = BooleanCondition.OR, Products = new[] { new Product { ItemNo = "A1" } },
-                        ItemCondition = new[] { new ItemCondition { StringCondition = FacetStringCondition.ContainsIn } }, ItemLogicalConjuction = new[] { BooleanCondition.AND } },
-                    new Facet { Using = Using.Category, Categories = new[] { new Category { Name = "Tools" } },
-                        ItemCondition = new[] { new ItemCondition { StringCondition = FacetStringCondition.ContainsIn } }, ItemLogicalConjuction = new[] { BooleanCondition.AND } }
-                }
-            };
+            Details search = Search(What.Product,
+                new Facet { Using = Using.Product, LogicalConjuction = BooleanCondition.OR, Products = new[] { new Product { ItemNo = "A1" } },
+                    ItemCondition = new[] { new ItemCondition { StringCondition = FacetStringCondition.ContainsIn } }, ItemLogicalConjuction = new[] { BooleanCondition.AND } },
+                new Facet { Using = Using.Category, Categories = new[] { new Category { Name = "Tools" } },
+                    ItemCondition = new[] { new ItemCondition { StringCondition = FacetStringCondition.ContainsIn } }, ItemLogicalConjuction = new[] { BooleanCondition.AND } });
             return Build(search).QueryWhere.ToString();
         }
 
@@ -61,13 +54,8 @@ namespace RenreBex.Tests
         private static Details SupplierSearch(params Using[] kinds)
         {
             Supplier[] x1 = { new Supplier { Name = "X1", PartNo = "X1" } };
-            return new Details
-            {
-                What = What.Product, UserID = 1, Permission = "Products",
-                PageingSorting = new PageingSorting { Index = 0, RecordPerPage = 10 },
-                Facets = System.Array.ConvertAll(kinds, kind => new Facet { Using = kind, Suppliers = x1, SuppliersPartNos = x1, Locations = new[] { new Location { Name = "X1" } },
-                    ItemCondition = new[] { new ItemCondition { StringCondition = FacetStringCondition.ContainsIn } }, ItemLogicalConjuction = new[] { BooleanCondition.AND } })
-            };
+            return Search(What.Product, System.Array.ConvertAll(kinds, kind => new Facet { Using = kind, Suppliers = x1, SuppliersPartNos = x1, Locations = new[] { new Location { Name = "X1" } },
+                ItemCondition = new[] { new ItemCondition { StringCondition = FacetStringCondition.ContainsIn } }, ItemLogicalConjuction = new[] { BooleanCondition.AND } }));
         }
 
         /// <summary>A search of user 1 for products or categories with the given facets, first page of 10.</summary>
@@ -141,13 +129,8 @@ namespace RenreBex.Tests
         [Fact]
         public void ANumericCatalogFacetOfAnIdAloneMatchesThatId()
         {
-            Details search = new Details
-            {
-                What = What.Product, UserID = 1, Permission = "Products",
-                PageingSorting = new PageingSorting { Index = 0, RecordPerPage = 10 },
-                Facets = new[] { new Facet { Using = Using.Catalog, Catalogs = new[] { new Catalog { ID = 3 } },
-                    ItemCondition = new[] { new ItemCondition { NumericCondition = FacetNumericCondition.Equal } }, ItemLogicalConjuction = new[] { BooleanCondition.AND } } }
-            };
+            Details search = Search(What.Product, new Facet { Using = Using.Catalog, Catalogs = new[] { new Catalog { ID = 3 } },
+                ItemCondition = new[] { new ItemCondition { NumericCondition = FacetNumericCondition.Equal } }, ItemLogicalConjuction = new[] { BooleanCondition.AND } });
             Assert.Contains("ca.ID IN (3)", Build(search).QueryWhere.ToString());
         }
 
